@@ -17,7 +17,7 @@ namespace CynoLin
 	[Guid("8E7FB42A-1137-467E-98C6-830C9B02EA82")]
 	[ComSourceInterfaces("CynoLin._DMelvoTraEvents\0\0")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class MelvoTraClass : _DMelvoTra, MelvoTra, _DMelvoTraEvents_Event
+	public partial class MelvoTraClass : _DMelvoTra, MelvoTra, _DMelvoTraEvents_Event
 	{
 		/// <summary>
 		/// DispId -552 is the standard OLE dispatch ID for a control's About box, so the host can
