@@ -41,22 +41,6 @@ namespace MelvoTra {
     #endregion 
 
     #region Event Interface, C#事件自行宣告
-    public delegate void IChartConnectionEvents_OnConnectedEventHandler();
-    /// <summary>
-    /// KBars is passed by reference, so every handler sees the same object.
-    /// </summary>
-    public delegate void IChartConnectionEvents_OnDayKBarsEventHandler(string Exchange, string Symbol, string Date, MinuteKInfoList KBars);
-    public delegate void IChartConnectionEvents_OnDisconnectedEventHandler();
-    public delegate void IChartConnectionEvents_OnErrorReplyEventHandler(int ErrorCode, string ErrorString);
-    public delegate void IChartConnectionEvents_OnLastKBarEventHandler(string Exchange, string Symbol, MinuteKInfo KBar);
-    public delegate void IChartConnectionEvents_OnLastTickEventHandler(string Exchange, string Symbol, TickInfo Tick);
-    public delegate void IChartConnectionEvents_OnLogonReplyEventHandler(string ReplyString, EnumLogonResult LogonResult);
-    public delegate void IChartConnectionEvents_OnRecoverKBarsEventHandler(string Exchange, string Symbol, MinuteKInfoList KBars);
-    /// <summary>
-    /// The first parameter keeps the spelling Excange. The name does not change how the argument is
-    /// passed.
-    /// </summary>
-    public delegate void IChartConnectionEvents_OnRecoverTicksEventHandler(string Excange, string Symbol, TickInfoList Ticks);
     #endregion 
 
 }

@@ -10,7 +10,7 @@ namespace MelvoTra {
     /// structs changes the layout the native side reads or writes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    public struct DayHighLow {
+    public partial struct DayHighLow {
         public string Exchange;
         public string ProductID;
         public string Symbol;
@@ -67,7 +67,7 @@ namespace MelvoTra {
         public UInt32 CommodityClosingPrice;
     }
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    public struct OpenInfo {
+    public partial struct OpenInfo {
         public EnumMarket ProductType;
         public string UnderlyingID;
         public string Exchange;
@@ -136,7 +136,7 @@ namespace MelvoTra {
         public UInt32 MortageRatio;
     }
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    public struct Match {
+    public partial struct Match {
         public string Exchange;
         public string ProductID;
         public string Symbol;
@@ -167,7 +167,7 @@ namespace MelvoTra {
         public string SysString;
     }
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    public struct RecoverMessage {
+    public partial struct RecoverMessage {
         public string Exchange;
         public string ProductID;
         public string Symbol;
@@ -210,7 +210,7 @@ namespace MelvoTra {
         public string RecordBufferPtr;
     }
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-    public struct OrderBook {
+    public partial struct OrderBook {
         public string Exchange;
         public string ProductID;
         public string Symbol;
@@ -252,43 +252,18 @@ namespace MelvoTra {
         aeFemas,
         aeKStrd
     };
-    /// <summary>
-    /// Values run 0 to 11 by position and travel as ints inside the structs above. Inserting a
-    /// member shifts every later value, so append only.
-    /// </summary>
-    public enum EnumMarket {
-        TWFutures,
-        TWOptions,
-        TSE,
-        OTC,
-        PATSFutures,
-        PATSOptions,
-        CNFutures,
-        CNOptions,
-        Underlying,
-        FX,
-        PATSAll,
-        UnknownMarket
-    };
-    public enum EnumUnderlyingType {
-        utUndefinedType,
-        utETF,
-        utStock
-    };
     public enum EnumProductType {
         ptFutures,
         ptOptions,
         ptAll
     };
-    public enum EnumSubscribeType {
-        Snapshot,
-        Subscribe,
-        SnapshotWithUpdate,
-    };
     public enum EnumCallPut {
         Call,
         Put,
-        None
+        None,
+        CALL = Call,
+        PUT = Put,
+        NULL = None
     };
     /// <summary>
     /// Starts at 1, so ltAccountLogon is 2 and ltInternalUser is 3. No member has the value 0, so a
@@ -297,7 +272,8 @@ namespace MelvoTra {
     public enum EnumLogonType {
         ltIDLogon = 1, //使用身分證號登入時呼叫 LogonID
         ltAccountLogon,  //使用帳號、密碼登入時呼叫 LogonAccount
-        ltInternalUser  //內部使用者登入時呼叫 LogonInternalUser
+        ltInternalUser,  //內部使用者登入時呼叫 LogonInternalUser
+        MESSAGE  //行情訊息連線登入
     };
     /// <summary>
     /// Fixed values: -1 already logged on, 0 failed, 1 ok. Test results by member, not by sign,
@@ -311,28 +287,6 @@ namespace MelvoTra {
     #endregion
 
     #region Event Interface, C#事件自行宣告
-    public delegate void IQuoteConnectionEvents_OnClosingMarketDataEventHandler(CloseMarketData ClosingMarketData);
-    public delegate void IQuoteConnectionEvents_OnConnectedEventHandler();
-    public delegate void IQuoteConnectionEvents_OnContractDownloadCompletedEventHandler(int ExchangeCount, int UseMS);
-    public delegate void IQuoteConnectionEvents_OnDayHighLowEventHandler(DayHighLow DayHighLow);
-    public delegate void IQuoteConnectionEvents_OnDisconnectedEventHandler();
-    public delegate void IQuoteConnectionEvents_OnErrorMessageEventHandler(ErrorMsg ErrorMessage);
-    public delegate void IQuoteConnectionEvents_OnErrorReplyEventHandler(int ErrorCode, string ErrorString);
-    public delegate void IQuoteConnectionEvents_OnLogonReplyEventHandler(string ReplyString, EnumLogonResult LogonResult);
-    public delegate void IQuoteConnectionEvents_OnMatchInfoEventHandler(Match MatchInfo);
-    public delegate void IQuoteConnectionEvents_OnNewsEventHandler(News News);
-    public delegate void IQuoteConnectionEvents_OnOpeningInfoEventHandler(OpenInfo OpeningInfo);
-    public delegate void IQuoteConnectionEvents_OnOrderBookDataEventHandler(OrderBook OrderBookData);
-    public delegate void IQuoteConnectionEvents_OnRecoverEventHandler(RecoverMessage Recover);
-    public delegate void IQuoteConnectionEvents_OnRecoverFinishedEventHandler(string Exchange, int Count);
-    public delegate void IQuoteConnectionEvents_OnRecoverProductFinishedEventHandler(string Exchange, string ProductID, int Count);
-    public delegate void IQuoteConnectionEvents_OnReloadEventHandler(string Exchange, string ProductID);
-    public delegate void IQuoteConnectionEvents_OnReload2EventHandler(string Exchange, List<string> ProductIDs, string ReloadID);
-    public delegate void IQuoteConnectionEvents_OnReloadCompleteEventHandler(string Exchange, List<string> Symbols);
-    public delegate void IQuoteConnectionEvents_OnSumOfOrderEventHandler(SumOfOrder SumOfOrder);
-    public delegate void IQuoteConnectionEvents_OnSystemMessageEventHandler(SystemMsg SystemMessage);
-    public delegate void IQuoteConnectionEvents_OnTotalMatchEventHandler(TotalVolume TotalMatch);
-    public delegate void IQuoteConnectionEvents_OnUnderlyingIndexEventHandler(UnderlyingIndex UnderlyingIndex);
     #endregion 
 
     /// <summary>

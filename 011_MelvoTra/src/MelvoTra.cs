@@ -91,6 +91,10 @@ namespace MelvoTra
 		/// @brief 訂五檔成交訊息
 		/// </summary>
 		meMdNone = 0,
+		/// <summary>
+		/// @brief 不省略訊息(每檔異動皆送)
+		/// </summary>
+		NO = -1,
 	};
 
 	/// <summary>
@@ -150,7 +154,11 @@ namespace MelvoTra
 		/// <summary>
 		/// @brief 訂閱揭示快照
 		/// </summary>
-		Snapshot = 0
+		Snapshot = 0,
+		/// <summary>
+		/// @brief 訂閱揭示快照及成交價量、揭示異動
+		/// </summary>
+		STANDARD = 3
 	};
 
     /// <summary>

@@ -1,0 +1,9 @@
+namespace MelvoTra
+{
+	/// <summary>
+	/// Channel notice of the quote connection (OnChannelMessage).
+	/// </summary>
+	public struct ChannelMsg
+	{
+	}
+}
