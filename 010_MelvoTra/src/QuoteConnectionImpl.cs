@@ -223,7 +223,7 @@ namespace MelvoTra {
                         break;
                     }
                 case "C": {
-                        if (f.Length < 15) return;
+                        if (f.Length < 14) return;
                         SecurityDefinition sd = new SecurityDefinition();
                         sd.Exchange = f[1];
                         sd.Symbol = f[2];
