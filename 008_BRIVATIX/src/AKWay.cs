@@ -1,7 +1,6 @@
 using System;
 using AxCynoLin;
 using System.Windows.Forms;
-using Yuanta.API.GWMktAP;
 
 namespace BRIVATIX
 {

@@ -9,10 +9,7 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Collections;
-using AlroLioNET.Classes;
-using AlroLioNET;
 using BRIVATIX.Lib;
-using PushServer;
 
 namespace BRIVATIX
 {

@@ -74,7 +74,7 @@ namespace BRIVATIX
             // An empty context menu replaces the default edit menu, so a right-click reaches
             // txtQty_MouseUp and opens the quantity picker.
             this.txtQty.ContextMenu = new ContextMenu(); //禁止右鍵功能
-            isShowFlex = BRIVATIX.Lib.Global.is啟用客製化商品;
+            isShowFlex = BRIVATIX.Global.is啟用客製化商品;
         }
 
         /// <summary>
@@ -599,9 +599,9 @@ namespace BRIVATIX
             }
             // Every month change clears the price, because it belonged to the previous contract.
             this.txtPrice.Text = "";
-            if (Lib.lib.ConvertSafe<char>(((System.Data.DataRowView)this.comComno.SelectedItem).Row["CP"]) != 'C')
+            if (lib.ConvertSafe<char>(((System.Data.DataRowView)this.comComno.SelectedItem).Row["CP"]) != 'C')
             {
-                Lib.lib.SetB5BySymbol(this.GetSymbol());//For Add新選擇權時,因為CP的Index事件抓不到
+                lib.SetB5BySymbol(this.GetSymbol());//For Add新選擇權時,因為CP的Index事件抓不到
             }
         }
 
@@ -629,7 +629,7 @@ namespace BRIVATIX
                     }
                     strike = this.comStrikePrice.SelectedValue.ToString();
                 }
-                string symbol = BRIVATIX.Lib.lib.MonthEncode(com,month,strike,CP);
+                string symbol = BRIVATIX.lib.MonthEncode(com,month,strike,CP);
                 if (symbol == null)
                 {
                     return "";
@@ -842,7 +842,7 @@ namespace BRIVATIX
             if (CP == 'F')
             {
                 order.TradeKind = YOrder.TradeKindEnum.期貨;
-                order.Symbol = BRIVATIX.Lib.lib.MonthEncode(this.comComno.SelectedValue.ToString(),
+                order.Symbol = BRIVATIX.lib.MonthEncode(this.comComno.SelectedValue.ToString(),
                     this.comMonth.SelectedValue.ToString(), "0", 'F');
                 order.CP = 'F';
             }
@@ -852,7 +852,7 @@ namespace BRIVATIX
                 order.TradeKind = YOrder.TradeKindEnum.單式選擇權;
                 order.StrikePrice = this.comStrikePrice.SelectedValue.ToString();
                 order.CP = Convert.ToChar(this.comCP.Text);
-                order.Symbol = BRIVATIX.Lib.lib.MonthEncode(
+                order.Symbol = BRIVATIX.lib.MonthEncode(
                     order.Commodity, order.MaturityYearMonth, order.StrikePrice, order.CP);
             }
             // If the confirmation is cancelled, nothing is recorded or sent. The open/close line
@@ -861,7 +861,7 @@ namespace BRIVATIX
             {
                 BRIVATIX.ChangeConfirm cc =
                     new BRIVATIX.ChangeConfirm("新",
-                    BRIVATIX.Lib.lib.chg_option(order.Symbol) + "\n" +
+                    BRIVATIX.lib.chg_option(order.Symbol) + "\n" +
                     ((order.Limit == YOrder.LimitEnum.限價) ? (order.Price) : "市價") + "\n" + 
                     order.OrdQty + " 口" +
                     ((order.OrderKind == YOrder.OrderKindEnum.自動新平倉) ? "\n" :
@@ -907,7 +907,7 @@ namespace BRIVATIX
         /// 接收外部傳入的下單訊息，將帳號、商品、買賣別、價格與口數帶入畫面
         /// </summary>
         /// <param name="Packet">TMessagePacket物件</param>
-        public override void OnRecvMessage(BRIVATIX.Lib.TMessagePacket Packet)
+        public override void OnRecvMessage(BRIVATIX.TMessagePacket Packet)
         {
             // Only "Order" and "Market" packets fill the form. "Market" presets open/close to
             // close, and others preset it to automatic.
@@ -938,7 +938,7 @@ namespace BRIVATIX
                 string cpp = "", mm = "";
                 char callOrPut = ' ';
                 double price = 0;
-                BRIVATIX.Lib.lib.MonthDecode(Packet.Symbol.ToString().Trim(),
+                BRIVATIX.lib.MonthDecode(Packet.Symbol.ToString().Trim(),
                     ref cpp, ref mm, ref price, ref callOrPut);
                 switch (Packet.Type)
                 {
@@ -1059,7 +1059,7 @@ namespace BRIVATIX
             set
             {
                 //先處理Price
-                this.txtPrice.Text = BRIVATIX.Lib.lib.GetQuotePrice(value, this.GetSymbol());
+                this.txtPrice.Text = BRIVATIX.lib.GetQuotePrice(value, this.GetSymbol());
                 // Puts the caret after the quoted price.
                 this.txtPrice.SelectionStart = this.txtPrice.Text.Length;
             }
@@ -1125,19 +1125,19 @@ namespace BRIVATIX
                 char CP = (char)((System.Data.DataRowView)this.comComno.SelectedItem).Row["CP"];
                 if (CP == 'F')
                 {
-                    return BRIVATIX.Lib.lib.MonthEncode(this.comComno.SelectedValue.ToString(),
+                    return BRIVATIX.lib.MonthEncode(this.comComno.SelectedValue.ToString(),
                         this.comMonth.SelectedValue.ToString(), "0", 'F');
                 }
                 else
                 {
-                    return BRIVATIX.Lib.lib.MonthEncode(this.comComno.SelectedValue.ToString(),
+                    return BRIVATIX.lib.MonthEncode(this.comComno.SelectedValue.ToString(),
                         this.comMonth.SelectedValue.ToString(), this.comStrikePrice.SelectedValue.ToString(), Convert.ToChar(this.comCP.Text));
                 }
             }
             set
             {
                 // Sets product, month, strike and call/put together from one symbol.
-                BRIVATIX.Lib.lib.SymbolHotKey(value, this.comComno, this.comMonth, this.comStrikePrice, this.comCP);
+                BRIVATIX.lib.SymbolHotKey(value, this.comComno, this.comMonth, this.comStrikePrice, this.comCP);
             }
         }
         public string Condition
@@ -1166,7 +1166,7 @@ namespace BRIVATIX
             this.SetSettingItem("string", "Opacity", this.Opacity.ToString(), "false");
             this.SetSettingItem("string", "TopMost", this.TopMost.ToString(), "false");
 
-            BRIVATIX.Lib.Global.frmMain.Copy7201(this.SettingItem);
+            BRIVATIX.Global.frmMain.Copy7201(this.SettingItem);
         }
         /// <summary>
         /// 目前選取帳號的營業員代號
@@ -1179,13 +1179,13 @@ namespace BRIVATIX
         //按選擇權期結滾到相似履約價時,會抓不到B5,強迫取得報價,以取得B5
         private void comStrikePrice_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Lib.lib.SetB5BySymbol(this.GetSymbol());
+            lib.SetB5BySymbol(this.GetSymbol());
         }
 
         private void comCP_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Refreshes the quote whenever call/put changes, so it follows the new contract.
-            Lib.lib.SetB5BySymbol(this.GetSymbol());
+            lib.SetB5BySymbol(this.GetSymbol());
         }
     }
 }

@@ -9,7 +9,6 @@ using C1.Win.C1FlexGrid;
 
 using Newtonsoft.Json.Linq;
 
-using SpreadOrder;
 
 using DallaTor;
 

@@ -4,10 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Diagnostics.Eventing.Reader;
 using C1.Win.C1FlexGrid;
-using MelvoTraSoNET;
-using SPD.RO;
-using NDde.Client;
-using NDde.Server;
 using System.Media;
 using System.Linq;
 

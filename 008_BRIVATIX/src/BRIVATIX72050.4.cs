@@ -2,27 +2,14 @@ using System;
 using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
-using MelvoTraSoNET;
-using AlroLioNET;
-using AlroLioNET.FormatFactory;
-using AlroLioNET.API;
 
 using C1.Win.C1FlexGrid;
 
-using BRIVATIX.BrivatixOrderProxy;
-using BRIVATIX.BrivatixQuoteProxy;
-using Mycallback;
-using StdCall;
 using Newtonsoft.Json;
-using BRIVATIX.StkServiceProxy;
-using SpreadOrder;
 using C1.Win.C1FlexGrid.Util;
 using System.Runtime.Remoting;
-using YMFX;
 using System.Linq;
 using System.Security.Cryptography;
-using NDde.Client;
-using UnsafeMsg;
 
 namespace BRIVATIX
 {

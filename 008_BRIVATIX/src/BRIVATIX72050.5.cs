@@ -4,9 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using BRIVATIX.Lib;
-using YTSpreadXOrder;
-using YuantaOrderManagerAPI;
-using YTSpreadCommon;
 
 namespace BRIVATIX
 {
@@ -788,19 +785,6 @@ namespace BRIVATIX
                 xx= xx.AddDays(1);
             }
             dateTimePickerEnd.Value = xx;
-        }
-
-        /// <summary>
-        /// 清除任何使用中的資源。
-        /// </summary>
-        /// <param name="disposing">如果應該處置 Managed 資源則為 true，否則為 false。</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

@@ -5,13 +5,8 @@ using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
 using BRIVATIX.Lib;
-using AlroLio = AlroLioNETLib.AlroLio;
-using BRIVATIX.Utilities;
-using OrderUtility;
 using Newtonsoft.Json;
 using BRIVATIX.UserControls.CustomControls;
-using YuantaScanPrice;
-using SpreadOrder;
 namespace BRIVATIX
 {
     public partial class BRIVATIX72050 : TBrivatixForm

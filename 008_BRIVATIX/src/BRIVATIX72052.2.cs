@@ -4,23 +4,11 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using BRIVATIX.Common;
-using BRIVATIX.Http;
-using BRIVATIX.Interface;
 using BRIVATIX.Lib;
-using BRIVATIX.Lib.Enum;
-using BRIVATIX.Sockets.Common;
-using BRIVATIX.Sockets.DataPackets;
-using BRIVATIX.Sockets.Extensions;
-using BRIVATIX.Sps1;
 using BRIVATIX.UserControls.OrderBar.MiniTradePlus;
-using BRIVATIX.UserControls.Templates;
-using IndicatorLib;
 using BRIVATIX.UserControls.InfoBar;
 using BRIVATIX.UserControls.CustomControls;
 using BRIVATIX.UserControls.OrderBar;
-using BRIVATIX.Lib.IndicatorsPkg;
-using Info = BRIVATIX.Lib.Info;
 
 
 namespace BRIVATIX

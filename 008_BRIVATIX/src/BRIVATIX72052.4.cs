@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using BRIVATIXWindowsLib;
 
 #pragma warning disable 649
 

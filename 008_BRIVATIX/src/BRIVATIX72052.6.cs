@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using YuantaOneAPI;
 using BRIVATIX.UserControls.OrderBar.MiniTradePlus;
 using BRIVATIX.Lib;
 using System.Collections.Generic;

@@ -5,10 +5,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Data;
 using System.Text.RegularExpressions;
-using Mid.Interop;
-using Yuanta.SignalAR;
 using BRIVATIX.UserControls.OrderBar.MiniTradePlus;
-using BRIVATIX.CustomReport;
 using System.Media;
 
 namespace BRIVATIX

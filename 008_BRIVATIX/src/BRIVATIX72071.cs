@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Yuanta.YIC;    
-using Yuanta.YIC.Util;
 using System.Text;
 using C1.Win.C1FlexGrid;
 
@@ -65,7 +63,7 @@ namespace BRIVATIX
             // duplicate-name message.
             if (tmp.ToLower().IndexOf("primary") > -1)
                 tmp = "輸入名稱重複!!";
-            Lib.Logger.TraceLog(caption, tmp);
+            Logger.TraceLog(caption, tmp);
             MessageBox.Show(caption + " " + tmp);
             msg.Remove(0, msg.Length);
         }

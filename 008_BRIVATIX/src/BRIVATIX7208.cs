@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using BRIVATIX.Order;
-using BRIVATIX.lib;
 
 namespace BRIVATIX
 {

@@ -4,14 +4,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DallaTor;
-using YM;
-using YM.DefinesCSharp;
 using System.Timers;
 using BRIVATIX;
-using YM.HQ;
-using YM.StatisticInfo;
-using YM.Setting;
-using YmOrderLib;
 using System.Runtime.InteropServices;
 #endregion
 namespace BRIVATIX

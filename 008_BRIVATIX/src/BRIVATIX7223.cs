@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using BRIVATIX.UISetting.SpreadOrder;
 using BRIVATIX.UISetting.SynchronizeHotKey;
-using SpreadOrder;
 using BRIVATIX.UserControls;
-using BRIVATIX.Spread;
 using System.IO;
-using BRIVATIX.OrderObject;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using BRIVATIX.UserControls.InfoBar;

@@ -4,12 +4,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DallaTor;
-using YM;
-using YM.DefinesCSharp;
 using System.Timers;
 using BRIVATIX.UISetting.SynchronizeHotKey;
-using YM.Setting;
-using YmOrderLib;
 using System.Windows.Forms.DataVisualization.Charting;
 #endregion
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace BRIVATIX
 {
-    public partial class BRIVATIX7225 : BrivatixLib.TBrivatixForm
+    public partial class BRIVATIX7225 : BRIVATIX.TBrivatixForm
     {
         /// <summary>
         /// Shared by every open window of this type: the next free numeric suffix for Name, which
@@ -15,7 +15,7 @@ namespace BRIVATIX
         private int myCount = 0;
         Form f = new Form();        
 
-        YOrderOBJ.TMessagePacket _packet = new YOrderOBJ.TMessagePacket();
+        TMessagePacket _packet = new TMessagePacket();
         /// <summary>
         /// Offset passed to every SendOrder by the all-buy and all-sell buttons. It starts at -1 to
         /// match the "-1↑" and "-1↓" labels set in Load.
@@ -319,7 +319,7 @@ namespace BRIVATIX
 
                         // This local shadows the field. this._packet remains the anchor for the
                         // series, and each bar gets its own new packet.
-                        YOrderOBJ.TMessagePacket _packet = new YOrderOBJ.TMessagePacket();
+                        TMessagePacket _packet = new TMessagePacket();
                         _packet.Symbol = lib.MonthEncode(this._packet.Commodity, this._packet.MaturityYearMonth,
                                 myData[i]["strike_price"].ToString(), this._packet.CP);
 
@@ -449,7 +449,7 @@ namespace BRIVATIX
         /// <summary>
         /// Replaces the anchor packet and closes f.
         /// </summary>
-        void cs_ChangeSymbolEven(YOrderOBJ.TMessagePacket packet)
+        void cs_ChangeSymbolEven(TMessagePacket packet)
         {           
             _packet = packet;
             f.Close();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using BRIVATIX.UISetting;
-using MelvoTraSoNET;
 
 namespace BRIVATIX
 {

@@ -8,7 +8,6 @@ namespace BRIVATIX
     using BRIVATIX.Lib;
     using BRIVATIX.UserControls;
     using BRIVATIX.UserControls.CustomControls;
-    using YuantaOrderManagerAPI;
 
     /// <summary>
     /// Spread screen for two legs: A (list 1, reference Ref_STW) and B (list 2, reference Ref_TX).

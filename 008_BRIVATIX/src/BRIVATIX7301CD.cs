@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 using DallaTor;
-using Order;
+using BRIVATIX.Order;
 using C1.Win.C1FlexGrid;
 using System.Xml.Linq;
 

@@ -13,7 +13,7 @@ namespace BRIVATIX
 	/// <summary>
 	/// Summary description for BRIVATIX7303.
 	/// </summary>
-	public partial class BRIVATIX7303 : BRIVATIX.Lib.TBrivatixForm
+	public partial class BRIVATIX7303 : BRIVATIX.TBrivatixForm
 	{
 		private void BRIVATIX7303_Load(object sender, System.EventArgs e)
 		{

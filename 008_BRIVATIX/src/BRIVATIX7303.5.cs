@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using C1.Win.C1FlexGrid;
-using BRIVATIX.DallaTor;
 using BRIVATIX.BRIVATIXWebReference;
 using System.Timers;
 using System.Windows.Forms;

@@ -3,11 +3,9 @@
 using System;
 using DallaTor;
 using C1.Win.C1FlexGrid;
-using YuantaTools;
 using System.Data;
 using BRIVATIX;
 using BRIVATIX.Lib;
-using YuantaOnlineTools;
 using System.Net.Sockets;
 using System.Windows;
 using System.ComponentModel;
@@ -25,7 +23,7 @@ namespace BRIVATIX
     /// <summary>
     /// Summary description for BRIVATIX7303.
     /// </summary>
-    public partial class BRIVATIX7303 : BRIVATIX.Lib.TBrivatixForm
+    public partial class BRIVATIX7303 : BRIVATIX.TBrivatixForm
     {
 
         private System.Windows.Forms.Splitter splitter1;
@@ -47,7 +45,7 @@ namespace BRIVATIX
         private System.Windows.Forms.TabPage tabPage1;
         private C1.Win.C1FlexGrid.C1FlexGrid GridOIReportSum;
         private System.Windows.Forms.Panel panel1;
-        private BRIVATIX.Lib.FontSize fontSize1;
+        private BRIVATIX.FontSize fontSize1;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button btnChangeStyleSum;
@@ -55,7 +53,7 @@ namespace BRIVATIX
         private System.Windows.Forms.TabPage tabPage2;
         private C1.Win.C1FlexGrid.C1FlexGrid gridCash;
         private System.Windows.Forms.Panel panel3;
-        private BRIVATIX.Lib.FontSize fontSize2;
+        private BRIVATIX.FontSize fontSize2;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label lblTotalPremiumValue;
         private System.Windows.Forms.Label lblTotalPremium;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 using DallaTor;
-using DallaTor.Class;
 using System.Data;
 using C1.Win.C1FlexGrid;
 using BRIVATIX.Lib;

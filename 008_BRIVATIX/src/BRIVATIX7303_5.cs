@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using Yuanta.AlroLio.Library.NET;
 using Microsoft.Win32;
-using SHDocVw;
 using BRIVATIX.Lib;
 
 namespace BRIVATIX

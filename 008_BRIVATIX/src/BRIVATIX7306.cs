@@ -179,12 +179,12 @@ namespace BRIVATIX
 
 			// These names must match the Styles lookups in TradeGrid_OwnerDrawCell.
 			CellStyle styleB = this.TradeGrid.Styles.Add( "Buy" );
-			styleB.ForeColor = Lib.ColorSetting.Instance.ColorB ;
-			styleB.BackColor = Lib.ColorSetting.Instance.ColorBC ;
+			styleB.ForeColor = ColorSetting.Instance.ColorB ;
+			styleB.BackColor = ColorSetting.Instance.ColorBC ;
 
 			CellStyle styleS = this.TradeGrid.Styles.Add( "Sell" );
-			styleS.ForeColor = Lib.ColorSetting.Instance.ColorS ;
-			styleS.BackColor = Lib.ColorSetting.Instance.ColorSC ;
+			styleS.ForeColor = ColorSetting.Instance.ColorS ;
+			styleS.BackColor = ColorSetting.Instance.ColorSC ;
 			
 			int Col =-1;
 			Col++; this.TradeGrid.Cols[Col].Caption = "帳號" ; this.TradeGrid.Cols[Col].Name = "acno" ;				this.TradeGrid.Cols[Col].Width = 60 ; this.TradeGrid.Cols[Col].TextAlign = TextAlignEnum.CenterCenter ; this.TradeGrid.Cols[Col].TextAlignFixed = TextAlignEnum.CenterCenter ;		

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using BRIVATIX.Toolkit;
 using System.Threading;
-using BRIVATIX.SiriusWrapper;
-using 壽險富邦_TEST;
 using System.Web;
 using BRIVATIX.BRIVATIXWebReference;
 using BRIVATIX.Lib;
@@ -318,7 +315,7 @@ namespace BRIVATIX
                                 r["TodayProfit"] = Convert.ToDouble(r["equit_float_premium"]) - Convert.ToDouble(r["withdrawal"]) - Convert.ToDouble(r["rtn_cash_forward"]);
                                 double vv = 1;
                                 Global.ExchangeRate.TryGetValue(r["rtn_currency"].ToString(), out vv);
-                                lblTotalPremiumv += Lib.lib.ConvertSafe<double>(r["equit_float_premium"]) * vv;
+                                lblTotalPremiumv += lib.ConvertSafe<double>(r["equit_float_premium"]) * vv;
                                 if (chkTWD.Checked)
                                 { 
                                     foreach (DataColumn col in dts.Tables[0].Columns)
@@ -332,7 +329,7 @@ namespace BRIVATIX
                                                 continue; 
                                             }
 
-                                            r[col] = Math.Round(Lib.lib.ConvertSafe<double>(r[col]) * vv, 0);
+                                            r[col] = Math.Round(lib.ConvertSafe<double>(r[col]) * vv, 0);
                                         }
                                     }
                                 }
@@ -657,72 +654,72 @@ namespace BRIVATIX
                             newRow["rtn_currency"] = "0";
 
                         if (xxnl[i].SelectSingleNode("ctdab") != null)
-                            newRow["rtn_cash_forward"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("ctdab").InnerText);
+                            newRow["rtn_cash_forward"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("ctdab").InnerText);
                         else
                             newRow["rtn_cash_forward"] = 0;
 
                         if (xxnl[i].SelectSingleNode("fee") != null)
-                            newRow["commission"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("fee").InnerText);
+                            newRow["commission"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("fee").InnerText);
                         else
                             newRow["commission"] = 0;
 
                         if (xxnl[i].SelectSingleNode("prepremium") != null)
-                            newRow["rtn_order_premium"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("prepremium").InnerText);
+                            newRow["rtn_order_premium"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("prepremium").InnerText);
                         else
                             newRow["rtn_order_premium"] = 0;
 
                         if (xxnl[i].SelectSingleNode("premium") != null)
-                            newRow["rtn_premium"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("premium").InnerText);
+                            newRow["rtn_premium"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("premium").InnerText);
                         else
                             newRow["rtn_premium"] = 0;
 
                         if (xxnl[i].SelectSingleNode("val") != null)
-                            newRow["rtn_equity"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("val").InnerText);
+                            newRow["rtn_equity"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("val").InnerText);
                         else
                             newRow["rtn_equity"] = 0;
 
                         if (xxnl[i].SelectSingleNode("prtlos") != null)
-                            newRow["rtn_float_margin"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("prtlos").InnerText);
+                            newRow["rtn_float_margin"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("prtlos").InnerText);
                         else
                             newRow["rtn_float_margin"] = 0;
 
                         if (xxnl[i].SelectSingleNode("tmiamt") != null)
-                            newRow["im"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("tmiamt").InnerText);
+                            newRow["im"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("tmiamt").InnerText);
                         else
                             newRow["im"] = 0;
 
                         if (xxnl[i].SelectSingleNode("tmexcess") != null)
-                            newRow["margin"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("tmexcess").InnerText);
+                            newRow["margin"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("tmexcess").InnerText);
                         else
                             newRow["margin"] = 0;
 
                         if (xxnl[i].SelectSingleNode("tmmamt") != null)
-                            newRow["mm"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("tmmamt").InnerText);
+                            newRow["mm"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("tmmamt").InnerText);
                         else
                             newRow["mm"] = 0;
 
                         if (xxnl[i].SelectSingleNode("optequity") != null)
-                            newRow["equit_float_premium"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("optequity").InnerText);
+                            newRow["equit_float_premium"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("optequity").InnerText);
                         else
                             newRow["equit_float_premium"] = 0;
 
                         if (xxnl[i].SelectSingleNode("dwamt") != null)
-                            newRow["withdrawal"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("dwamt").InnerText);
+                            newRow["withdrawal"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("dwamt").InnerText);
                         else
                             newRow["withdrawal"] = 0;
 
                         if (xxnl[i].SelectSingleNode("exrate") != null)
-                            newRow["exrate"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("exrate").InnerText);
+                            newRow["exrate"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("exrate").InnerText);
                         else
                             newRow["exrate"] = 0;
                         if (xxnl[i].SelectSingleNode("osprtlos") != null)
-                            newRow["offset"] = Lib.lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("osprtlos").InnerText);
+                            newRow["offset"] = lib.ConvertSafe<double>(xxnl[i].SelectSingleNode("osprtlos").InnerText);
                         else
                             newRow["offset"] = 0;
 
                         // The string is converted to the Double column type on assignment. Equity
                         // 800,000 with mm 300,000 gives 500,000.
-                        newRow["rtn_equity_mm"] = (Lib.lib.ConvertSafe<double>(newRow["rtn_equity"])- Lib.lib.ConvertSafe<double>(newRow["mm"])).ToString();
+                        newRow["rtn_equity_mm"] = (lib.ConvertSafe<double>(newRow["rtn_equity"])- lib.ConvertSafe<double>(newRow["mm"])).ToString();
                         // Foreign today's profit is total equity minus withdrawal minus the
                         // previous balance (ctdab). 52,000 − 1,000 − 50,000 = 1,000.
                         newRow["TodayProfit"] = Convert.ToDouble(newRow["equit_float_premium"]) - Convert.ToDouble(newRow["withdrawal"]) -

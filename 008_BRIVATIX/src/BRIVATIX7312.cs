@@ -1,13 +1,8 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using BRIVATIX.UISetting.SpreadOrder;
-using BRIVATIX.UISetting.SynchronizeHotKey;
-using SpreadOrder;
 using BRIVATIX.UserControls;
-using BRIVATIX.Spread;
 using System.Text.RegularExpressions;
-using BRIVATIX.OrderObject;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using BRIVATIX.UserControls.InfoBar;

@@ -5,10 +5,6 @@ using System.Windows.Forms;
 
 using System.Data;
 
-using YTSystem.Quote.Tool;
-using YTSystem.Lib;
-using SC.Report;
-using YTSystem.DB;
 
 namespace BRIVATIX
 {

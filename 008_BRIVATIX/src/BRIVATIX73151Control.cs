@@ -4,7 +4,6 @@ using C1.Win.C1FlexGrid;
 using BRIVATIX.UserControls;
 using AxMelvoTraSharp;
 using txfutquoteAhbr;
-using lib;
 
 namespace BRIVATIX
 {

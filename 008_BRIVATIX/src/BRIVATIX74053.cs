@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using C1.Win.C1FlexGrid;
-using MelvoTraNET;
 
 namespace BRIVATIX
 {

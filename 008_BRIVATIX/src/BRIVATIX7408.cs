@@ -9,14 +9,8 @@ using System.Text;
 using System.Data;
 using System.Threading;
 using System.DirectoryServices;
-using SpreadOrder;
-using BRIVATIX.DataDefine;
 using BRIVATIX.Lib;
-using BRIVATIX.Util;
-using BRIVATIX.YuantaOrder;
 using C1.Win.C1FlexGrid;
-using OrderService;
-using Yaesoft.Data;
 #endregion
 
 namespace BRIVATIX

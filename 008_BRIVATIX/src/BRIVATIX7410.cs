@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.Diagnostics;
 using C1.Win.C1FlexGrid;
-using MelvoTraSoNET;
 
 namespace BRIVATIX
 {

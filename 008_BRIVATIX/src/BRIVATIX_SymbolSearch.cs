@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using YuantaOnlineTrader;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
@@ -13,7 +12,6 @@ using BRIVATIX.UserControls;
 
 namespace BRIVATIX
 {
-    public delegate void ReturnValue(string symbol, int type);
 
     /// <summary>
     /// Contract picker dialog. It offers a search tab and, when history is enabled, history and

@@ -4,10 +4,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using AxMelvoTraSharp;
 using BRIVATIX.UserControls;
-using txfutquoteAhbr;
-using lib;
 
 namespace BRIVATIX
 {

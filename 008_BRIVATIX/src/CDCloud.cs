@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using YuantaOrderManagerAPI;
-using TWSE.Util;
 using System.Data;
 using System.Text;
 using System.Collections.Generic;
@@ -14,8 +12,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using System.Diagnostics;
 using C1.Win.C1FlexGrid;
-using MelvoTraAPI;
-using MelvoTraAPI_ODF;
 
 namespace BRIVATIX
 {

@@ -1,6 +1,5 @@
-using YuantaAPICSharpSampleB;
 using System;
-using Order;
+using BRIVATIX.Order;
 
 
 namespace BRIVATIX

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Order;
+using BRIVATIX.Order;
 using System.Xml.Serialization;
-using Quote;
 
 namespace BRIVATIX
 {

@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Drawing.Printing;
 using System.Text;
 
-using AlroLioSvrProxy;
 
 namespace BRIVATIX
 {
@@ -60,8 +59,8 @@ namespace BRIVATIX
 
             LoadSetting();
 
-            ThreadCallBack.GotOrder_7205 += new BRIVATIXLib.Global.EventHandlerArg1(Order_ItemChanged);
-            OIReport.GotTrade_7205 += new BRIVATIXLib.Global.EventHandlerArg2(Trade_ItemChanged);
+            ThreadCallBack.GotOrder_7205 += new BRIVATIX.Global.EventHandlerArg1(Order_ItemChanged);
+            OIReport.GotTrade_7205 += new BRIVATIX.Global.EventHandlerArg2(Trade_ItemChanged);
             InitializeComponent();
             AddFlexGridEvent(SmartOrderGrid, null, this.contextMenu2);
         }
@@ -161,8 +160,8 @@ namespace BRIVATIX
         {
             if (e.CloseReason == CloseReason.FormOwnerClosing)
             {
-                ThreadCallBack.GotOrder_7205 -= new BRIVATIXLib.Global.EventHandlerArg1(Order_ItemChanged);
-                OIReport.GotTrade_7205 -= new BRIVATIXLib.Global.EventHandlerArg2(Trade_ItemChanged);
+                ThreadCallBack.GotOrder_7205 -= new BRIVATIX.Global.EventHandlerArg1(Order_ItemChanged);
+                OIReport.GotTrade_7205 -= new BRIVATIX.Global.EventHandlerArg2(Trade_ItemChanged);
                 SaveSetting();
                 Logger.TraceLogFlush("[母單清單][擁有者關閉][關閉視窗]");
                 this.timer1.Enabled = false;

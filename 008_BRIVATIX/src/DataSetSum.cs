@@ -1,7 +1,6 @@
 namespace BRIVATIX
 {
     using C1.Win.C1FlexGrid;
-    using ServiceAP;
     using System;
     using System.Data;
     using System.Runtime.CompilerServices;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Microsoft.Win32;
 using System.Threading;
-using Order;
+using BRIVATIX.Order;
 using BRIVATIX.Others;
 
 

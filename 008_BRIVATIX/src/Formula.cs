@@ -5,7 +5,6 @@ using System.Net.Mail;
 using System.Net.NetworkInformation;
 using Microsoft.Win32;
 using System.Windows.Forms.DataVisualization.Charting;
-using NDde.Client;
 
 namespace BRIVATIX
 {

@@ -5,7 +5,6 @@ using AxCynoLin;
 using System.Windows.Forms;
 using System.IO;
 using System.Data;
-using Yuanta.API.GWMktAP;
 
 namespace BRIVATIX
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using AlroLioNET.API;
 using System.Data.SqlClient;
 using System.Web;
 

@@ -5,22 +5,14 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using BRIVATIX.Initial;
 using System.Data;
-using BRIVATIX.Setting;
-using BRIVATIX.SpreadOrder;
-using BRIVATIX.UpdateSystem;
 using TGZIP;
 using System.Timers;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
-using BRIVATIX.FIXOMS;
-using BRIVATIX.Util;
 using System.Linq;
 using System.Threading;
-using BRIVATIX.Login;
 using BRIVATIX.Entity;
-using BRIVATIX.Report;
-using NT.Web;
 
 namespace BRIVATIX
 {
@@ -31,7 +23,7 @@ namespace BRIVATIX
 		{
             Global.xx偵測耗時資訊.Watch啟動計時("Main");
             System.Diagnostics.Process.GetCurrentProcess().PriorityClass = System.Diagnostics.ProcessPriorityClass.High;
-            Logger.TraceLog("BRIVATIX_Update.exe 連線 Url：" + new BRIVATIX.Util.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "RemoteUri", ""));
+            Logger.TraceLog("BRIVATIX_Update.exe 連線 Url：" + new BRIVATIX.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "RemoteUri", ""));
             if (args.Length > 0)
 			{
                 if (args.Length >= 2)
@@ -116,14 +108,14 @@ namespace BRIVATIX
                 if (BRIVATIX.Global.AppConfigMode == "1" || BRIVATIX.Global.AppConfigMode == "4")
                 {
                     serverip = ByServer.Get("線路IP", "內部");
-                    serveriplist = new BRIVATIX.Util.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriInner", "https://update.example/BRIVATIX_Update/,http://203.0.113.10/BRIVATIX_Update/");
+                    serveriplist = new BRIVATIX.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriInner", "https://update.example/BRIVATIX_Update/,http://203.0.113.10/BRIVATIX_Update/");
                     Logger.TraceLogFlush("內部線路IP：" + serverip + "__" + serveriplist);
                 }
                 else
                 {
 
                     serverip = ByServer.Get("線路IP", "外部");
-                    serveriplist = new BRIVATIX.Util.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriOuter", "https://update.example/BRIVATIX_Update/,http://203.0.113.10/BRIVATIX_Update/");
+                    serveriplist = new BRIVATIX.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriOuter", "https://update.example/BRIVATIX_Update/,http://203.0.113.10/BRIVATIX_Update/");
                     Logger.TraceLogFlush("外部線路IP：" + serverip + "__" + serveriplist);
                 }
 
@@ -131,11 +123,11 @@ namespace BRIVATIX
                 {
                     if (BRIVATIX.Global.AppConfigMode == "1" || BRIVATIX.Global.AppConfigMode == "4")
                     {
-                        new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriInner", serverip);
+                        new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriInner", serverip);
                     }
                     else
                     {
-                        new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriOuter", serverip);
+                        new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriOuter", serverip);
                     }
                 }
 
@@ -154,10 +146,10 @@ namespace BRIVATIX
                     remoteFileIP = "http://203.0.113.10/BRIVATIX_Update/";
                 }
 
-				BRIVATIX.Util.Logger.TraceLogFlush("BRIVATIX_Update 更新位置："+ remoteFileIP);
+				BRIVATIX.Logger.TraceLogFlush("BRIVATIX_Update 更新位置："+ remoteFileIP);
               
-				BRIVATIX.Util.Logger.TraceLogFlush("BRIVATIX_Update 版本[" + System.IO.File.GetLastWriteTimeUtc("BRIVATIX_Update.exe").ToString("yyyy-MM-dd HH:mm:ss") + "]新版[" + csharpDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "]");
-				BRIVATIX.Util.Logger.TraceLogFlush("BRIVATIX_EXE 更新日期[" + System.IO.File.GetLastWriteTimeUtc("BRIVATIX.exe").ToString("yyyy-MM-dd HH:mm:ss") + "]");
+				BRIVATIX.Logger.TraceLogFlush("BRIVATIX_Update 版本[" + System.IO.File.GetLastWriteTimeUtc("BRIVATIX_Update.exe").ToString("yyyy-MM-dd HH:mm:ss") + "]新版[" + csharpDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "]");
+				BRIVATIX.Logger.TraceLogFlush("BRIVATIX_EXE 更新日期[" + System.IO.File.GetLastWriteTimeUtc("BRIVATIX.exe").ToString("yyyy-MM-dd HH:mm:ss") + "]");
                 if (!System.IO.File.Exists("ClientVerInfo.xml") || System.IO.File.GetLastWriteTimeUtc("BRIVATIX_Update.exe") < csharpDateTime) //每次啟畫面啟動時，自動更新YMF_Update
                 {
                     try
@@ -172,12 +164,12 @@ namespace BRIVATIX
                         wc.DownloadFile(remoteFileIP + "BRIVATIX_Update_" + csharpDateTime.ToString("MMdd") + ".exe.gz", "BRIVATIX_Update.exe.gz");
                         new GZipHelper().DecompressFile("BRIVATIX_Update.exe.gz", "BRIVATIX_Update.exe", true);
 
-                        BRIVATIX.Util.Logger.TraceLogFlush("BRIVATIX_Update 成功");
+                        BRIVATIX.Logger.TraceLogFlush("BRIVATIX_Update 成功");
                     }
                     catch (Exception ex)
                     {
                         
-						BRIVATIX.Util.Logger.TraceLogFlush(remoteFileIP + " BRIVATIX_Update 失敗");
+						BRIVATIX.Logger.TraceLogFlush(remoteFileIP + " BRIVATIX_Update 失敗");
                     }
                 }
 
@@ -186,8 +178,8 @@ namespace BRIVATIX
                 {
                     if (!from_brivatix_update)
                     {
-                        string updateCycle = new BRIVATIX.Util.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
-                        string update_time = new BRIVATIX.Util.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                        string updateCycle = new BRIVATIX.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
+                        string update_time = new BRIVATIX.RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
                         int updateTimes; DateTime updateTime;
 
@@ -198,22 +190,22 @@ namespace BRIVATIX
                             if (now - updateTime > new TimeSpan(0, 0, 120))
                             {
                                 updateTimes = 0;
-                                new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
-                                new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", now.ToString("yyyy-MM-dd HH:mm:ss"));
+                                new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
+                                new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", now.ToString("yyyy-MM-dd HH:mm:ss"));
                             }
                             else
                             {
                                 updateTimes++;
-                                new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", updateTimes.ToString());
+                                new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", updateTimes.ToString());
                             }
                             if (updateTimes >= 3)
                             {
-                                BRIVATIX.Util.Logger.TraceLogFlush("偵測到直接開啟YMF~超過自動導回次數[" + updateTimes + "][" + updateTime.ToString("yyyy-MM-dd HH:mm:ss") + "]");
+                                BRIVATIX.Logger.TraceLogFlush("偵測到直接開啟YMF~超過自動導回次數[" + updateTimes + "][" + updateTime.ToString("yyyy-MM-dd HH:mm:ss") + "]");
                                 MessageBox.Show("YMF更新失敗，請於登入畫面左下角，按下「重新更新」", "YMF更新失敗", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                             else
                             {
-                                BRIVATIX.Util.Logger.TraceLogFlush("偵測到直接開啟YMF~自動導回YMF_Update[" + updateTimes + "][" + updateTime.ToString("yyyy-MM-dd HH:mm:ss") + "]");
+                                BRIVATIX.Logger.TraceLogFlush("偵測到直接開啟YMF~自動導回YMF_Update[" + updateTimes + "][" + updateTime.ToString("yyyy-MM-dd HH:mm:ss") + "]");
                                 System.Diagnostics.Process.Start("BRIVATIX_Update.exe");
                                 System.Windows.Forms.Application.Exit();
                                 return;
@@ -221,15 +213,15 @@ namespace BRIVATIX
                         }
                         else
                         {
-                            new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
-                            new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-                            BRIVATIX.Util.Logger.TraceLogFlush("偵測到直接開啟YMF~");
+                            new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
+                            new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                            BRIVATIX.Logger.TraceLogFlush("偵測到直接開啟YMF~");
                         }
                     }
                     else
                     {
-                        new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
-                        new BRIVATIX.Util.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                        new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "UpdateCycle", "0");
+                        new BRIVATIX.RegistryHelper().SetCurrentUserValue(@"Software\BRIVATIX", "LastUpdateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                     }
                 }
                 
@@ -411,11 +403,11 @@ namespace BRIVATIX
 				
                 if (Global.MainFrmSettig.GetSettingItem<bool>("72052固定在右側",false))
                 {
-                    BRIVATIX.Initial.FormSetting.is固定在右側 = true;
+                    BRIVATIX.FormSetting.is固定在右側 = true;
                 }
                 if (Global.MainFrmSettig.GetSettingItem<bool>("72052固定右側且執行後自動關閉", false))
                 {
-                    BRIVATIX.Initial.FormSetting.is固定右側且執行後自動關閉 = true;
+                    BRIVATIX.FormSetting.is固定右側且執行後自動關閉 = true;
                 }
                 
                 this.LoadFormShow(0);

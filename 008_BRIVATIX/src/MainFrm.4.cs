@@ -22,9 +22,6 @@ namespace BRIVATIX
     using System.Web;
     using System.Windows.Forms;
     using TGZIP;
-    using YWeb_OrderLib;
-    using AxSHDocVw;
-    using SpreadOrder;
 
     /// <summary>
     /// MainFrm 的摘要描述。

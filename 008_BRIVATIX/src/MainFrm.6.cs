@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using BRIVATIX.Initial;
-using BRIVATIX.File;
 
 
 namespace BRIVATIX

@@ -4,12 +4,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using C1.Win.C1FlexGrid;
-using Order;
+using BRIVATIX.Order;
 using BRIVATIX;
-using Extensions;
-using MelvoTraSoNET;
-using lib;
-using AlroLioNET;
 using BRIVATIX.Lib;
 
 namespace BRIVATIX

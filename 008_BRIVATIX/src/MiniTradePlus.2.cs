@@ -2,14 +2,8 @@ using System;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using MelvoTraSoNET;
 using System.Reflection.Emit;
 using BRIVATIX.Order.Algo;
-using Yuanta.CSAPI;
-using SpreadOrder;
-using SpreadOrder.Misc;
-using BRIVATIX.CSAPI;
-using BRIVATIX.Util;
 
 namespace BRIVATIX
 {

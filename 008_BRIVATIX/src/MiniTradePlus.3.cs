@@ -1,8 +1,5 @@
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
-using CommonUtil;
-using Contract;
-using SpreadOrder;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using BRIVATIX.Lib;
 using Function;
-using Order;
+using BRIVATIX.Order;
 using System.Diagnostics;
 using repDB;
 using YAData;

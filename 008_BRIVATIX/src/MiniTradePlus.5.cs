@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using System.Linq;
 using BRIVATIX.Lib;
-using Order;
+using BRIVATIX.Order;
 
 
 namespace BRIVATIX

@@ -6,7 +6,6 @@ namespace BRIVATIX
     using System.Data;
     using System.Windows.Forms;
     using Order;
-    using BRIVATIXOrder;
     using C1.Win.C1FlexGrid;
 
     public partial class MiniTradePlus : UserControl

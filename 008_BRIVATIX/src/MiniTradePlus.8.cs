@@ -6,13 +6,10 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using TClient;
-using BRIVATIX.Data;
 using BRIVATIX.Lib;
 using BRIVATIX.Order;
-using BRIVATIXOrderLib;
 using BRIVATIX;
 using DallaTor;
-using AlroLioNET;
 using System.Xml.Linq;
 
 namespace BRIVATIX

@@ -6,17 +6,10 @@ using System.Threading;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
-using 健診中心;
-using 健診中心.Properties;
-using DallaTorSKO;
-using NDdeSharp;
 using Newtonsoft.Json.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using 健診中心.View;
-using static 健診中心.Operation.StopDialog;
 using FIXOMS;
-using FIXOMS.enu;
 
 namespace BRIVATIX
 {

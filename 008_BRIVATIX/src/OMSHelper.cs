@@ -9,7 +9,7 @@ using System.Data;
 using System.Windows.Forms;
 
 
-using Order;
+using BRIVATIX.Order;
 using Manipulation;
 using OmnibusNET;
 

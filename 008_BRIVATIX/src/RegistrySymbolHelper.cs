@@ -1,5 +1,4 @@
 using System;
-using MelvoTraSoNET;
 using System.Data;
 using System.Windows.Forms;
 using BRIVATIX.Script;

@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using BRIVATIX;
-using Order;
+using BRIVATIX.Order;
 using BRIVATIX.UISetting;
 using BRIVATIX.UISetting.SynchronizeHotKey;
 using System.Timers;

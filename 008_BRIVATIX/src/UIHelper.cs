@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using BRIVATIX.Lib;
-using BRIVATIX.EntityManager;
-using AlroLioNET;
 using BRIVATIX.Script;
 using System.Drawing;
 

@@ -4,7 +4,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Data;
-using Order;
+using BRIVATIX.Order;
 //國外下單物件
 namespace BRIVATIX
 {

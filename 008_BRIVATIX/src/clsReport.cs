@@ -5,7 +5,7 @@ using System.Data;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using PushServer;
+using static BRIVATIX.PushServer;
 using BRIVATIX;
 using System.Runtime.InteropServices;
 using System.Text;

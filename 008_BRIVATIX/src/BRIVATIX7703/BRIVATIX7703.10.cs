@@ -6,9 +6,7 @@ using System.Data;
 using C1.Win.C1FlexGrid;
 
 using AlroLio;
-using IQuote.MelvoTraSo;
 
-using Take.Elapsed;
 
 namespace BRIVATIX.BRIVATIX7703
 {

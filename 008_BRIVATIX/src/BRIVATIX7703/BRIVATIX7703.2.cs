@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.ComponentModel;
 using System.Drawing;
-using BRIVATIX.Utils;
 using BRIVATIX.UserControls;
 
 namespace BRIVATIX.BRIVATIX7703

@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DallaTor;
-using SpreadOrder;
 
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;

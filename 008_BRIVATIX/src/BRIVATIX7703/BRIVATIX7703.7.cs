@@ -3,7 +3,6 @@ using System.Data;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using System.Drawing;
-using BRIVATIXModel;
 
 namespace BRIVATIX.BRIVATIX7703 {
     public partial class BRIVATIX7703 : TBrivatixForm {

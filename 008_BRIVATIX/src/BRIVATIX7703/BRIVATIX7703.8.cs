@@ -5,11 +5,8 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using C1.Win.C1FlexGrid;
-using YUpdateSender;
 using BRIVATIX;
-using YUtil;
 using Newtonsoft.Json;
-using SK.Json;
 
 namespace BRIVATIX.BRIVATIX7703
 {

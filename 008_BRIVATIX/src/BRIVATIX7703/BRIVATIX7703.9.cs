@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using SpreadOrder;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using System.Web;

@@ -6,12 +6,8 @@ using System.Security.Cryptography;
 
 
 using BRIVATIX.Lib;
-using BRIVATIX.Lib.Reporting;
-using BRIVATIX.Table;
-using BRIVATIX.Utility; 
 using BRIVATIX.UserControls;
 
-using Taifex.TaifexUtility.Forms;
 
 namespace BRIVATIX.BRIVATIX7703
 {

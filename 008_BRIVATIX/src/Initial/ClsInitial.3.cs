@@ -9,21 +9,7 @@ using System.Text;
 using System.Web.Services;
 using System.Windows.Forms;
 using BRIVATIX;
-using BRIVATIX.Account;
-using BRIVATIX.Account.Future;
-using BRIVATIX.Account.Option;
-using BRIVATIX.Account.WMap;
-using BRIVATIX.Comm;
-using BRIVATIX.Forms.Future.Electron;
-using BRIVATIX.MarketData;
-using BRIVATIX.MarketData.Symbol;
-using BRIVATIX.Messaging;
-using BRIVATIX.Messaging.Subscribe;
-using BRIVATIX.Monitor;
 using BRIVATIX.Order;
-using BRIVATIX.UI;
-using BRIVATIX.UISetting.Utility;
-using BRIVATIX.Utility;
 
 namespace BRIVATIX.Initial
 {

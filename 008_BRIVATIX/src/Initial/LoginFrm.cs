@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using System.Data.OleDb;
-using BRIVATIX.Menu;
 using System.Diagnostics;
 using System.Text;
 using System.Text.RegularExpressions;

@@ -1,6 +1,6 @@
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
-using PushServer;
+using static BRIVATIX.PushServer;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -5,11 +5,9 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
-using BRIVATIX.Common;
-using BRIVATIX.Misc;
 namespace BRIVATIX.Initial
 {
-    public class clsInitial
+    public partial class clsInitial
     {
         /// <summary>
         /// Builds every startup lookup table from the back-office commodity feed, in a fixed order,

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace BRIVATIX.Initial  
 {
-    public class clsInitial
+    public partial class clsInitial
     {
         /**
         * 取得未平倉

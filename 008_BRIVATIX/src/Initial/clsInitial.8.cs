@@ -3,8 +3,6 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using lib;
-using BraraNia.Properties;
 using System.Data.OleDb;
 using System.Text.RegularExpressions;
 using C1.Win.C1FlexGrid;

@@ -3,12 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
-using BRIVATIX.Language;
-using BRIVATIX.Source;
 using C1.Win.C1FlexGrid;
-using clsCommonLib;
-using TClient.Source;
-using BRIVATIX.Windows;
 
 
 namespace BRIVATIX.Initial

@@ -8,7 +8,7 @@ using BRIVATIX;
 using DallaTor;
 using System.Windows.Forms;
 
-namespace Order
+namespace BRIVATIX.Order
 {
     public class ForeignYOrder
     {

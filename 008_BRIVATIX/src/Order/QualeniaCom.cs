@@ -8,7 +8,7 @@ using System.Threading;
 using System.Diagnostics;
 using DallaTor;
 
-namespace Order
+namespace BRIVATIX.Order
 {
     public class QualeniaCom : IQualeniaCom
     {        

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 
-namespace Order
+namespace BRIVATIX.Order
 {
     /// <summary>
     /// 下單工作執行緒(作為Client User端)

@@ -1,4 +1,4 @@
-namespace Order
+namespace BRIVATIX.Order
 {
     using System;
     using System.Collections;

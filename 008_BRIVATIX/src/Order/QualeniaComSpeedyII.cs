@@ -12,7 +12,7 @@ using System.Net;
 using BRIVATIX;
 using AlroLio;
 
-namespace Order
+namespace BRIVATIX.Order
 {
     /// <summary>
     /// 與券商伺服器(Server Socket)交易的通訊程式 - COM API Interface-II Version

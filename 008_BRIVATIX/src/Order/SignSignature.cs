@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using BRIVATIX;
 
 
-namespace Order
+namespace BRIVATIX.Order
 {
     /// <summary>
     /// Signs strings with the certificate for UID; failures come back as strings prefixed "簽章失敗:"

@@ -9,7 +9,7 @@ using BRIVATIX;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
 
-namespace Order
+namespace BRIVATIX.Order
 {
     /// <summary>
     /// Drains queued sign-and-report requests on one worker thread; producers enqueue under a lock

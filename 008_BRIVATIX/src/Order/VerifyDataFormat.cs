@@ -1,4 +1,4 @@
-namespace Order
+namespace BRIVATIX.Order
 {
     /// <summary>
     /// One queued signing request: the order string, who signs it, and the order fields needed for

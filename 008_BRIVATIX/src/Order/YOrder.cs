@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using BRIVATIX.WebReference_Normal;
 using System.Diagnostics;
 
-namespace Order
+namespace BRIVATIX.Order
 {
     public class YOrder
     {

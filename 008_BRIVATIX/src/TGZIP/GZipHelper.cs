@@ -178,9 +178,7 @@ namespace TGZIP
                 int src;
                 using (GZipStream unzip = new GZipStream(sFile, CompressionMode.Decompress, false))
                 {
-                    // Only one Read is made, so the target receives at most one buffer's worth (8
-                    // MB) of decompressed data.
-                    src = unzip.Read(buffer, 0, buffer.Length);
+                    while ((src = unzip.Read(buffer, 0, buffer.Length)) > 0)
                     dFile.Write(buffer, 0, src);
                 }
             }

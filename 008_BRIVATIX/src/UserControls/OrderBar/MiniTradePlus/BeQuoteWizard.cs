@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Order;
-using PowerLanguage.Function;
-using PowerLanguage.Analysis.GetDataSource;
+using BRIVATIX.Order;
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 {

@@ -6,13 +6,8 @@ using System.Xml;
 using System.Threading;
 
 using DallaTor;
-using DallaTor.Model;
-using MelvoTraSoNET;
 using Newtonsoft.Json; //命名空間
 using Newtonsoft.Json.Linq; //命名空間
-using YQClient;
-using YQParser;
-using BRIVATIX.UserControls.OrderBar.WatchList.WatchListClass;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using C1.Win.C1FlexGrid;
 using MelvoTra;
-using Yuanta.Order;
-using Keeper = GlobalData.Keeper;
 using System.Drawing;
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus

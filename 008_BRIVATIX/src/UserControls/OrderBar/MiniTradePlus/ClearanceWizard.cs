@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using PowerLanguage.Analysis.GetDataSource;
-using PowerLanguage.Function;
 
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus

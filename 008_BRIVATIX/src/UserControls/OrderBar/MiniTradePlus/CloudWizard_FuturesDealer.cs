@@ -7,7 +7,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Threading;
 
-using BRIVATIX.Packets;
 using BRIVATIX.UserControls;
 using BRIVATIX.UserControls.CustomControls;
 using BRIVATIX.UserControls.OrderBar.MiniTradePlus;

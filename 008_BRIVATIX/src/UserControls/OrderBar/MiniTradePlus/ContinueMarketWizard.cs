@@ -7,7 +7,7 @@ using System.Data.Common;
 using System.Threading;
 using System.Reflection;
 using DallaTor;
-using Order;
+using BRIVATIX.Order;
 using System.Timers;
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using BRIVATIX;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
-using C1.Win.C1FlexGrid.Util.Converter;
-using BRIVATIXOrderLib;
-using IQBase;
 using FIXOMS;
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus

@@ -7,7 +7,6 @@ using BRIVATIX;
 using BRIVATIX.Order;
 
 using DallaTor;
-using BRIVATIX.UserControls.OrderBar.MiniTradeCH.SubUc;
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 {

@@ -9,9 +9,7 @@ using TheCodeKing.ActiveButtons.Utils;
 using BRIVATIX.UserControls.CustomControls;
 using BRIVATIX.UserControls.OrderBar;
 using BRIVATIX.UserControls.OrderBar.MiniTradePlus;
-using BRIVATIX.UserControls.OrderBar.MiniTradePlus.StopProfitLossSetting;
 using System.Drawing.Drawing2D;
-using SpreadOrder;
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 {

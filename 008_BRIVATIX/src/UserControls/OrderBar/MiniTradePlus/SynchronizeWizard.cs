@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using Common;
 
 namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 {
