@@ -30,6 +30,10 @@ namespace AxCynoLin
             // Lets AxHost offer the control's About box; AboutBox itself goes through the same
             // null check as the other methods.
             SetAboutBoxDelegate(new AboutBoxDelegate(AboutBox));
+            // Mono creates no ActiveX control, so AttachInterfaces never sets ocx: the calls reach
+            // the managed stand-in of the control (stubs/MelvoTraOcx) until a real one attaches.
+            eventMulticaster = new AxMelvoTraEventMulticaster(this);
+            ocx = new MelvoTraOcx.MelvoTraControl(eventMulticaster);
         }
 
         #region 事件動作
@@ -277,6 +281,36 @@ namespace AxCynoLin
                 cookie.Disconnect();
             }
             catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Mono's AxHost creates no ActiveX window and throws NotSupportedException; the control
+        /// then stays without a window and its calls go to the stand-in set in the constructor.
+        /// </summary>
+        protected override void CreateHandle()
+        {
+            try
+            {
+                base.CreateHandle();
+            }
+            catch (NotSupportedException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Mono's AxHost implements no visibility change (NotImplementedException); without a
+        /// window there is nothing to show or hide.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            try
+            {
+                base.SetVisibleCore(value);
+            }
+            catch (NotImplementedException)
             {
             }
         }
