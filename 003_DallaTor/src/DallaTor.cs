@@ -62,57 +62,52 @@ namespace DallaTor {
     public enum MarketEnum {
         mFutures = 0,
         mOption = 1,
+        // Names the program (008) uses, from the later type library it was written against.
+        FUTURE = 0,
+        OPTION = 1,
     }
 
     /// <summary>
     /// The coclass is activated through COM by its Guid. ClassInterface value 0 means no class
     /// interface is generated, so calls go through INameValue or NameValue.
     /// </summary>
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("2E1F22C5-1750-404B-B6F3-FE062F8D631A")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class NameValueClass : INameValue, NameValue {
+    public partial class NameValueClass : INameValue, NameValue {
         /// <summary>
         /// Names and values travel as BSTRs in both directions.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(201)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
-        public virtual extern string GetValue([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Name);
+        public virtual string GetValue([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Name) => Get(Name);
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(202)]
-        public virtual extern void SetValue([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Name, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Value);
+        public virtual void SetValue([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Name, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Value) => Set(Name, Value);
 
         /// <summary>
         /// DeleteNameValue returns an int rather than a bool. The meaning of that number is defined
         /// by the COM library.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(203)]
-        public virtual extern int DeleteNameValue([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Name);
+        public virtual int DeleteNameValue([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Name) => Delete(Name);
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(204)]
-        public virtual extern bool IsEmpty();
+        public virtual bool IsEmpty() => Count() == 0;
 
         /// <summary>
         /// GetNameValueObject and Attach use DispIds 205 and 206 here, one lower than the order
         /// classes, where Attach is 207. Do not copy DispIds between the NameValue and order
         /// families.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
-        public virtual extern int GetNameValueObject();
+        public virtual int GetNameValueObject() => throw NoComObject();
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(206)]
-        public virtual extern void Attach([System.Runtime.InteropServices.In] ref int Value);
+        public virtual void Attach([System.Runtime.InteropServices.In] ref int Value) => throw NoComObject();
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(207)]
-        public virtual extern void Detach();
+        public virtual void Detach() => throw NoComObject();
     }
 
     /// <summary>
@@ -120,11 +115,10 @@ namespace DallaTor {
     /// QuoteRequestClass and ReduceOrderClass share the DispId layout 205 to 208. Only their Guids
     /// and interfaces differ.
     /// </summary>
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("4EDD87B6-E282-4C90-8ACF-5E7A8C57D034")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class NewOrderClass : INewOrder, NewOrder {
+    public partial class NewOrderClass : INewOrder, NewOrder {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -143,11 +137,10 @@ namespace DallaTor {
         public virtual extern void Detach();
     }
 
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("80B2D4CA-50A1-4565-B90D-DFB0E0F24A77")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class NewQuoteClass : INewQuote, NewQuote {
+    public partial class NewQuoteClass : INewQuote, NewQuote {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -170,12 +163,11 @@ namespace DallaTor {
     /// ComSourceInterfaces names IOdrConnectionEvents as the event source. The embedded nulls end
     /// the list as the attribute expects. Events reach .NET through IOdrConnectionEvents_Event.
     /// </summary>
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("27FE0BC8-58EC-4FA8-AB10-7A5E14831040")]
     [System.Runtime.InteropServices.ComSourceInterfaces("DallaTor.IOdrConnectionEvents\0\0")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class OdrConnectionClass : IOdrConnection, OdrConnection, IOdrConnectionEvents_Event {
+    public partial class OdrConnectionClass : IOdrConnection, OdrConnection, IOdrConnectionEvents_Event {
         /// <summary>
         /// Connect, every Send* call and Disconnect take this connection object. Create is given
         /// the host as a BSTR and the port as an unsigned 16-bit value, so the port must lie
@@ -261,11 +253,10 @@ namespace DallaTor {
     /// OrderClass implements IOrder directly, and the request interfaces derive from IOrder. Any
     /// request object can therefore be used where an IOrder is expected.
     /// </summary>
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("EAE32E69-199B-427D-979E-218543305353")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class OrderClass : IOrder, Order {
+    public partial class OrderClass : IOrder, Order {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -293,6 +284,10 @@ namespace DallaTor {
         otLimit = 0,
         otMarket = 1,
         otMarketWithProtection = 2,
+        // Names the program (008) uses, from the later type library it was written against.
+        LMT = 0,
+        MKT = 1,
+        MTL = 2,
     }
 
     /// <summary>
@@ -306,13 +301,17 @@ namespace DallaTor {
         peDayTrade = 2,
         peQuote = 3,
         peAuto = 4,
+        // Names the program (008) uses, from the later type library it was written against.
+        OPEN = 0,
+        CLOSE = 1,
+        DAY_TRADE = 2,
+        AUTO = 4,
     }
 
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("A8211FE2-3A1C-466B-8671-2E8A581C0576")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class QueryOrderClass : IQueryOrder, QueryOrder {
+    public partial class QueryOrderClass : IQueryOrder, QueryOrder {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -331,11 +330,10 @@ namespace DallaTor {
         public virtual extern void Detach();
     }
 
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("415A865B-0BFB-47C8-966A-C9D7F5491C37")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class QueryQuoteClass : IQueryQuote, QueryQuote {
+    public partial class QueryQuoteClass : IQueryQuote, QueryQuote {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -354,11 +352,10 @@ namespace DallaTor {
         public virtual extern void Detach();
     }
 
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("E6A9130B-3061-41D6-9B29-4EB265B7474C")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class QuoteRequestClass : IQuoteRequest, QuoteRequest {
+    public partial class QuoteRequestClass : IQuoteRequest, QuoteRequest {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -377,11 +374,10 @@ namespace DallaTor {
         public virtual extern void Detach();
     }
 
-    [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("B0058727-E341-4902-8891-43ACADDCEA3D")]
     [System.Runtime.InteropServices.TypeLibType(2)]
     [System.Runtime.InteropServices.ClassInterface((short)0)]
-    public class ReduceOrderClass : IReduceOrder, ReduceOrder {
+    public partial class ReduceOrderClass : IReduceOrder, ReduceOrder {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(205)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -424,6 +420,15 @@ namespace DallaTor {
         /// switch on the result need their own case for it.
         /// </summary>
         srConfirmTimeout = 201,
+        // Names the program (008) uses, from the later type library it was written against,
+        // paired with the codes above by the messages 008 shows for them.
+        srSuccess = 0,
+        srConnectionError = -1,
+        srServerTimeout = -3,
+        srServerError = -4,
+        srUnAuthorized = -5,
+        srUnknowError = -6,
+        srArgeuError = -7,
     }
 
     /// <summary>
@@ -433,6 +438,9 @@ namespace DallaTor {
     public enum SideEnum {
         sBuy = 0,
         sSell = 1,
+        // Names the program (008) uses, from the later type library it was written against.
+        BUY = 0,
+        SELL = 1,
     }
 
     /// <summary>
@@ -445,5 +453,11 @@ namespace DallaTor {
         tifIOC = 1,
         tifFOK = 2,
         tifAutoDelete = 3,
+        // Names the program (008) uses, from the later type library it was written against.
+        // QWR (quote time-in-force) has no counterpart here, so it gets a value of its own.
+        ROD = 0,
+        ROD_IOC = 1,
+        ROD_FOK = 2,
+        QWR = 4,
     }
 }

@@ -289,7 +289,7 @@ namespace DallaTor
     /// four members with ids 0xcd to 0xd0.
     /// </summary>
     [Guid("E5F34023-E5D1-4396-A5A0-8983E376DD92"), ComImport, TypeLibType((short) 0x1040)]
-    public interface IOrder
+    public partial interface IOrder
     {
         /// <summary>
         /// getOrderString returns the order as a single BSTR built by the component.

@@ -8,12 +8,11 @@ namespace DallaTor{
 	/// and DispIds must stay in step with the type library. The double-null-terminated
 	/// ComSourceInterfaces list binds the IASyncConnectionEvents_Event events to their provider.
 	/// </summary>
-	[ComImport]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[System.Runtime.InteropServices.ComSourceInterfaces("DallaTor.IASyncConnectionEvents\0\0")]
 	[Guid("A4D949C0-7F18-4AA8-8D7C-E4133BD40088")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class ASyncConnectionClass : DallaTor.IASyncConnection, ASyncConnection, IASyncConnectionEvents_Event
+	public partial class ASyncConnectionClass : DallaTor.IASyncConnection, ASyncConnection, IASyncConnectionEvents_Event
 	{
 		/// <summary>
 		/// IP crosses as a BSTR and Port as an unsigned 16-bit value, so only 0 to 65535 can be

@@ -6,11 +6,10 @@ namespace DallaTor{
   /// Runtime-callable wrapper for the cancel-order coclass. DispIds 205 to 208 and the signatures
   /// must match the type library.
   /// </summary>
-  [ComImport]
   [TypeLibType(TypeLibTypeFlags.FCanCreate)]
   [ClassInterface(ClassInterfaceType.None)]
   [Guid("3FB3340B-9941-4E2E-A9E2-4138853AB894")]
-	public class CancelOrderClass : DallaTor.ICancelOrder, CancelOrder
+	public partial class CancelOrderClass : DallaTor.ICancelOrder, CancelOrder
 	{
     /// <summary>
     /// The returned BSTR is marshaled into a managed string.

@@ -6,11 +6,10 @@ namespace DallaTor{
   /// Same member set and DispIds as CancelOrderClass. Keep them matched to this coclass's type
   /// library entry.
   /// </summary>
-  [ComImport]
   [TypeLibType(TypeLibTypeFlags.FCanCreate)]
   [ClassInterface(ClassInterfaceType.None)]
   [Guid("611C319C-05AD-49F1-9BA7-0EDC6F583465")]
-	public class CancelQuoteClass : DallaTor.ICancelQuote, CancelQuote
+	public partial class CancelQuoteClass : DallaTor.ICancelQuote, CancelQuote
 	{
     /// <summary>
     /// The BSTR result arrives as a managed string.

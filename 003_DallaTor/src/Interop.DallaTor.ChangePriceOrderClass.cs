@@ -6,11 +6,10 @@ namespace DallaTor{
   /// Same four members and DispIds 205 to 208 as the other request wrappers. Signatures must match
   /// the type library.
   /// </summary>
-  [ComImport]
   [TypeLibType(TypeLibTypeFlags.FCanCreate)]
   [ClassInterface(ClassInterfaceType.None)]
   [Guid("F6155D1C-B46E-407D-A7BF-9CF9CD139845")]
-	public class ChangePriceOrderClass : DallaTor.IChangePriceOrder, ChangePriceOrder
+	public partial class ChangePriceOrderClass : DallaTor.IChangePriceOrder, ChangePriceOrder
 	{
     /// <summary>
     /// The marshaler converts the BSTR result to a managed string.

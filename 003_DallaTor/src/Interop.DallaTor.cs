@@ -521,5 +521,8 @@ namespace DallaTor{
     crTimeout = -2,
     crNotInitialize = -3,
     crAlreadyConnected = -4,
+    // Names the program (008) uses, from the later type library it was written against.
+    crSuccess = 0,
+    crServerTimeout = -2,
   }
 }

@@ -1,0 +1,33 @@
+namespace DallaTor
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Managed half of QueryOrderClass for the stand-in (stubs/DallaTor, stubs/OrderServer): the
+    /// request fields the program sets, sent as an order query, which the program does not send
+    /// ("QUERYORDER"). The interface members go to this code; the COM methods declared beside them
+    /// stay unused.
+    /// </summary>
+    public partial class QueryOrderClass : IStandInRequest
+    {
+        public string UserDefineData { get; set; }
+
+        string IStandInRequest.Verb => "QUERYORDER";
+
+        Dictionary<string, string> IStandInRequest.Fields()
+        {
+            Dictionary<string, string> f = new Dictionary<string, string>();
+            return f;
+        }
+
+        string IOrder.getOrderString() => StandIn.OrderString(this);
+        void IOrder.getInstance(out int Value) => throw StandIn.NoComObject();
+        void IOrder.Attach(ref int Value) => throw StandIn.NoComObject();
+        void IOrder.Detach() => throw StandIn.NoComObject();
+
+        string IQueryOrder.getOrderString() => StandIn.OrderString(this);
+        void IQueryOrder.getInstance(out int Value) => throw StandIn.NoComObject();
+        void IQueryOrder.Attach(ref int Value) => throw StandIn.NoComObject();
+        void IQueryOrder.Detach() => throw StandIn.NoComObject();
+    }
+}
