@@ -1032,11 +1032,11 @@ namespace FIXOMS
 		private void FIXOMS173_Load(object sender, System.EventArgs e)
 		{
 			try{
-				FIXOMS.util.user.FormConfigDefault(this,'5');
+				FIXOMS.util.PersistenceHelper.FormConfigDefault(this,'5');
 				// Top is set after FormConfigDefault, so it overrides that default. FormConfigLoad
 				// runs afterwards and can still override it.
 				this.Top = 220;
-				FIXOMS.util.user.FormConfigLoad(Global.HTRejectMsg_Setting, this);
+				FIXOMS.util.PersistenceHelper.FormConfigLoad(Global.HTRejectMsg_Setting, this);
 
 				#region CFGrid_LoadData
 				// The DK view must exist before btnALL_Click, because dvFilterDK only applies a
@@ -1067,8 +1067,8 @@ namespace FIXOMS
 		private void FIXOMS173_Closed(object sender, System.EventArgs e)
 		{
 			// Only the DK grid layout is stored on close. The DMA and EDA grids are not.
-			FIXOMS.util.user.FormConfigStore(Global.HTRejectMsg_Setting, this);	
-			FIXOMS.util.user.dtbinStore(Global.DtRejectMsgStyle,this.c1FlexGridDK,FIXOMS.util.user.StoreType.User,Global.P2_RejectMsg_Style);
+			FIXOMS.util.PersistenceHelper.FormConfigStore(Global.HTRejectMsg_Setting, this);	
+			FIXOMS.util.PersistenceHelper.dtbinStore(Global.DtRejectMsgStyle,this.c1FlexGridDK,FIXOMS.util.PersistenceHelper.StoreType.User,Global.P2_RejectMsg_Style);
 		}
 
 		private void btn_Close_Click(object sender,System.EventArgs e)
@@ -1110,7 +1110,7 @@ namespace FIXOMS
 
 		private void btnSetting_Click(object sender, System.EventArgs e)
 		{
-			frm.Openfrm162();
+			FormManager.Openfrm162();
 		}
 
 		/// <summary>
@@ -1127,7 +1127,7 @@ namespace FIXOMS
 			{
 				Global.SoundRj.DK =FIXOMS.util.sound.SoundKind.None;
 			}
-			FIXOMS.util.user.SaveToFile_Sound();
+			FIXOMS.util.PersistenceHelper.SaveToFile_Sound();
 
 		}
 
@@ -1150,7 +1150,7 @@ namespace FIXOMS
 			{
 				Global.AutoPopRj.EDA = chkAutoPop.Checked;				
 			}
-			FIXOMS.util.user.SaveToFile_AutoPop();
+			FIXOMS.util.PersistenceHelper.SaveToFile_AutoPop();
 		}
         #endregion
         #region 搜尋條件 comName_SelectedIndexChanged btnSearch_Click btnALL_Click
@@ -1164,15 +1164,15 @@ namespace FIXOMS
 				switch(strtmp)
 				{
 					case "MsgType":
-						FIXOMS.util.lib.comTypeLoad1(ref comType);			
+						FIXOMS.util.Common.comTypeLoad1(ref comType);			
 						comValue.DataSource = Global.DtRejectMsgType.DefaultView;					
 						break;
 					default:
-						FIXOMS.util.lib.comTypeLoad2(ref comType);			
+						FIXOMS.util.Common.comTypeLoad2(ref comType);			
 						comValue.DataSource = null;
 						break;
 				}
-				FIXOMS.util.db.dvFilter_SetComValue(this.comValue);	//設定mkValue遮罩
+				FIXOMS.util.DbHelper.dvFilter_SetComValue(this.comValue);	//設定mkValue遮罩
 			}
 			catch(Exception ex){Global.loggerLog.Error("(comName_SelectedIndexChanged)" + ex.ToString());}
 		}
@@ -1181,7 +1181,7 @@ namespace FIXOMS
 		{
 			// The search always targets dvDK, whatever tab is active. The DMA and EDA search
 			// filters are never set here.
-			this.filterDKSearch=FIXOMS.util.db.GetFilter(this.dvDK,"",this.comName,this.comType,this.comValue);	
+			this.filterDKSearch=FIXOMS.util.DbHelper.GetFilter(this.dvDK,"",this.comName,this.comType,this.comValue);	
 			dvFilterDK();
 		}
 
@@ -1266,8 +1266,8 @@ namespace FIXOMS
 				C1FlexGrid0.OwnerDrawCell += new OwnerDrawCellEventHandler(FIXOMS.F100.RejectMsg.CFGrid_OwnerDrawCell);								
 				// The defaults are stored before the user layout is loaded, so the saved user
 				// style is applied on top of this layout.
-				FIXOMS.util.user.dtbinStore(Global.DtRejectMsgStyle,C1FlexGrid0,FIXOMS.util.user.StoreType.Default,Global.P2_RejectMsg_Style);
-				FIXOMS.util.user.dtLoad_Grid(Global.DtRejectMsgStyle,C1FlexGrid0);
+				FIXOMS.util.PersistenceHelper.dtbinStore(Global.DtRejectMsgStyle,C1FlexGrid0,FIXOMS.util.PersistenceHelper.StoreType.Default,Global.P2_RejectMsg_Style);
+				FIXOMS.util.PersistenceHelper.dtLoad_Grid(Global.DtRejectMsgStyle,C1FlexGrid0);
 			}
 			catch(Exception ex)
 			{

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 using C1.Win.C1FlexGrid;
 using System.Collections.Generic;
+using FIXOMS.util;
 
 namespace FIXOMS
 {

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Timers;
 
-using FIXOMS533JAS = FIXOMS.F500.FIXOMS533JAS;
+using FIXOMS533JAS = FIXOMS.FIXOMS533JAS;
 
 using JAS1.Net;
 using NLog;
@@ -111,28 +111,28 @@ namespace FIXOMS
 
         public static string P22_OptCompIDSetting = P20_userSetting + @"\OptCompIDSetting.txt";
 
-        public static string P80_ExportDir = @".\Export";
+        public static string P80_ExportDir = "." + Path.DirectorySeparatorChar + "Export";
         public static int P80_Export_RemainDays = 2;
         /// <summary>
         /// Export, log and data paths carry the start day, so each trading day writes to its own
         /// folder.
         /// </summary>
-        public static string P80_ExportToday = P80_ExportDir + @"\" + DateTime.Today.ToString("yyyyMMdd");
+        public static string P80_ExportToday = P80_ExportDir + Path.DirectorySeparatorChar + DateTime.Today.ToString("yyyyMMdd");
 
-        public static string P90_LogDir = @".\log";
+        public static string P90_LogDir = "." + Path.DirectorySeparatorChar + "log";
         public static int P90_Log_RemainDays = 2;
-        public static string P90_LogToday = P90_LogDir + @"\" + DateTime.Today.ToString("yyyy-MM-dd");
+        public static string P90_LogToday = P90_LogDir + Path.DirectorySeparatorChar + DateTime.Today.ToString("yyyy-MM-dd");
 
-        public static string P920_DataDir = Global.P90_LogToday + @"\Data";
-        public static string P920_LogExcel = Global.P90_LogToday + @"\Excel";
+        public static string P920_DataDir = Global.P90_LogToday + Path.DirectorySeparatorChar + "Data";
+        public static string P920_LogExcel = Global.P90_LogToday + Path.DirectorySeparatorChar + "Excel";
 
-        public static string P92_DtOrderPre = P920_DataDir + @"\DtOrderPre_" + DateTime.Today.ToString("yyyyMMdd") + @".bin";
-        public static string P92_DtOrderER = P920_DataDir + @"\DtOrderER_" + DateTime.Today.ToString("yyyyMMdd") + @".bin";
-        public static string P92_DtOrderER_Sum = P920_DataDir + @"\DtOrderER_Sum_" + DateTime.Today.ToString("yyyyMMdd") + @".bin";
+        public static string P92_DtOrderPre = P920_DataDir + Path.DirectorySeparatorChar + "DtOrderPre_" + DateTime.Today.ToString("yyyyMMdd") + @".bin";
+        public static string P92_DtOrderER = P920_DataDir + Path.DirectorySeparatorChar + "DtOrderER_" + DateTime.Today.ToString("yyyyMMdd") + @".bin";
+        public static string P92_DtOrderER_Sum = P920_DataDir + Path.DirectorySeparatorChar + "DtOrderER_Sum_" + DateTime.Today.ToString("yyyyMMdd") + @".bin";
         /// <summary>
         /// Built from the current directory and server ID, so it changes if svrID changes.
         /// </summary>
-        public static string P01_Jas1IniName { get { return String.Format("{0}\\ini\\{1}.ini",Environment.CurrentDirectory, ConnData.svrID); } }                
+        public static string P01_Jas1IniName { get { return String.Format("{0}{2}ini{2}{1}.ini",Environment.CurrentDirectory, ConnData.svrID, Path.DirectorySeparatorChar); } }                
 
         public static TextWriter twOptionCompID;
 
@@ -335,7 +335,7 @@ namespace FIXOMS
             /// Resolved once against the start-up directory; the old-folder cleanup scans from
             /// here.
             /// </summary>
-            public static string jas1BasePath = Path.GetFullPath(@".\");
+            public static string jas1BasePath = Path.GetFullPath("." + Path.DirectorySeparatorChar);
             public static string svrID = "";
             public static string svcID = "";
             public static string GWDesc = "";

@@ -8,7 +8,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 
 using FIXOMS.F500;
-using LogUtil;
+using FIXOMS.util;
 
 namespace FIXOMS.ER {
   public partial class frmEditER : System.Windows.Forms.Form {

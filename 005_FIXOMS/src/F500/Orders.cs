@@ -38,7 +38,8 @@ namespace FIXOMS.F500
         {
             PreOrder = 0,
             DMAOrder = 1,
-            ManualOrder = 2
+            ManualOrder = 2,
+            FIXDayOrder = 3
         }
         //Soac傳送動作
         public enum TypeAct
@@ -2427,13 +2428,13 @@ namespace FIXOMS.F500
                 // The fixed day log file is copied to a temp file first, so the read does not hold
                 // the source open.
                 string filENoFix = Global.P90_LogToday + "/RejectOrder.xls";
-                string filE = ExcelUtil.GetExlPath(ExcelUtil.PathDir.Export, "RejectOrder_" + System.DateTime.Now.ToString("HH-mm-ss-f"));
+                string filE = ExcelUtil.GetExlPath(ExcelUtil.PathDir.Export, "RejectOrder_" + System.DateTime.Now.ToString("HH-mm-ss-f"), "");
                 string fileTmp = filE + ".tmp";
                 string FileOcupy = "";
 
                 if (!File.Exists(filENoFix))
                 {
-                    Msg.MsgBoxLog("No Data.");
+                    Msg.MsgBoxLog("No Data.", Msg.LogType.Info);
                     return;
                 }
 
@@ -2522,7 +2523,7 @@ namespace FIXOMS.F500
                 // with the export path.
                 if (!Common.OpenBy_OfficeExcel(filE, ref FileOcupy))
                 {
-                    Msg.MsgBoxLog("Export ok. path : " + filE + "\n\n but " + FileOcupy);
+                    Msg.MsgBoxLog("Export ok. path : " + filE + "\n\n but " + FileOcupy, Msg.LogType.Info);
                 }
             }
             catch (Exception exc)

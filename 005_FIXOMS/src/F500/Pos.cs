@@ -2,16 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using FIXOMS.util.send;
-using FIXOMS.util.FIX;
 using FIXOMS.util;
 using System.Collections;
 using C1.Win.C1FlexGrid;
 using System.Net.Sockets;
 using NLog;
-using FIXOMS.util.util;
-using FIXOMS.util.form;
-using FIXOMS.DT;
 
 namespace FIXOMS.F500
 {

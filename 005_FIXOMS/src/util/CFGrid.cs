@@ -826,10 +826,10 @@ namespace FIXOMS.util
                 switch (PathDir)
                 {
                     case '1':
-                        path = Global.P80_ExportToday + @"\" + fileName;
+                        path = Global.P80_ExportToday + System.IO.Path.DirectorySeparatorChar + fileName;
                         break;
                     case '2':
-                        path = Global.P920_LogExcel + @"\" + fileName;
+                        path = Global.P920_LogExcel + System.IO.Path.DirectorySeparatorChar + fileName;
                         break;
                 }
 

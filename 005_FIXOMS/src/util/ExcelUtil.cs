@@ -329,10 +329,10 @@ namespace FIXOMS.util
                 switch (PathDir0)
                 {
                     case PathDir.Export:
-                        FileName = Global.P80_ExportToday + "\\" + FileName;
+                        FileName = Global.P80_ExportToday + Path.DirectorySeparatorChar + FileName;
                         break;
                     case PathDir.LogExp:
-                        FileName = Global.P920_LogExcel + "\\" + FileName;
+                        FileName = Global.P920_LogExcel + Path.DirectorySeparatorChar + FileName;
                         break;
                 }
 

@@ -9,8 +9,8 @@ using System.Collections;
 namespace FIXOMS.util
 {
     /// <summary>
-    /// This wraps the Win32 private-profile API for one INI file, given by path. A relative path is
-    /// resolved by Windows, not against the current directory.
+    /// This wraps the private-profile API for one INI file, given by path. Reads go through
+    /// PrivateProfile, managed code that also runs under Mono; writes still call kernel32.
     /// </summary>
     public class IniFile
     {
@@ -33,8 +33,7 @@ namespace FIXOMS.util
             WritePrivateProfileString(Section, Key, Value, this.path);
         }
         //讀INI檔(須傳入INI段落名稱、欲讀出專案名稱)
-        [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
-        private static extern int GetPrivateProfileString(string section,string key,string defaultValue,StringBuilder result,int size,string fileName);
+        private static int GetPrivateProfileString(string section,string key,string defaultValue,StringBuilder result,int size,string fileName) { return PrivateProfile.GetPrivateProfileString(section, key, defaultValue, result, size, fileName); }
 
         [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
         private static extern int GetPrivateProfileString(string section, int key,string defaultValue, [MarshalAs(UnmanagedType.LPArray)] byte[] result, int size, string fileName);

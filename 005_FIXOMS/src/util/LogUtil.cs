@@ -244,7 +244,7 @@ namespace FIXOMS.util
             }
             catch (Exception e)
             {
-                util.Global.loggerLog.Info(e.ToString());
+                FIXOMS.Global.loggerLog.Info(e.ToString());
             }
         }
 
@@ -270,7 +270,7 @@ namespace FIXOMS.util
             }
             catch (Exception e)
             {
-                util.Global.loggerLog.Info(e.ToString());
+                FIXOMS.Global.loggerLog.Info(e.ToString());
             }
         }
 

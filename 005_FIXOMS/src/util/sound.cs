@@ -24,12 +24,10 @@ namespace FIXOMS.util
             Typewriter,
             You_ve_Got_Message
         }
-        [DllImport("kernel32.dll", EntryPoint = "Beep")]
-        public static extern bool Beep(int freq, int dur);
+        public static bool Beep(int freq, int dur) { Console.Beep(freq, dur); return true; }
         [DllImport("winmm.dll", EntryPoint = "PlaySound")]
         public static extern bool PlaySoundDLL(string pszSound, int hmod, int fdwSound);
-        [DllImport("winmm.dll", EntryPoint = "mciSendString")]
-        public extern static int mciSendString(string m_strCmd, string m_strReceive, int m_v1, int m_v2);
+        public static int mciSendString(string m_strCmd, string m_strReceive, int m_v1, int m_v2) { new System.Media.SoundPlayer(m_strCmd.Substring(m_strCmd.IndexOf('"')).Trim('"')).Play(); return 0; }
         #endregion
 
         #region 載入聲音
@@ -104,6 +102,7 @@ namespace FIXOMS.util
                     Path = Global.P10_file + "\\sound\\You_ve_Got_Message.wav";
                     break;
             }
+            Path = Path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
             return Path;
         }
         #endregion
