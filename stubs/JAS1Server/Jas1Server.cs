@@ -186,7 +186,7 @@ namespace JAS1Server
                 + F("39", o.OrdStatus.ToString()) + F("150", execType.ToString())
                 + F("1", o.Account) + F("21061", o.StockID) + F("55", o.StockID) + F("54", o.Side.ToString())
                 + F("38", o.Qty.ToString(inv)) + F("40", "2") + F("44", o.Price.ToString(inv)) + F("59", "0")
-                + F("14", o.CumQty.ToString(inv)) + F("151", (IsOpen(o) ? o.Qty - o.CumQty : 0).ToString(inv))
+                + F("14", o.CumQty.ToString(inv)) + F("151", (IsOpen(o) || o.OrdStatus == 'A' ? o.Qty - o.CumQty : 0).ToString(inv))
                 + F("6", (o.CumQty > 0 ? o.CumAmt / o.CumQty : 0).ToString(inv))
                 + F("31", lastPx.ToString(inv)) + F("32", lastQty.ToString(inv))
                 + F("60", DateTime.UtcNow.ToString("yyyyMMdd-HH:mm:ss", inv))
