@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using AlroLio.OrderConnectionImpl;
 using System.Runtime.InteropServices;
 using AlroLio.Native;
-using AlroLio.TradeStruct;
 
 namespace AlroLio
 {

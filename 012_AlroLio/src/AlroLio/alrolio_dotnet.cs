@@ -2,6 +2,12 @@ namespace AlroLio
 {
 public enum OrderTypeEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    Limit = 2,
+    Market = 1,
+    MarketOnCall = 3,
+    Stop = 4,
+    StopLimit = 5,
     otLimitOnClose = 8,
     otMarketOnClose = 7,
     otMLtoLimit = 6,
@@ -18,6 +24,15 @@ public enum OrderTypeEnum
 /// </summary>
 public enum PositionEffectEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    // AutoBuy, AutoSell and NONE have no counterpart here and get values of their own.
+    Buy = 0,
+    Sell = 1,
+    DayTrade = 3,
+    Auto = 4,
+    AutoBuy = 11,
+    AutoSell = 12,
+    NONE = 13,
     peTAIFEXAuto = 10,
     peMarketMaker = 9,
     peForceClose = 7,
@@ -45,6 +60,8 @@ public enum PriceBaseEnum
 }
 public enum RecoverMarketEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    All = 4,
     rmForeignStock = 7,
     rmForeignOptions = 6,
     rmForeignFutures = 5,
@@ -65,12 +82,17 @@ public enum RecoverSessionEnum
 }
 public enum RecoverTypeEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    // Recover everything after a given client order number; no counterpart here.
+    AfterClntOrdNo = 3,
     rtAll = 2,
     rtFilled = 1,
     rtConfirm = 0
 }
 public enum SellSideTypeEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    TwStockOnly = 1,
     ssSGCN = 3,
     ssForeignExchange = 2,
     ssTSEOTC = 1,
@@ -78,12 +100,17 @@ public enum SellSideTypeEnum
 }
 public enum SideEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    Buy = 1,
+    Sell = 2,
     sSell = 2,
     sBuy = 1,
     sNone = 0
 }
 public enum TMPExecTypeEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    Replaced = 2,
     tetNewAndFilled = 6,
     tetOrderStatus = 5,
     tetPxReplaced = 4,
@@ -97,6 +124,11 @@ public enum TMPExecTypeEnum
 /// </summary>
 public enum TimeInForceEnum
 {
+    // Names the program (008) uses, from the version of the API it was written against.
+    ROD = 1,
+    IOC = 2,
+    FOK = 3,
+    Quote = 8,
     tifTFXQ = 8,
     tifGTD = 5,
     tifGTC = 4,

@@ -1,0 +1,28 @@
+namespace AlroLio
+{
+/// <summary>
+/// A cancel of the quote QuoteID (OrderConnection.QuoteCancel).
+/// </summary>
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+public class QuoteCancelMessage
+{
+    public long NID;
+    public MarketEnum Market;
+    public string IBNO;
+    public string BrokerID;
+    public string AE;
+    public string AccountFlag;
+    public string Account;
+    public string Symbol;
+    public string ExchangeCode;
+    public string MaturityMonthYear;
+    public double StrikePrice;
+    public EventTypeEnum EventType;
+    public string Data;
+    public string GatewayData;
+    public string AENO;
+    public double BidPrice;
+    public double AskPrice;
+    public string QuoteID;
+}
+}
