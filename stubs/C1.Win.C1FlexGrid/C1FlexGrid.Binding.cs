@@ -66,6 +66,7 @@ namespace C1.Win.C1FlexGrid
                 foreach (Column c in _cols._list) c._prop = null;
             }
             LoadRows();
+            if (_autoResize && _list != null) AutoSizeCols();
             RaiseAfterDataRefresh(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
@@ -131,8 +132,8 @@ namespace C1.Win.C1FlexGrid
                 list.Add(r);
             }
             _rows.Structure();
-            if (_autoResize && _list != null) AutoSizeCols();
             foreach (Row r in list) r._selected = false;
+            _selVersion++;
             ClampSelection();
             RaiseGridChanged(GridChangedTypeEnum.RowCount, -1);
             Invalidate();

@@ -16,7 +16,8 @@ namespace C1.Win.C1FlexGrid
     public partial class C1FlexGridBase
     {
         int _row = -1, _col = -1, _rowSel = -1, _colSel = -1;
-        int _anchorRow = -1;              // ListBox mode: row a Shift+click range starts from
+        int _anchorRow = -1;
+        internal int _selVersion;        // bumped whenever the selection or the rows change (Rows.Selected caches by it)              // ListBox mode: row a Shift+click range starts from
 
         // mouse gestures in progress
         enum Gesture { None, Select, Resize, Header, DragCol }
@@ -102,6 +103,7 @@ namespace C1.Win.C1FlexGrid
             _col = col;
             _rowSel = rowSel;
             _colSel = colSel;
+            _selVersion++;
             Invalidate();
             if (!raise) return;
             if (cursorMoved)
@@ -188,10 +190,9 @@ namespace C1.Win.C1FlexGrid
             if (row != null && _selectionMode == SelectionModeEnum.ListBox)
             {
                 if (row._selected == value) return;
-                CellRange old = SelectionRange;
                 row._selected = value;
+                _selVersion++;
                 Invalidate();
-                RaiseSelChange(old);
                 return;
             }
             if (!value) return;
@@ -208,6 +209,7 @@ namespace C1.Win.C1FlexGrid
                 if (_rows._list[i]._selected != want) { _rows._list[i]._selected = want; changed = true; }
             }
             _anchorRow = row;
+            _selVersion++;
             if (changed) Invalidate();
         }
 
@@ -288,6 +290,7 @@ namespace C1.Win.C1FlexGrid
         void ListBoxClick(int r, bool ctrl, bool shift)
         {
             CellRange old = SelectionRange;
+            _selVersion++;
             if (ctrl)
             {
                 _rows[r]._selected = !_rows[r]._selected;
@@ -499,6 +502,7 @@ namespace C1.Win.C1FlexGrid
                 {
                     int a = Math.Min(_anchorRow, r), b = Math.Max(_anchorRow, r);
                     for (int i = _rows.Fixed; i < _rows.Count; i++) _rows._list[i]._selected = i >= a && i <= b;
+                    _selVersion++;
                 }
                 else if (!e.Control)
                 {

@@ -323,7 +323,8 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 EnsureLayout();
-                if (value < _nsRows || value >= _rows.Count) return;
+                if (_rows.Count <= _nsRows) return;
+                value = Math.Max(_nsRows, Math.Min(value, _rows.Count - 1));
                 SetScroll(_scrollX, _rowPos[value] - _rowPos[_nsRows]);
             }
         }
@@ -352,7 +353,8 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 EnsureLayout();
-                if (value < _nsCols || value >= _cols.Count) return;
+                if (_cols.Count <= _nsCols) return;
+                value = Math.Max(_nsCols, Math.Min(value, _cols.Count - 1));
                 SetScroll(_colPos[value] - _colPos[_nsCols], _scrollY);
             }
         }
@@ -578,9 +580,19 @@ namespace C1.Win.C1FlexGrid
             return (i < ns) == (j < ns);
         }
 
+        /// <summary>A cell's value for painting; a bound item that went away meanwhile (another thread changing the list) reads as empty.</summary>
+        object SafeGetData(int r, int c)
+        {
+            try { return GetData(r, c); }
+            catch (IndexOutOfRangeException) { return null; }
+            catch (ArgumentOutOfRangeException) { return null; }
+            catch (System.Data.RowNotInTableException) { return null; }
+            catch (System.Data.DeletedRowInaccessibleException) { return null; }
+        }
+
         string MergeText(int r, int c)
         {
-            object v = GetData(r, c);
+            object v = SafeGetData(r, c);
             return v == null ? "" : Convert.ToString(v, System.Globalization.CultureInfo.CurrentCulture);
         }
 
@@ -632,9 +644,9 @@ namespace C1.Win.C1FlexGrid
         {
             bool isFixed = IsFixedCell(r, c);
             CellStyle cs = ComposeStyle(r, c);
-            object value = GetData(r, c);
+            object value = SafeGetData(r, c);
             bool check = !isFixed && (value is bool || value == null && cs.DataType == typeof(bool) && r >= _rows.Fixed && _rows[r]._node == null);
-            string text = check ? "" : GetDataDisplay(r, c, cs);
+            string text = check ? "" : FormatValue(value, cs);
 
             CellStyle s = cs;
             if (_drawMode == DrawModeEnum.OwnerDraw)

@@ -34,7 +34,7 @@ namespace C1.Win.C1FlexGrid
         AllowResizingEnum _allowResizing = AllowResizingEnum.Columns;
         AllowSortingEnum _allowSorting = AllowSortingEnum.SingleColumn;
         bool _allowEditing = true;
-        bool _autoResize;
+        bool _autoResize = true;
         bool _extendLastCol;
         bool _showCursor;
         bool _showSort = true;
@@ -311,6 +311,7 @@ namespace C1.Win.C1FlexGrid
                 _selectionMode = value;
                 if (value != SelectionModeEnum.ListBox)
                     foreach (Row r in _rows._list) r._selected = false;
+                _selVersion++;
                 SetSelection(_row, _col, _row, _col, false);
                 Invalidate();
             }
@@ -476,7 +477,11 @@ namespace C1.Win.C1FlexGrid
         /// <summary>The text a cell shows: its value through the column's or style's Format.</summary>
         internal string GetDataDisplay(int row, int col, CellStyle style)
         {
-            object v = GetData(row, col);
+            return FormatValue(GetData(row, col), style);
+        }
+
+        internal static string FormatValue(object v, CellStyle style)
+        {
             if (v == null) return "";
             string fmt = style != null ? style.Format : null;
             if (!string.IsNullOrEmpty(fmt))

@@ -29,6 +29,7 @@ namespace C1.Win.C1FlexGrid
         internal void Structure()
         {
             _dirty = true;
+            _grid._selVersion++;
             _grid.OnLayoutChanged();
         }
 
@@ -96,6 +97,8 @@ namespace C1.Win.C1FlexGrid
     {
         internal readonly List<Row> _list = new List<Row>();
         readonly bool _isView;
+        RowCollection _selCache;
+        int _selCacheVersion;
 
         internal RowCollection(C1FlexGridBase grid)
             : base(grid)
@@ -156,10 +159,13 @@ namespace C1.Win.C1FlexGrid
         {
             get
             {
+                if (_selCache != null && _selCacheVersion == _grid._selVersion) return _selCache;
                 var sel = new List<Row>();
                 foreach (Row r in _list)
                     if (r.Selected) sel.Add(r);
-                return new RowCollection(_grid, sel);
+                _selCache = new RowCollection(_grid, sel);
+                _selCacheVersion = _grid._selVersion;
+                return _selCache;
             }
         }
 
