@@ -649,8 +649,8 @@ namespace BRIVATIX_Update
 							dlObj.Url = dlObj.Url.Replace("http://legacy-updates.example/BRIVATIX_Update/", RemoteUri);
 						}
 
-						webClient.DownloadFile(dlObj.Url, FTemp + @"\" + dlObj.Name);
-						new GZipHelper().DecompressFile(FTemp + @"\" + dlObj.Name, FTemp + @"\" + dlObj.Name, true);
+						webClient.DownloadFile(dlObj.Url, Path.Combine(FTemp, dlObj.Name));
+						new GZipHelper().DecompressFile(Path.Combine(FTemp, dlObj.Name), Path.Combine(FTemp, dlObj.Name), true);
 					}
 					lb_status.Text = string.Format("下載更新檔 {0}/{1}", i + 1, FObjList.Count);
 					Application.DoEvents();
@@ -733,7 +733,7 @@ namespace BRIVATIX_Update
 		/// <param name="dlObj"></param>
 		private void UpdateFile(DownloadObj dlObj)
 		{
-			string srcFileFullPath = FTemp + @"\" + dlObj.Name;
+			string srcFileFullPath = Path.Combine(FTemp, dlObj.Name);
 
 			if (File.Exists(srcFileFullPath))
 			{
