@@ -187,6 +187,18 @@ namespace C1.Win.C1FlexGrid
         void InsertBoundRow(int dataIndex)
         {
             var list = _rows._list;
+            Row lastRow = list.Count > 0 ? list[list.Count - 1] : null;
+            if (dataIndex > 0 && lastRow != null && lastRow._dataIndex == dataIndex - 1
+                || dataIndex == 0 && (lastRow == null || list.Count <= _rows.Fixed) && _list != null && _list.Count == 1)
+            {
+                // An item added at the end of the list (the common case): a row at the end of the grid.
+                Row added = new Row(this);
+                added._dataIndex = dataIndex;
+                _rows.InsertRow(list.Count, added);
+                ClampSelection();
+                RaiseGridChanged(GridChangedTypeEnum.RowAdded, list.Count - 1);
+                return;
+            }
             foreach (Row r in list)
                 if (r._dataIndex >= dataIndex) r._dataIndex++;
             int pos = GridRowOfItem(dataIndex + 1);

@@ -323,12 +323,10 @@ namespace C1.Win.C1FlexGrid
                     break;
                 }
                 case Gesture.Header:
-                    if (_allowDragging != AllowDraggingEnum.None && Math.Abs(e.X - _gestureStart.X) > 4)
-                    {
-                        _gesture = Gesture.DragCol;
-                        _dragTarget = _gestureCol;
-                    }
-                    break;
+                    if (_allowDragging == AllowDraggingEnum.None || Math.Abs(e.X - _gestureStart.X) <= 4) break;
+                    _gesture = Gesture.DragCol;
+                    _dragTarget = _gestureCol;
+                    goto case Gesture.DragCol;
                 case Gesture.DragCol:
                 {
                     int t = ColAtX(e.X);
@@ -577,12 +575,9 @@ namespace C1.Win.C1FlexGrid
             return true;
         }
 
+        /// <summary>Flips a Boolean cell (no editor opens, so ValidateEdit, whose handlers read Editor, is not raised).</summary>
         void ToggleCheck(int r, int c)
         {
-            var ve = new ValidateEditEventArgs(r, c);
-            var vh = ValidateEdit;
-            if (vh != null) vh(this, ve);
-            if (ve.Cancel) return;
             object v = GetData(r, c);
             SetData(r, c, !(v is bool && (bool)v));
             var ae = AfterEdit;

@@ -49,6 +49,8 @@ namespace C1.Win.C1FlexGrid
             CellStyle ea = Find("EmptyArea");
             ea.BackColor = SystemColors.AppWorkspace;
             ea.Border.Color = SystemColors.ControlDarkDark;
+            Find("Frozen").BackColor = Color.Beige;
+            Find("NewRow").ForeColor = SystemColors.GrayText;
             CellStyle gt = Find("GrandTotal");
             gt.BackColor = Color.Black;
             gt.ForeColor = Color.White;
