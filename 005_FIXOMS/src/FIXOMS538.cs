@@ -2,6 +2,7 @@ using System;
 using System.Data;
 
 using FIXOMS.F500;
+using FIXOMS.util;
 using System.Windows.Forms;
 
 namespace FIXOMS
