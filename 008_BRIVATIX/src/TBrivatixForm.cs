@@ -12,7 +12,7 @@ namespace BRIVATIX
     /// IsShow is 'true'. LoadFormSetting reads the table back from FormSetting\&lt;Name&gt;.xml, and
     /// the table is written there again when the form closes.
     /// </summary>
-    public class TBrivatixForm : Form
+    public partial class TBrivatixForm : Form
     {
         public static bool isVista;
         public static int baseX;
