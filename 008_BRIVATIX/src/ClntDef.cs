@@ -212,6 +212,37 @@ namespace BRIVATIX
 		public const Int32 MsgTypeChgUnRegBestQt = 6104; // 強制改登於相異連線的訂閱Best
 		public const Int32 MsgTypeChgUnRegTSTick = 6103; // 強制改登於相異連線的訂閱TSTick
 
+		// clsMarket 與 PushServer 使用的名稱
+		public const Int32 CbTypeAP2CHeartbeat = CbTypeMessage;
+		public const Int32 CbTypeConnLost = CbTypeDisced;
+		public const Int32 CbTypeHeartbeatTimeout = CbTypeNoHbeat;
+		public const Int32 CbTypeLoginFailed = 17;
+		public const Int32 CbTypeCmdFail = 18;
+		public const Int32 CbTypeCmdSend = 19;
+		public const Int32 CbTypeCmdRecv = 21;
+		public const Int32 YesClntTestMsgType_Subj = MsgTypeHBeat;
+		public const Int32 YesClntTestMsgType_Sym = MsgTypeL1Info;
+		public const Int32 YesClntTestMsgType_SymTS = MsgTypeTSTick;
+		public const Int32 YesClntTestMsgType_SymBest = MsgTypeBestQt;
+
+		/// <summary>
+		/// Command ids passed to the registration functions; CbTypeCmdDone hands the id back, and
+		/// PushCallBack receives the same numbers as the registration reply message types.
+		/// </summary>
+		public const Int32 CmdType_MarketRegSymL1 = MsgTypeRegL1Info;
+		public const Int32 CmdType_MarketRegSymBest = MsgTypeRegBestQt;
+		public const Int32 CmdType_MarketRegSymTS = MsgTypeRegTSTick;
+		public const Int32 CmdType_MarketUnregSymL1 = MsgTypeUnRegL1Info;
+		public const Int32 CmdType_MarketUnregSymBest = MsgTypeUnRegBestQt;
+		public const Int32 CmdType_MarketUnregSymTS = MsgTypeUnRegTSTick;
+		public const Int32 CmdType_MarketRegSymL1Pass = MsgTypeChgRegL1Info;
+		public const Int32 CmdType_MarketRegSymBestPass = MsgTypeChgRegBestQt;
+		public const Int32 CmdType_MarketRegSymTSPass = MsgTypeChgRegTSTick;
+		public const Int32 CmdType_MarketUnregSymL1Pass = MsgTypeChgUnRegL1Info;
+		public const Int32 CmdType_MarketUnregSymBestPass = MsgTypeChgUnRegBestQt;
+		public const Int32 CmdType_MarketUnregSymTSPass = MsgTypeChgUnRegTSTick;
+		public const Int32 CmdType_ReportRegBrnAcct = 1300;
+
 		/// <summary>
 		/// Connection ids are chosen by the caller and must stay unique within the count given to
 		/// YesClntInit.

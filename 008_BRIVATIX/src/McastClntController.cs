@@ -1,4 +1,3 @@
-using GARDAFEN.UTL;
 using GARDAFEN.YESServerDLL;
 using System;
 using System.Collections.Concurrent;

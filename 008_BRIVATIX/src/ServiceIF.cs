@@ -233,7 +233,9 @@ namespace BRIVATIX
 		PrepareUnReg,
 		ProcessReg,
 		ProcessUnReg,
-		Done
+		Done,
+		WaitReg = PrepareReg,
+		WaitUnReg = PrepareUnReg
 	}
 
 	public delegate void ReturnValue(string symbol, int type);
@@ -389,6 +391,23 @@ namespace BRIVATIX
 		public string AdjustLastPrc;
 
 		public bool IsSpeedy;
+
+		/// <summary>
+		/// Price-unit codes of PrcUnit by the number of decimal places: POINT carries whole
+		/// prices, POINT_n prices scaled by 10^n.
+		/// </summary>
+		public enum tagPrcUnit : byte
+		{
+			POINT = ClntLib.TagPriceUnitN10,
+			POINT_1 = ClntLib.TagPriceUnitN11,
+			POINT_2 = ClntLib.TagPriceUnitN12,
+			POINT_3 = ClntLib.TagPriceUnitN13,
+			POINT_4 = ClntLib.TagPriceUnitN14,
+			POINT_5 = ClntLib.TagPriceUnitN15,
+			POINT_6 = ClntLib.TagPriceUnitN16,
+			POINT_7 = ClntLib.TagPriceUnitN17,
+			POINT_8 = ClntLib.TagPriceUnitN18
+		}
 
 		/// <summary>
 		/// These are bit flags in Mask marking which fields are present. Bits 16384 and 32768 are
