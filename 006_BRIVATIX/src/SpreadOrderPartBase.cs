@@ -111,7 +111,7 @@ namespace BRIVATIX
     public decimal Reference;
 
     public int xx作均價 = 1;
-    public enum mm買賣價 { 委2, 委1, 追2, 追1 }
+    public enum mm買賣價 { 委2, 委1, 追2, 追1, 賣買價, 最新價n1 }
     public mm買賣價 xxA買賣價 = mm買賣價.委1;
     public mm買賣價 xxB買賣價 = mm買賣價.委1;
 
