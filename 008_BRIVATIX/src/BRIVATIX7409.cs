@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using BRIVATIX.Model;
 using BRIVATIX.UIControls.CustomControls;
 
 namespace BRIVATIX
