@@ -245,7 +245,8 @@ namespace BRIVATIX
 	public enum QualeniaComType
 	{
 		Type000,
-		Type999
+		Type999,
+		Type0 = Type000
 	}
 
 	/// <summary>

@@ -32,6 +32,30 @@ namespace BRIVATIX.Order
         public override bool IsConnected(){
             return OrderConn != null && OrderConn.IsConnected();
         }
+
+        /// <summary>
+        /// Creates the connection (synchronous or asynchronous by Global.使用元大同步下單) to
+        /// thisOrderHost, which must be "host:port", and logs on with the trader's id.
+        /// </summary>
+        private ConnectResultEnum Connect()
+        {
+            if (OrderConn == null)
+                OrderConn = new BRIVATIX.OrderConnectController(BRIVATIX.Global.使用元大同步下單);
+            else
+                OrderConn.Destroy();
+            OrderConn.Create(thisOrderHost.Split(':')[0], Convert.ToUInt16(thisOrderHost.Split(':')[1]));
+
+            NameValueClass LogonInfo = new NameValueClass();
+            LogonInfo.SetValue("ID", BRIVATIX.Global.Trader.Id);
+            LogonInfo.SetValue("PWD", BRIVATIX.Global.Trader.Pwd);
+            NameValueClass LogonResult = new NameValueClass();
+            ConnectResultEnum rc = OrderConn.Connect(LogonInfo, LogonResult, 10);
+            lock (thisswLog)
+            {
+                thisswLog.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " 下單連線 " + thisOrderHost + " " + rc + " " + LogonResult.GetValue("MSG"));
+            }
+            return rc;
+        }
         
         public override void Process() 
         {
@@ -345,11 +369,11 @@ namespace BRIVATIX.Order
                     // broker uses the domestic list.
                     if (OrderData.Broker == "999")
                     {
-                        DMA = BRIVATIX.QualeniaComType.DMAForeign;
+                        DMA = BRIVATIX.QualeniaComType.Type999;
                     }
                     else 
                     {
-                        DMA = BRIVATIX.QualeniaComType.DMA;
+                        DMA = BRIVATIX.QualeniaComType.Type000;
                     }
                     string[] OrderHostList = BRIVATIX.lib.GetOrderServerList(DMA);
                     if (OrderHostList != null)

@@ -41,13 +41,16 @@ namespace BRIVATIX.Order
             新倉 = (byte)'A',       //65	//期貨委託類型 新倉:'A' 平倉:'B' 自動新平倉:'C'
             平倉 = (byte)'B',
             自動新平倉 = (byte)'C',
-            當沖 = (byte)'D'
+            當沖 = (byte)'D',
+            非軋平倉 = 新倉
         }
 
         public enum SideEnum : byte
         {
             買 = (byte)'B', 	 // 0x42
-            賣 = (byte)'S'	     // 0x53
+            賣 = (byte)'S',	     // 0x53
+            Buy = 買,
+            Sell = 賣
         }
 
         public enum TmInForceEnum : byte
@@ -56,6 +59,7 @@ namespace BRIVATIX.Order
             IOC = (byte)'I',   // IOC = 0x49, 
             FOK = (byte)'F'	   // FOK = 0x46
             , QUO = (byte)'Q'
+            , DAY = ROD
         }
 
         public enum LimitEnum : byte
