@@ -125,7 +125,7 @@ namespace BRIVATIX
                     // Fills the order from the stored record, so it must come after the account
                     // and order numbers are set.
                     BRIVATIXOrderLib.GetYOrderFromDtOrder(ref order);
-                    order.IsForeign = lib.lib.ConvertSafe<bool>(dr["is_foreign"]);
+                    order.IsForeign = lib.ConvertSafe<bool>(dr["is_foreign"]);
                     // Each cancel gets its own new ClOrdID.
                     order.ClOrdID = BRIVATIXOrderLib.GetNetworkId();
                     order.SendOrder();
@@ -253,8 +253,8 @@ namespace BRIVATIX
                             // GetNumberNM returns.
                             if (Packet.Is債券)
                             {
-                                double pp = lib.lib.ConvertSafe<double>(DrTrade["price"].ToString());
-                                int pt = lib.lib.ConvertSafe<int>(wizardSetting.StopProfitCondition[2]);
+                                double pp = lib.ConvertSafe<double>(DrTrade["price"].ToString());
+                                int pt = lib.ConvertSafe<int>(wizardSetting.StopProfitCondition[2]);
                                 double st = Formula.getTickPrice(Packet, pp);
                                 int na = 0;
                                 int nt = 0;
@@ -304,8 +304,8 @@ namespace BRIVATIX
                         case 0://買賣@加價
                             if (Packet.Is債券)
                             {
-                                double pp = lib.lib.ConvertSafe<double>(DrTrade["price"].ToString());
-                                int pt = lib.lib.ConvertSafe<int>(wizardSetting.StopProfitCondition[0]);
+                                double pp = lib.ConvertSafe<double>(DrTrade["price"].ToString());
+                                int pt = lib.ConvertSafe<int>(wizardSetting.StopProfitCondition[0]);
                                 double st = Formula.getTickPrice(Packet, pp);
                                 int na = 0;
                                 int nt = 0;
@@ -358,8 +358,8 @@ namespace BRIVATIX
                 // The trigger list is keyed on the exact double price, so fills merge only when
                 // their computed prices are bit-equal. A buy fill goes into sellList with
                 // sellPosCount.
-                double key = lib.lib.ConvertSafe<double>(SOrder.Price);
-                xx在倉均價 = lib.lib.ConvertSafe<double>(DrTrade["price"]);
+                double key = lib.ConvertSafe<double>(SOrder.Price);
+                xx在倉均價 = lib.ConvertSafe<double>(DrTrade["price"]);
                 Dictionary<double, StopOrderInfo> dic = buyList;
                 int posCount = 0;
                 if (DrTrade["bs"].ToString() == "B")
@@ -379,17 +379,17 @@ namespace BRIVATIX
                     // latest average price and order number.
                     if (dic.ContainsKey(key))
                     {
-                        dic[key].總停損口數 += lib.lib.ConvertSafe<int>(Math.Abs((int)sz));
+                        dic[key].總停損口數 += lib.ConvertSafe<int>(Math.Abs((int)sz));
                         dic[key].追蹤移動價格 = xx在倉均價;
                         dic[key].停損單號 = posCount;
-                        dic[key].自動停損口數 += lib.lib.ConvertSafe<int>(Math.Abs((int)sz));
+                        dic[key].自動停損口數 += lib.ConvertSafe<int>(Math.Abs((int)sz));
                         Logger.TraceLog(@"停利 程式自動 追隨價位" + xx在倉均價 + " 觸價位置" + key + " 總停損口數" + dic[key].總停損口數 + " 停損單號" + dic[key].停損單號 + " 自動停損口數" + dic[key].自動停損口數 + " 最新報價 " + 最新報價);
                     }
                     else
                     {
                         dic.Add(key, new StopOrderInfo(key
                                                                        , xx在倉均價
-                                                                       , lib.lib.ConvertSafe<int>(Math.Abs((int)sz))
+                                                                       , lib.ConvertSafe<int>(Math.Abs((int)sz))
                                                                        , posCount
                                              , 'W')
                                    );

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using BRIVATIX.Lib;
-using Function;
 using BRIVATIX.Order;
 using System.Diagnostics;
-using repDB;
-using YAData;
 
 
 namespace BRIVATIX
@@ -23,7 +20,7 @@ namespace BRIVATIX
         {
             try
             {
-                MelvoTra.YesClntSymL1 data = (MelvoTra.YesClntSymL1)objItem;
+                YesClntSymL1 data = (YesClntSymL1)objItem;
 
                 // A quote for another symbol, or one arriving after disposal, unsubscribes this
                 // handler from that symbol's feed and is otherwise ignored. The handler removed
@@ -57,7 +54,7 @@ namespace BRIVATIX
 
 
                 //**** 即時報價 ****
-                if ((data.Mask & (int)MelvoTra.YesClntSymMask.YSCM_PRICE) > 0 || (Global.PersonalSetting.DomesticSz && (data.Mask & (int)MelvoTra.YesClntSymMask.YSCM_CHANGE) > 0))//內盤只有計算漲跌價跟報價
+                if ((data.Mask & (int)YesClntSymMask.YSCM_PRICE) > 0 || (Global.PersonalSetting.DomesticSz && (data.Mask & (int)YesClntSymMask.YSCM_CHANGE) > 0))//內盤只有計算漲跌價跟報價
                 {
                     //輸入最初的資料
                     if (this.rowQuote == null)
@@ -128,7 +125,7 @@ namespace BRIVATIX
                             if (最新報價 != 0)//最新價Maxvalue是掛牌基準價
                             {
                                 //最高價更新
-                                if (((int)data.Mask & (int)MelvoTra.YesClntSymMask.YSCM_HIS_HIGH_PRC) > 0 && rowQuote != null)
+                                if (((int)data.Mask & (int)YesClntSymMask.YSCM_HIS_HIGH_PRC) > 0 && rowQuote != null)
                                 {
                                     if (rowQuote["PriceUnit"] != DBNull.Value && (double)rowQuote["PriceUnit"] > 0)
                                     {
@@ -146,7 +143,7 @@ namespace BRIVATIX
                                 }
 
                                 //最低價更新
-                                if (((int)data.Mask & (int)MelvoTra.YesClntSymMask.YSCM_HIS_LOW_PRC) > 0 && rowQuote != null)
+                                if (((int)data.Mask & (int)YesClntSymMask.YSCM_HIS_LOW_PRC) > 0 && rowQuote != null)
                                 {
                                     if (rowQuote["PriceUnit"] != DBNull.Value && (double)rowQuote["PriceUnit"] > 0)
                                     {
@@ -170,7 +167,7 @@ namespace BRIVATIX
                     }
                     //最高最低價移停損End
                     //回到最新報價，填寫移動停損
-                    if (wizardSetting.TouchRun && (data.Mask & (int)MelvoTra.YesClntSymMask.YSCM_PRICE) > 0)
+                    if (wizardSetting.TouchRun && (data.Mask & (int)YesClntSymMask.YSCM_PRICE) > 0)
                     {
                         // Only a real trade-price change refreshes the touch panel and moves the
                         // stop; a change-only update reaching here on the domestic setting does

@@ -80,9 +80,9 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                         // older value.
                         UpdateVerifyInfoPolaris(htAaccount);
 
-                        if(BRIVATIX.LoginInfo.EDSQuery.FRcanuseMarginList.ContainsKey(s.frm.UcGroupAccount.Account))
+                        if(BRIVATIX.EDSQuery.FRcanuseMarginList.ContainsKey(s.frm.UcGroupAccount.Account))
                         {
-                            double margin = BRIVATIX.LoginInfo.EDSQuery.FRcanuseMarginList[s.frm.UcGroupAccount.Account];
+                            double margin = BRIVATIX.EDSQuery.FRcanuseMarginList[s.frm.UcGroupAccount.Account];
 
                             label1.Text = "保證金(後台) " + margin.ToString("C2") + "";
                             // A negative margin is shown in red.
@@ -145,9 +145,9 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                     {
                         Global.edsQuery.mm查凌群後台_客戶財務查詢(htAaccount, dt, out 違約風險值, out 非專業投資人期貨);
 
-                        if(BRIVATIX.LoginInfo.EDSQuery.TWcanuseMarginList.ContainsKey(s.frm.UcGroupAccount.Account))
+                        if(BRIVATIX.EDSQuery.TWcanuseMarginList.ContainsKey(s.frm.UcGroupAccount.Account))
                         {
-                            double margin = BRIVATIX.LoginInfo.EDSQuery.TWcanuseMarginList[s.frm.UcGroupAccount.Account];
+                            double margin = BRIVATIX.EDSQuery.TWcanuseMarginList[s.frm.UcGroupAccount.Account];
 
                             // "C0" and "C2" format the value as currency in the current culture.
                             label1.Text = "保證金(後台) " + margin.ToString("C0") + "";
@@ -230,7 +230,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
             HttpHelper httpRequest = new HttpHelper();
             string returnXML = "";
 
-            string UKIP = BRIVATIX.LoginInfo.ByServer.GetEachTime("lib", "UKIP");
+            string UKIP = BRIVATIX.ByServer.GetEachTime("lib", "UKIP");
 
             try
             {
@@ -298,13 +298,13 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                             //幣別
                             if (nodes[i].SelectSingleNode("currnm").InnerText == "ZZZ")
                             {
-                                if (!BRIVATIX.LoginInfo.EDSQuery.FRcanuseMarginList.ContainsKey(pactno))
+                                if (!BRIVATIX.EDSQuery.FRcanuseMarginList.ContainsKey(pactno))
                                 {
-                                    BRIVATIX.LoginInfo.EDSQuery.FRcanuseMarginList.Add(pactno, tmexcess);
+                                    BRIVATIX.EDSQuery.FRcanuseMarginList.Add(pactno, tmexcess);
                                 }
                                 else
                                 {
-                                    BRIVATIX.LoginInfo.EDSQuery.FRcanuseMarginList[pactno] = tmexcess;
+                                    BRIVATIX.EDSQuery.FRcanuseMarginList[pactno] = tmexcess;
                                 }
                             }
                         }
