@@ -509,7 +509,7 @@ namespace BRIVATIX.Initial
                 }
                 else
                 {
-                    error = def.CheckYuantaLogin(sLogin, txtPassword.Text.Trim(), ref strArray2);
+                    error = def.CheckObberaLogin(sLogin, txtPassword.Text.Trim(), ref strArray2);
                     if (error == "")
                     {
                         foreach (string str2 in strArray2)
