@@ -41,6 +41,7 @@ namespace BRIVATIX.UserControls
         private bool showFlex = false;
         private bool onlyShowFlex = false;
         private DataView dvCommodity;
+        private string displayLimit = "";
 
         public CommoditySelectList()
         {
@@ -379,6 +380,19 @@ namespace BRIVATIX.UserControls
             return Global.CombineCommoditySetting;
         }
 
+        /// <summary>Limits the domestic commodity list to the rows of a filter on Display.</summary>
+        public void SetDisplayLimit(string filter)
+        {
+            displayLimit = filter;
+            if (!loaded) return;
+            if (SelectedExchangeValue == "TIMEX")
+            {
+                dvCommodity.RowFilter = filter;
+                if (cbxCommodity.Items.Count > 0) cbxCommodity.SelectedIndex = 0;
+                cbxCommodity_SelectedIndexChanged(cbxCommodity, EventArgs.Empty);
+            }
+        }
+
         public void cbxCommodity_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (filling) return;
@@ -475,7 +489,7 @@ namespace BRIVATIX.UserControls
                         dt.Rows.Add(dr["Com"], dr["Display"], dr["CP"], dt.Rows.Count);
                     break;
             }
-            dvCommodity = new DataView(dt, "", "SortIndex", DataViewRowState.CurrentRows);
+            dvCommodity = new DataView(dt, exchange == "TIMEX" ? displayLimit : "", "SortIndex", DataViewRowState.CurrentRows);
 
             filling = true;
             cbxCommodity.DropDownStyle = exchange == "KEYIN" ? ComboBoxStyle.Simple : ComboBoxStyle.DropDownList;
