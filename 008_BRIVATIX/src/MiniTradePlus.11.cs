@@ -258,7 +258,7 @@ namespace BRIVATIX
                                 double st = Formula.getTickPrice(Packet, pp);
                                 int na = 0;
                                 int nt = 0;
-                                lib.lib.GetNumberNM(st, out na, out nt);
+                                lib.GetNumberNM(st, out na, out nt);
                                 if (SOrder.Side == YOrder.SideEnum.賣)
                                 {
                                     for (int ss = 0; ss < pt; ss++)
@@ -283,14 +283,14 @@ namespace BRIVATIX
                             else
                             {
                                 string key = wizardSetting.StopProfitCondition[2];
-                                SOrder.Price = lib.lib.GetTickPriceByHotKey(SOrder.Side, DrTrade["price"].ToString(), key, SOrder.Symbol);
+                                SOrder.Price = lib.GetTickPriceByHotKey(SOrder.Side, DrTrade["price"].ToString(), key, SOrder.Symbol);
                             }
                             break;
                         case 3://委買@加價
                             // The quote key is 買 or 賣, chosen by the order side, followed by the
                             // configured condition text.
                             string key2 = (SOrder.Side == YOrder.SideEnum.買 ? "買" : "賣") + wizardSetting.StopProfitCondition[3];
-                            SOrder.Price = lib.lib.GetQuoteByKey(key2, SOrder.Symbol);
+                            SOrder.Price = lib.GetQuoteByKey(key2, SOrder.Symbol);
                             break;
                         // Any other index leaves Price unset.
                         default:
@@ -309,7 +309,7 @@ namespace BRIVATIX
                                 double st = Formula.getTickPrice(Packet, pp);
                                 int na = 0;
                                 int nt = 0;
-                                lib.lib.GetNumberNM(st, out na, out nt);
+                                lib.GetNumberNM(st, out na, out nt);
                                 if (SOrder.Side == YOrder.SideEnum.賣)
                                 {
                                     for (int ss = 0; ss < pt; ss++)
@@ -331,12 +331,12 @@ namespace BRIVATIX
                             else
                             {
                                 string key = wizardSetting.StopProfitCondition[0];
-                                SOrder.Price = lib.lib.GetTickPriceByHotKey(SOrder.Side, DrTrade["price"].ToString(), key, SOrder.Symbol);
+                                SOrder.Price = lib.GetTickPriceByHotKey(SOrder.Side, DrTrade["price"].ToString(), key, SOrder.Symbol);
                             }
                             break;
                         case 1://委買@加價
                             string key2 = (SOrder.Side == YOrder.SideEnum.買 ? "買" : "賣") + wizardSetting.StopProfitCondition[1];
-                            SOrder.Price = lib.lib.GetQuoteByKey(key2, SOrder.Symbol);
+                            SOrder.Price = lib.GetQuoteByKey(key2, SOrder.Symbol);
                             break;
                         default:
                             break;

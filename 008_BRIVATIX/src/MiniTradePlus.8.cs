@@ -315,7 +315,7 @@ namespace BRIVATIX
                                     DataRow row = foundRows[i];
                                     ChangeOrder(row, dgBidAsk[RowDragOver, "Price"].ToString());
                                 }
-                                BRIVATIXOrderLib.BRIVATIXOrderLib.WriteNetworkId();
+                                BRIVATIXOrderLib.WriteNetworkId();
                                 dgBidAsk.Row = RowDragOver;
                                 dgBidAsk.Col = ColDragOver;
                             }

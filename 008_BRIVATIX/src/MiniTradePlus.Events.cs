@@ -47,6 +47,12 @@ namespace BRIVATIX
             if (DtOwnBidAsk == null)
                 MiniTradePlus_Load(this, EventArgs.Empty);
 
+            // The market / synchronise wizards order through these.
+            syncharonizeSetting.Packet = Packet;
+            syncharonizeSetting.UcGroupAccount = UcGroupAccount;
+            syncharonizeSetting.txtQty = txtQty;
+            syncharonizeSetting.comOpenClose = comOpenClose;
+
             if (Packet.Symbol != subscribedSymbol)
                 BindSymbol();
 

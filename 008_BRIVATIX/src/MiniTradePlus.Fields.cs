@@ -53,8 +53,8 @@ namespace BRIVATIX
 
         public double TopmostPrice;
         public double ButtommostPrice;
-        private double xx最小跳動點數;
-        private string 價格格式 = "";
+        internal double xx最小跳動點數;
+        internal string 價格格式 = "";
         private bool isCrossFutures;
 
         private int idxMarketPrice = -1;

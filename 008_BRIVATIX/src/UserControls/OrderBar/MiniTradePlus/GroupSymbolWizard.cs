@@ -199,7 +199,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                                 dr["change_qty2"] = dr["orig_qty2"];
                             ThreadCallBack.UpdateDataRowDesc(dr);
                             if (Global.DsOrderSum != null)
-                                SpreadOrder.DataSetSum.UpdateRowData(Global.DsOrderSum.Tables[0], dr);
+                                DataSetSum.UpdateRowData(Global.DsOrderSum.Tables[0], dr);
                             if (Global.IsUpdateDBEachTime)
                             {
                                 Global.timerUpdateDB.Start();
@@ -228,7 +228,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
         public void ShowGrid()
         {
             if (Global.DsOrderSum == null)
-                SpreadOrder.DataSetSum.CreateDataSetSum(ref Global.DsOrderSum, Global.OrderTable);
+                DataSetSum.CreateDataSetSum(ref Global.DsOrderSum, Global.OrderTable);
 
             // Only the static acnt, sale_id, symbol, bs and price select the rows, so they must be
             // set before Load. price goes in unquoted and must read as a number in DataView
