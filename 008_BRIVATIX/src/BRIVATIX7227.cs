@@ -922,6 +922,26 @@ namespace BRIVATIX
       }
     }
 
+    /// <summary>
+    /// Creates the message-bus objects of the Speedy order connection and of the risk gateway
+    /// (凌群後台) with their listeners, and wires their events to the handlers below.
+    /// </summary>
+    private void InitMBusAPI()
+    {
+      this.FTransport = new MdTransport();
+      this.FTransport.OnAppConnected += new IMdTransportEvents_OnConnectedEventHandler(this.FTransport_OnAppConnected);
+      this.FTransport.OnAppDisconnected += new IMdTransportEvents_OnDisconnectedEventHandler(this.FTransport_OnAppDisconnected);
+      this.FTransport.OnAppError += new IMdTransportEvents_OnErrorEventHandler(this.FTransport_OnAppError);
+      this.FListener = new MdListener();
+      this.FListener.OnMessageReceived += new IMdListenerEvents_OnMessageReceivedEventHandler(this.FListener_OnMessageReceived);
+      this.FTransport_凌群後台 = new MdTransport();
+      this.FTransport_凌群後台.OnAppConnected += new IMdTransportEvents_OnConnectedEventHandler(this.FTransport_凌群中台_OnAppConnected);
+      this.FTransport_凌群後台.OnAppDisconnected += new IMdTransportEvents_OnDisconnectedEventHandler(this.FTransport_凌群中台_OnAppDisconnected);
+      this.FTransport_凌群後台.OnAppError += new IMdTransportEvents_OnErrorEventHandler(this.FTransport_凌群中台_OnAppError);
+      this.FListener_凌群後台 = new MdListener();
+      this.FListener_凌群後台.OnMessageReceived += new IMdListenerEvents_OnMessageReceivedEventHandler(this.FListener_凌群中台_OnMessageReceived);
+    }
+
     private void FTransport_OnAppConnected(MdTransport Transport)
     {
       this.lblConnectStatus.Text = this.SpeedyServerIP + " Connected!";
