@@ -10,8 +10,6 @@ using System.Windows.Forms;
 
 
 using BRIVATIX.Order;
-using Manipulation;
-using OmnibusNET;
 
 namespace BRIVATIX
 {

@@ -607,7 +607,7 @@ namespace BRIVATIX
                             // once per minute window.
                             if (item.Time.StartsWith("1344") && item.Time.CompareTo("134455") < 0)
                             {
-                                if (StartNTPClock.MarketCloseStartNTPClock == 0) new StartNTPClock();
+                                if (Script.StartNTPClock.MarketCloseStartNTPClock == 0) new Script.StartNTPClock();
                                 if (!Global.is切換凌群後台 && Global.自動大小台互抵 && DateUploadPos.ToString("HHmm") != "1344")
                                 {
                                     DateUploadPos = DateTime.ParseExact(item.Time, "HHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
