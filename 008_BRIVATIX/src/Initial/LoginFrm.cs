@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using BRIVATIX.SCREEN;
 
 namespace BRIVATIX.Initial
 {
@@ -794,7 +793,7 @@ namespace BRIVATIX.Initial
         private void lblLogReport_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
-            BRIVATIX.Menu.BRIVATIX7804 frm = new BRIVATIX7804();
+            BRIVATIX7804 frm = new BRIVATIX7804();
 
             frm.StartPosition = FormStartPosition.CenterScreen;
             if (!frm.IsDisposed)

@@ -13,8 +13,6 @@ using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
 using TGZIP;
-using TVToolumn;
-using TVToolumn.Services;
 
 namespace BRIVATIX.Initial
 {
@@ -215,7 +213,7 @@ namespace BRIVATIX.Initial
         {
             string id = null;
             string password = null;
-            LdapAuthentication la = new LdapAuthentication(ConfigurationManager.AppSettings.GetValues("LDAP")[0]);
+            FIXOMS.util.LdapAuthentication la = new FIXOMS.util.LdapAuthentication(ConfigurationManager.AppSettings.GetValues("LDAP")[0]);
             string strStatus = string.Empty;
             try
             {

@@ -211,7 +211,7 @@ namespace BRIVATIX.Initial
             #region 連線報價
 
             AppConfig ac = new AppConfig();
-            ac.ConfigType = AppConfig.EnumConfigType.User;
+            ac.ConfigType = (int)AppConfig.EnumConfigType.User;
             Global.frmMain.stxfrm.SetStatus("取得設定17");
             if (ByServer.IsExist("lib", "記憶密碼", Global.Trader.Id))
             {
