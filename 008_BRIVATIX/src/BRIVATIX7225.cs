@@ -169,27 +169,27 @@ namespace BRIVATIX
                         case 0:
                         case 9:
                             if (C1.Packet != null && C1.Packet.Symbol != "")
-                                C1.SendOrder(Order.YOrder.SideEnum.Buy, pos);
+                                C1.SendOrder(Order.YOrder.SideEnum.買, pos);
                             break;
                         case 1:
                         case 8:
                             if (C2.Packet != null && C2.Packet.Symbol != "")
-                                C2.SendOrder(Order.YOrder.SideEnum.Buy, pos);
+                                C2.SendOrder(Order.YOrder.SideEnum.買, pos);
                             break;
                         case 2:
                         case 7:
                             if (C3.Packet != null && C3.Packet.Symbol != "")
-                                C3.SendOrder(Order.YOrder.SideEnum.Buy, pos);
+                                C3.SendOrder(Order.YOrder.SideEnum.買, pos);
                             break;
                         case 3:
                         case 6:
                             if (C4.Packet != null && C4.Packet.Symbol != "")
-                                C4.SendOrder(Order.YOrder.SideEnum.Buy, pos);
+                                C4.SendOrder(Order.YOrder.SideEnum.買, pos);
                             break;
                         case 4:
                         case 5:
                             if (C5.Packet != null && C5.Packet.Symbol != "")
-                                C5.SendOrder(Order.YOrder.SideEnum.Buy, pos);
+                                C5.SendOrder(Order.YOrder.SideEnum.買, pos);
                             break;
                     }
                 }
@@ -218,27 +218,27 @@ namespace BRIVATIX
                         case 0:
                         case 9:
                             if (C1.Packet != null && C1.Packet.Symbol != "")
-                                C1.SendOrder(Order.YOrder.SideEnum.Sell, pos);
+                                C1.SendOrder(Order.YOrder.SideEnum.賣, pos);
                             break;
                         case 1:
                         case 8:
                             if (C2.Packet != null && C2.Packet.Symbol != "")
-                                C2.SendOrder(Order.YOrder.SideEnum.Sell, pos);
+                                C2.SendOrder(Order.YOrder.SideEnum.賣, pos);
                             break;
                         case 2:
                         case 7:
                             if (C3.Packet != null && C3.Packet.Symbol != "")
-                                C3.SendOrder(Order.YOrder.SideEnum.Sell, pos);
+                                C3.SendOrder(Order.YOrder.SideEnum.賣, pos);
                             break;
                         case 3:
                         case 6:
                             if (C4.Packet != null && C4.Packet.Symbol != "")
-                                C4.SendOrder(Order.YOrder.SideEnum.Sell, pos);
+                                C4.SendOrder(Order.YOrder.SideEnum.賣, pos);
                             break;
                         case 4:
                         case 5:
                             if (C5.Packet != null && C5.Packet.Symbol != "")
-                                C5.SendOrder(Order.YOrder.SideEnum.Sell, pos);
+                                C5.SendOrder(Order.YOrder.SideEnum.賣, pos);
                             break;
                     }
                 }
@@ -296,10 +296,10 @@ namespace BRIVATIX
                 if (myData.Length < Even)
                     Even = myData.Length;
 
-                QuoteSO.YesClntSym[] yesClntSym = new QuoteSO.YesClntSym[Even];
+                YesClntSym[] yesClntSym = new YesClntSym[Even];
                 for (int i = 0; i < Even; i++)
                 {
-                    yesClntSym[i] = new QuoteSO.YesClntSym(1, myData[i]["commodx"].ToString());
+                    yesClntSym[i] = new YesClntSym(1, myData[i]["commodx"].ToString());
                 }
                 Global.clsPushServer.RegSymL1(10, yesClntSym);
             }

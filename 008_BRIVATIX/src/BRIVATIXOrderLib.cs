@@ -12,12 +12,13 @@ namespace BRIVATIX
     public static class BRIVATIXOrderLib
     {
         private static readonly object networkIdLock = new object();
-        private const string NetworkIdKey = "Software\\BRIVATIX";
+        /// <summary>serial_no.ini beside the program: the date and the last network id of that day.</summary>
+        private static string SerialNoFile = Global.BRIVATIXPath + "serial_no.ini";
         private static bool networkIdLoaded = false;
 
         /// <summary>
         /// Next network id of the day: the counter Global.NetworkIdSeq, 8 digits. The first call
-        /// of a day resumes from the counter WriteNetworkId saved earlier that day.
+        /// of a day resumes from the counter WriteNetworkId saved in serial_no.ini earlier that day.
         /// </summary>
         public static string GetNetworkId()
         {
@@ -26,8 +27,8 @@ namespace BRIVATIX
                 if (!networkIdLoaded)
                 {
                     networkIdLoaded = true;
-                    string saved = new RegistryHelper().GetCurrentUserValue(NetworkIdKey, "NetworkId", "");
-                    string[] parts = saved.Split('_');
+                    string saved = System.IO.File.Exists(SerialNoFile) ? System.IO.File.ReadAllText(SerialNoFile).Trim() : "";
+                    string[] parts = saved.Split('=');
                     int seq;
                     if (parts.Length == 2 && parts[0] == DateTime.Now.ToString("yyyyMMdd") && int.TryParse(parts[1], out seq) && seq > Global.NetworkIdSeq)
                         Global.NetworkIdSeq = seq;
@@ -37,12 +38,12 @@ namespace BRIVATIX
             }
         }
 
-        /// <summary>Saves the day's network id counter.</summary>
+        /// <summary>Saves the day's network id counter to serial_no.ini.</summary>
         public static void WriteNetworkId()
         {
             lock (networkIdLock)
             {
-                new RegistryHelper().SetCurrentUserValue(NetworkIdKey, "NetworkId", DateTime.Now.ToString("yyyyMMdd") + "_" + Global.NetworkIdSeq);
+                System.IO.File.WriteAllText(SerialNoFile, DateTime.Now.ToString("yyyyMMdd") + "=" + Global.NetworkIdSeq);
             }
         }
 
