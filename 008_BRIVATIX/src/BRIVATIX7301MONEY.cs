@@ -1492,7 +1492,7 @@ namespace BRIVATIX
                     return;
                 if (hti.Row == 0)//明細名稱
                     return;
-                FrmBase objFrmBase = new BRIVATIX7301AVG(fg);
+                Form objFrmBase = new BRIVATIX7301AVG(fg);
                 objFrmBase.StartPosition = FormStartPosition.CenterParent;
                 objFrmBase.ShowDialog();
             }

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using C1.Win.C1FlexGrid;
 using BRIVATIX.UserControls;
-using AxMelvoTraSharp;
-using txfutquoteAhbr;
 
 namespace BRIVATIX
 {
