@@ -64,9 +64,63 @@ namespace BRIVATIX.Order
         private DateTime BeginTime;
         private DateTime EndTime;
 
+        /// <summary>
+        /// OrderHost must be "host:port". The session connects on the worker thread (Process) and
+        /// logs on with the trader's id once connected.
+        /// </summary>
+        public QualeniaComSpeedy(string ThreadID
+            , IQualeniaCom.CallBack CallBackMethod
+            , Form FormInvoke
+            , System.IO.StreamWriter swLog
+            , string OrderHost
+            , Queue queueOrderData)
+        {
+            thisThreadID = ThreadID;
+            thisCallBackMethod = CallBackMethod;
+            thisFormInvoke = FormInvoke;
+            thisswLog = swLog;
+            thisQueue = queueOrderData;
+            thisOrderHost = OrderHost;
+            hostIP = thisOrderHost.Split(':')[0];
+            hostPort = Convert.ToInt32(thisOrderHost.Split(':')[1]);
+
+            arEvent = new AutoResetEvent(false);
+            MyIpAddress = Global.LocalIp;
+
+            id = Global.Trader.Id;
+            pwd = Global.Trader.Pwd;
+            acc = Global.Trader.Account;
+            userData = ("999" + Global.ChanncelType + MyIpAddress).PadRight(50, ' ');
+
+            CallBackQueue = new Queue<SendOrdeInfo>();
+            OrderList = new Dictionary<string, SendOrdeInfo>();
+
+            ForderConnection = new OrderConnection.TaifexConnection();
+            ForderConnection.OnConnected += new OrderConnection.ITaifexConnectionEvents_OnConnectedEventHandler(ForderConnection_OnConnected);
+            ForderConnection.OnDisconnected += new OrderConnection.ITaifexConnectionEvents_OnDisconnectedEventHandler(ForderConnection_OnDisconnected);
+            ForderConnection.OnLogonReply += new OrderConnection.ITaifexConnectionEvents_OnLogonReplyEventHandler(ForderConnection_OnLogonReply);
+            ForderConnection.OnExecutionReport += new OrderConnection.ITaifexConnectionEvents_OnExecutionReportEventHandler(ForderConnection_OnExecutionReport);
+
+            CheckTimeOutThread = new Thread(new ThreadStart(CheckTimeOut));
+            CheckTimeOutThread.Priority = ThreadPriority.BelowNormal;
+            CheckTimeOutThread.IsBackground = true;
+            CheckTimeOutThread.Start();
+
+            CallBackResetEvent = new AutoResetEvent(false);
+            CallBackThread = new Thread(new ThreadStart(ReportDataThread));
+            CallBackThread.IsBackground = true;
+            CallBackThread.Start();
+        }
+
         public override bool IsConnected()
         {
             return isConnected;
+        }
+
+        private void Disconnect()
+        {
+            isConnected = false;
+            ForderConnection.Disconnect();
         }
 
         /// <summary>

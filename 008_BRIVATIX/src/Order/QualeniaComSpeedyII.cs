@@ -297,7 +297,7 @@ namespace BRIVATIX.Order
                         case AlroLio.TimeInForceEnum.Quote:
                             // Quote time-in-force is stored as the character '9', not as a value
                             // of TmInForceEnum.
-                            OrdCB.TmInForce = '9';
+                            OrdCB.TmInForce = (byte)'9';
                             break;
                         default:
                             OrdCB.TmInForce = (int)YOrder.TmInForceEnum.ROD;
