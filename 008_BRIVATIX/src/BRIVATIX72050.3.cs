@@ -365,15 +365,15 @@ namespace BRIVATIX
             spreadSetting.is追B市價 = cbxMarket.Checked;
             switch (cbxABidAsk.Text)
             {
-                case "委1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.BMain1; break;
-                case "追1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.BMain3; break;
+                case "委1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.委1; break;
+                case "追1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.追1; break;
             }
             switch (cbxBBidAsk.Text)
             {
-                case "委2": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.BMain0; break;
-                case "委1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.BMain1; break;
-                case "追2": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.BMain2; break;
-                case "追1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.BMain3; break;
+                case "委2": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.委2; break;
+                case "委1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.委1; break;
+                case "追2": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.追2; break;
+                case "追1": spreadSetting.xxB買賣價 = SpreadSetting.mm買賣價.追1; break;
             }
             if (PacketA == null) return;
             if (frmA != null)

@@ -36,7 +36,7 @@ namespace BRIVATIX
                         switch (frm.GetType().Name)
                         {
                             case "BRIVATIX7205":
-                                BRIVATIX7205 f72051 = (BRIVATIX7205)frm;
+                                BRIVATIX72052 f72051 = (BRIVATIX72052)frm;
                                 f72051.BeginInvoke(new Global.EventHandlerArg3(f72051.SetVerticalScrollbarToMiddle), "");
                                 break;
                             case "BRIVATIX72050":

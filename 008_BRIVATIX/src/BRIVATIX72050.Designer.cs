@@ -190,9 +190,9 @@ namespace BRIVATIX
             this.dgBidAsk.ShowSort = false;
             this.dgBidAsk.StyleInfo = resources.GetString("dgBidAsk.StyleInfo");
             this.dgBidAsk.VisualStyle = C1.Win.C1FlexGrid.VisualStyle.Office2010Blue;
-            this.dgBidAsk.AfterDragColumn += new C1.Win.C1FlexGrid.DragRowColEventHandler(this.dgBidAsk_AfterDragColumn);
+            this.dgBidAsk.AfterDragColumn += new C1.Win.C1FlexGrid.DragRowColEventHandler(this.FlexGrid_AfterDragColumn);
             this.dgBidAsk.CellChanged += new C1.Win.C1FlexGrid.RowColEventHandler(this.dgBidAsk_CellChanged);
-            this.dgBidAsk.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgBidAsk_MouseDown);
+            this.dgBidAsk.BeforeMouseDown += new C1.Win.C1FlexGrid.BeforeMouseDownEventHandler(this.dgBidAsk_BeforeMouseDown);
             this.dgBidAsk.DoubleClick += new System.EventHandler(this.dgBidAsk_DoubleClick);
             this.dgBidAsk.ContextMenuStripChanged += new System.EventHandler(this.dgBidAsk_ContextMenuStripChanged);
             // 
@@ -255,7 +255,7 @@ namespace BRIVATIX
             resources.ApplyResources(this.btnSave, "btnSave");
             this.btnSave.Name = "btnSave";
             this.btnSave.UseVisualStyleBackColor = false;
-            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            this.btnSave.Click += new System.EventHandler(this.picSetSymbol_Click);
             // 
             // groupBox3
             // 
@@ -334,6 +334,8 @@ namespace BRIVATIX
             resources.ApplyResources(this.lblB, "lblB");
             this.lblB.BackColor = System.Drawing.Color.Silver;
             this.lblB.Name = "lblB";
+            this.lblB.Click += new System.EventHandler(this.lblB_Click);
+            this.lblB.DoubleClick += new System.EventHandler(this.lblB_DoubleClick);
             // 
             // btnReset
             // 
@@ -417,6 +419,8 @@ namespace BRIVATIX
             resources.ApplyResources(this.lblA, "lblA");
             this.lblA.BackColor = System.Drawing.Color.Silver;
             this.lblA.Name = "lblA";
+            this.lblA.Click += new System.EventHandler(this.lblA_Click);
+            this.lblA.DoubleClick += new System.EventHandler(this.lblA_DoubleClick);
             // 
             // tbxReferenceValueA
             // 
@@ -614,6 +618,7 @@ namespace BRIVATIX
             this.dateTimePickerEnd.Format = System.Windows.Forms.DateTimePickerFormat.Time;
             this.dateTimePickerEnd.Name = "dateTimePickerEnd";
             this.dateTimePickerEnd.ShowUpDown = true;
+            this.dateTimePickerEnd.ValueChanged += new System.EventHandler(this.dateTimePickerEnd_ValueChanged);
             // 
             // btnChange
             // 
@@ -633,6 +638,7 @@ namespace BRIVATIX
             // 
             resources.ApplyResources(this.cbxASendbyB, "cbxASendbyB");
             this.cbxASendbyB.Name = "cbxASendbyB";
+            this.cbxASendbyB.CheckedChanged += new System.EventHandler(this.cbxASendbyB_CheckedChanged);
             this.cbxASendbyB.UseVisualStyleBackColor = true;
             // 
             // button1
@@ -855,6 +861,8 @@ namespace BRIVATIX
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.BRIVATIX70011_FormClosed);
             this.Load += new System.EventHandler(this.BRIVATIX72051_Load);
             this.Shown += new System.EventHandler(this.BRIVATIX72050_Shown);
+            this.LocationChanged += new System.EventHandler(this.BRIVATIX72050_LocationChanged);
+            this.Resize += new System.EventHandler(this.BRIVATIX72051_Resize);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();

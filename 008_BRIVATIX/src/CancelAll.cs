@@ -42,7 +42,7 @@ namespace BRIVATIX
                         BRIVATIX72052Sub.SetSymbol(BRIVATIX72052Sub.Packet);
                         break;
                     case "BRIVATIX7205":
-                        BRIVATIX7205 BRIVATIX7205Sub = (BRIVATIX7205)fOne;
+                        BRIVATIX72052 BRIVATIX7205Sub = (BRIVATIX72052)fOne;
                         BRIVATIX7205Sub.SetSymbol(BRIVATIX7205Sub.Packet);
                         break;
                     default:
