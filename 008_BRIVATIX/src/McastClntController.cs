@@ -1,4 +1,3 @@
-using GARDAFEN.YESServerDLL;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

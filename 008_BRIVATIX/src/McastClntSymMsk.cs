@@ -1,6 +1,5 @@
-using BRIVATIX;
 
-namespace GARDAFEN.YESServerDLL
+namespace BRIVATIX
 {
 	/// <summary>
 	/// Values of McastClntSym.Type and bits of McastClntSym.MaskRef / MaskReal.

@@ -1,6 +1,5 @@
-using BRIVATIX;
 
-namespace GARDAFEN.YESServerDLL
+namespace BRIVATIX
 {
 	/// <summary>
 	/// Bits of McastClntTick.Mask.

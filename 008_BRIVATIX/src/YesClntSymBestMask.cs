@@ -1,6 +1,5 @@
-using BRIVATIX;
 
-namespace GARDAFEN.YESServerDLL
+namespace BRIVATIX
 {
 	/// <summary>
 	/// Field bits of a best-quote record (YesClntSymBestV2.Mask) and of its levels

@@ -1,6 +1,5 @@
-using BRIVATIX;
 
-namespace GARDAFEN.YESServerDLL
+namespace BRIVATIX
 {
 	/// <summary>
 	/// Field bits of a level-1 quote (YesClntSymL1.Mask), by field name.
@@ -22,5 +21,11 @@ namespace GARDAFEN.YESServerDLL
 		public const int OpenPrc = YesClntSymL1.BitOpenPrc;
 		public const int HighPrc = YesClntSymL1.BitHighPrc;
 		public const int LowPrc = YesClntSymL1.BitLowPrc;
+
+		// MiniTradePlus 使用的名稱
+		public const int YSCM_PRICE = YesClntSymL1.BitPrc;
+		public const int YSCM_CHANGE = YesClntSymL1.BitSz;
+		public const int YSCM_HIS_HIGH_PRC = YesClntSymL1.BitHighPrc;
+		public const int YSCM_HIS_LOW_PRC = YesClntSymL1.BitLowPrc;
 	}
 }
