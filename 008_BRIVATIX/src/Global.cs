@@ -12,16 +12,9 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using BRIVATIX.DataSource;
 using BRIVATIX.UISetting;
-using BRIVATIXData;
-using BRIVATIXData.Target;
-using YMOrder;
-using YoungYksFlxN;
 using MelvoTra;
 using DallaTor;
-using MelvoTraSoNET;
-using YuantaSecReportInc2NET.Order;
 
 namespace BRIVATIX
 {
@@ -412,7 +405,7 @@ namespace BRIVATIX
 
         public static BRIVATIX.WSRouting wsRouting = null;
 
-        public static BRIVATIXData.Bll.EDSQuery edsQuery;
+        public static EDSQuery edsQuery;
 
         public const string conStrSql = "sql_brivatix";
         public const string conStrOracle = "oracle_brivatix";

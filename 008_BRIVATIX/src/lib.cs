@@ -14,8 +14,6 @@ using System.Threading;
 using System.Web;
 using System.Xml.Serialization;
 using BRIVATIX.Order;
-using BRIVATIX.Client;
-using BRIVATIX.Client.CH.Forms;
 
 namespace BRIVATIX
 {
