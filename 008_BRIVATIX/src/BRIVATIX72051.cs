@@ -1297,7 +1297,7 @@ namespace BRIVATIX
 
         private void btnTick1_Click(object sender, EventArgs e)
         {
-            Packet packet1 = commodity.Packet1;
+            TMessagePacket packet1 = commodity.Packet1;
         }
         private void dgBidAsk_MouseMove(object sender, MouseEventArgs e)
         {
