@@ -247,7 +247,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 }
             }
         }
-        public void CLQuery(string acnt, string ae)
+        public virtual void CLQuery(string acnt, string ae)
         {
             // An empty account or sales ID returns early and leaves lastUpdate unchanged.
             if (acnt == string.Empty || ae == string.Empty) return;
@@ -359,7 +359,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
             Logger.TraceLog("[自營雲端單][查詢雲端單] " + s.Packet.Symbol);
             CLQuery(s.frm.UcGroupAccount.Account, s.frm.UcGroupAccount.SalesID);
         }
-        public bool CLOrder(string acnt, string ae, string side, string openclose, string sym, int lot, double condition_value, double 當時成交價, double strike_price, out string responseJson)
+        public virtual bool CLOrder(string acnt, string ae, string side, string openclose, string sym, int lot, double condition_value, double 當時成交價, double strike_price, out string responseJson)
         {
             responseJson = string.Empty;
             try
@@ -392,7 +392,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 return false;
             }
         }
-        public bool CLDelete(string order_no)
+        public virtual bool CLDelete(string order_no)
         {
             try
             {
