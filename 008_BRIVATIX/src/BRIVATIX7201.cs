@@ -661,12 +661,12 @@ namespace BRIVATIX
                 {
                     this.chkMarket.Visible = true;
                 }
-                this.panel_photo.BackColor = BRIVATIX.UserControls.CustomControls.ColorSetting.Instance.ColorBF;
+                this.panel_photo.BackColor = ColorSetting.Instance.ColorBF;
             }
             else if (this.radSell.Checked == true)
             {
                 this.chkMarket.Visible = true;
-                this.panel_photo.BackColor = BRIVATIX.UserControls.CustomControls.ColorSetting.Instance.ColorSF;
+                this.panel_photo.BackColor = ColorSetting.Instance.ColorSF;
             }
             this.txtPrice.Focus();
         }

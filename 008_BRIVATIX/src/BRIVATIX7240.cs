@@ -161,12 +161,12 @@ namespace BRIVATIX
             this.PacketB.Sales = ((DataRowView) this.ucGroupAccount2.combo_Actno.Items[this.ucGroupAccount2.combo_Actno.SelectedIndex])["sales_id"].ToString();
             // Remove before Combine, so repeated setting leaves exactly one subscription. Remove
             // with no match, or on a null list, returns the list unchanged.
-            ThreadCallBack.GotOrder_7205 = (Global.EventHandlerArg1) Delegate.Remove(ThreadCallBack.GotOrder_7205, new Global.EventHandlerArg1(this.Order_ItemChanged));
-            ThreadCallBack.GotOrder_7205 = (Global.EventHandlerArg1) Delegate.Combine(ThreadCallBack.GotOrder_7205, new Global.EventHandlerArg1(this.Order_ItemChanged));
-            ThreadCallBack.GotFailOrder_7205 = (Global.EventHandlerArg1) Delegate.Remove(ThreadCallBack.GotFailOrder_7205, new Global.EventHandlerArg1(this.FailOrder_ItemChanged));
-            ThreadCallBack.GotFailOrder_7205 = (Global.EventHandlerArg1) Delegate.Combine(ThreadCallBack.GotFailOrder_7205, new Global.EventHandlerArg1(this.FailOrder_ItemChanged));
-            OIReport.GotTrade_7205 = (Global.EventHandlerArg2) Delegate.Remove(OIReport.GotTrade_7205, new Global.EventHandlerArg2(this.Trade_ItemChanged));
-            OIReport.GotTrade_7205 = (Global.EventHandlerArg2) Delegate.Combine(OIReport.GotTrade_7205, new Global.EventHandlerArg2(this.Trade_ItemChanged));
+            ThreadCallBack.GotOrder_7205 -= new Global.EventHandlerArg1(this.Order_ItemChanged);
+            ThreadCallBack.GotOrder_7205 += new Global.EventHandlerArg1(this.Order_ItemChanged);
+            ThreadCallBack.GotFailOrder_7205 -= new Global.EventHandlerArg1(this.FailOrder_ItemChanged);
+            ThreadCallBack.GotFailOrder_7205 += new Global.EventHandlerArg1(this.FailOrder_ItemChanged);
+            OIReport.GotTrade_7205 -= new Global.EventHandlerArg2(this.Trade_ItemChanged);
+            OIReport.GotTrade_7205 += new Global.EventHandlerArg2(this.Trade_ItemChanged);
             // The quote and best bid/ask subscriptions below avoid duplicates by scanning the
             // invocation list. Two delegates are equal when they have the same target and method,
             // so a fresh delegate matches an existing one. A missing key is added with this
