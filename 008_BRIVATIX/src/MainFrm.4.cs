@@ -515,7 +515,7 @@ namespace BRIVATIX
                     Global.clsMcastClnt.CloseMcastClnt();
                 }
 
-                if (StartNTPClock.MarketCloseStartNTPClock == StartNTPClock.enumNTPClock.HasStart)
+                if (Script.StartNTPClock.MarketCloseStartNTPClock == Script.StartNTPClock.enumNTPClock.HasStart)
                 {
                     System.Diagnostics.Process[] ps = System.Diagnostics.Process.GetProcessesByName("NTPClock");
                     if (ps.Length > 0)

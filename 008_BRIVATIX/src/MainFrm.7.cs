@@ -7,10 +7,8 @@ using System.Reflection;
 using C1.Win.C1FlexGrid;
 using BRIVATIX.Public;
 using DallaTor;
-using BRIVATIX.DBLocal;
 using System.Data.OleDb;
 using BRIVATIX.UISetting;
-using BRIVATIX.HistoryData;
 using BRIVATIX.WebSite;
 
 namespace BRIVATIX
