@@ -113,6 +113,15 @@ namespace BRIVATIX
             }
         }
 
+        /// <summary>
+        /// A position change of the symbol (7311 tells the MiniTrade windows of the TX, MTX and TMF
+        /// positions) goes to the ladder.
+        /// </summary>
+        public void OIReport_ItemChanged(string symbol)
+        {
+            this.miniTradePlus1.OIReport_ItemChanged(symbol);
+        }
+
         #endregion
 
         #region 設定
