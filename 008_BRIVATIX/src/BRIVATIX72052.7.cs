@@ -198,7 +198,6 @@ namespace BRIVATIX
             if (list != null)
             {
                 list.Controls.Add(button);
-                list.Controls.SetChildIndex(button, list.Controls.Count - 2);
                 button.Visible = isShow;
                 return;
             }
@@ -209,7 +208,7 @@ namespace BRIVATIX
 
         /// <summary>
         /// Builds the borderless drop-down window with the three lists (add-ins, quote windows,
-        /// group) that Check72052Width fills; each list ends with its close button.
+        /// group) that Check72052Width fills; each list starts with its close button.
         /// </summary>
         private void MakeContentForm()
         {
