@@ -74,5 +74,17 @@ namespace BRIVATIX
             swStep.Reset();
             heapTime.Clear();
         }
+
+        /// <summary>A quote-registration event, to the trace log.</summary>
+        public static void Log(string context)
+        {
+            Logger.TraceLog(context);
+        }
+
+        /// <summary>A quote-registration reply, to the debug log.</summary>
+        public static void Msg(string context)
+        {
+            Logger.WriteDebug(context);
+        }
     }
 }

@@ -7,7 +7,8 @@ namespace BRIVATIX.UserControls.CustomControls
     /// <summary>
     /// Quantity box with a small up/down bar beside it. The number lives in txtQty; the bar's up
     /// arrow adds Interval (ScrollGap), the down arrow takes it off, kept within scrollBarQty's
-    /// Minimum and Maximum, and within localMaxLimit while IsUseLocalMaxLimit is set.
+    /// Minimum and Maximum, within localMaxLimit while IsUseLocalMaxLimit is set, and within the
+    /// personal maximum order quantity (最大可輸入下單口數) while IsUseMaxLimit is set.
     /// </summary>
     public class NumberScroll : UserControl
     {
@@ -15,6 +16,7 @@ namespace BRIVATIX.UserControls.CustomControls
         public VScrollBar scrollBarQty;
         public int localMaxLimit;
         public bool IsUseLocalMaxLimit;
+        public bool IsUseMaxLimit;
 
         public NumberScroll()
         {
@@ -89,6 +91,7 @@ namespace BRIVATIX.UserControls.CustomControls
         void txtQty_TextChanged(object sender, EventArgs e)
         {
             if (IsUseLocalMaxLimit && Value > localMaxLimit) Value = localMaxLimit;
+            if (IsUseMaxLimit && Value > Global.PersonalSetting.MaxCanOrderNumber) Value = Global.PersonalSetting.MaxCanOrderNumber;
         }
     }
 }
