@@ -22,6 +22,7 @@ namespace BRIVATIX
             OIDayTradeCnt,
             ManualSend,
             CDWizard2,
+            CDWizard3,
             TimerWizard,
             OCOWizard,
             CloudWizard_FuturesDealer,
@@ -31,7 +32,8 @@ namespace BRIVATIX
             MarketWizard,
             ContinueMarketWizard,
             LegalInfo,
-            OnlyClick
+            OnlyClick,
+            FormSetting
         }
     }
 }

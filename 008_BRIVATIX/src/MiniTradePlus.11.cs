@@ -258,7 +258,7 @@ namespace BRIVATIX
                                 double st = Formula.getTickPrice(Packet, pp);
                                 int na = 0;
                                 int nt = 0;
-                                lib.GetNumberNM(st, out na, out nt);
+                                lib.GetNumberNM(st, ref na, ref nt);
                                 if (SOrder.Side == YOrder.SideEnum.賣)
                                 {
                                     for (int ss = 0; ss < pt; ss++)
@@ -309,7 +309,7 @@ namespace BRIVATIX
                                 double st = Formula.getTickPrice(Packet, pp);
                                 int na = 0;
                                 int nt = 0;
-                                lib.GetNumberNM(st, out na, out nt);
+                                lib.GetNumberNM(st, ref na, ref nt);
                                 if (SOrder.Side == YOrder.SideEnum.賣)
                                 {
                                     for (int ss = 0; ss < pt; ss++)

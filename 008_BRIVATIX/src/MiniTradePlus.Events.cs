@@ -172,6 +172,21 @@ namespace BRIVATIX
             row[col] = lib.ConvertSafe<double>(row[col]) + lib.ConvertSafe<double>(trade["trade_qty"]);
         }
 
+        /// <summary>
+        /// Shows packet's contract: hooks its feeds and builds its ladder afresh (also when it is
+        /// the same symbol, so new price limits are drawn), then binds the account.
+        /// </summary>
+        public void SetSymbol(TMessagePacket packet)
+        {
+            if (packet == null || this.DesignMode)
+                return;
+            Packet = packet;
+            if (DtOwnBidAsk == null)
+                MiniTradePlus_Load(this, EventArgs.Empty);
+            BindSymbol();
+            ChangeAccount();
+        }
+
         /// <summary>Unhooks every feed and stops the worker threads; the host calls it when it closes.</summary>
         public void Close()
         {
@@ -283,16 +298,32 @@ namespace BRIVATIX
             if (wizardSetting.CloudRun)
                 UpdatePrice_Cloud(buyCloudList, sellCloudList);
 
-            switch (Global.PersonalSetting.MiniTradePrcMiddle)
+            if (成交價永遠置中)
             {
-                case Global.enumMiniTradePrcMiddle.Auto:
-                    SetVerticalScrollbarToMiddle("");
-                    break;
-                case Global.enumMiniTradePrcMiddle.OutWindow:
-                    Rectangle rect = dgBidAsk.RectangleToScreen(dgBidAsk.ClientRectangle);
-                    if (!rect.Contains(Cursor.Position))
+                SetVerticalScrollbarToMiddle("");
+            }
+            else
+            {
+                switch (Global.PersonalSetting.MiniTradePrcMiddle)
+                {
+                    case Global.enumMiniTradePrcMiddle.Auto:
                         SetVerticalScrollbarToMiddle("");
-                    break;
+                        break;
+                    case Global.enumMiniTradePrcMiddle.OutWindow:
+                        Rectangle rect = dgBidAsk.RectangleToScreen(dgBidAsk.ClientRectangle);
+                        if (!rect.Contains(Cursor.Position))
+                            SetVerticalScrollbarToMiddle("");
+                        break;
+                    default:
+                        // The trade price row (grid row = view row + 1) has left the visible rows.
+                        if (價格移出畫面時自動捲動畫面 && idxMarketPrice >= 0 && idxMarketPrice + 1 < dgBidAsk.Rows.Count)
+                        {
+                            int top = dgBidAsk.Rows[idxMarketPrice + 1].Top + dgBidAsk.ScrollPosition.Y;
+                            if (top < dgBidAsk.Rows[0].Bottom || top + (dgBidAsk.Rows[idxMarketPrice + 1].Bottom - dgBidAsk.Rows[idxMarketPrice + 1].Top) > dgBidAsk.ClientSize.Height)
+                                SetVerticalScrollbarToMiddle("");
+                        }
+                        break;
+                }
             }
             dgBidAsk.Invalidate();
         }

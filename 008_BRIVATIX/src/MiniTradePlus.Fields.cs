@@ -77,7 +77,7 @@ namespace BRIVATIX
         private int lastMiddle = -1;
         private bool is暫停置中;
         private Dictionary<string, HitTestInfo> hitHistory = new Dictionary<string, HitTestInfo>();
-        private Hashtable htChgPriceBatchNo = new Hashtable();
+        internal Hashtable htChgPriceBatchNo = new Hashtable();
 
         #endregion
 
@@ -94,6 +94,10 @@ namespace BRIVATIX
         private bool isOffestReLot;
         private int OffestReLot = 1;
         public int DefaultLot;
+        /// <summary>Every new trade price re-centres the ladder on it.</summary>
+        public bool 成交價永遠置中;
+        /// <summary>The ladder re-centres when the trade price leaves the visible rows.</summary>
+        public bool 價格移出畫面時自動捲動畫面 = true;
 
         #endregion
 
