@@ -40,7 +40,11 @@ namespace BRIVATIX.Order
         private ConnectResultEnum Connect()
         {
             if (OrderConn == null)
+            {
                 OrderConn = new BRIVATIX.OrderConnectController(BRIVATIX.Global.使用元大同步下單);
+                if (!BRIVATIX.Global.使用元大同步下單)
+                    OrderConn.ASyncConn.OnOrderAck += new IASyncConnectionEvents_OnOrderAckEventHandler(ASyncConn_OnOrderAck);
+            }
             else
                 OrderConn.Destroy();
             OrderConn.Create(thisOrderHost.Split(':')[0], Convert.ToUInt16(thisOrderHost.Split(':')[1]));
@@ -55,6 +59,52 @@ namespace BRIVATIX.Order
                 thisswLog.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " 下單連線 " + thisOrderHost + " " + rc + " " + LogonResult.GetValue("MSG"));
             }
             return rc;
+        }
+
+        /// <summary>
+        /// Asynchronous mode: the host's first answer to a request (UDD = the request's
+        /// UserDefineData, the key of ASyncController.OrderList) completes the screen's order the way
+        /// a synchronous reply does in Send.
+        /// </summary>
+        private void ASyncConn_OnOrderAck(ASyncConnection Connection, NameValue AckOrder)
+        {
+            string udd = AckOrder.GetValue("UDD");
+            BRIVATIX.SendOrdeInfo info;
+            lock (BRIVATIX.Global.ASyncController.OrderList)
+            {
+                if (udd == null || !BRIVATIX.Global.ASyncController.OrderList.TryGetValue(udd, out info))
+                    return;
+                BRIVATIX.Global.ASyncController.OrderList.Remove(udd);
+            }
+            info.StopWatchCOM.Stop();
+            info.NID = AckOrder.GetValue("NID");
+            YOrder OrderData = info.OrderData;
+            if (AckOrder.GetValue("CODE") == "000")
+            {
+                OrderData.rtnOrderNo = AckOrder.GetValue("OID");
+                switch (AckOrder.GetValue("PE"))
+                {
+                    case "0":
+                        OrderData.rtnOrderKind = YOrder.OrderKindEnum.新倉;
+                        break;
+                    case "1":
+                        OrderData.rtnOrderKind = YOrder.OrderKindEnum.平倉;
+                        break;
+                    case "2":
+                        OrderData.rtnOrderKind = YOrder.OrderKindEnum.當沖;
+                        break;
+                }
+                OrderData.rtnBefQty = Convert.ToUInt16(AckOrder.GetValue("BQ"));
+                OrderData.rtnAftQty = Convert.ToUInt16(AckOrder.GetValue("AQ"));
+                OrderData.rtnCode = "0";
+                OrderData.rtnMsg = "";
+            }
+            else
+            {
+                OrderData.rtnCode = AckOrder.GetValue("CODE");
+                OrderData.rtnMsg = AckOrder.GetValue("MSG") == null ? AckOrder.GetValue("CODE") : AckOrder.GetValue("MSG").Trim();
+            }
+            thisFormInvoke.BeginInvoke(thisCallBackMethod, OrderData);
         }
         
         public override void Process() 
