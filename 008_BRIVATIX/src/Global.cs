@@ -263,6 +263,7 @@ namespace BRIVATIX
             public static bool is群組下單 = false;
             public static bool isYunlin = false;
             public static bool isImrea多PC登入 = false;
+            public static bool isValtedor = false;
         }
         public static ColorSetting MyColorSetting = null;
         public static DataTable CombineCommoditySetting = null;

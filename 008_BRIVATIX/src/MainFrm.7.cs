@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
 using C1.Win.C1FlexGrid;
-using BRIVATIX.Public;
 using DallaTor;
 using System.Data.OleDb;
 using BRIVATIX.UISetting;

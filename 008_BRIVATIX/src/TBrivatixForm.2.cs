@@ -177,6 +177,20 @@ namespace BRIVATIX
             dlg.FileName = fileName + DateTime.Now.ToString("yyyyMMdd") + ".csv";
             if (dlg.ShowDialog() != DialogResult.OK) return;
 
+            WriteGridCsv(grid, dlg.FileName);
+        }
+
+        /// <summary>
+        /// Writes the grid without asking, to filePath followed by the date and ".csv" (the timed
+        /// reports): a later export of the same day replaces the file.
+        /// </summary>
+        public static void SaveGridToCsvFileByFilePath(C1FlexGrid grid, string filePath)
+        {
+            WriteGridCsv(grid, filePath + DateTime.Now.ToString("yyyyMMdd") + ".csv");
+        }
+
+        static void WriteGridCsv(C1FlexGrid grid, string file)
+        {
             StringBuilder sb = new StringBuilder();
             List<string> cells = new List<string>();
             for (int c = 0; c < grid.Cols.Count; c++)
@@ -199,7 +213,7 @@ namespace BRIVATIX
                 }
                 sb.AppendLine(string.Join(",", cells.ToArray()));
             }
-            File.WriteAllText(dlg.FileName, sb.ToString(), Encoding.UTF8);
+            File.WriteAllText(file, sb.ToString(), Encoding.UTF8);
         }
 
         static string CsvField(string text)
