@@ -86,13 +86,23 @@ namespace BRIVATIX
         {
             if (isManualOrder)
                 return dr["acno"].ToString() == ManualOrderAccount && dr["sales_id"].ToString() == ManualOrderSalesid;
-            if (UcGroupAccount == null)
+            if (UcGroupAccount == null || UcGroupAccount.combo_Actno.SelectedIndex < 0)
                 return false;
-            string where = UcGroupAccount.WhereAccount;
-            if (where == "")
+            string acno = dr["acno"].ToString();
+            string salesId = dr["sales_id"].ToString();
+            if (UcGroupAccount.Account != "")
+                return acno == UcGroupAccount.Account && salesId == UcGroupAccount.SalesID;
+            // A whole group is picked: any of its accounts (the first item is the "all" entry);
+            // no group means every account.
+            if (UcGroupAccount.Group == "")
                 return true;
-            return dr.Table.Select("(" + where + ") AND network_id='" + dr["network_id"].ToString().Replace("'", "''") + "'").Length > 0
-                || (dr["acno"].ToString() == UcGroupAccount.Account && dr["sales_id"].ToString() == UcGroupAccount.SalesID);
+            for (int i = 1; i < UcGroupAccount.combo_Actno.Items.Count; i++)
+            {
+                DataRowView drv = (DataRowView)UcGroupAccount.combo_Actno.Items[i];
+                if (drv["account"].ToString() == acno && drv["sales_id"].ToString() == salesId)
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>Moves the quote and best bid/ask hooks to Packet's symbol and rebuilds the ladder.</summary>
@@ -109,6 +119,7 @@ namespace BRIVATIX
                     ThreadCallBack.dictGotBestBidAsk_7205[subscribedSymbol] -= BestBidAsk_ItemChanged;
             }
 
+            MakeWorkersBackground();
             subscribedSymbol = Packet.Symbol;
             rowQuote = null;
             最新報價 = 0;
@@ -210,11 +221,20 @@ namespace BRIVATIX
                     ThreadCallBack.dictGotBestBidAsk_7205[subscribedSymbol] -= BestBidAsk_ItemChanged;
                 subscribedSymbol = "";
             }
+            MakeWorkersBackground();
             // Wakes the workers so they see isClosed and end.
             if (l1Reset != null) l1Reset.Set();
             if (Quote_Reset != null) Quote_Reset.Set();
             if (Quote_CheckLastFilterItemReset != null) Quote_CheckLastFilterItemReset.Set();
             if (BestBidAsk_Reset != null) BestBidAsk_Reset.Set();
+        }
+
+        /// <summary>The feed workers never hold the program open once its windows are gone.</summary>
+        private void MakeWorkersBackground()
+        {
+            foreach (Thread worker in new Thread[] { l1Thread, Quote_Thread, Quote_CheckLastFilterItemThread, BestBidAsk_Thread })
+                if (worker != null && worker.IsAlive)
+                    worker.IsBackground = true;
         }
 
         #endregion
