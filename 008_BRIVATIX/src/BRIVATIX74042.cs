@@ -822,6 +822,13 @@ namespace BRIVATIX
                 bestQuote.Packet = Packet;
                 bestQuote.SetSymbol();
                 lblCommodity.Text = bestQuote.SymbolFormat;
+                // The panel's quote row colours its last price (gridPrice_OwnerDrawCell), as
+                // 74041 keeps DrQuote.
+                DataRow drQuote = Global.Ds.Tables["Quote"].Rows.Find(Packet.Symbol);
+                if (strIndex == "1") DrQuote_1 = drQuote;
+                else if (strIndex == "2") DrQuote_2 = drQuote;
+                else if (strIndex == "3") DrQuote_3 = drQuote;
+                else DrQuote_4 = drQuote;
             }
             else
             {

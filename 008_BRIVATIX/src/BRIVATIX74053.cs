@@ -53,6 +53,19 @@ namespace BRIVATIX
             InitializeComponent();
 
             this.AddFlexGridEvent(this.GridTS, null, this.contextMenu2);
+
+            // With the separate-thread option, L1_ItemChangeed queues the quotes and this thread
+            // hands them to UIRefresh on the form's thread (as MiniTradePlus does); closing the
+            // form stops it and takes the form off FormThreadList.
+            if (Global.isMini開啟用獨立Thread)
+            {
+                UIItemChanged = UIRefresh;
+                l1Reset = new AutoResetEvent(false);
+                l1Thread = new Thread(new ThreadStart(ItemDequeueL1));
+                l1Thread.IsBackground = true;
+                l1Thread.Start();
+                Global.FormThreadList.Add(this);
+            }
         }
 
         private void BRIVATIX74053_Load(object sender, EventArgs e)
