@@ -245,6 +245,8 @@ namespace BRIVATIX
             
             //20110926 CGI視窗關閉即保存設定
             BRIVATIX7105.SaveLastFormSetting(System.IO.Path.Combine(Application.StartupPath, @"FormSetting"));
+            // The main window's own options (Global.MainFrmSettig, read back by LoadFormSetting at start).
+            Global.MainFrmSettig.SaveFormSetting(System.IO.Path.Combine(Application.StartupPath, @"FormSetting"));
 
             try
             {
