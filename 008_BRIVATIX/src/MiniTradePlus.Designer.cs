@@ -22,6 +22,9 @@ namespace BRIVATIX
         public MiniTradePlus()
         {
             InitializeComponent();
+            // Price clicks are taken before the grid moves its cursor; InitializeComponent
+            // (MiniTradePlus.9.cs) does not hook this one.
+            this.dgBidAsk.BeforeMouseDown += new C1.Win.C1FlexGrid.BeforeMouseDownEventHandler(dgBidAsk_BeforeMouseDown);
         }
     }
 }
