@@ -192,6 +192,9 @@ namespace BRIVATIX
             if (packet == null || this.DesignMode)
                 return;
             Packet = packet;
+            // 預設口數: a contract without its own saved quantity starts at the default lot.
+            if (DefaultLot > 0 && txtQty != null && string.IsNullOrEmpty(packet.MiniTradeQuantity))
+                txtQty.Text = DefaultLot.ToString();
             if (DtOwnBidAsk == null)
                 MiniTradePlus_Load(this, EventArgs.Empty);
             BindSymbol();
@@ -592,11 +595,13 @@ namespace BRIVATIX
                 DtOwnBidAsk.Rows[0]["OwnBid"] = (ushort)Math.Min(totalOwnBid, ushort.MaxValue);
                 DtOwnBidAsk.Rows[0]["OwnAsk"] = (ushort)Math.Min(totalOwnAsk, ushort.MaxValue);
 
-                // 委託上限: resting lots beyond the limit are cancelled.
-                if (wizardSetting.OrderLimitRun && report != null)
+                // 委託上限: a newly accepted order that takes its side past the limit has the
+                // excess resting lots cancelled.
+                if (wizardSetting.OrderLimitRun && report != null && report.RowState != DataRowState.Deleted
+                    && report.RowState != DataRowState.Detached && report["status"].ToString() == "委託" && IsOwnAccount(report))
                 {
-                    if (totalOwnBid > wizardSetting.OrderLimitLot) CheckOrderLimit("B");
-                    if (totalOwnAsk > wizardSetting.OrderLimitLot) CheckOrderLimit("S");
+                    if (report["bs"].ToString() == "B" && totalOwnBid > wizardSetting.OrderLimitLot) CheckOrderLimit("B");
+                    if (report["bs"].ToString() == "S" && totalOwnAsk > wizardSetting.OrderLimitLot) CheckOrderLimit("S");
                 }
             }
             catch (Exception ex)
