@@ -305,7 +305,12 @@ namespace BRIVATIX
             if (lib.ConvertSafe<double>(rowQuote["AskPrice"]) > 0) ask1 = (double)rowQuote["AskPrice"];
 
             int idx = DtOwnBidAsk.DefaultView.Find(最新報價);
-            if (idx != idxMarketPrice || idx < 0)
+            idxMarketPrice = idx;
+            if (idx >= 0 && ((ushort)DtOwnBidAsk.DefaultView[idx]["PriceMark"] & MarkLastPrice) > 0)
+            {
+                // The mark already sits on the trade price.
+            }
+            else
             {
                 foreach (DataRow dr in DtOwnBidAsk.Select("PriceMark >= " + MarkLastPrice))
                     if (((ushort)dr["PriceMark"] & MarkLastPrice) > 0)
@@ -315,7 +320,6 @@ namespace BRIVATIX
                     DataRowView drv = DtOwnBidAsk.DefaultView[idx];
                     drv["PriceMark"] = (ushort)((ushort)drv["PriceMark"] | MarkLastPrice);
                 }
-                idxMarketPrice = idx;
             }
 
             if (wizardSetting.CloudRun)
