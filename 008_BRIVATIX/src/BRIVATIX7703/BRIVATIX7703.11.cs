@@ -19,8 +19,6 @@ namespace BRIVATIX.BRIVATIX7703
         public override void OnRecvMessage(TMessagePacket Packet)
         {
             if (Packet == null || string.IsNullOrEmpty(Packet.Symbol)) return;
-            // Callers may pass only the symbol; the connection and type come from the symbol tables.
-            if (Packet.MarketConnId == 0) lib.FillPacketBySymbol(Packet);
             if (!symbolHelper.RegistrySymbol(Packet, true, true, true))
             {
                 MessageBox.Show("7703報價註冊失敗 !!", "錯誤", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -57,14 +57,6 @@ namespace BRIVATIX.UserControls
             PerformLayout();
         }
 
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            if (DesignMode) return;
-            // Fills the account list once.
-            UcGroupAccount.combo_Actno_SelectionChangeCommitted(null, null);
-        }
-
         /// <summary>
         /// Shows the packet's symbol and raises ChangeSymbolEven.
         /// </summary>
