@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -164,6 +165,40 @@ namespace BRIVATIX
                 pnl右上小框.BringToFront();
             }
             base.OnLoad(e);
+        }
+
+        /// <summary>
+        /// Key handling of a price box of an order screen: ↑ / ↓ move the price one tick up or
+        /// down (from the box's price, or from the last price when the box is empty), and a price
+        /// hot key of the trader (Global.HotKeySetting: HotKeyValue the key, Value the price kind
+        /// such as 買1, 賣1, 成交價, +2) puts that price of the symbol in the box. The tick size
+        /// comes from the symbol (domestic or foreign, isForeign).
+        /// </summary>
+        public void txtPrice_KeyDown(bool isForeign, string symbol, TextBox txtPrice, KeyEventArgs e)
+        {
+            if (string.IsNullOrEmpty(symbol)) return;
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+            {
+                string price = txtPrice.Text.Trim();
+                if (lib.ConvertSafe<double>(price) == 0) price = lib.GetQuoteByKey("成交價", "參考價", symbol);
+                txtPrice.Text = lib.GetTickPriceByHotKey(e.KeyCode == Keys.Up ? Order.YOrder.SideEnum.賣 : Order.YOrder.SideEnum.買, price, "1", symbol);
+                txtPrice.SelectionStart = txtPrice.Text.Length;
+                e.SuppressKeyPress = true;
+                return;
+            }
+            if (Global.HotKeySetting == null || Global.HotKeySetting.Tables.Count == 0) return;
+            DataTable keys = Global.HotKeySetting.Tables[0];
+            if (!keys.Columns.Contains("HotKeyValue") || !keys.Columns.Contains("Value")) return;
+            foreach (DataRow dr in keys.Rows)
+            {
+                if (dr["HotKeyValue"].ToString() != e.KeyCode.ToString() || dr["Value"].ToString() == "") continue;
+                string price = lib.GetQuotePrice(dr["Value"].ToString(), symbol);
+                if (string.IsNullOrEmpty(price)) continue;
+                txtPrice.Text = price;
+                txtPrice.SelectionStart = txtPrice.Text.Length;
+                e.SuppressKeyPress = true;
+                return;
+            }
         }
 
         /// <summary>

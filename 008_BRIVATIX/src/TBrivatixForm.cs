@@ -10,7 +10,8 @@ namespace BRIVATIX
     /// Base form of the function screens. Each screen keeps its options in SettingItem, one row per
     /// option (ItemType, ItemText, ItemValue, ItemIndex, IsShow); FormSetting lists the rows whose
     /// IsShow is 'true'. LoadFormSetting reads the table back from FormSetting\&lt;Name&gt;.xml, and
-    /// the table is written there again when the form closes.
+    /// the table is written there again when the form closes (unless built with
+    /// isSaveFormSetting false).
     /// </summary>
     public partial class TBrivatixForm : Form
     {
@@ -25,9 +26,19 @@ namespace BRIVATIX
         public bool Is顯示右上小框按鈕2 = false;
 
         TFormsTab FFormsTab;
+        bool FIsSaveFormSetting = true;
 
         public TBrivatixForm()
         {
+        }
+
+        /// <summary>
+        /// isSaveFormSetting false: the form keeps its settings itself (YMFMSG, the announcement
+        /// page), the base does not write them when it closes.
+        /// </summary>
+        public TBrivatixForm(bool isSaveFormSetting)
+        {
+            FIsSaveFormSetting = isSaveFormSetting;
         }
 
         static DataTable NewSettingItem()
@@ -82,6 +93,21 @@ namespace BRIVATIX
             dr["IsShow"] = isShow;
         }
 
+        /// <summary>
+        /// Changes the value of an option and leaves its type and visibility as InitSettingItem
+        /// set them; an option not there yet is added as a hidden string.
+        /// </summary>
+        public void SetSettingItem(string itemText, string itemValue)
+        {
+            DataRow dr = FindSettingItem(itemText);
+            if (dr == null)
+            {
+                SettingItem.Rows.Add("String", itemText, itemValue, SettingItem.Rows.Count, "false");
+                return;
+            }
+            dr["ItemValue"] = itemValue;
+        }
+
         public bool CheckSettingItemExist(string itemText)
         {
             return FindSettingItem(itemText) != null;
@@ -129,6 +155,8 @@ namespace BRIVATIX
 
         public void SaveFormSetting(string path)
         {
+            // Callers write the folder Windows-style ("FormSetting\\").
+            path = path.Replace('\\', Path.DirectorySeparatorChar);
             Directory.CreateDirectory(path);
             SettingItem.WriteXml(Path.Combine(path, Name + ".xml"), XmlWriteMode.WriteSchema);
         }
@@ -136,7 +164,7 @@ namespace BRIVATIX
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);
-            if (!e.Cancel) SaveFormSetting("FormSetting");
+            if (!e.Cancel && FIsSaveFormSetting) SaveFormSetting("FormSetting");
         }
 
         /// <summary>

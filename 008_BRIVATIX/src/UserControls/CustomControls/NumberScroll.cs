@@ -12,7 +12,7 @@ namespace BRIVATIX.UserControls.CustomControls
     /// </summary>
     public class NumberScroll : UserControl
     {
-        public TextBox txtQty;
+        public DualTextBox txtQty;
         public VScrollBar scrollBarQty;
         public int localMaxLimit;
         public bool IsUseLocalMaxLimit;
@@ -20,7 +20,7 @@ namespace BRIVATIX.UserControls.CustomControls
 
         public NumberScroll()
         {
-            txtQty = new TextBox();
+            txtQty = new DualTextBox();
             scrollBarQty = new VScrollBar();
             SuspendLayout();
             txtQty.Dock = DockStyle.Fill;
