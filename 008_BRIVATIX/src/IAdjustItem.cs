@@ -1,16 +1,10 @@
 namespace BRIVATIX
 {
     /// <summary>
-    /// Edits a list of items shown in a grid: move the selected item up or down, delete it, add
-    /// one, clear the list and show it again.
+    /// Marks an editor of a list of items shown in a grid (BRIVATIX73151Control moves, adds and
+    /// deletes the products of a combined list). Nothing calls through it, so it names no member.
     /// </summary>
     public interface IAdjustItem
     {
-        void UpItem(int itemIndex);
-        void DownItem(int itemIndex);
-        void DeleteItem(int itemIndex);
-        void AddItem(params string[] input);
-        void DeleteAllItem();
-        void ShowItem();
     }
 }
