@@ -35,6 +35,7 @@ namespace BRIVATIX.UserControls
             fg.Dock = DockStyle.Fill;
             fg.Name = "fg";
             fg.Rows.Count = 1;
+            fg.Cols.Fixed = 0;
             fg.Cols.Count = 0;
             fg.DrawMode = DrawModeEnum.OwnerDraw;
             fg.OwnerDrawCell += new OwnerDrawCellEventHandler(fg_OwnerDrawCell);
