@@ -438,7 +438,7 @@ namespace BRIVATIX
 				
 				if (System.IO.Directory.Exists("Log")) 
 				{
-					foreach(string filename in Directory.GetFiles(".\\Log"))
+					foreach(string filename in Directory.GetFiles(Path.Combine(".", "Log")))
 					{
 						System.DateTime writeTime=File.GetLastWriteTime(filename);
 						if(DateTime.Compare(writeTime, DateTime.Today.AddDays(-7))<0)
@@ -452,9 +452,9 @@ namespace BRIVATIX
                 //刪除今日以前的Logs資料夾
                 if (System.IO.Directory.Exists("Logs"))
                 {
-                    foreach (string foldername in Directory.GetDirectories(".\\Logs"))
+                    foreach (string foldername in Directory.GetDirectories(Path.Combine(".", "Logs")))
                     {
-                        if (foldername.CompareTo(".\\Logs\\" + DateTime.Today.ToString("yyyyMMdd")) < 0)
+                        if (foldername.CompareTo(Path.Combine(".", "Logs", DateTime.Today.ToString("yyyyMMdd"))) < 0)
                         {
                             Directory.Delete(foldername, true);
                         }

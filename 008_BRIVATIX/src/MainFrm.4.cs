@@ -212,7 +212,7 @@ namespace BRIVATIX
             }
 
             //更新 DallaTor.dll
-            FileVersionInfo OrderAPIVersionInfo = FileVersionInfo.GetVersionInfo(Environment.CurrentDirectory + @"\DallaTor.dll");
+            FileVersionInfo OrderAPIVersionInfo = FileVersionInfo.GetVersionInfo(System.IO.Path.Combine(Environment.CurrentDirectory, "DallaTor.dll"));
             int nLocalVersion = Convert.ToInt32(OrderAPIVersionInfo.FileVersion.Replace(".", ""));
             int nNewVersion = Convert.ToInt32(ByServer.Get("lib", "DallaTor"));
             if (nNewVersion > nLocalVersion)
