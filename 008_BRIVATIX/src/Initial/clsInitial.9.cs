@@ -72,15 +72,8 @@ namespace BRIVATIX.Initial
         /// <summary>The trader's hot keys kept on the server, and their kinds.</summary>
         private void PersonalizationSetting()
         {
-            try
-            {
-                Global.HotKeyKind = Global.wsRouting.GetHotKeyKind();
-                Global.HotKeySetting = Global.wsRouting.GetHotKeySetting(Global.Trader.Key);
-            }
-            catch (Exception ex)
-            {
-                Logger.TraceLog("PersonalizationSetting", ex);
-            }
+            Global.HotKeyKind = Global.wsRouting.GetHotKeyKind();
+            Global.HotKeySetting = Global.wsRouting.GetHotKeySetting(Global.Trader.Key);
         }
 
         /// <summary>Open interest of the linked (OI cross-reference) report.</summary>
