@@ -45,10 +45,8 @@ namespace BRIVATIX
         {
             commoditySelectList1.OnlyShowTIMEX = !IsShowForeignCommodity;
             commoditySelectList1.isShowFlex = IsShowFlex;
-            DataView dv = commoditySelectList1.GetCommodxList();
-            if (!IsShowCrossFutures && dv != null)
-                dv.RowFilter = "CP<>'Y'";
-            commoditySelectList1.cbxCommodity_SelectedIndexChanged(null, null);
+            if (!IsShowCrossFutures)
+                commoditySelectList1.SetDisplayLimit("CP<>'Y'");
 
             TMessagePacket current = targetPacket != null ? targetPacket : (targetForm != null ? targetForm.Packet : null);
             if (current != null && !string.IsNullOrEmpty(current.Symbol))
