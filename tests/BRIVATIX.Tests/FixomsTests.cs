@@ -138,8 +138,8 @@ public class FixomsTests : IClassFixture<FixomsDesk>
         desk.ClickOnPending(id, "btnReject");
         desk.OnUi(() =>
         {
-            FormManager.Window535.txtReason.Text = "no limit";
-            FormManager.Window535.btnActive.PerformClick();
+            ((TextBox)FixomsDesk.Field(FormManager.Window535, "txtReason")).Text = "no limit";
+            ((Button)FixomsDesk.Field(FormManager.Window535, "btnActive")).PerformClick();
             return true;
         });
         Assert.True(desk.WaitFor(() => desk.Order(id)["OrdStatus"].ToString() == "8"));
