@@ -2135,7 +2135,7 @@ namespace BRIVATIX
                 mp.Symbol = c1FlexGrid1[c1FlexGrid1.Row, "Sym"].ToString();
                 mp.Account = c1FlexGrid1[c1FlexGrid1.Row, "acno"].ToString();
                 mp.Sales = c1FlexGrid1[c1FlexGrid1.Row, "sales_id"].ToString();
-                BRIVATIX7205 y = BRIVATIX.Global.frmMain.Copy7205(mp, null);
+                BRIVATIX72052 y = BRIVATIX.Global.frmMain.Copy7205(mp, null);
                 // The ticket is placed relative to this window only once its handle exists.
                 if (y.IsHandleCreated)
                 {
@@ -2164,7 +2164,7 @@ namespace BRIVATIX
                 mp.Symbol = c1FlexGrid2[c1FlexGrid2.Row, "Sym"].ToString();
                 mp.Account = c1FlexGrid2[c1FlexGrid2.Row, "acno"].ToString();
                 mp.Sales = c1FlexGrid2[c1FlexGrid2.Row, "sales_id"].ToString();
-                BRIVATIX7205 y = BRIVATIX.Global.frmMain.Copy7205(mp, null);
+                BRIVATIX72052 y = BRIVATIX.Global.frmMain.Copy7205(mp, null);
                 if (y.IsHandleCreated)
                 {
                     y.Left = this.Left + this.Width / 2;

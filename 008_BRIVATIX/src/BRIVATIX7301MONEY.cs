@@ -1658,7 +1658,7 @@ namespace BRIVATIX
                 packet.Account = c1FlexGrid1[c1FlexGrid1.Row, "acno"].ToString();
                 packet.Sales = c1FlexGrid1[c1FlexGrid1.Row, "sales_id"].ToString();
 
-                BRIVATIX7205 frm = Global.frmMain.Copy7205(packet, null);
+                BRIVATIX72052 frm = Global.frmMain.Copy7205(packet, null);
                 // The ticket is placed relative to this window only once it has a handle.
                 if (frm.IsHandleCreated)
                 {

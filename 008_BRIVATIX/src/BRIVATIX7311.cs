@@ -1396,9 +1396,9 @@ namespace BRIVATIX
                         // so it only matches the second branch.
                         if (form.Name.StartsWith("BRIVATIX7205|") || form.Name.StartsWith("BRIVATIX7205."))
                         {
-                            (form as BRIVATIX7205).OIReport_ItemChanged(symbol);
-                            (form as BRIVATIX7205).OIReport_ItemChanged(symbol_fimtx);
-                            (form as BRIVATIX7205).OIReport_ItemChanged(symbol_fitm);
+                            (form as BRIVATIX72052).OIReport_ItemChanged(symbol);
+                            (form as BRIVATIX72052).OIReport_ItemChanged(symbol_fimtx);
+                            (form as BRIVATIX72052).OIReport_ItemChanged(symbol_fitm);
                         }
                         else if (form.Name.StartsWith("BRIVATIX72052|") || form.Name.StartsWith("BRIVATIX72052."))
                         {

@@ -765,7 +765,7 @@ namespace BRIVATIX
                 // it is missing or has been closed.
                 if (this.frm7205 == null || this.frm7205.IsDisposed)
                 {
-                    frm7205 = new BRIVATIX7205();
+                    frm7205 = new BRIVATIX72052();
                     frm7205.TopMost = false;
                     frm7205.SetFormsTab(Global.frmMain.FFormsTab);
                     // Shown before SetSymbol. Owner ties the ticket to this window, so it stays
@@ -803,7 +803,7 @@ namespace BRIVATIX
             {
                 if (this.frm7205 == null || this.frm7205.IsDisposed)
                 {
-                    frm7205 = new BRIVATIX7205();
+                    frm7205 = new BRIVATIX72052();
                     frm7205.TopMost = false;
                     frm7205.SetFormsTab(Global.frmMain.FFormsTab);
                     frm7205.Show();
@@ -1243,7 +1243,7 @@ namespace BRIVATIX
         private TableLayoutPanel tableLayoutPanel1;
         private CheckBox chk7205;
 
-        private BRIVATIX7205 frm7205;
+        private BRIVATIX72052 frm7205;
 
         /// <summary>
         /// Working value for the owner-draw handlers.

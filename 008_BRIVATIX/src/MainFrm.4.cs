@@ -382,7 +382,7 @@ namespace BRIVATIX
                             switch (s)
                             {
                                 case "BRIVATIX7205":
-                                    BRIVATIX7205 f7205 = (BRIVATIX7205)childForm;
+                                    BRIVATIX72052 f7205 = (BRIVATIX72052)childForm;
                                     if (f7205.TopMost)
                                     {
                                         oldTopMost = true;
@@ -405,7 +405,7 @@ namespace BRIVATIX
                                 switch (s)
                                 {
                                     case "BRIVATIX7205":
-                                        BRIVATIX7205 f7205 = (BRIVATIX7205)childForm;
+                                        BRIVATIX72052 f7205 = (BRIVATIX72052)childForm;
                                         f7205.TopMost = oldTopMost;
                                         break;
                                     case "BRIVATIX72052":
@@ -424,7 +424,7 @@ namespace BRIVATIX
                                 switch (s)
                                 {
                                     case "BRIVATIX7205":
-                                        BRIVATIX7205 f7205 = (BRIVATIX7205)childForm;
+                                        BRIVATIX72052 f7205 = (BRIVATIX72052)childForm;
                                         f7205.TopMost = oldTopMost;
                                         break;
                                     case "BRIVATIX72052":

@@ -257,7 +257,7 @@ namespace BRIVATIX
 
             // A new instance is created on every call, so the field always points to the latest
             // one.
-            Frm7205 = new BRIVATIX7205();
+            Frm7205 = new BRIVATIX72052();
 
             // ShowForm passes the spec string as the sender; it is used as the form Name for
             // layout restore.
@@ -272,9 +272,9 @@ namespace BRIVATIX
         /// <summary>
         /// 快速報價下單複製
         /// </summary>
-        public BRIVATIX7205 Copy7205(TMessagePacket Packet, DataTable SettingItem)
+        public BRIVATIX72052 Copy7205(TMessagePacket Packet, DataTable SettingItem)
         {
-            Frm7205 = new BRIVATIX7205();
+            Frm7205 = new BRIVATIX72052();
             // A null SettingItem is allowed; the form then keeps its own default settings.
             if (SettingItem != null)
                 Frm7205.SettingItem = SettingItem.Copy();

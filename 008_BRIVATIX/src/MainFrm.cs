@@ -287,7 +287,7 @@ namespace BRIVATIX
 
         #endregion
 
-        private BRIVATIX7205 Frm7205;
+        private BRIVATIX72052 Frm7205;
         
 
         private BRIVATIX7206 Frm7206;

@@ -105,7 +105,7 @@ namespace BRIVATIX
                             switch (_form.GetType().Name)
                             {
                                 case "BRIVATIX7205":
-                                    BRIVATIX7205 fm7205 = (BRIVATIX7205)_form;
+                                    BRIVATIX72052 fm7205 = (BRIVATIX72052)_form;
                                     fm7205.BeginInvoke(new Global.EventHandlerArg3(fm7205.SetVerticalScrollbarToMiddle), new[] { ("") });
                                     break;
                                 case "BRIVATIX72050":
@@ -128,7 +128,7 @@ namespace BRIVATIX
                                 switch (_form.GetType().Name)
                                 {
                                     case "BRIVATIX7205":
-                                        BRIVATIX7205 fm7205 = (BRIVATIX7205)_form;
+                                        BRIVATIX72052 fm7205 = (BRIVATIX72052)_form;
                                         fm7205.BeginInvoke(new Global.EventHandlerArg3(fm7205.SetVerticalScrollbarToMiddle), new[] { ("") });
                                         break;
                                     case "BRIVATIX72052":

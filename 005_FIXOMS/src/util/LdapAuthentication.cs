@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace FIXOMS.util
 {
-    class LdapAuthentication
+    public class LdapAuthentication
     {
         private String _path;
         private String _filterAttribute;

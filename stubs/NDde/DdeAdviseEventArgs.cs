@@ -1,3 +1,5 @@
+// Stand-in for the third-party DDE client library NDde (NDde.Client), which no registry serves:
+// the members that 008's BRIVATIX7229CommodityControl calls, on the DDEML of user32 (absent under Mono).
 using System;
 
 namespace NDde.Client
