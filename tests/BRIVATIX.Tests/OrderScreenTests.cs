@@ -1,0 +1,109 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using BRIVATIX;
+using TGZIP;
+using Xunit;
+
+namespace BRIVATIX.Tests
+{
+    /// <summary>Issue 9: the 7205x order screens and the CD / cloud order wizards.</summary>
+    public class OrderScreenTests
+    {
+        /// <summary>
+        /// A loopback HTTP server that answers the program's web service (SOAP, the ServerControl
+        /// setting 雲端單IP naming this server) and the cloud-order API with the given JSON.
+        /// </summary>
+        private sealed class CloudServer : IDisposable
+        {
+            private readonly HttpListener listener = new HttpListener();
+            public readonly string Url;
+            public string CloudQueryUrl;
+
+            public CloudServer(string cloudReply)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Url = "http://127.0.0.1:" + port;
+                listener.Prefixes.Add(Url + "/");
+                listener.Start();
+                new Thread(() => Serve(cloudReply)) { IsBackground = true }.Start();
+            }
+
+            private void Serve(string cloudReply)
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext ctx;
+                    try { ctx = listener.GetContext(); } catch { return; }
+                    string body;
+                    if (ctx.Request.HttpMethod == "POST") // the web service: one row, FuncationContent = this server
+                    {
+                        var ds = new DataSet("NewDataSet");
+                        ds.Tables.Add("Table").Columns.Add("FuncationContent");
+                        ds.Tables[0].Rows.Add(Url);
+                        var gz = new GZipHelper();
+                        body = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+                             + "<InvokeServiceReturnDataSetResponse xmlns=\"http://tempuri.org/\"><InvokeServiceReturnDataSetResult>"
+                             + gz.Compress(ds.GetXmlSchema()) + "_" + gz.Compress(ds.GetXml())
+                             + "</InvokeServiceReturnDataSetResult></InvokeServiceReturnDataSetResponse></soap:Body></soap:Envelope>";
+                        ctx.Response.ContentType = "text/xml; charset=utf-8";
+                    }
+                    else
+                    {
+                        CloudQueryUrl = ctx.Request.Url.PathAndQuery;
+                        body = cloudReply;
+                        ctx.Response.ContentType = "application/json";
+                    }
+                    byte[] bytes = Encoding.UTF8.GetBytes(body);
+                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    ctx.Response.Close();
+                }
+            }
+
+            public void Dispose() { listener.Close(); }
+        }
+
+        private static readonly FieldInfo AliveUrl = typeof(WSRouting).GetField("aliveUrl", BindingFlags.NonPublic | BindingFlags.Static);
+
+        [Fact]
+        public void CloudQueryAsksTheCloudServerTheSettingNamesAndParsesTheReplyIntoRows()
+        {
+            const string reply = "{\"total\":2,\"rows\":["
+                + "{\"trade_no\":\"C0001\",\"trade_symbol\":\"TXFL6\",\"side\":\"buy\",\"order_qty\":2,\"trade_price\":\"17001.5\",\"condition_vlaue\":\"17000\"},"
+                + "{\"trade_no\":\"C0002\",\"trade_symbol\":\"TXFL6\",\"side\":\"sell\",\"order_qty\":1,\"trade_price\":17100,\"condition_vlaue\":17099.5}]}";
+            using (var server = new CloudServer(reply))
+            {
+                // The web service address, as WSRouting keeps it once the service answered.
+                AliveUrl.SetValue(null, server.Url + "/BRIVATIXService.asmx");
+                Global.wsRouting = new WSRouting();
+                try
+                {
+                    DataTable rows = new CloudQuery().CLQuery2Table("1234567", "1001", "", "", false, "2026-12-01", "2026-12-13", "1");
+
+                    Assert.Equal("/yuantaCloud/api/query/?account=1234567&trade_market=11&ae_no=1001&start_date=2026-12-01&end_date=2026-12-13&status=1", server.CloudQueryUrl);
+                    Assert.NotNull(rows);
+                    Assert.Equal(2, rows.Rows.Count);
+                    Assert.Equal(typeof(double), rows.Columns["trade_price"].DataType);
+                    DataRow first = rows.Rows.Find("C0001"), second = rows.Rows.Find("C0002");
+                    Assert.Equal(17001.5, first["trade_price"]);
+                    Assert.Equal(17000.0, first["condition_vlaue"]);
+                    Assert.Equal("buy", first["side"]);
+                    Assert.Equal(17099.5, second["condition_vlaue"]);
+                }
+                finally
+                {
+                    AliveUrl.SetValue(null, "");
+                    Global.wsRouting = null;
+                }
+            }
+        }
+    }
+}
