@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Runtime.ConstrainedExecution;
 using System.Security.Permissions;
 using System.Windows.Forms;
@@ -15,7 +15,7 @@ namespace BRIVATIX
     {
 
         private static bool isConn;
-        public static OleDbConnection conn;
+        public static SqliteConnection conn;
         private static DataSet dataSet;
 
         /// <summary>
@@ -24,13 +24,13 @@ namespace BRIVATIX
         /// </summary>
         public static bool Connect(string mdbFile)
         {
-            string ConnectionString = "Provider = " +
-                 @"Microsoft.Jet.OLEDB.4.0" +
-                 ";Data Source =" + mdbFile;
-            conn = new OleDbConnection(ConnectionString);
+            string ConnectionString = "Data Source=" + mdbFile;
+            conn = new SqliteConnection(ConnectionString);
             try
             {
                 conn.Open();
+                // A new (empty) file gets its tables from the schema beside it (DB/BRIVATIX.sql).
+                if (new System.IO.FileInfo(mdbFile).Length == 0) new SqliteCommand(System.IO.File.ReadAllText(System.IO.Path.ChangeExtension(mdbFile, ".sql")), conn).ExecuteNonQuery();
             }
             catch (Exception e)
             {
@@ -61,7 +61,7 @@ namespace BRIVATIX
         {
             try
             {
-                OleDbCommand command = new OleDbCommand(sqlCmd, conn);
+                SqliteCommand command = new SqliteCommand(sqlCmd, conn);
                 command.ExecuteNonQuery();
             }
             catch (Exception e)
@@ -80,7 +80,7 @@ namespace BRIVATIX
         {
             try
             {
-                OleDbCommand command = new OleDbCommand(sqlCmd, conn);
+                SqliteCommand command = new SqliteCommand(sqlCmd, conn);
                 rtnExecuteScalar = command.ExecuteScalar();
             }
             catch (Exception e)
@@ -101,7 +101,7 @@ namespace BRIVATIX
             try
             {
                 dataSet = new DataSet();
-                var adapter = new OleDbDataAdapter(sqlCmd, conn);
+                var adapter = new SqliteDataAdapter(sqlCmd, conn);
                 adapter.Fill(dataSet, targetTable);
             }
             catch (Exception e)

@@ -5,7 +5,7 @@ namespace BRIVATIX
     using System;
     using System.ComponentModel;
     using System.Data;
-    using System.Data.OleDb;
+    using Mono.Data.Sqlite;
     using System.Drawing;
     using System.IO;
     using System.Runtime.CompilerServices;
@@ -2082,13 +2082,13 @@ namespace BRIVATIX
                     Global.PersonalSetting.MiniTradePrcMiddle = Global.enumMiniTradePrcMiddle.RightButton;
                     break;
             }
-            OleDbConnection connection = null;
+            SqliteConnection connection = null;
             try
             {
-                connection = TAccessMdb.OpenMdbFile(Global.BRIVATIXPath + @"DB\GridStyle.mdb");
+                connection = TAccessMdb.OpenMdbFile(Global.BRIVATIXPath + "DB" + System.IO.Path.DirectorySeparatorChar + "GridStyle.mdb");
                 // AddWithKey loads the primary key. OleDbCommandBuilder needs that key to generate
                 // the UPDATE used by adapter.Update.
-                OleDbDataAdapter adapter = new OleDbDataAdapter("select * from tblPersonSetting", connection);
+                SqliteDataAdapter adapter = new SqliteDataAdapter("select * from tblPersonSetting", connection);
                 DataTable table = new DataTable();
                 adapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
                 adapter.Fill(table);
@@ -2120,7 +2120,7 @@ namespace BRIVATIX
                 MDBPersonalSetting.SaveDataRow(table, "MiniTradeUseOldMenu", Global.PersonalSetting.MiniTradeUseOldMenu.ToString());
                 // The constructor attaches the builder to the adapter. Keeping a reference is not
                 // needed for Update to use it.
-                new OleDbCommandBuilder(adapter);
+                new SqliteCommandBuilder(adapter);
                 adapter.Update(table);
             }
             catch (Exception exception)

@@ -6,7 +6,7 @@ using C1.Win.C1FlexGrid;
 using System.Text;
 using System.IO;
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using BRIVATIX.Lib;
 
 namespace BRIVATIX
@@ -17,8 +17,8 @@ namespace BRIVATIX
 		private System.Data.DataView DvMonth;
 		private System.Data.DataView DvStrikePrice;
 		private System.Data.DataView DvOpenClose;
-		private System.Data.OleDb.OleDbConnection ConMDB;
-		private System.Data.OleDb.OleDbDataAdapter AdapterOrder_Type;
+		private SqliteConnection ConMDB;
+		private SqliteDataAdapter AdapterOrder_Type;
 		private System.Data.DataSet DsOrder_Type;
 		private System.Data.DataView DvBuy;
 		private System.Data.DataView DvSell;
@@ -1074,9 +1074,9 @@ namespace BRIVATIX
 			// already loaded, and the connection stays open until Closing.
 			if (GridBuy_Set.DataSource != null) return;
 
-            ConMDB = new OleDbConnection("Provider = Microsoft.Jet.OLEDB.4.0;Data Source =" + Global.BRIVATIXPath + "DB" + System.IO.Path.DirectorySeparatorChar + Global.MDBFileName);
+            ConMDB = new SqliteConnection("Data Source=" + Global.BRIVATIXPath + "DB" + System.IO.Path.DirectorySeparatorChar + Global.MDBFileName);
 			ConMDB.Open();
-			AdapterOrder_Type = new OleDbDataAdapter("SELECT '刪' as Del,bs_type,order_comno,order_qty,order_price,ind FROM Order_Type ORDER BY bs_type,order_comno", ConMDB);
+			AdapterOrder_Type = new SqliteDataAdapter("SELECT '刪' as Del,bs_type,order_comno,order_qty,order_price,ind FROM Order_Type ORDER BY bs_type,order_comno", ConMDB);
 			DsOrder_Type = new DataSet();
 			AdapterOrder_Type.Fill(DsOrder_Type);
 			DvBuy = new DataView(DsOrder_Type.Tables[0], "bs_type = 'B'", "order_comno ASC", DataViewRowState.CurrentRows);
@@ -1102,7 +1102,7 @@ namespace BRIVATIX
 			{
 				// The builder attaches itself to the adapter and supplies the insert, update and
 				// delete commands that Update needs. It does not have to be stored.
-				new OleDbCommandBuilder(AdapterOrder_Type);
+				new SqliteCommandBuilder(AdapterOrder_Type);
 				AdapterOrder_Type.Update(DsOrder_Type,DsOrder_Type.Tables[0].TableName.ToString());
 				DsOrder_Type.Dispose();
 				AdapterOrder_Type.Dispose();

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -297,9 +297,9 @@ namespace BRIVATIX
         public static DataSet DsOIlinkReport = null;
         public static DataSet DsTradeNoOrder = null;
 
-        public static OleDbDataAdapter DaOrder = null;
-        public static OleDbDataAdapter DaOrderQuote = null;
-        public static OleDbDataAdapter DaTrade = null;
+        public static SqliteDataAdapter DaOrder = null;
+        public static SqliteDataAdapter DaOrderQuote = null;
+        public static SqliteDataAdapter DaTrade = null;
 
         public static DataView dvOrderIm = null;
         public static DataView dvTradeCloseAmt = null;

@@ -1,7 +1,7 @@
 using System;
 using BRIVATIX.Boundary;
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Linq;
 using System.Windows.Forms;
 namespace BRIVATIX
@@ -16,7 +16,7 @@ namespace BRIVATIX
         {
             // BRIVATIXPath must already end with a separator, because "DB" is appended directly.
             string strMDBFile = Global.BRIVATIXPath + "DB" + System.IO.Path.DirectorySeparatorChar + "GridStyle.mdb";
-            OleDbConnection oConn = TAccessMdb.OpenMdbFile(strMDBFile);
+            SqliteConnection oConn = TAccessMdb.OpenMdbFile(strMDBFile);
             // Without the database the application exits. The return also stops the constructor,
             // so nothing below runs.
             if (oConn == null)
@@ -27,16 +27,16 @@ namespace BRIVATIX
                 return;
             }
 
-            OleDbDataAdapter objDataAdapter = new OleDbDataAdapter("select * from tblPersonSetting", oConn); //以select指令 
+            SqliteDataAdapter objDataAdapter = new SqliteDataAdapter("select * from tblPersonSetting", oConn); //以select指令 
             DataTable table = new DataTable();
             try
             {
                 objDataAdapter.Fill(table);//執行
             }
-            catch (OleDbException)   //當沒有表格時會當機
+            catch (SqliteException)   //當沒有表格時會當機
             {
                 //表格不存在
-                new OleDbCommand("create table tblPersonSetting (SettingKey varchar(32) not null, SettingValue varchar(64), primary key(SettingKey))", oConn).ExecuteNonQuery();
+                new SqliteCommand("create table tblPersonSetting (SettingKey varchar(32) not null, SettingValue varchar(64), primary key(SettingKey))", oConn).ExecuteNonQuery();
                 // The table was just created, so this fill returns no rows and every setting keeps
                 // its current value. If the create fails, the exception leaves the constructor.
                 objDataAdapter.Fill(table);//執行

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Linq;
 using System.Windows.Forms;
 using BRIVATIX.Boundary;
@@ -16,11 +16,11 @@ namespace BRIVATIX
         public static string GetMDBPersonalSetting(string strKey)
         {
             string strMDBFile = Global.BRIVATIXPath + "DB" + System.IO.Path.DirectorySeparatorChar + "GridStyle.mdb";
-            OleDbConnection oConn = TAccessMdb.OpenMdbFile(strMDBFile);
-            OleDbCommand oDbCommand = new OleDbCommand("select SettingValue from tblPersonSetting where SettingKey = ?", oConn);
+            SqliteConnection oConn = TAccessMdb.OpenMdbFile(strMDBFile);
+            SqliteCommand oDbCommand = new SqliteCommand("select SettingValue from tblPersonSetting where SettingKey = ?", oConn);
 
             // OLE DB binds "?" by position, so the parameter name is not matched against the SQL.
-            oDbCommand.Parameters.Add("@SettingKey", OleDbType.VarWChar).Value = strKey;
+            oDbCommand.Parameters.Add("@SettingKey", DbType.String).Value = strKey;
             try
             {
                 object objSettingValue = oDbCommand.ExecuteScalar();
@@ -32,7 +32,7 @@ namespace BRIVATIX
                     return null;
                 }               
             }
-            catch (OleDbException )
+            catch (SqliteException )
             {
                 return null;
             }
@@ -47,12 +47,12 @@ namespace BRIVATIX
         /// </summary>
         public static int SetMDBPersonalSetting(string strKey, string strValue)
         {
-            OleDbConnection oConn = null;
+            SqliteConnection oConn = null;
             try
             {
                 string strMDBFile = Global.BRIVATIXPath + "DB" + System.IO.Path.DirectorySeparatorChar + "GridStyle.mdb";
                 oConn = TAccessMdb.OpenMdbFile(strMDBFile);
-                OleDbDataAdapter objDataAdapter = new OleDbDataAdapter("select * from tblPersonSetting", oConn); //以select指令 
+                SqliteDataAdapter objDataAdapter = new SqliteDataAdapter("select * from tblPersonSetting", oConn); //以select指令 
                 //MissingSchemaAction.AddWithKey 不可以省掉 
                 System.Data.DataTable table = new DataTable();
                 // Loads the primary key, so Rows.Find in SaveDataRow can look up SettingKey and
@@ -62,7 +62,7 @@ namespace BRIVATIX
                 SaveDataRow(table, strKey, strValue);
 
                 //update
-                OleDbCommandBuilder cbAccess = new OleDbCommandBuilder(objDataAdapter);
+                SqliteCommandBuilder cbAccess = new SqliteCommandBuilder(objDataAdapter);
                 // Uses the INSERT/UPDATE commands the OleDbCommandBuilder above derives from the
                 // select, so the builder must exist before this call.
                 objDataAdapter.Update(table);

@@ -156,9 +156,9 @@ namespace BRIVATIX
             {
                 System.IO.Directory.CreateDirectory("FormSetting");
             }
-            if (!System.IO.Directory.Exists("FormSetting\\ColumnSetting"))
+            if (!System.IO.Directory.Exists(Path.Combine("FormSetting", "ColumnSetting")))
             {
-                System.IO.Directory.CreateDirectory("FormSetting\\ColumnSetting");
+                System.IO.Directory.CreateDirectory(Path.Combine("FormSetting", "ColumnSetting"));
             }
             if (!System.IO.Directory.Exists("FormSetting\\LineSetting"))
             {

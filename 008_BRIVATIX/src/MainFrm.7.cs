@@ -6,7 +6,7 @@ using System.IO;
 using System.Reflection;
 using C1.Win.C1FlexGrid;
 using DallaTor;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using BRIVATIX.UISetting;
 using BRIVATIX.WebSite;
 
@@ -322,7 +322,7 @@ namespace BRIVATIX
                 FLastFormShowCB = null;
                 try
                 {
-                    FLastFormShowAdapter = new OleDbDataAdapter(commandString, FLastFormShowConn);
+                    FLastFormShowAdapter = new SqliteDataAdapter(commandString, FLastFormShowConn);
                     Global.FLastFormShowDataTable = new DataTable("tblLastFormShow");
                     FLastFormShowAdapter.Fill(Global.FLastFormShowDataTable);
 
@@ -331,7 +331,7 @@ namespace BRIVATIX
                     // on.
                     Global.FLastFormShowDataTable.PrimaryKey = new DataColumn[] { Global.FLastFormShowDataTable.Columns["FormName"], };
 
-                    FLastFormShowCB = new OleDbCommandBuilder(FLastFormShowAdapter);
+                    FLastFormShowCB = new SqliteCommandBuilder(FLastFormShowAdapter);
                 }
                 catch (Exception e)
                 {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Timers;
 using BRIVATIX.Initial;
 
@@ -26,13 +26,13 @@ namespace BRIVATIX
 
 
 		#region 下单显示试算窗口相关变量
-		private OleDbConnection FLastFormShowConn;
-		private OleDbDataAdapter FLastFormShowAdapter;
+		private SqliteConnection FLastFormShowConn;
+		private SqliteDataAdapter FLastFormShowAdapter;
 		/// <summary>
 		/// OleDbCommandBuilder derives insert, update and delete commands from the adapter's
 		/// SelectCommand, which needs a primary key or unique column in its result.
 		/// </summary>
-		private OleDbCommandBuilder FLastFormShowCB;
+		private SqliteCommandBuilder FLastFormShowCB;
 
 		#endregion 下单显示试算窗口相关变量
 

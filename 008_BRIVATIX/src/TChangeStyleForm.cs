@@ -6,7 +6,7 @@ using Drawing = System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 
 namespace BRIVATIX
 {
@@ -16,20 +16,20 @@ namespace BRIVATIX
 	/// </summary>
 	public class TChangeStyleForm : System.Windows.Forms.Form
 	{
-        private OleDbConnection conn;
+        private SqliteConnection conn;
 
-        private OleDbDataAdapter ColumnSettingAdapter;
+        private SqliteDataAdapter ColumnSettingAdapter;
         /// <summary>
         /// Static, so every instance of this dialog shares one column table.
         /// CreateColumnSettingDataSet reloads only while it is null, which is why the OK path sets
         /// it to null before rebuilding.
         /// </summary>
         private static DataSet ColumnSettingDataSet;
-        private OleDbCommandBuilder ColumnSettingCommandBuilder;
+        private SqliteCommandBuilder ColumnSettingCommandBuilder;
 
-        private OleDbDataAdapter ColorSettingAdapter;
+        private SqliteDataAdapter ColorSettingAdapter;
         private DataSet ColorSettingDataSet;
-        private OleDbCommandBuilder ColorSettingCommandBuilder;
+        private SqliteCommandBuilder ColorSettingCommandBuilder;
         
 		private C1.Win.C1FlexGrid.C1FlexGrid FSourceGrid;
 		private System.Windows.Forms.Button FOkButton;
@@ -394,9 +394,9 @@ namespace BRIVATIX
         /// </summary>
         private bool OpenDB()
         {
-            string s = "Provider = Microsoft.Jet.OLEDB.4.0;Data Source = "
+            string s = "Data Source="
                         + Global.BRIVATIXPath + "DB" + System.IO.Path.DirectorySeparatorChar + "GridStyle.mdb";
-            conn = new OleDbConnection(s);
+            conn = new SqliteConnection(s);
             try
             {
                 conn.Open();
@@ -514,13 +514,13 @@ namespace BRIVATIX
             {
 
                 ColorSettingDataSet = new DataSet();
-                ColorSettingAdapter = new OleDbDataAdapter(s, conn);
+                ColorSettingAdapter = new SqliteDataAdapter(s, conn);
                 ColorSettingAdapter.Fill(ColorSettingDataSet, "tblColorSetting");
 
                 DataColumn[] key = new DataColumn[1];
                 key[0] = ColorSettingDataSet.Tables[0].Columns["TypeName"];
                 ColorSettingDataSet.Tables[0].PrimaryKey = key;
-                ColorSettingCommandBuilder = new OleDbCommandBuilder(ColorSettingAdapter);
+                ColorSettingCommandBuilder = new SqliteCommandBuilder(ColorSettingAdapter);
             }
             catch (Exception ex)
             {
@@ -538,7 +538,7 @@ namespace BRIVATIX
             try
             {
 
-                OleDbCommand ColumnSettingCommand = conn.CreateCommand();
+                SqliteCommand ColumnSettingCommand = conn.CreateCommand();
                 ColumnSettingCommand.CommandText = "delete from tblColumnSetting where Form_Grid=? ";
                 ColumnSettingCommand.Parameters.AddWithValue("@Form_Grid", FForm_Grid);
             }
@@ -559,7 +559,7 @@ namespace BRIVATIX
             {
                 string s = "select * from tblColumnSetting order by Form_Grid,ColIndex";
                 ColumnSettingDataSet = new DataSet();
-                ColumnSettingAdapter = new OleDbDataAdapter(s, conn);
+                ColumnSettingAdapter = new SqliteDataAdapter(s, conn);
                 ColumnSettingAdapter.Fill(ColumnSettingDataSet, "tblColumnSetting");
 
                 // The composite key (Form_Grid, ColName) lets one table hold settings for every
@@ -569,7 +569,7 @@ namespace BRIVATIX
                 key[1] = ColumnSettingDataSet.Tables[0].Columns["ColName"];
                 ColumnSettingDataSet.Tables[0].PrimaryKey = key;
 
-                ColumnSettingCommandBuilder = new OleDbCommandBuilder(ColumnSettingAdapter);
+                ColumnSettingCommandBuilder = new SqliteCommandBuilder(ColumnSettingAdapter);
             }
 
 			try
@@ -725,7 +725,7 @@ namespace BRIVATIX
         /// </summary>
         private void LoadColumnSetting()
         {
-            string path = System.IO.Path.Combine(Application.StartupPath, "FormSetting\\ColumnSetting");
+            string path = System.IO.Path.Combine(Application.StartupPath, "FormSetting", "ColumnSetting");
 			if(File.Exists(System.IO.Path.Combine(path, "tblColumnSetting.xml")))
 			{
 				XmlSerializer ser = new XmlSerializer(typeof(DataTable));
@@ -1025,7 +1025,7 @@ namespace BRIVATIX
 		{
 			try
 			{
-				string s = System.IO.Path.Combine(Application.StartupPath, "FormSetting\\ColumnSetting\\tblColumnSetting.xml");
+				string s = System.IO.Path.Combine(Application.StartupPath, "FormSetting", "ColumnSetting", "tblColumnSetting.xml");
 				XmlSerializer ser = new XmlSerializer(typeof(DataTable));
 				ColumnSettingDataSet.Tables["tblColumnSetting"].AcceptChanges();
 				using (var ws = new StreamWriter(s))

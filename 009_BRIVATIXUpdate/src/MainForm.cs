@@ -11,7 +11,7 @@ using System.Linq;
 using System.Threading;
 using TGZIP;
 using System.Collections;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 
 namespace BRIVATIX_Update
 {
@@ -759,8 +759,8 @@ namespace BRIVATIX_Update
 			this.UpdateFile(dlObj);
 
 			int nCount = dlObj.Sql.Count;
-			OleDbConnection conn = new OleDbConnection("Provider = Microsoft.Jet.OLEDB.4.0;Data Source = " + dlObj.Path);
-			OleDbCommand comm = new OleDbCommand();
+			SqliteConnection conn = new SqliteConnection("Data Source=" + dlObj.Path);
+			SqliteCommand comm = new SqliteCommand();
 
 			conn.Open();
 			comm.Connection = conn;

@@ -1,7 +1,7 @@
 namespace BRIVATIX.Boundary {
     using System;
     using System.IO;
-    using System.Data.OleDb;
+    using Mono.Data.Sqlite;
     using System.Windows.Forms;
 
     public class TAccessMdb {
@@ -13,11 +13,13 @@ namespace BRIVATIX.Boundary {
         /// </summary>
         /// <param name="MdbFilePath"></param>
         /// <returns></returns>
-        public static OleDbConnection OpenMdbFile(string MdbFilePath) {
-            OleDbConnection myOleDbConnection = new OleDbConnection("Provider = Microsoft.Jet.OLEDB.4.0;Data Source = " + MdbFilePath);
+        public static SqliteConnection OpenMdbFile(string MdbFilePath) {
+            SqliteConnection myOleDbConnection = new SqliteConnection("Data Source=" + MdbFilePath);
             try {
                 // A failed open shows the error and returns null rather than throwing.
                 myOleDbConnection.Open();
+                // A new (empty) file gets its tables from the schema beside it (DB/GridStyle.sql).
+                if (new FileInfo(MdbFilePath).Length == 0) new SqliteCommand(File.ReadAllText(Path.ChangeExtension(MdbFilePath, ".sql")), myOleDbConnection).ExecuteNonQuery();
             } catch (Exception ex) {
                 myOleDbConnection = null;
                 MessageBox.Show(ex.Message);
@@ -29,11 +31,11 @@ namespace BRIVATIX.Boundary {
             // MdbFileName is resolved under the DB folder of Global.BRIVATIXPath.
             String MdbFilePath = Path.Combine(DefaultMdbFilePath,MdbFileName);
             // The using block closes the connection after the command.
-            using (OleDbConnection myConnection = OpenMdbFile(MdbFilePath)) {
+            using (SqliteConnection myConnection = OpenMdbFile(MdbFilePath)) {
                 // A failed open skips the command with no further error.
                 if (myConnection == null)
                     return;
-                OleDbCommand myCommand = myConnection.CreateCommand();
+                SqliteCommand myCommand = myConnection.CreateCommand();
                 myCommand.CommandText = SqlText;
                 myCommand.ExecuteNonQuery();
             }

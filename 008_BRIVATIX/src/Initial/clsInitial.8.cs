@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Text.RegularExpressions;
 using C1.Win.C1FlexGrid;
 
@@ -171,11 +171,11 @@ namespace BRIVATIX.Initial
             // Removes orders with no network_id and any order dated before the current trading
             // day, so only today's orders are reloaded. The '?' placeholder is positional, and its
             // value comes from the single parameter added next.
-            OleDbCommand command = new OleDbCommand("delete from Orders where network_id is null or order_date < ?", AccessMDB.conn);
+            SqliteCommand command = new SqliteCommand("delete from Orders where network_id is null or order_date < ?", AccessMDB.conn);
 
             // Convert.ToDateTime throws if the trading-date string does not parse, and the whole
             // report setup stops before any table is built.
-            command.Parameters.Add("@Today", OleDbType.Date).Value = Convert.ToDateTime(Global.xx本日交易日期StringF2);
+            command.Parameters.Add("@Today", DbType.DateTime).Value = Convert.ToDateTime(Global.xx本日交易日期StringF2);
             command.ExecuteNonQuery();
             // Every order whose number does not start with '!' gets its change and trade
             // quantities zeroed on both legs. Rows starting with '!' keep change_qty here, but the
@@ -189,67 +189,67 @@ namespace BRIVATIX.Initial
             {
                 // The "where 1=2" query returns no rows. It only provides a schema for the command
                 // builder and for the first Fill.
-                Global.DaOrder = new OleDbDataAdapter("select * from Orders where 1=2", AccessMDB.conn);
+                Global.DaOrder = new SqliteDataAdapter("select * from Orders where 1=2", AccessMDB.conn);
                 // The builder is kept for any command left unassigned. Insert and update are set
                 // explicitly below and take precedence over it.
-                OleDbCommandBuilder cbo = new OleDbCommandBuilder(Global.DaOrder);
+                SqliteCommandBuilder cbo = new SqliteCommandBuilder(Global.DaOrder);
                 // There are 32 positional '?' marks. The parameters added below must stay in
                 // exactly this column order, because OLE DB ignores parameter names.
-                Global.DaOrder.InsertCommand = new OleDbCommand(@" INSERT INTO Orders (network_id,order_no,order_date,reply_date,status,batch_no,acno,sales_id,comm_type,offset
+                Global.DaOrder.InsertCommand = new SqliteCommand(@" INSERT INTO Orders (network_id,order_no,order_date,reply_date,status,batch_no,acno,sales_id,comm_type,offset
 ,condition,comm_id,comm_id_month,excercise_price,cp,Sym,bs,price,orig_qty,change_qty,trade_qty
 ,comm_id_month2,excercise_price2,cp2,Sym2,bs2,price2,orig_qty2,change_qty2,trade_qty2,order_premium,order_im)
 VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", AccessMDB.conn);
-                Global.DaOrder.InsertCommand.Parameters.Add("Pnetwork_id", OleDbType.Char, 8, "network_id");
-                Global.DaOrder.InsertCommand.Parameters.Add("Porder_no", OleDbType.Char, 10, "order_no");
-                Global.DaOrder.InsertCommand.Parameters.Add("Porder_date", OleDbType.Date, 1, "order_date");
-                Global.DaOrder.InsertCommand.Parameters.Add("Preply_date", OleDbType.Date, 1, "reply_date");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pstatus", OleDbType.VarChar, 10, "status");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pbatch_no", OleDbType.Integer, 1, "batch_no");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pacno", OleDbType.Char, 7, "acno");
-                Global.DaOrder.InsertCommand.Parameters.Add("Psales_id", OleDbType.Char, 4, "sales_id");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_type", OleDbType.Char, 1, "comm_type");
-                Global.DaOrder.InsertCommand.Parameters.Add("Poffset", OleDbType.Char, 1, "offset");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pcondition", OleDbType.Char, 1, "condition");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_id", OleDbType.Char, 10, "comm_id");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_id_month", OleDbType.Char, 6, "comm_id_month");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pexcercise_price", OleDbType.Double, 1, "excercise_price");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pcp", OleDbType.Char, 1, "cp");
-                Global.DaOrder.InsertCommand.Parameters.Add("PSym", OleDbType.Char, 20, "Sym");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pbs", OleDbType.Char, 1, "bs");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pprice", OleDbType.Integer, 1, "price");
-                Global.DaOrder.InsertCommand.Parameters.Add("Porig_qty", OleDbType.Integer, 1, "orig_qty");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pchange_qty", OleDbType.Integer, 1, "change_qty");
-                Global.DaOrder.InsertCommand.Parameters.Add("Ptrade_qty", OleDbType.Integer, 1, "trade_qty");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_id_month2", OleDbType.Char, 6, "comm_id_month2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pexcercise_price2", OleDbType.Double, 1, "excercise_price2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pcp2", OleDbType.Char, 1, "cp2");
-                Global.DaOrder.InsertCommand.Parameters.Add("PSym2", OleDbType.Char, 20, "Sym2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pbs2", OleDbType.Char, 1, "bs2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pprice2", OleDbType.Integer, 1, "price2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Porig_qty2", OleDbType.Integer, 1, "orig_qty2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Pchange_qty2", OleDbType.Integer, 1, "change_qty2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Ptrade_qty2", OleDbType.Integer, 1, "trade_qty2");
-                Global.DaOrder.InsertCommand.Parameters.Add("Porder_premium", OleDbType.Integer, 1, "order_premium");
-                Global.DaOrder.InsertCommand.Parameters.Add("Porder_im", OleDbType.Integer, 1, "order_im");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pnetwork_id", DbType.String, 8, "network_id");
+                Global.DaOrder.InsertCommand.Parameters.Add("Porder_no", DbType.String, 10, "order_no");
+                Global.DaOrder.InsertCommand.Parameters.Add("Porder_date", DbType.DateTime, 1, "order_date");
+                Global.DaOrder.InsertCommand.Parameters.Add("Preply_date", DbType.DateTime, 1, "reply_date");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pstatus", DbType.String, 10, "status");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pbatch_no", DbType.Int32, 1, "batch_no");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pacno", DbType.String, 7, "acno");
+                Global.DaOrder.InsertCommand.Parameters.Add("Psales_id", DbType.String, 4, "sales_id");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_type", DbType.String, 1, "comm_type");
+                Global.DaOrder.InsertCommand.Parameters.Add("Poffset", DbType.String, 1, "offset");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pcondition", DbType.String, 1, "condition");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_id", DbType.String, 10, "comm_id");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_id_month", DbType.String, 6, "comm_id_month");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pexcercise_price", DbType.Double, 1, "excercise_price");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pcp", DbType.String, 1, "cp");
+                Global.DaOrder.InsertCommand.Parameters.Add("PSym", DbType.String, 20, "Sym");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pbs", DbType.String, 1, "bs");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pprice", DbType.Int32, 1, "price");
+                Global.DaOrder.InsertCommand.Parameters.Add("Porig_qty", DbType.Int32, 1, "orig_qty");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pchange_qty", DbType.Int32, 1, "change_qty");
+                Global.DaOrder.InsertCommand.Parameters.Add("Ptrade_qty", DbType.Int32, 1, "trade_qty");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pcomm_id_month2", DbType.String, 6, "comm_id_month2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pexcercise_price2", DbType.Double, 1, "excercise_price2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pcp2", DbType.String, 1, "cp2");
+                Global.DaOrder.InsertCommand.Parameters.Add("PSym2", DbType.String, 20, "Sym2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pbs2", DbType.String, 1, "bs2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pprice2", DbType.Int32, 1, "price2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Porig_qty2", DbType.Int32, 1, "orig_qty2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Pchange_qty2", DbType.Int32, 1, "change_qty2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Ptrade_qty2", DbType.Int32, 1, "trade_qty2");
+                Global.DaOrder.InsertCommand.Parameters.Add("Porder_premium", DbType.Int32, 1, "order_premium");
+                Global.DaOrder.InsertCommand.Parameters.Add("Porder_im", DbType.Int32, 1, "order_im");
                 // The WHERE clause matches on the original acno and order_no, because the SET
                 // clause may rewrite order_no. strcomp with mode 0 makes the order_no match binary
                 // and case-sensitive, the same way the DataTable compares it with CaseSensitive.
-                Global.DaOrder.UpdateCommand = new OleDbCommand("update Orders " +
+                Global.DaOrder.UpdateCommand = new SqliteCommand("update Orders " +
                     " set order_no=?,reply_date=?,change_qty=?,trade_qty=?,change_qty2=?,trade_qty2=?,status=? " +
-                    "where acno = ? and strcomp(order_no, ?, 0)=0", AccessMDB.conn);
+                    "where acno = ? and order_no = ?", AccessMDB.conn);
                 // The parameters are bound by position, so their order must follow the '?' marks:
                 // the seven SET values first, then the two WHERE keys.
-                Global.DaOrder.UpdateCommand.Parameters.Add("Porder_no", OleDbType.Char, 5, "order_no");
-                Global.DaOrder.UpdateCommand.Parameters.Add("Preply_date", OleDbType.Date, 1, "reply_date");
-                Global.DaOrder.UpdateCommand.Parameters.Add("Pchange_qty", OleDbType.Integer, 1, "change_qty");
-                Global.DaOrder.UpdateCommand.Parameters.Add("Ptrade_qty", OleDbType.Integer, 1, "trade_qty");
-                Global.DaOrder.UpdateCommand.Parameters.Add("Pchange_qty2", OleDbType.Integer, 1, "change_qty2");
-                Global.DaOrder.UpdateCommand.Parameters.Add("Ptrade_qty2", OleDbType.Integer, 1, "trade_qty2");
-                Global.DaOrder.UpdateCommand.Parameters.Add("Pstatus", OleDbType.VarChar, 10, "status");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Porder_no", DbType.String, 5, "order_no");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Preply_date", DbType.DateTime, 1, "reply_date");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Pchange_qty", DbType.Int32, 1, "change_qty");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Ptrade_qty", DbType.Int32, 1, "trade_qty");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Pchange_qty2", DbType.Int32, 1, "change_qty2");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Ptrade_qty2", DbType.Int32, 1, "trade_qty2");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Pstatus", DbType.String, 10, "status");
                 // DataRowVersion.Original lets a row whose order_no was changed in memory still
                 // find its stored record.
-                Global.DaOrder.UpdateCommand.Parameters.Add("Wacno", OleDbType.Char, 7, "acno").SourceVersion = DataRowVersion.Original;
-                Global.DaOrder.UpdateCommand.Parameters.Add("Worder_no", OleDbType.Char, 5, "order_no").SourceVersion = DataRowVersion.Original;
+                Global.DaOrder.UpdateCommand.Parameters.Add("Wacno", DbType.String, 7, "acno").SourceVersion = DataRowVersion.Original;
+                Global.DaOrder.UpdateCommand.Parameters.Add("Worder_no", DbType.String, 5, "order_no").SourceVersion = DataRowVersion.Original;
 
                 try
                 {
@@ -377,8 +377,8 @@ VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", Acces
                 // The Trade adapter selects with an ORDER BY, so the first Fill both creates the
                 // schema and loads the rows. That is why excercise_price is retyped here in the
                 // same way.
-                Global.DaTrade = new OleDbDataAdapter("select * from Trade order by match_no desc, bs asc", AccessMDB.conn);
-                OleDbCommandBuilder cbo = new OleDbCommandBuilder(Global.DaTrade);
+                Global.DaTrade = new SqliteDataAdapter("select * from Trade order by match_no desc, bs asc", AccessMDB.conn);
+                SqliteCommandBuilder cbo = new SqliteCommandBuilder(Global.DaTrade);
 
                 try
                 {
