@@ -143,7 +143,7 @@ namespace BRIVATIX {
                 return ws.InvokeServiceReturnDataSet(tmpstring);
             }
             catch (Exception ex) {
-                Logger.TraceLog(aliveUrl + " " + input.Tables[0].Rows[0][1] + " " + input.Tables[0].Rows[1][1] + " " + input.Tables[0].Rows[2][1] + " " + ex.ToString());
+                Logger.TraceLog(aliveUrl + " " + input.Tables[0].Rows[0][1] + " " + input.Tables[0].Rows[1][1] + " " + (input.Tables[0].Rows.Count > 2 ? input.Tables[0].Rows[2][1] : "") + " " + ex.ToString());
                 CheckWS();
                 return ws.InvokeServiceReturnDataSet(tmpstring);
             }
