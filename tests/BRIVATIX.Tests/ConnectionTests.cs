@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BRIVATIX.Initial;
+using BRIVATIX.Order;
+using Xunit;
+
+namespace BRIVATIX.Tests
+{
+    // 008's quote, order and report connections as the program joins them, against the stand-ins:
+    // PushServer + libClntDLibR.so → stubs/QuoteServer (a process on a free port, serving quotes.csv);
+    // QualeniaComDef/QualeniaCom → 003 DallaTor → stubs/DallaTor → stubs/OrderServer (in-process, port 0, prices.txt);
+    // clsInitial.InitTC → 007 TClient → stubs/TClientGateway (in-process, port 0, users.txt).
+    // The web service's ServerControl answers reach ByServer through its own cache, as a first lookup leaves them.
+    public class ConnectionTests
+    {
+        static readonly string Here = AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>Pumps the test thread's messages (the code posts to its form with Invoke/BeginInvoke) until done or the time is up.</summary>
+        static bool Pump(Func<bool> done, int ms = 10000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (sw.ElapsedMilliseconds > ms) return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        static Dictionary<string, string> ByServerCache =>
+            (Dictionary<string, string>)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        static string ByServerKey(string kind, string name) =>
+            kind + "," + name + "," + typeof(ByServer).GetField("applyMode", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Mono looks for a DllImport library beside the assembly that imports it; xunit runs a shadow
+        /// copy of BRIVATIX.exe, so the native stand-in built into the output folder is copied there too.
+        /// </summary>
+        static void BesideTheProgram(string library)
+        {
+            string target = Path.Combine(Path.GetDirectoryName(typeof(ClntLib).Assembly.Location), library);
+            if (!File.Exists(target)) File.Copy(Path.Combine(Here, library), target);
+        }
+
+        static bool Accepts(int port)
+        {
+            try { using (var c = new TcpClient()) { c.Connect(IPAddress.Loopback, port); return true; } }
+            catch (SocketException) { return false; }
+        }
+
+        [Fact]
+        public void QuoteSubscriptionThroughPushServerDeliversTheDataFilePrice()
+        {
+            int port = FreePort();
+            var server = Process.Start(new ProcessStartInfo("mono", "QuoteServer.exe --data quotes.csv --interval 100 " + port)
+            { WorkingDirectory = Here, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var form = new Form();
+            var unused = form.Handle;
+            var l1 = new List<YesClntSymL1>();
+            bool loggedOn = false;
+            var oldLog = Global.swLog;
+            Global.swLog = StreamWriter.Null;
+            try
+            {
+                server.OutputDataReceived += (s, e) => { };
+                server.BeginOutputReadLine();
+                Assert.True(Pump(() => Accepts(port)), "QuoteServer did not start");
+
+                BesideTheProgram("libClntDLibR.so");
+                Global.clsPushServer = new PushServer(form, (id, type, item) =>
+                {
+                    if (type == ClntLib.CbTypeLogin) loggedOn = true;
+                    if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
+                }, "0A0B1234", "");
+                Global.clsPushServer.AddConnect(PushServer.ConnectTypeEnum.Market, 10, new[] { "127.0.0.1" }, new[] { port });
+                Global.clsPushServer.ConnectServer(10);
+                Assert.True(Pump(() => loggedOn), "no logon on connection 10");
+
+                Global.clsPushServer.RegSymL1(10, new[] { new YesClntSym(1, "TXFL5") });
+                Assert.True(Pump(() => l1.Exists(q => q.Sym.Sym == "TXFL5")), "no level-1 quote of TXFL5");
+
+                // quotes.csv: TXFL5 reference 22000, limits 24200/19800, trades at 22015, 22020, 22008.
+                var q1 = l1.Find(q => q.Sym.Sym == "TXFL5");
+                Assert.Equal(10, q1.PrcUnit);
+                Assert.Equal(22000, q1.RefPrc);
+                Assert.Equal(24200, q1.TopPrc);
+                Assert.Equal(19800, q1.BtmPrc);
+                Assert.Contains(q1.Prc, new[] { 22000, 22015, 22020, 22008 });
+            }
+            finally
+            {
+                if (Global.clsPushServer != null)
+                {
+                    Global.clsPushServer.Stop();
+                    Global.clsPushServer.Quit();
+                    // the worker thread (not a background thread) ends once YesClntRun2 returns
+                    var conns = (System.Collections.SortedList)typeof(PushServer).GetField("listConnectServer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.clsPushServer);
+                    var conn = conns[10];
+                    var worker = conn == null ? null : (Thread)conn.GetType().GetField("thdProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(conn);
+                    Assert.True(worker == null || worker.Join(5000), "quote worker still running after Quit");
+                    Global.clsPushServer = null;
+                }
+                if (!server.HasExited) server.Kill();
+                server.WaitForExit(5000);
+                server.Dispose();
+                form.Dispose();
+                Global.swLog = oldLog;
+            }
+        }
+            /// <summary>
+        /// Runs QualeniaComDef's order thread (as ClsInitial.3's domestic order host does) against an
+        /// OrderServer on a free port, queues the orders as YOrder.SendOrder does, and returns what
+        /// reached the order callback (ThreadCallBack.SocketOrder's place), in arrival order.
+        /// </summary>
+        static List<YOrder> SendOrders(bool sync, params Func<YOrder>[] orders)
+        {
+            var server = new OrderServer.Server(Path.Combine(Here, "prices.txt"));
+            server.Start(IPAddress.Loopback, 0);
+            var form = new Form();
+            var unused = form.Handle;
+            var replies = new List<YOrder>();
+            var oldSync = Global.使用元大同步下單;
+            var oldAccounts = Global.DsAccount;
+            var trader = SaveTrader();
+            var oldController = Global.ASyncController;
+            QualeniaComDef def = null;
+            try
+            {
+                Global.使用元大同步下單 = sync;
+                Global.Trader.Id = "T0001";
+                Global.Trader.Pwd = "pw";
+                Global.ASyncController = new ASyncOrderController();
+                Global.DsAccount = Accounts();
+
+                def = new QualeniaComDef(o => replies.Add(o), form, StreamWriter.Null, new[] { "127.0.0.1:" + server.Port });
+                def.AddThread(1);
+                int n = 0;
+                foreach (var o in orders)
+                {
+                    lock (def.queQualeniaCom) def.queQualeniaCom.Enqueue(o());
+                    def.clsQualeniaCom[0].Set();
+                    n++;
+                    Assert.True(Pump(() => replies.Count >= n), "no answer to order " + n);
+                }
+                return replies;
+            }
+            finally
+            {
+                if (def != null)
+                {
+                    def.StopThread();
+                    form.Dispose(); // the order thread also ends when its form's handle is gone
+                }
+                server.Stop();
+                Global.ASyncController.StopASyncThread();
+                Global.ASyncController = oldController;
+                Global.使用元大同步下單 = oldSync;
+                Global.DsAccount = oldAccounts;
+                RestoreTrader(trader);
+            }
+        }
+
+        static YOrder Order(string clOrdId, ushort qty) => new YOrder
+        {
+            UpdtFlag = YOrder.UpdtFlagEnum.新增,
+            TradeKind = YOrder.TradeKindEnum.期貨,
+            Commodity = "TXF",
+            MaturityYearMonth = "202506",
+            Symbol = "TXFF5",
+            Side = YOrder.SideEnum.買,
+            Limit = YOrder.LimitEnum.限價,
+            Price = "22000",
+            OrdQty = qty,
+            TmInForce = YOrder.TmInForceEnum.ROD,
+            OrderKind = YOrder.OrderKindEnum.新倉,
+            Account = "1234567",
+            SalesID = "0000",
+            ClOrdID = clOrdId,
+        };
+
+        [Fact]
+        public void SyncOrderIsNumberedByTheOrderHostAndAnOversizedOneRefused()
+        {
+            var replies = SendOrders(true, () => Order("F0000001", 1), () => Order("F0000002", 101));
+
+            Assert.Equal("0", replies[0].rtnCode);
+            Assert.Equal("1", replies[0].rtnOrderNo);
+            Assert.Equal(YOrder.UpdtFlagEnum.新增, replies[0].rtnUpdtFlag);
+            Assert.Equal(YOrder.OrderKindEnum.新倉, replies[0].rtnOrderKind);
+            Assert.Equal(1, replies[0].rtnAftQty);
+
+            // prices.txt: maxqty=100 → code 102 with the host's message
+            Assert.Equal("102", replies[1].rtnCode);
+            Assert.Contains("101", replies[1].rtnMsg);
+        }
+
+        [Fact]
+        public void AsyncOrderAnswersReachTheCallbackThroughOnOrderAck()
+        {
+            var replies = SendOrders(false, () => Order("F0000001", 1), () => Order("F0000002", 101));
+
+            Assert.Equal("0", replies[0].rtnCode);
+            Assert.Equal("1", replies[0].rtnOrderNo);
+            Assert.Equal("102", replies[1].rtnCode);
+            Assert.Contains("101", replies[1].rtnMsg);
+        }
+            [Fact]
+        public void InitTCLogsOnToTheGatewayWithTheTraderKeyAndCarriesTheProgramsOrder()
+        {
+            var gateway = new TClientGateway.Gateway(0, Path.Combine(Here, "users.txt"));
+            gateway.Start();
+            string key = ByServerKey("期信", "QueuePath");
+            var trader = SaveTrader();
+            var oldAccounts = Global.DsAccount;
+            var oldLogDir = Global.LogDirectory;
+            string logDir = Path.Combine(Path.GetTempPath(), "ConnectionTests-" + Guid.NewGuid().ToString("N"));
+            var events = new System.Collections.Concurrent.BlockingCollection<string>();
+            try
+            {
+                ByServerCache[key] = "127.0.0.1:" + gateway.Port; // ServerControl 期信/QueuePath
+                Global.Trader.Key = "T0001";                       // users.txt: T0001 T0001
+                Global.Trader.Id = "T0001";
+                Global.LogDirectory = logDir + Path.DirectorySeparatorChar;
+                Global.DsAccount = Accounts();
+
+                new clsInitial().InitTC();
+                Assert.True(Global.isTClient);
+                Global.TC.TClientEvent += x => events.Add(x); // the logon answer comes after a 100 ms pause in OnConnect
+                Assert.True(Next(events, "<RETC>0004</RETC>") != null, "no logon");
+
+                var order = Order("F0000001", 1);
+                order.SendOrderMSMQ();
+                var ack = Next(events, "<RETC>0015</RETC>");
+                Assert.True(ack != null, "order not accepted");
+                Assert.Contains("|00000000|", ack);
+                var report = Next(events, "<TASK>ORpt</TASK>");
+                Assert.True(report != null, "no order report");
+                Assert.Contains("<SYMB>TXFF5</SYMB>", report);
+            }
+            finally
+            {
+                if (Global.TC != null) Global.TC.SetTClientLogout();
+                gateway.Stop();
+                if (TClient.Connection.swOrderLog != null) { TClient.Connection.swOrderLog.Close(); TClient.Connection.swOrderLog = null; }
+                Global.TC = null;
+                Global.isTClient = false;
+                ByServerCache.Remove(key);
+                RestoreTrader(trader);
+                Global.DsAccount = oldAccounts;
+                Global.LogDirectory = oldLogDir;
+                if (Directory.Exists(logDir)) Directory.Delete(logDir, true);
+            }
+        }
+
+        static string Next(System.Collections.Concurrent.BlockingCollection<string> events, string part)
+        {
+            var sw = Stopwatch.StartNew();
+            string ev;
+            while (events.TryTake(out ev, Math.Max(0, 5000 - (int)sw.ElapsedMilliseconds)))
+                if (ev.Contains(part)) return ev;
+            return null;
+        }
+
+        static object[] SaveTrader()
+        {
+            var t = typeof(Global.Trader);
+            return new[] { "_Id", "IdCode", "_Key", "KeyCode", "Pwd" }.Select(f => t.GetField(f, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).ToArray();
+        }
+
+        static void RestoreTrader(object[] saved)
+        {
+            var t = typeof(Global.Trader);
+            var names = new[] { "_Id", "IdCode", "_Key", "KeyCode", "Pwd" };
+            for (int i = 0; i < names.Length; i++) t.GetField(names[i], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, saved[i]);
+        }
+
+        /// <summary>The account table as the web service's Initial/Account fills it (only the columns an order reads).</summary>
+        static System.Data.DataSet Accounts()
+        {
+            var accounts = new System.Data.DataSet();
+            accounts.Tables.Add("Account");
+            foreach (var c in new[] { "account", "branch", "branch_full" }) accounts.Tables[0].Columns.Add(c);
+            accounts.Tables[0].Rows.Add("1234567", "F00", "F000000");
+            return accounts;
+        }
+    }
+}
