@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using BRIVATIX;
+using BRIVATIX.Order;
 using TGZIP;
 using Xunit;
 
@@ -102,6 +103,53 @@ namespace BRIVATIX.Tests
                 {
                     AliveUrl.SetValue(null, "");
                     Global.wsRouting = null;
+                }
+            }
+        }
+            /// <summary>
+        /// A CD (parent) order that starts on a touch price: the list's timer checks each quote
+        /// against the price. A buy touched at 17010 does not start while the last price rises
+        /// to 17005; when it reaches 17010 it starts, and its 3 lots go to the order layer.
+        /// </summary>
+        [Fact]
+        public void CdOrderStartsWhenThePriceCrossesItsTouchPriceAndNotBefore()
+        {
+            using (var desk = new OrderDesk())
+            using (var list = new CDWizardList())
+            {
+                MethodInfo tick = typeof(CDWizardList).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
+                try
+                {
+                    list.InitCDList();
+                    DataRow cd = CDWizardList.cdList.NewRow();
+                    cd["Doing"] = true; cd["Status"] = "0"; cd["SNID"] = "CD0000001"; cd["Account"] = OrderDesk.Account + "-" + OrderDesk.Sales;
+                    cd["BS"] = "B"; cd["Symbol"] = OrderDesk.Symbol; cd["TotalLot"] = "3"; cd["LastLot"] = "3"; cd["SendedLot"] = "0";
+                    cd["_SendType"] = "0"; cd["_StartType"] = "1"; cd["_TouchPrice"] = "17010"; cd["_RunSec"] = "60";
+                    cd["_OrderType"] = "0"; cd["_txtCount"] = "4"; cd["_canSend"] = true;
+                    CDWizardList.cdList.Rows.Add(cd);
+
+                    foreach (double price in new[] { 17000.0, 17005.0 })
+                    {
+                        desk.Quote["Price"] = price;
+                        tick.Invoke(list, new object[] { null, EventArgs.Empty });
+                    }
+                    Assert.Equal("", cd["StartTime"].ToString());
+                    Assert.Empty(desk.Sent());
+
+                    desk.Quote["Price"] = 17010.0;
+                    tick.Invoke(list, new object[] { null, EventArgs.Empty });
+                    Assert.NotEqual("", cd["StartTime"].ToString());
+                    YOrder sent = Assert.Single(desk.Sent());
+                    Assert.Equal(new object[] { OrderDesk.Symbol, YOrder.SideEnum.買, YOrder.LimitEnum.市價, (ushort)3, OrderDesk.Account, "CD0000001" },
+                        new object[] { sent.Symbol, sent.Side, sent.Limit, sent.OrdQty, sent.Account, sent.ListID });
+                }
+                finally
+                {
+                    ThreadCallBack.GotOrder_7205 -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), list, "Order_ItemChanged");
+                    OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), list, "Trade_ItemChanged");
+                    CDWizardList.cdList = new DataTable("CDList");
+                    CDWizardList.CDInfoItem.Clear();
+                    CDWizardList.dic_is觸發.Clear();
                 }
             }
         }
