@@ -31,6 +31,7 @@ namespace BRIVATIX.Tests
         readonly List<string> calls = new List<string>();
         bool failNextCall;
         readonly WSRouting oldRouting = Global.wsRouting;
+        readonly SecurityProtocolType oldProtocol = ServicePointManager.SecurityProtocol;
         Func<Dictionary<string, string>, DataTable> serve;
 
         public ShellTests()
@@ -55,6 +56,7 @@ namespace BRIVATIX.Tests
             AliveUrl.SetValue(null, "");
             ((IDictionary)ByServerCache.GetValue(null)).Clear();
             Global.wsRouting = oldRouting;
+            ServicePointManager.SecurityProtocol = oldProtocol;
             http.Close();
         }
 
