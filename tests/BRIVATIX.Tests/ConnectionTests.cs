@@ -131,7 +131,7 @@ namespace BRIVATIX.Tests
         /// OrderServer on a free port, queues the orders as YOrder.SendOrder does, and returns what
         /// reached the order callback (ThreadCallBack.SocketOrder's place), in arrival order.
         /// </summary>
-        static List<YOrder> SendOrders(bool sync, params Func<YOrder>[] orders)
+        static List<YOrder> SendOrders(bool sync, params Func<YOrder, YOrder>[] orders)
         {
             var server = new OrderServer.Server(Path.Combine(Here, "prices.txt"));
             server.Start(IPAddress.Loopback, 0);
@@ -156,11 +156,12 @@ namespace BRIVATIX.Tests
                 int n = 0;
                 foreach (var o in orders)
                 {
-                    lock (def.queQualeniaCom) def.queQualeniaCom.Enqueue(o());
+                    lock (def.queQualeniaCom) def.queQualeniaCom.Enqueue(o(replies.LastOrDefault()));
                     def.clsQualeniaCom[0].Set();
                     n++;
                     Assert.True(Pump(() => replies.Count >= n), "no answer to order " + n);
                 }
+                Pump(() => false, 300); // a second answer to the same order would come now
                 return replies;
             }
             finally
@@ -179,7 +180,7 @@ namespace BRIVATIX.Tests
             }
         }
 
-        static YOrder Order(string clOrdId, ushort qty) => new YOrder
+        static YOrder Order(string clOrdId, ushort qty, string price = "22000") => new YOrder
         {
             UpdtFlag = YOrder.UpdtFlagEnum.新增,
             TradeKind = YOrder.TradeKindEnum.期貨,
@@ -188,7 +189,7 @@ namespace BRIVATIX.Tests
             Symbol = "TXFF5",
             Side = YOrder.SideEnum.買,
             Limit = YOrder.LimitEnum.限價,
-            Price = "22000",
+            Price = price,
             OrdQty = qty,
             TmInForce = YOrder.TmInForceEnum.ROD,
             OrderKind = YOrder.OrderKindEnum.新倉,
@@ -200,7 +201,7 @@ namespace BRIVATIX.Tests
         [Fact]
         public void SyncOrderIsNumberedByTheOrderHostAndAnOversizedOneRefused()
         {
-            var replies = SendOrders(true, () => Order("F0000001", 1), () => Order("F0000002", 101));
+            var replies = SendOrders(true, _ => Order("F0000001", 1), _ => Order("F0000002", 101));
 
             Assert.Equal("0", replies[0].rtnCode);
             Assert.Equal("1", replies[0].rtnOrderNo);
@@ -214,16 +215,40 @@ namespace BRIVATIX.Tests
         }
 
         [Fact]
-        public void AsyncOrderAnswersReachTheCallbackThroughOnOrderAck()
+        public void SyncCancelTakesTheWorkingOrderOff()
         {
-            var replies = SendOrders(false, () => Order("F0000001", 1), () => Order("F0000002", 101));
+            var replies = SendOrders(true, _ => Order("F0000001", 2, "21900"), working =>
+            {
+                var cancel = Order("F0000002", 2, "21900");
+                cancel.UpdtFlag = YOrder.UpdtFlagEnum.刪單;
+                cancel.OrderNo = working.rtnOrderNo;
+                return cancel;
+            });
+
+            Assert.Equal("0", replies[0].rtnCode); // a buy below the reference price stays working
+            Assert.Equal(2, replies[0].rtnAftQty);
+            Assert.Equal("0", replies[1].rtnCode);
+            Assert.Equal(YOrder.UpdtFlagEnum.刪單, replies[1].rtnUpdtFlag);
+            Assert.Equal(2, replies[1].rtnBefQty);
+            Assert.Equal(0, replies[1].rtnAftQty);
+        }
+
+        [Fact]
+        public void AsyncOrdersAreEachAnsweredOnceThroughOnOrderAck()
+        {
+            // one accepted, then refusals: a refusal can arrive before Send has returned
+            var orders = new List<Func<YOrder, YOrder>> { _ => Order("F0000001", 1) };
+            for (int i = 2; i <= 20; i++) { string id = "F00000" + i.ToString("00"); orders.Add(_ => Order(id, 101)); }
+            var replies = SendOrders(false, orders.ToArray());
 
             Assert.Equal("0", replies[0].rtnCode);
             Assert.Equal("1", replies[0].rtnOrderNo);
             Assert.Equal("102", replies[1].rtnCode);
             Assert.Contains("101", replies[1].rtnMsg);
+            Assert.Equal(orders.Count, replies.Count);
         }
-            [Fact]
+
+        [Fact]
         public void InitTCLogsOnToTheGatewayWithTheTraderKeyAndCarriesTheProgramsOrder()
         {
             var gateway = new TClientGateway.Gateway(0, Path.Combine(Here, "users.txt"));

@@ -740,7 +740,8 @@ namespace BRIVATIX.Order
             {
                 // Async replies are reported here only on failure; a success, or a null code,
                 // waits for the async reply instead.
-                if (OrderData.rtnCode != null && OrderData.rtnCode != "0")
+                // A sent request is answered by ASyncConn_OnOrderAck, which may already have set rtnCode.
+                if (iRet != SendResultEnum.srSuccess && OrderData.rtnCode != null && OrderData.rtnCode != "0")
                 {
                     //期貨不執行回報Process，改成下單時功能結束
                     thisFormInvoke.Invoke(thisCallBackMethod, OrderData);
