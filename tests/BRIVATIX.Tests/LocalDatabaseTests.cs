@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using BRIVATIX.Initial;
 using Xunit;
 
@@ -180,6 +181,56 @@ namespace BRIVATIX.Tests
             new LoadPersonalSettingFromMDB();
             Assert.False(Global.PersonalSetting.ConfirmOrder);
             Assert.Equal((byte)9, Global.PersonalSetting.MiniTradeColumn);
+        }
+        static object Call(object o, string method)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void AColumnShownInTheStyleDialogIsShownWhenTheDialogIsReopened()
+        {
+            FieldInfo columnSettings = typeof(TChangeStyleForm).GetField("ColumnSettingDataSet", BindingFlags.NonPublic | BindingFlags.Static);
+            string folder = Path.Combine(Application.StartupPath, "FormSetting", "ColumnSetting");
+            bool made = !Directory.Exists(Path.Combine(Application.StartupPath, "FormSetting"));
+            Directory.CreateDirectory(folder); // as MainFrm_Load makes it
+            new LoadPersonalSettingFromMDB(); // the start makes GridStyle.mdb
+            var host = new Form();
+            var grid = new C1.Win.C1FlexGrid.C1FlexGrid { Name = "grid1" };
+            host.Controls.Add(grid);
+            grid.Cols.Count = 2;
+            grid.Cols[0].Name = "acno"; grid.Cols[0].Caption = "帳號";
+            grid.Cols[1].Name = "price"; grid.Cols[1].Caption = "價格";
+            try
+            {
+                columnSettings.SetValue(null, null);
+                var dialog = new TChangeStyleForm(grid, false);
+                Call(dialog, "TChangeStyleForm_Load"); // both columns are new to this grid: listed hidden
+                Assert.Equal(2, Field<TListBox>(dialog, "FHideList").Items.Count);
+                Field<TListBox>(dialog, "FHideList").SelectedIndex = 1;
+                Call(dialog, "FShowButton_Click");
+                Call(dialog, "FOkButton_Click");
+                dialog.Dispose();
+
+                columnSettings.SetValue(null, null); // as after a restart
+                var reopened = new TChangeStyleForm(grid, false);
+                Call(reopened, "TChangeStyleForm_Load");
+                Assert.NotNull(Field<TListBox>(reopened, "FShowList").GetItemByColName("price", true));
+                Assert.Null(Field<TListBox>(reopened, "FShowList").GetItemByColName("acno", true));
+                reopened.Dispose();
+            }
+            finally
+            {
+                columnSettings.SetValue(null, null);
+                host.Dispose();
+                if (made) Directory.Delete(Path.Combine(Application.StartupPath, "FormSetting"), true);
+                else File.Delete(Path.Combine(folder, "tblColumnSetting.xml"));
+            }
         }
     }
 }
