@@ -76,6 +76,8 @@ namespace BRIVATIX.Tests
             var form = new Form();
             var unused = form.Handle;
             var l1 = new List<YesClntSymL1>();
+            var best = new List<YesClntSymBestV2>();
+            var ticks = new List<YesClntSymTS>();
             bool loggedOn = false;
             var oldLog = Global.swLog;
             Global.swLog = StreamWriter.Null;
@@ -90,21 +92,39 @@ namespace BRIVATIX.Tests
                 {
                     if (type == ClntLib.CbTypeLogin) loggedOn = true;
                     if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
+                    if (type == ClntLib.MsgTypeBestQt) best.Add((YesClntSymBestV2)item);
+                    if (type == ClntLib.MsgTypeTSTick) ticks.Add((YesClntSymTS)item);
                 }, "0A0B1234", "");
                 Global.clsPushServer.AddConnect(PushServer.ConnectTypeEnum.Market, 10, new[] { "127.0.0.1" }, new[] { port });
                 Global.clsPushServer.ConnectServer(10);
                 Assert.True(Pump(() => loggedOn), "no logon on connection 10");
 
-                Global.clsPushServer.RegSymL1(10, new[] { new YesClntSym(1, "TXFL5") });
-                Assert.True(Pump(() => l1.Exists(q => q.Sym.Sym == "TXFL5")), "no level-1 quote of TXFL5");
+                var txf = new[] { new YesClntSym(1, "TXFL5") };
+                Global.clsPushServer.RegSymL1(10, txf);
+                Global.clsPushServer.RegSymBest(10, txf);
+                Global.clsPushServer.RegSymTS(10, txf);
+                Assert.True(Pump(() => l1.Exists(q => q.Sym.Sym == "TXFL5") && best.Count > 0 && ticks.Count > 0), "level 1 / best five / ticks of TXFL5 missing");
 
-                // quotes.csv: TXFL5 reference 22000, limits 24200/19800, trades at 22015, 22020, 22008.
+                // quotes.csv: TXFL5 reference 22000, limits 24200/19800, trades at 22015, 22020, 22008,
+                // each with five bids one tick apart below the trade price - 1 and five asks above it + 1.
                 var q1 = l1.Find(q => q.Sym.Sym == "TXFL5");
                 Assert.Equal(10, q1.PrcUnit);
                 Assert.Equal(22000, q1.RefPrc);
                 Assert.Equal(24200, q1.TopPrc);
                 Assert.Equal(19800, q1.BtmPrc);
                 Assert.Contains(q1.Prc, new[] { 22000, 22015, 22020, 22008 });
+
+                var b = best[0];
+                Assert.Equal("TXFL5", b.Sym.Sym);
+                Assert.Contains(b.Bid[0].Prc, new[] { 22014, 22019, 22007 });
+                Assert.Equal(b.Bid[0].Prc + 2, b.Ask[0].Prc);
+                Assert.Equal(b.Bid[0].Prc - 4, b.Bid[4].Prc);
+                Assert.Equal(b.Ask[0].Prc + 4, b.Ask[4].Prc);
+
+                var t = ticks[0];
+                Assert.Equal("TXFL5", t.Sym.Sym);
+                Assert.Equal(1, t.TSCnt);
+                Assert.Contains(t.TS[0].Prc, new[] { 22015, 22020, 22008 });
             }
             finally
             {
