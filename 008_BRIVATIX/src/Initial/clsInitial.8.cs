@@ -232,8 +232,8 @@ VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", Acces
                 Global.DaOrder.InsertCommand.Parameters.Add("Porder_premium", DbType.Int32, 1, "order_premium");
                 Global.DaOrder.InsertCommand.Parameters.Add("Porder_im", DbType.Int32, 1, "order_im");
                 // The WHERE clause matches on the original acno and order_no, because the SET
-                // clause may rewrite order_no. strcomp with mode 0 makes the order_no match binary
-                // and case-sensitive, the same way the DataTable compares it with CaseSensitive.
+                // clause may rewrite order_no. SQLite's = (binary, as Jet's strcomp mode 0 was) makes
+                // the order_no match case-sensitive, the same way the DataTable compares it with CaseSensitive.
                 Global.DaOrder.UpdateCommand = new SqliteCommand("update Orders " +
                     " set order_no=?,reply_date=?,change_qty=?,trade_qty=?,change_qty2=?,trade_qty2=?,status=? " +
                     "where acno = ? and order_no = ?", AccessMDB.conn);
@@ -320,7 +320,7 @@ VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", Acces
                 Global.OrderTable.Columns.Add("ListID", typeof(string)).DefaultValue = "";
 
                 // Order numbers that differ only in case are treated as separate keys, which
-                // matches the binary strcomp in the update command.
+                // matches the binary = in the update command.
                 Global.OrderTable.CaseSensitive = true;
                 // The in-memory key is (acno, order_no), the same pair the update command uses to
                 // find the stored row.
