@@ -151,10 +151,14 @@ namespace BRIVATIX.Tests
         /// OrderServer on a free port, queues the orders as YOrder.SendOrder does, and returns what
         /// reached the order callback (ThreadCallBack.SocketOrder's place), in arrival order.
         /// </summary>
-        static List<YOrder> SendOrders(bool sync, params Func<YOrder, YOrder>[] orders)
+        static List<YOrder> SendOrders(bool sync, params Func<YOrder, YOrder>[] orders) => SendOrders(sync, true, orders);
+
+        static List<YOrder> SendOrders(bool sync, bool hostUp, params Func<YOrder, YOrder>[] orders)
         {
             var server = new OrderServer.Server(Path.Combine(Here, "prices.txt"));
-            server.Start(IPAddress.Loopback, 0);
+            int port = FreePort();
+            bool listening = hostUp;
+            if (hostUp) server.Start(IPAddress.Loopback, port);
             var form = new Form();
             var unused = form.Handle;
             var replies = new List<YOrder>();
@@ -171,8 +175,14 @@ namespace BRIVATIX.Tests
                 Global.ASyncController = new ASyncOrderController();
                 Global.DsAccount = Accounts();
 
-                def = new QualeniaComDef(o => replies.Add(o), form, StreamWriter.Null, new[] { "127.0.0.1:" + server.Port });
+                def = new QualeniaComDef(o => replies.Add(o), form, StreamWriter.Null, new[] { "127.0.0.1:" + port });
                 def.AddThread(1);
+                if (!hostUp)
+                {
+                    Assert.True(Pump(() => def.clsQualeniaCom[0].IsConnected(), 500) == false); // the thread's first logon finds no host
+                    server.Start(IPAddress.Loopback, port);
+                    listening = true;
+                }
                 int n = 0;
                 foreach (var o in orders)
                 {
@@ -191,7 +201,7 @@ namespace BRIVATIX.Tests
                     def.StopThread();
                     form.Dispose(); // the order thread also ends when its form's handle is gone
                 }
-                server.Stop();
+                if (listening) server.Stop();
                 Global.ASyncController.StopASyncThread();
                 Global.ASyncController = oldController;
                 Global.使用元大同步下單 = oldSync;
@@ -232,6 +242,15 @@ namespace BRIVATIX.Tests
             // prices.txt: maxqty=100 → code 102 with the host's message
             Assert.Equal("102", replies[1].rtnCode);
             Assert.Contains("101", replies[1].rtnMsg);
+        }
+
+        [Fact]
+        public void OrderHostUnreachableAtStartIsConnectedAgainBeforeTheOrder()
+        {
+            var replies = SendOrders(true, false, _ => Order("F0000001", 1));
+
+            Assert.Equal("0", replies[0].rtnCode);
+            Assert.Equal("1", replies[0].rtnOrderNo);
         }
 
         [Fact]
