@@ -771,6 +771,11 @@ namespace BRIVATIX
                     return;
                 }
             }
+            if (this.comActno.SelectedValue == null)
+            {
+                MessageBox.Show("請先選擇帳號!!", "注意", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             BRIVATIX.Order.YOrder order = new Order.YOrder();
             order.UpdtFlag = YOrder.UpdtFlagEnum.新增;
             order.Account = this.comActno.SelectedValue.ToString();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -174,6 +175,46 @@ namespace BRIVATIX.Tests
                 Global.StopProfitIndex = -1;
                 Global.StopProfitCondition.Clear();
                 Global.IsRunStopProfit = false;
+            }
+        }
+    
+
+        // Closes the message boxes a handler shows (they are modal) and keeps their texts.
+        static List<string> AnswerMessageBoxes(Form owner, System.Windows.Forms.Timer timer)
+        {
+            var texts = new List<string>();
+            timer.Interval = 50;
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form open in new List<Form>(Application.OpenForms.Cast<Form>()))
+                    if (open != owner && open.Modal)
+                    {
+                        texts.Add(open.Text);
+                        open.Close();
+                    }
+            };
+            timer.Start();
+            return texts;
+        }
+
+        [Fact]
+        public void QuickOrder7201_WithoutAnAccountNothingIsRecordedOrSent()
+        {
+            using (var state = new OrderState())
+            using (var f = new BRIVATIX7201())
+            using (var timer = new System.Windows.Forms.Timer())
+            {
+                Global.DsAccount.Tables[0].Rows.Clear();          // a trader with no domestic account
+                f.Show();
+                Field<TextBox>(f, "txtPrice").Text = "17500";
+                Field<TextBox>(f, "txtQty").Text = "1";
+                var boxes = AnswerMessageBoxes(f, timer);
+                Invoke(f, "btnGO_Click", Field<Button>(f, "btnGO"), EventArgs.Empty);
+
+                Assert.Single(boxes);
+                Assert.Empty(Global.OrderTable.Rows);
+                Assert.Empty(state.Sent());
+                f.Close();
             }
         }
     }
