@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using BRIVATIX.Order;
+using BRIVATIX.UserControls.OrderBar.MiniTradePlus;
 using Xunit;
 
 namespace BRIVATIX.Tests
@@ -26,7 +27,11 @@ namespace BRIVATIX.Tests
             Global.swLog = Global.swTraceLog = StreamWriter.Null;
             typeof(Initial.clsInitial).GetMethod("CreateQuoteDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
             Quote = Global.Ds.Tables["Quote"].Rows.Add(Symbol);
+            foreach (DataColumn c in Quote.Table.Columns)
+                if (c.DataType == typeof(double) || c.DataType == typeof(int)) Quote[c] = 0;
             foreach (var c in new[] { "ReferencePrice", "Price", "BidPrice", "AskPrice" }) Quote[c] = 17000.0;
+            Quote["TopmostPrice"] = 17100.0;
+            Quote["ButtommostPrice"] = 16900.0;
             Quote["CumVolume"] = 100;
             Global.PersonalSetting.ConfirmOrder = false;
 
@@ -96,5 +101,136 @@ namespace BRIVATIX.Tests
     /// <summary>Issue 8: the MiniTradePlus order bar and its wizards.</summary>
     public class OrderBarTests
     {
+        /// <summary>
+        /// The bar on a window, given the host's account picker, open/close kind, inside-ticks box,
+        /// quantity box, position label and panel as BRIVATIX72052's Load hands them over, then
+        /// bound to the desk's product (SetSymbol).
+        /// </summary>
+        private sealed class Bar : IDisposable
+        {
+            public readonly OrderDesk Desk = new OrderDesk();
+            public readonly WebService Service = new WebService();
+            public readonly Form Host = new Form { Width = 400, Height = 700 };
+            public readonly MiniTradePlus Mini = new MiniTradePlus { Dock = DockStyle.Fill };
+            public readonly List<string> Boxes = new List<string>();
+            private readonly Timer boxCloser = new Timer { Interval = 50 };
+
+            public Bar()
+            {
+                Global.OIReport = new DataTable();
+                typeof(Initial.clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
+                var accounts = new Lib.ucGroupAccount();
+                var openClose = new ComboBox { DataSource = new DataView(Global.DtComboBox), ValueMember = "Value", DisplayMember = "Display" };
+                var inside = new ComboBox();
+                inside.Items.AddRange(new object[] { "內", "外" });
+                var qty = new UserControls.CustomControls.NumberScroll();
+                var panel = new Panel();
+                Host.Controls.AddRange(new Control[] { Mini, accounts, openClose, inside, qty, panel });
+                Mini.UcGroupAccount = accounts; Mini.comOpenClose = openClose; Mini.cbxInside = inside;
+                Mini.txtQty = qty.txtQty; Mini.lblPosition = new Label(); Mini.panel1 = panel;
+                accounts.AccountColumnName = "acno";
+                accounts.SalesIdColumnName = "sales_id";
+                Host.Show();
+                openClose.SelectedValue = "3";
+                inside.SelectedIndex = 0;
+                Mini.SetSymbol(new TMessagePacket { Symbol = OrderDesk.Symbol });
+                // A message box the bar shows is read and closed, as a user would.
+                boxCloser.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f != Host && f.Visible && f.Modal)
+                        {
+                            Boxes.Add(string.Join("|", Texts(f)));
+                            f.Close();
+                            break;
+                        }
+                };
+                boxCloser.Start();
+            }
+
+            /// <summary>The box's caption and its text (Mono's message box keeps the text in a field of its own).</summary>
+            private static IEnumerable<string> Texts(Form box)
+            {
+                yield return box.Text;
+                foreach (FieldInfo f in box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.FieldType == typeof(string)) yield return (string)f.GetValue(box);
+            }
+
+            /// <summary>A trade of the bar's product at price, as the quote feed hands it to the bar.</summary>
+            public void Trade(double price)
+            {
+                Desk.Quote["Price"] = price;
+                var item = new YesClntSymL1 { Mask = YesClntSymMask.YSCM_PRICE | YesClntSymMask.YSCM_HIS_HIGH_PRC | YesClntSymMask.YSCM_HIS_LOW_PRC };
+                item.Sym.Sym = OrderDesk.Symbol;
+                ThreadCallBack.dictGotQuote_7205[OrderDesk.Symbol](item);
+            }
+
+            public void Dispose()
+            {
+                boxCloser.Dispose();
+                Mini.Close();
+                Host.Dispose();
+                Service.Dispose();
+                Desk.Dispose();
+                Global.OIReport = null;
+                Global.dvOIReportSymbol = Global.dvOIReportAccountTrader = null;
+            }
+        }
+
+        /// <summary>
+        /// 中價停損 armed on a long position of 2 with the day's range 16950-17050 (middle 17000):
+        /// a trade at 17010 sends nothing; the trade at 17000 sells the 2 lots once; a later
+        /// trade at 16990 sends nothing more.
+        /// </summary>
+        [Fact]
+        public void MiddlePriceStopLossSellsTheLongPositionOnceWhenThePriceFallsToTheMiddle()
+        {
+            using (var bar = new Bar())
+            using (var wizardForm = new Form())
+            {
+                Global.OIReport.Rows.Add(OrderDesk.Account, null, OrderDesk.Sales, OrderDesk.Symbol, "B")["Lots"] = 2;
+                bar.Mini.OIReport_ItemChanged(OrderDesk.Symbol);
+                bar.Desk.Quote["HighestPrice"] = 17050.0;
+                bar.Desk.Quote["LowestPrice"] = 16950.0;
+                var wizard = new MPriceStopLoss(bar.Mini.wizardSetting);
+                wizardForm.Controls.Add(wizard);
+                wizardForm.Show();
+                typeof(MPriceStopLoss).GetMethod("btnRun_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, new object[] { null, EventArgs.Empty });
+
+                bar.Trade(17010);
+                Assert.Empty(bar.Desk.Sent());
+                bar.Trade(17000);
+                bar.Trade(16990);
+
+                YOrder sent = Assert.Single(bar.Desk.Sent());
+                Assert.Equal(new object[] { YOrder.SideEnum.賣, (ushort)2, OrderDesk.Account, OrderDesk.Sales },
+                    new object[] { sent.Side, sent.OrdQty, sent.Account, sent.SalesID });
+                Assert.Empty(bar.Boxes);
+            }
+        }
+
+        /// <summary>
+        /// The bar's order entry (the one its price clicks and the centre-order wizard call)
+        /// refuses an empty or zero quantity and a missing account with the box the code shows,
+        /// and hands nothing to the order layer.
+        /// </summary>
+        [Theory]
+        [InlineData("", true, "請輸入委託口數!!")]
+        [InlineData("0", true, "請輸入委託口數!!")]
+        [InlineData("3", false, "請先選擇帳號!!")]
+        public void OrderEntryRefusesNoQuantityOrNoAccountWithItsMessage(string qty, bool account, string message)
+        {
+            using (var bar = new Bar())
+            {
+                bar.Mini.txtQty.Text = qty;
+                if (!account) bar.Mini.UcGroupAccount.combo_Actno.SelectedIndex = -1;
+
+                Assert.Null(bar.Mini.SendOrder(YOrder.SideEnum.買, "16990", false));
+
+                Assert.Contains(message, Assert.Single(bar.Boxes));
+                Assert.Empty(bar.Desk.Sent());
+                Assert.Empty(Global.OrderTable.Rows);
+            }
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Data;
 using System.IO;
 using System.Net;
@@ -13,100 +15,103 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
+    /// <summary>
+    /// A loopback stand-in of the program's web service, reached as WSRouting reaches it once the
+    /// service has answered (its alive address): ServerControl settings are answered from
+    /// Settings by FuncationName ("" when absent); a GET (the cloud-order API) gets CloudReply.
+    /// </summary>
+    internal sealed class WebService : IDisposable
+    {
+        private static readonly FieldInfo AliveUrl = typeof(WSRouting).GetField("aliveUrl", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly HttpListener listener = new HttpListener();
+        public readonly string Url;
+        public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
+        public string CloudReply, CloudQueryUrl;
+
+        public WebService(string cloudReply = "")
+        {
+            CloudReply = cloudReply;
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            listener.Prefixes.Add(Url + "/");
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+            AliveUrl.SetValue(null, Url + "/BRIVATIXService.asmx");
+            Global.wsRouting = new WSRouting();
+        }
+
+        private void Serve()
+        {
+            var gz = new GZipHelper();
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = listener.GetContext(); } catch { return; }
+                string body;
+                if (ctx.Request.HttpMethod == "POST")
+                {
+                    string soap = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                    var input = new DataSet();
+                    input.ReadXml(new StringReader(gz.Decompress(Regex.Match(soap, "<input>(.*)</input>").Groups[1].Value)));
+                    string name = input.Tables[0].Select("Name='FuncationName'")[0]["Value"].ToString(), content;
+                    var ds = new DataSet("NewDataSet");
+                    ds.Tables.Add("Table").Columns.Add("FuncationContent");
+                    if (Settings.TryGetValue(name, out content)) ds.Tables[0].Rows.Add(content);
+                    body = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+                         + "<InvokeServiceReturnDataSetResponse xmlns=\"http://tempuri.org/\"><InvokeServiceReturnDataSetResult>"
+                         + gz.Compress(ds.GetXmlSchema()) + "_" + gz.Compress(ds.GetXml())
+                         + "</InvokeServiceReturnDataSetResult></InvokeServiceReturnDataSetResponse></soap:Body></soap:Envelope>";
+                    ctx.Response.ContentType = "text/xml; charset=utf-8";
+                }
+                else
+                {
+                    CloudQueryUrl = ctx.Request.Url.PathAndQuery;
+                    body = CloudReply;
+                    ctx.Response.ContentType = "application/json";
+                }
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                ctx.Response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            AliveUrl.SetValue(null, "");
+            Global.wsRouting = null;
+            listener.Close();
+        }
+    }
+
     /// <summary>Issue 9: the 7205x order screens and the CD / cloud order wizards.</summary>
     public class OrderScreenTests
     {
-        /// <summary>
-        /// A loopback HTTP server that answers the program's web service (SOAP, the ServerControl
-        /// setting 雲端單IP naming this server) and the cloud-order API with the given JSON.
-        /// </summary>
-        private sealed class CloudServer : IDisposable
-        {
-            private readonly HttpListener listener = new HttpListener();
-            public readonly string Url;
-            public string CloudQueryUrl;
-
-            public CloudServer(string cloudReply)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Url = "http://127.0.0.1:" + port;
-                listener.Prefixes.Add(Url + "/");
-                listener.Start();
-                new Thread(() => Serve(cloudReply)) { IsBackground = true }.Start();
-            }
-
-            private void Serve(string cloudReply)
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = listener.GetContext(); } catch { return; }
-                    string body;
-                    if (ctx.Request.HttpMethod == "POST") // the web service: one row, FuncationContent = this server
-                    {
-                        var ds = new DataSet("NewDataSet");
-                        ds.Tables.Add("Table").Columns.Add("FuncationContent");
-                        ds.Tables[0].Rows.Add(Url);
-                        var gz = new GZipHelper();
-                        body = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
-                             + "<InvokeServiceReturnDataSetResponse xmlns=\"http://tempuri.org/\"><InvokeServiceReturnDataSetResult>"
-                             + gz.Compress(ds.GetXmlSchema()) + "_" + gz.Compress(ds.GetXml())
-                             + "</InvokeServiceReturnDataSetResult></InvokeServiceReturnDataSetResponse></soap:Body></soap:Envelope>";
-                        ctx.Response.ContentType = "text/xml; charset=utf-8";
-                    }
-                    else
-                    {
-                        CloudQueryUrl = ctx.Request.Url.PathAndQuery;
-                        body = cloudReply;
-                        ctx.Response.ContentType = "application/json";
-                    }
-                    byte[] bytes = Encoding.UTF8.GetBytes(body);
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
-                }
-            }
-
-            public void Dispose() { listener.Close(); }
-        }
-
-        private static readonly FieldInfo AliveUrl = typeof(WSRouting).GetField("aliveUrl", BindingFlags.NonPublic | BindingFlags.Static);
-
         [Fact]
         public void CloudQueryAsksTheCloudServerTheSettingNamesAndParsesTheReplyIntoRows()
         {
             const string reply = "{\"total\":2,\"rows\":["
                 + "{\"trade_no\":\"C0001\",\"trade_symbol\":\"TXFL6\",\"side\":\"buy\",\"order_qty\":2,\"trade_price\":\"17001.5\",\"condition_vlaue\":\"17000\"},"
                 + "{\"trade_no\":\"C0002\",\"trade_symbol\":\"TXFL6\",\"side\":\"sell\",\"order_qty\":1,\"trade_price\":17100,\"condition_vlaue\":17099.5}]}";
-            using (var server = new CloudServer(reply))
+            using (var server = new WebService(reply))
             {
-                // The web service address, as WSRouting keeps it once the service answered.
-                AliveUrl.SetValue(null, server.Url + "/BRIVATIXService.asmx");
-                Global.wsRouting = new WSRouting();
-                try
-                {
-                    DataTable rows = new CloudQuery().CLQuery2Table("1234567", "1001", "", "", false, "2026-12-01", "2026-12-13", "1");
+                server.Settings["雲端單IP"] = server.Url;
+                DataTable rows = new CloudQuery().CLQuery2Table("1234567", "1001", "", "", false, "2026-12-01", "2026-12-13", "1");
 
-                    Assert.Equal("/yuantaCloud/api/query/?account=1234567&trade_market=11&ae_no=1001&start_date=2026-12-01&end_date=2026-12-13&status=1", server.CloudQueryUrl);
-                    Assert.NotNull(rows);
-                    Assert.Equal(2, rows.Rows.Count);
-                    Assert.Equal(typeof(double), rows.Columns["trade_price"].DataType);
-                    DataRow first = rows.Rows.Find("C0001"), second = rows.Rows.Find("C0002");
-                    Assert.Equal(17001.5, first["trade_price"]);
-                    Assert.Equal(17000.0, first["condition_vlaue"]);
-                    Assert.Equal("buy", first["side"]);
-                    Assert.Equal(17099.5, second["condition_vlaue"]);
-                }
-                finally
-                {
-                    AliveUrl.SetValue(null, "");
-                    Global.wsRouting = null;
-                }
+                Assert.Equal("/yuantaCloud/api/query/?account=1234567&trade_market=11&ae_no=1001&start_date=2026-12-01&end_date=2026-12-13&status=1", server.CloudQueryUrl);
+                Assert.NotNull(rows);
+                Assert.Equal(2, rows.Rows.Count);
+                Assert.Equal(typeof(double), rows.Columns["trade_price"].DataType);
+                DataRow first = rows.Rows.Find("C0001"), second = rows.Rows.Find("C0002");
+                Assert.Equal(17001.5, first["trade_price"]);
+                Assert.Equal(17000.0, first["condition_vlaue"]);
+                Assert.Equal("buy", first["side"]);
+                Assert.Equal(17099.5, second["condition_vlaue"]);
             }
         }
-            /// <summary>
+
+        /// <summary>
         /// A CD (parent) order that starts on a touch price: the list's timer checks each quote
         /// against the price. A buy touched at 17010 does not start while the last price rises
         /// to 17005; when it reaches 17010 it starts, and its 3 lots go to the order layer.
