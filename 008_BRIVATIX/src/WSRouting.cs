@@ -70,6 +70,10 @@ namespace BRIVATIX {
                                         };
                     break;
             }
+            // A web service named in BRIVATIX.exe.config comes before the built-in addresses
+            string configUrl = System.Configuration.ConfigurationManager.AppSettings["WebServiceUrl"];
+            if (!String.IsNullOrEmpty(configUrl))
+                wsUrl = UrlOuter_WebService = new string[] { configUrl };
 
             while (true) {
                 GetNewUrl();

@@ -1,0 +1,265 @@
+// Stand-in for the broker's web service BRIVATIXService.asmx (SOAP 1.1, document/literal, namespace
+// http://tempuri.org/), which 008 reaches through WSRouting and its proxy
+// BRIVATIX.BRIVATIXWebReference.BRIVATIXWebService. An HttpListener on 127.0.0.1 answers the calls
+// that the program makes while it starts and signs in, from the data files in WebServiceData/:
+//
+//   <ServiceName>.<ActionCode>.tsv  the tables that InvokeServiceReturnDataSet serves (ServerControl.L
+//                                   = the settings, ServerControl.SA = per-user server addresses,
+//                                   Initial.Trader, Initial.Account, Initial.Commodity ...). First line:
+//                                   column names; a column named @Name is no column of the reply but a
+//                                   filter: a row is served when its cell is empty or equals the
+//                                   request's parameter Name. The table is named after the ActionCode
+//                                   (or after a "# table: Name" line). In cells, {now} is the present
+//                                   time (yyyy/MM/dd HH:mm:ss) and {today} today's date (yyyyMMdd).
+//                                   A string call (InvokeServiceReturnString) reads the same files and
+//                                   returns the first reply cell of the first matching row.
+//   users.tsv                       U_Login: id, password, the account list it returns. A wrong
+//                                   password or an unknown id gets code 00001 (the program accepts only
+//                                   00000 and 99999).
+//   GetOrderServer.tsv              GetOrderServer's table (filters @configMode, @tradeKey).
+//   certs.tsv                       the certificates: id, serial, signing key. SignatureVerify_Network
+//                                   accepts the signature that the signing stand-in makes of Data:
+//                                   hex(HMAC-SHA256(key, Data)), and answers a 23-character receipt.
+//
+// Other calls are answered empty (and logged), as a service with nothing to say would.
+// Start: mono WebService.exe [port] [data-folder]   (defaults 8780, WebServiceData beside the exe)
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using System.Xml.Linq;
+
+namespace WebService
+{
+    public class Service : IDisposable
+    {
+        static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/", T = "http://tempuri.org/";
+        readonly HttpListener http = new HttpListener();
+        readonly string dataDir;
+        public int Port { get; private set; }
+        /// <summary>Each call: method, or method/ServiceName/ActionCode for the InvokeService* calls.</summary>
+        public readonly List<string> Calls = new List<string>();
+        public TextWriter Log = TextWriter.Null;
+
+        public string Url { get { return "http://127.0.0.1:" + Port + "/BRIVATIXWebService/BRIVATIXService.asmx"; } }
+
+        /// <summary>Listens on 127.0.0.1:port (0 = a free port).</summary>
+        public Service(int port, string dataDir)
+        {
+            this.dataDir = dataDir;
+            if (port == 0)
+            {
+                var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            Port = port;
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            new Thread(() =>
+            {
+                try { while (true) { var c = http.GetContext(); ThreadPool.QueueUserWorkItem(_ => Answer(c)); } }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Dispose() { http.Close(); }
+
+        public static int Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8780;
+            string dir = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebServiceData");
+            var s = new Service(port, dir) { Log = Console.Out };
+            Console.WriteLine("web service stand-in on " + s.Url + ", data " + dir);
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+
+        void Answer(HttpListenerContext c)
+        {
+            try
+            {
+                XElement call = XDocument.Load(c.Request.InputStream).Root.Element(Soap + "Body").Elements().First();
+                string method = call.Name.LocalName;
+                Func<string, string> arg = n => { var e = call.Element(T + n); return e == null ? "" : e.Value; };
+                object result = null;
+                string note = method;
+                switch (method)
+                {
+                    case "InvokeServiceReturnDataSet":
+                    case "InvokeServiceReturnString":
+                    case "InvokeServiceNonReturn":
+                    case "InvokeServiceNonReturnOneWay":
+                        {
+                            var p = ReadInput(arg("input"));
+                            note += "/" + Get(p, "ServiceName") + "/" + Get(p, "ActionCode");
+                            DataTable table = Table(Get(p, "ServiceName") + "." + Get(p, "ActionCode"), Get(p, "ActionCode"), p);
+                            if (method == "InvokeServiceReturnDataSet")
+                            {
+                                var ds = new DataSet("NewDataSet");
+                                ds.Tables.Add(table ?? new DataTable(Get(p, "ActionCode")));
+                                result = Gz64(ds.GetXmlSchema()) + "_" + Gz64(ds.GetXml());
+                            }
+                            else if (method == "InvokeServiceReturnString")
+                                result = table != null && table.Rows.Count > 0 && table.Columns.Count > 0 ? table.Rows[0][0].ToString() : "";
+                            note += " " + string.Join(",", p.Where(kv => kv.Key != "ServiceName" && kv.Key != "ActionCode").Select(kv => kv.Key + "=" + kv.Value))
+                                + (table == null ? " (no data file)" : " -> " + table.Rows.Count + " row(s)");
+                            break;
+                        }
+                    case "U_Login":
+                        result = Login(arg("LoginID"), arg("Password"));
+                        note += " " + arg("LoginID") + " -> " + ((string[])result)[0];
+                        break;
+                    case "GetOrderServer":
+                        {
+                            var p = new Dictionary<string, string> { { "configMode", arg("configMode") }, { "tradeKey", arg("tradeKey") } };
+                            var ds = new DataSet("NewDataSet");
+                            ds.Tables.Add(Table("GetOrderServer", "Table", p) ?? new DataTable("Table"));
+                            result = ds;
+                            break;
+                        }
+                    case "SignatureVerify_Network":
+                        result = Verify(arg("ID"), arg("Data"), arg("Signature"));
+                        note += " " + arg("ID") + " -> " + result;
+                        break;
+                    case "Update_BRIVATIX_Login_Log":
+                        result = "127.0.0.1";
+                        break;
+                    case "CheckLife":
+                        break;
+                    default:
+                        note += " (answered empty)";
+                        break;
+                }
+                lock (Calls) Calls.Add(note);
+                lock (Log) { Log.WriteLine(note); Log.Flush(); }
+
+                var body = new XElement(T + method + "Response");
+                if (result is string) body.Add(new XElement(T + method + "Result", (string)result));
+                else if (result is string[]) body.Add(new XElement(T + method + "Result", ((string[])result).Select(s => new XElement(T + "string", s))));
+                else if (result is DataSet)
+                {
+                    var ds = (DataSet)result;
+                    var sw = new StringWriter();
+                    ds.WriteXmlSchema(sw);
+                    var sw2 = new StringWriter();
+                    ds.WriteXml(sw2, XmlWriteMode.DiffGram);
+                    body.Add(new XElement(T + method + "Result", XElement.Parse(sw.ToString()), XElement.Parse(sw2.ToString())));
+                }
+                byte[] bytes = Encoding.UTF8.GetBytes(new XElement(Soap + "Envelope", new XElement(Soap + "Body", body)).ToString(SaveOptions.DisableFormatting));
+                c.Response.ContentType = "text/xml; charset=utf-8";
+                c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                c.Response.Close();
+            }
+            catch (Exception ex)
+            {
+                lock (Log) { Log.WriteLine("error: " + ex.Message); Log.Flush(); }
+                try { c.Response.StatusCode = 500; c.Response.Close(); } catch (Exception) { }
+            }
+        }
+
+        static string Get(Dictionary<string, string> p, string name)
+        {
+            string v;
+            return p.TryGetValue(name, out v) ? v : "";
+        }
+
+        // The InvokeService* input: a DataSet of Name/Value rows as XML, gzipped and base64 (WSRouting sends
+        // the whole MemoryStream buffer, so the XML may end in NULs).
+        static Dictionary<string, string> ReadInput(string input)
+        {
+            var ds = new DataSet();
+            ds.ReadXml(new StringReader(Gunzip64(input).TrimEnd('\0')));
+            var p = new Dictionary<string, string>();
+            if (ds.Tables.Count > 0)
+                foreach (DataRow r in ds.Tables[0].Rows) p[r["Name"].ToString()] = r["Value"].ToString();
+            return p;
+        }
+
+        static string Gz64(string text)
+        {
+            var ms = new MemoryStream();
+            using (var z = new GZipStream(ms, CompressionMode.Compress)) { var b = Encoding.UTF8.GetBytes(text); z.Write(b, 0, b.Length); }
+            return Convert.ToBase64String(ms.ToArray());
+        }
+
+        static string Gunzip64(string text)
+        {
+            var outp = new MemoryStream();
+            using (var z = new GZipStream(new MemoryStream(Convert.FromBase64String(text)), CompressionMode.Decompress)) z.CopyTo(outp);
+            return Encoding.UTF8.GetString(outp.ToArray());
+        }
+
+        static IEnumerable<string[]> Lines(string path)
+        {
+            foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
+                if (line.Trim() != "" && !line.StartsWith("#")) yield return line.Split('\t');
+        }
+
+        /// <summary>The rows of data file name.tsv that match the request, or null when there is no such file.</summary>
+        DataTable Table(string name, string tableName, Dictionary<string, string> p)
+        {
+            string path = Path.Combine(dataDir, name + ".tsv");
+            if (!File.Exists(path)) return null;
+            foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
+                if (line.StartsWith("# table:")) tableName = line.Substring(8).Trim();
+            var rows = Lines(path).ToList();
+            string[] head = rows[0];
+            var dt = new DataTable(tableName);
+            foreach (string h in head) if (!h.StartsWith("@")) dt.Columns.Add(h);
+            foreach (string[] cells in rows.Skip(1))
+            {
+                bool match = true;
+                for (int i = 0; i < head.Length; i++)
+                    if (head[i].StartsWith("@") && i < cells.Length && cells[i] != "" && cells[i] != Get(p, head[i].Substring(1)))
+                        match = false;
+                if (!match) continue;
+                DataRow r = dt.NewRow();
+                for (int i = 0; i < head.Length; i++)
+                    if (!head[i].StartsWith("@"))
+                        r[head[i]] = i < cells.Length ? Expand(cells[i]) : "";
+                dt.Rows.Add(r);
+            }
+            return dt;
+        }
+
+        static string Expand(string cell)
+        {
+            DateTime now = DateTime.Now;
+            return cell.Replace("{now}", now.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture))
+                       .Replace("{today}", now.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+        }
+
+        string[] Login(string id, string password)
+        {
+            foreach (string[] u in Lines(Path.Combine(dataDir, "users.tsv")))
+                if (u.Length >= 3 && u[0] == id)
+                    return u[1] == password ? new[] { "00000", u[2] } : new[] { "00001", "密碼錯誤" };
+            return new[] { "00001", "無此使用者" };
+        }
+
+        /// <summary>The signature the signing stand-in makes of data with the certificate key.</summary>
+        public static string Sign(string key, string data)
+        {
+            using (var h = new HMACSHA256(Encoding.UTF8.GetBytes(key)))
+                return BitConverter.ToString(h.ComputeHash(Encoding.UTF8.GetBytes(data))).Replace("-", "");
+        }
+
+        string Verify(string id, string data, string signature)
+        {
+            foreach (string[] c in Lines(Path.Combine(dataDir, "certs.tsv")))
+                if (c.Length >= 3 && c[0] == id && Sign(c[2], data) == signature)
+                    return "0:" + DateTime.Now.ToString("yyyyMMddHHmmssfff", CultureInfo.InvariantCulture) + "0000";
+            return "5001:簽章驗證失敗";
+        }
+    }
+}
