@@ -67,12 +67,42 @@ namespace BRIVATIX.Tests
             catch (SocketException) { return false; }
         }
 
+        static Process StartQuoteServer(int port)
+        {
+            var server = Process.Start(new ProcessStartInfo("mono", "QuoteServer.exe --data quotes.csv --interval 100 " + port)
+            { WorkingDirectory = Here, UseShellExecute = false, RedirectStandardOutput = true });
+            server.OutputDataReceived += (s, e) => { };
+            server.BeginOutputReadLine();
+            if (!Pump(() => Accepts(port) || server.HasExited) || server.HasExited) { StopQuoteServer(server); Assert.True(false, "QuoteServer did not start on " + port); }
+            return server;
+        }
+
+        static void StopQuoteServer(Process server)
+        {
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit(5000);
+            server.Dispose();
+        }
+
+        /// <summary>Stops PushServer as MainFrm does on closing (Stop, Quit) and waits for its worker thread.</summary>
+        static void StopPushServer()
+        {
+            if (Global.clsPushServer == null) return;
+            Global.clsPushServer.Stop();
+            Global.clsPushServer.Quit();
+            // the worker thread (not a background thread) ends once YesClntRun2 returns
+            var conns = (System.Collections.SortedList)typeof(PushServer).GetField("listConnectServer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.clsPushServer);
+            var conn = conns[10];
+            var worker = conn == null ? null : (Thread)conn.GetType().GetField("thdProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(conn);
+            Global.clsPushServer = null;
+            Assert.True(worker == null || worker.Join(5000), "quote worker still running after Quit");
+        }
+
         [Fact]
         public void QuoteSubscriptionThroughPushServerDeliversTheDataFilePrice()
         {
             int port = FreePort();
-            var server = Process.Start(new ProcessStartInfo("mono", "QuoteServer.exe --data quotes.csv --interval 100 " + port)
-            { WorkingDirectory = Here, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var server = StartQuoteServer(port);
             var form = new Form();
             var unused = form.Handle;
             var l1 = new List<YesClntSymL1>();
@@ -83,10 +113,6 @@ namespace BRIVATIX.Tests
             Global.swLog = StreamWriter.Null;
             try
             {
-                server.OutputDataReceived += (s, e) => { };
-                server.BeginOutputReadLine();
-                Assert.True(Pump(() => Accepts(port)), "QuoteServer did not start");
-
                 BesideTheProgram("libClntDLibR.so");
                 Global.clsPushServer = new PushServer(form, (id, type, item) =>
                 {
@@ -128,22 +154,56 @@ namespace BRIVATIX.Tests
             }
             finally
             {
-                if (Global.clsPushServer != null)
+                try { StopPushServer(); }
+                finally
                 {
-                    Global.clsPushServer.Stop();
-                    Global.clsPushServer.Quit();
-                    // the worker thread (not a background thread) ends once YesClntRun2 returns
-                    var conns = (System.Collections.SortedList)typeof(PushServer).GetField("listConnectServer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.clsPushServer);
-                    var conn = conns[10];
-                    var worker = conn == null ? null : (Thread)conn.GetType().GetField("thdProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(conn);
-                    Assert.True(worker == null || worker.Join(5000), "quote worker still running after Quit");
-                    Global.clsPushServer = null;
+                    StopQuoteServer(server);
+                    form.Dispose();
+                    Global.swLog = oldLog;
                 }
-                if (!server.HasExited) server.Kill();
-                server.WaitForExit(5000);
-                server.Dispose();
-                form.Dispose();
-                Global.swLog = oldLog;
+            }
+        }
+
+        [Fact]
+        public void QuoteConnectionComesBackWithItsSubscriptionAfterTheServerDrops()
+        {
+            int port = FreePort();
+            var server = StartQuoteServer(port);
+            var form = new Form();
+            var unused = form.Handle;
+            var l1 = new List<YesClntSymL1>();
+            int logons = 0;
+            var oldLog = Global.swLog;
+            Global.swLog = StreamWriter.Null;
+            try
+            {
+                BesideTheProgram("libClntDLibR.so");
+                Global.clsPushServer = new PushServer(form, (id, type, item) =>
+                {
+                    if (type == ClntLib.CbTypeLogin) logons++;
+                    if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
+                }, "0A0B1234", "");
+                Global.clsPushServer.AddConnect(PushServer.ConnectTypeEnum.Market, 10, new[] { "127.0.0.1" }, new[] { port });
+                Global.clsPushServer.ConnectServer(10);
+                Assert.True(Pump(() => logons == 1), "no logon on connection 10");
+                Global.clsPushServer.RegSymL1(10, new[] { new YesClntSym(1, "TXFL5") });
+                Assert.True(Pump(() => l1.Count > 0), "no level-1 quote");
+
+                StopQuoteServer(server);
+                server = StartQuoteServer(port);
+                l1.Clear();
+                // clsMarket retries 3 s after the drop, logs on again and registers TXFL5 again
+                Assert.True(Pump(() => logons == 2 && l1.Exists(q => q.Sym.Sym == "TXFL5"), 15000), "no quotes after the server came back");
+            }
+            finally
+            {
+                try { StopPushServer(); }
+                finally
+                {
+                    StopQuoteServer(server);
+                    form.Dispose();
+                    Global.swLog = oldLog;
+                }
             }
         }
             /// <summary>
