@@ -21,6 +21,7 @@ namespace BRIVATIX.Tests
         public const string Symbol = "FITXA7", Account = "1234567", Sales = "0001";
         public readonly QualeniaComDef Gateway;
         public readonly DataRow Quote;
+        private readonly bool confirmOrder = Global.PersonalSetting.ConfirmOrder;
 
         public OrderDesk()
         {
@@ -92,7 +93,7 @@ namespace BRIVATIX.Tests
             Global.OrderTable = null;
             Global.DsAccount = Global.DsCommodity = null;
             Global.DtCommodityDistinct = Global.DtComboBox = null;
-            Global.PersonalSetting.ConfirmOrder = true;
+            Global.PersonalSetting.ConfirmOrder = confirmOrder;
             Logger.WriteTraceLogAllOut();
             Global.swLog = Global.swTraceLog = null;
         }
@@ -115,9 +116,11 @@ namespace BRIVATIX.Tests
             public readonly List<string> Boxes = new List<string>();
             private readonly Timer boxCloser = new Timer { Interval = 50 };
 
+            private readonly DataTable oiReport = Global.OIReport;
+            private readonly DataView oiBySymbol = Global.dvOIReportSymbol, oiByAccount = Global.dvOIReportAccountTrader;
+
             public Bar()
             {
-                Global.OIReport = new DataTable();
                 typeof(Initial.clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
                 var accounts = new Lib.ucGroupAccount();
                 var openClose = new ComboBox { DataSource = new DataView(Global.DtComboBox), ValueMember = "Value", DisplayMember = "Display" };
@@ -172,8 +175,9 @@ namespace BRIVATIX.Tests
                 Host.Dispose();
                 Service.Dispose();
                 Desk.Dispose();
-                Global.OIReport = null;
-                Global.dvOIReportSymbol = Global.dvOIReportAccountTrader = null;
+                Global.OIReport = oiReport;
+                Global.dvOIReportSymbol = oiBySymbol;
+                Global.dvOIReportAccountTrader = oiByAccount;
             }
         }
 

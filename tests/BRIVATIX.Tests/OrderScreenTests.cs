@@ -27,6 +27,8 @@ namespace BRIVATIX.Tests
         public readonly string Url;
         public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
         public string CloudReply, CloudQueryUrl;
+        private readonly WSRouting routing = Global.wsRouting;
+        private readonly SecurityProtocolType protocol = ServicePointManager.SecurityProtocol;
 
         public WebService(string cloudReply = "")
         {
@@ -80,7 +82,10 @@ namespace BRIVATIX.Tests
         public void Dispose()
         {
             AliveUrl.SetValue(null, "");
-            Global.wsRouting = null;
+            Global.wsRouting = routing;
+            ServicePointManager.SecurityProtocol = protocol; // WSRouting's constructor sets it
+            // The settings read from this service leave ByServer's cache with it.
+            ((System.Collections.IDictionary)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             listener.Close();
         }
     }
