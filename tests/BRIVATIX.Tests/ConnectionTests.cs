@@ -14,11 +14,13 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    // 008's quote, order and report connections as the program joins them, against the stand-ins:
+    // 008's quote and order connections as the program joins them, against the stand-ins:
     // PushServer + libClntDLibR.so → stubs/QuoteServer (a process on a free port, serving quotes.csv);
     // QualeniaComDef/QualeniaCom → 003 DallaTor → stubs/DallaTor → stubs/OrderServer (in-process, port 0, prices.txt);
     // clsInitial.InitTC → 007 TClient → stubs/TClientGateway (in-process, port 0, users.txt).
     // The web service's ServerControl answers reach ByServer through its own cache, as a first lookup leaves them.
+    // Not covered: order/trade reports on connection 20 (the quote server stand-in sends none) and TClient's
+    // heartbeat (a fixed 30 s timer).
     public class ConnectionTests
     {
         static readonly string Here = AppDomain.CurrentDomain.BaseDirectory;
@@ -256,11 +258,8 @@ namespace BRIVATIX.Tests
             }
             finally
             {
-                if (def != null)
-                {
-                    def.StopThread();
-                    form.Dispose(); // the order thread also ends when its form's handle is gone
-                }
+                if (def != null) def.StopThread();
+                form.Dispose(); // the order thread also ends when its form's handle is gone
                 if (listening) server.Stop();
                 Global.ASyncController.StopASyncThread();
                 Global.ASyncController = oldController;
