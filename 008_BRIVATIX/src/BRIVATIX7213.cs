@@ -50,16 +50,16 @@ namespace BRIVATIX
         {
             if (Global.DsGroupKey.Tables[0].Rows.Count > 0)
             {
+                // The members are set before the list is bound, so the selection change that binding
+                // raises already reads a group name, not the row.
+                this.com_GroupSelect.ValueMember = "group_name";
+                this.com_GroupSelect.DisplayMember = "group_name";
                 // The group named '*******' is excluded from the list.
                 this.com_GroupSelect.DataSource = new DataView(
                     Global.DsGroupKey.Tables[0],
                     "group_name <> '*******'",
                     "",
                     DataViewRowState.CurrentRows);                
-
-
-                this.com_GroupSelect.ValueMember = "group_name";
-                this.com_GroupSelect.DisplayMember = "group_name";
 
                 if (com_GroupSelect.Items.Count > 0)
                 {

@@ -3,6 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.IO.Compression;
+using System.Text;
+using System.Threading;
+using System.Xml.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -29,10 +35,14 @@ namespace BRIVATIX.Tests
         {
             public readonly Order.QualeniaComDef Gateway;
             readonly string logFile = Path.GetTempFileName();
+            public readonly string SerialNo = Path.GetTempFileName();
+            static readonly FieldInfo SerialNoFile = typeof(BRIVATIXOrderLib).GetField("SerialNoFile", BindingFlags.NonPublic | BindingFlags.Static);
+            readonly object oldSerialNo = SerialNoFile.GetValue(null);
 
             public OrderState()
             {
                 Global.swLog = new StreamWriter(logFile);
+                SerialNoFile.SetValue(null, SerialNo);               // serial_no.ini beside the program
                 // xunit runs a shadow copy of BRIVATIX.exe: Mono looks for the native stand-in beside it
                 string lib = Path.Combine(Path.GetDirectoryName(typeof(ClntLib).Assembly.Location), "libClntDLibR.so");
                 if (!File.Exists(lib)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libClntDLibR.so"), lib);
@@ -118,6 +128,8 @@ namespace BRIVATIX.Tests
                 Global.swLog.Dispose();
                 Global.swLog = null;
                 File.Delete(logFile);
+                SerialNoFile.SetValue(null, oldSerialNo);
+                File.Delete(SerialNo);
             }
         }
 
@@ -215,6 +227,118 @@ namespace BRIVATIX.Tests
                 Assert.Empty(Global.OrderTable.Rows);
                 Assert.Empty(state.Sent());
                 f.Close();
+            }
+        }
+    
+
+        // BRIVATIXService.asmx on 127.0.0.1: InvokeServiceReturnDataSet answers with the table that
+        // serve gives for the call's Name/Value parameters (schema and data, each gzipped base64,
+        // joined by '_'). WSRouting takes the address an earlier WSRouting found alive (aliveUrl).
+        sealed class Service : IDisposable
+        {
+            static readonly FieldInfo AliveUrl = typeof(WSRouting).GetField("aliveUrl", BindingFlags.NonPublic | BindingFlags.Static);
+            readonly HttpListener http = new HttpListener();
+            readonly SecurityProtocolType oldProtocol = ServicePointManager.SecurityProtocol;
+
+            public Service(Func<Dictionary<string, string>, DataTable> serve)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                string root = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+                probe.Stop();
+                http.Prefixes.Add(root);
+                http.Start();
+                new Thread(() =>
+                {
+                    try { while (true) Answer(http.GetContext(), serve); }
+                    catch (Exception) { }
+                }) { IsBackground = true }.Start();
+                AliveUrl.SetValue(null, root + "BRIVATIXService.asmx");
+                Global.wsRouting = new WSRouting();
+            }
+
+            static string Gz64(string text, bool unzip)
+            {
+                var outp = new MemoryStream();
+                if (unzip)
+                    using (var z = new GZipStream(new MemoryStream(Convert.FromBase64String(text)), CompressionMode.Decompress)) z.CopyTo(outp);
+                else
+                    using (var z = new GZipStream(outp, CompressionMode.Compress)) { var b = Encoding.UTF8.GetBytes(text); z.Write(b, 0, b.Length); }
+                return unzip ? Encoding.UTF8.GetString(outp.ToArray()) : Convert.ToBase64String(outp.ToArray());
+            }
+
+            static void Answer(HttpListenerContext c, Func<Dictionary<string, string>, DataTable> serve)
+            {
+                XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/", t = "http://tempuri.org/";
+                var call = XDocument.Load(c.Request.InputStream).Root.Element(soap + "Body").Elements().First();
+                var input = new DataSet();
+                input.ReadXml(new StringReader(Gz64(call.Element(t + "input").Value, true).TrimEnd('\0')));
+                var ds = new DataSet("NewDataSet");
+                ds.Tables.Add(serve(input.Tables[0].Rows.Cast<DataRow>().ToDictionary(r => r["Name"].ToString(), r => r["Value"].ToString())));
+                var reply = new XElement(soap + "Envelope", new XElement(soap + "Body", new XElement(t + call.Name.LocalName + "Response",
+                    new XElement(t + call.Name.LocalName + "Result", Gz64(ds.GetXmlSchema(), false) + "_" + Gz64(ds.GetXml(), false)))));
+                byte[] body = Encoding.UTF8.GetBytes(reply.ToString());
+                c.Response.ContentType = "text/xml; charset=utf-8";
+                c.Response.OutputStream.Write(body, 0, body.Length);
+                c.Response.Close();
+            }
+
+            public void Dispose()
+            {
+                AliveUrl.SetValue(null, "");
+                Global.wsRouting = null;
+                ServicePointManager.SecurityProtocol = oldProtocol;
+                http.Close();
+            }
+        }
+
+        [Fact]
+        public void GroupOrder7213_OneOrderPerAccountOfTheGroupTimesItsMultiple()
+        {
+            var asked = new List<string>();
+            Func<Dictionary<string, string>, DataTable> serve = p =>
+            {
+                lock (asked) asked.Add(p["ActionCode"] + ":" + p["GroupName"]);
+                var dt = new DataTable("GroupAccount");
+                foreach (var c in new[] { "account", "sales_id", "account_name", "order_multiple" }) dt.Columns.Add(c);
+                dt.Rows.Add("1234567", "0001", "甲", "1");
+                dt.Rows.Add("2345678", "0002", "乙", "2");
+                dt.Rows.Add("3456789", "0003", "丙", "3");
+                return dt;
+            };
+            Global.Trader.Key = "T1";
+            Global.DsGroupKey = new DataSet();
+            Global.DsGroupKey.Tables.Add("GroupKey").Columns.Add("group_name");
+            Global.DsGroupKey.Tables[0].Rows.Add("G1");
+            using (var state = new OrderState())
+            using (new Service(serve))
+            using (var f = new BRIVATIX7213())
+            {
+                try
+                {
+                    f.Show();
+                    Assert.NotEmpty(asked);
+                    Assert.All(asked, a => Assert.Equal("GroupAccount:G1", a));   // never the row's text
+                    Field<TextBox>(f, "txtPrice").Text = "17500";
+                    Field<TextBox>(f, "txtQty").Text = "2";                 // lots per multiple
+                    var grid = Field<C1.Win.C1FlexGrid.C1FlexGrid>(f, "fgTradeList");
+                    var bid = f.GetType().GetMethod("Bid", BindingFlags.Instance | BindingFlags.NonPublic);
+                    for (int r = grid.Rows.Fixed; r < grid.Rows.Count; r++)
+                        Assert.True((bool)bid.Invoke(f, new object[] { grid.Rows[r], "single" }));
+
+                    var rows = Global.OrderTable.Select("", "acno");
+                    Assert.Equal(new[] { "1234567:2", "2345678:4", "3456789:6" }, rows.Select(r => r["acno"] + ":" + r["orig_qty"]));
+                    Assert.All(rows, r => Assert.Equal("FITXA7", r["Sym"]));
+                    var ids = state.Sent().Select(o => o.ClOrdID).ToArray();
+                    Assert.Equal(3, ids.Distinct().Count());
+                    Assert.All(ids, id => Assert.Matches("^[0-9]{8}$", id));
+                    Assert.EndsWith("=" + int.Parse(ids.Max()), File.ReadAllText(state.SerialNo));
+                    f.Close();
+                }
+                finally
+                {
+                    Global.DsGroupKey = null;
+                }
             }
         }
     }
