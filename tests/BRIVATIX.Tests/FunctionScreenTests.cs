@@ -191,6 +191,25 @@ namespace BRIVATIX.Tests
         }
     
 
+        [Fact]
+        public void QuickOrder7201_AnAutomaticOrderAbove200LotsGoesOutIn200LotParts()
+        {
+            using (var state = new OrderState())
+            using (var f = new BRIVATIX7201())
+            {
+                f.autoOrder = true;
+                f.Show();
+                Field<TextBox>(f, "txtPrice").Text = "17500";
+                f.Quantity = "450";
+                f.Bid();
+
+                Assert.Equal(new[] { 200, 200, 50 }, state.Sent().Select(o => (int)o.OrdQty));
+                Assert.Equal(3, state.Sent().Select(o => o.ClOrdID).Distinct().Count());
+                Assert.Equal(new[] { 200, 200, 50 }, Global.OrderTable.Select().Select(r => (int)(short)r["orig_qty"]));
+                f.Close();
+            }
+        }
+
         // Closes the message boxes a handler shows (they are modal) and keeps their texts.
         static List<string> AnswerMessageBoxes(Form owner, System.Windows.Forms.Timer timer)
         {
