@@ -210,6 +210,33 @@ namespace BRIVATIX.Tests
             }
         }
 
+        [Fact]
+        public void StopProfitWizard7222_DoesNotStartBeforeTheFillsAreLoaded()
+        {
+            Global.IsPushLoadComplete = false;
+            Global.StopProfitIndex = -1;
+            Global.StopProfitCondition.Clear();
+            try
+            {
+                using (var f = new BRIVATIX7222())
+                using (var timer = new System.Windows.Forms.Timer())
+                {
+                    f.Show();
+                    var boxes = AnswerMessageBoxes(f, timer);
+                    f.ButtonSwitch();
+                    Assert.Single(boxes);
+                    Assert.False(Global.IsRunStopProfit);
+                    f.Close();
+                }
+            }
+            finally
+            {
+                Global.StopProfitIndex = -1;
+                Global.StopProfitCondition.Clear();
+                Global.IsRunStopProfit = false;
+            }
+        }
+
         // Closes the message boxes a handler shows (they are modal) and keeps their texts.
         static List<string> AnswerMessageBoxes(Form owner, System.Windows.Forms.Timer timer)
         {
