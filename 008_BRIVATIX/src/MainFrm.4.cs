@@ -332,6 +332,12 @@ namespace BRIVATIX
             CheckTimer.Interval = 125;
             CheckTimer.Elapsed += new System.Timers.ElapsedEventHandler(CheckTimer_Elapsed);
             CheckTimer.Start();
+
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {   // X without a window manager activates no window: run the work of the first activation, and of the one after the login
+                BeginInvoke(new EventHandler(MainFrm_Activated), this, EventArgs.Empty);
+                loginFrm.Disposed += (s, a) => BeginInvoke(new EventHandler(MainFrm_Activated), this, EventArgs.Empty);
+            }
         }
 
         private void MainFrm_Resize(System.Object sender, System.EventArgs e)

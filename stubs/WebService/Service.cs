@@ -134,6 +134,11 @@ namespace WebService
                     case "Update_BRIVATIX_Login_Log":
                         result = "127.0.0.1";
                         break;
+                    case "GetLastMonthCommodityInfo":
+                    case "GetLastMonthFuturesCommodity":
+                    case "GetLastMonthOptionCommodity":
+                        result = "";   // no contract expired lately
+                        break;
                     case "CheckLife":
                         break;
                     default:
