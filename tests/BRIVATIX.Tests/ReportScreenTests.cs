@@ -91,6 +91,83 @@ public class ReportScreenTests
         }
     }
 
+    // 7301 lists Global.OrderTable, filled by the order report (ThreadCallBack.PushServerOrder) and
+    // the fill report (PushServerTrade: trade_qty, then UpdateDataRowDesc). Its rows carry the
+    // report's status and a left_qty of orig − change − trade; with neither "traded" nor "cancelled"
+    // ticked it shows only orders with quantity still working. (The report's margin step after the
+    // row is in, CalOrderPremium, needs the commodity tables; PushServerOrder logs its failure.)
+    [Fact]
+    public void Order7301_RowsFromANewOrderAPartialFillAndACancel()
+    {
+        string log = System.IO.Path.GetTempFileName();
+        Global.swLog = new System.IO.StreamWriter(log);
+        DataTable orders = new DataTable("Orders");
+        foreach (string c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "condition", "comm_id", "comm_id_month",
+            "cp", "Sym", "bs", "comm_id_month2", "cp2", "Sym2", "bs2", "comm_full_name", "CNFullName", "不刪", "刪", "追", "改", "減", "ListID" })
+            orders.Columns.Add(c);
+        foreach (string c in new[] { "order_date", "reply_date" }) orders.Columns.Add(c, typeof(DateTime));
+        foreach (string c in new[] { "batch_no", "orig_qty", "change_qty", "trade_qty", "orig_qty2", "change_qty2", "trade_qty2" }) orders.Columns.Add(c, typeof(short));
+        foreach (string c in new[] { "price", "price2", "excercise_price", "total_trade_price", "total_trade_price2", "stop_price" }) orders.Columns.Add(c, typeof(decimal)).DefaultValue = 0m;
+        foreach (string c in new[] { "order_premium", "order_im" }) orders.Columns.Add(c, typeof(int));
+        foreach (string c in new[] { "IsFill", "is_foreign", "本機" }) orders.Columns.Add(c, typeof(bool)).DefaultValue = false;
+        orders.PrimaryKey = new[] { orders.Columns["acno"], orders.Columns["order_no"] };
+        DataTable acc = new DataTable("Account");
+        foreach (string c in new[] { "account", "sales_id", "sub_flag", "Display" }) acc.Columns.Add(c);
+        acc.PrimaryKey = new[] { acc.Columns["account"], acc.Columns["sales_id"] };
+        acc.Rows.Add("9800001", "0000", "N", "9800001");
+        Global.DsAccount = new DataSet(); Global.DsAccount.Tables.Add(acc);
+        Global.OrderTable = orders;
+        string path = Global.BRIVATIXPath, dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "DB"));         // the install folder's DB/ (GridStyle.mdb made from its schema)
+        string src = AppDomain.CurrentDomain.BaseDirectory;
+        while (!System.IO.Directory.Exists(System.IO.Path.Combine(src, "008_BRIVATIX", "DB"))) src = System.IO.Path.GetDirectoryName(src);
+        System.IO.File.Copy(System.IO.Path.Combine(src, "008_BRIVATIX", "DB", "GridStyle.sql"), System.IO.Path.Combine(dir, "DB", "GridStyle.sql"));
+        Global.BRIVATIXPath = dir + System.IO.Path.DirectorySeparatorChar;
+        new LoadPersonalSettingFromMDB();                                               // the start makes GridStyle.mdb
+        try
+        {
+            foreach (string id in new[] { "A0001", "A0002", "A0003" })
+                ThreadCallBack.PushServerOrder(Report(id, 0, 5));
+            DataRow partial = orders.Rows.Find(new object[] { "9800001", "A0002" });
+            partial["trade_qty"] = (short)2;                          // the fill report's quantity
+            ThreadCallBack.UpdateDataRowDesc(partial);
+            ThreadCallBack.PushServerOrder(Report("A0003", 5, 0));   // cancel: nothing left
+
+            using (BRIVATIX7301 f = new BRIVATIX7301())
+            {
+                f.Show();
+                DataView rows = (DataView)typeof(BRIVATIX7301).GetField("DvDetail", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                Assert.Equal(2, rows.Count);
+                Assert.Equal(new[] { "A0002", "A0001" }, new[] { rows[0]["order_no"], rows[1]["order_no"] });   // newest first, the cancelled one hidden
+                Assert.Equal(new object[] { "委託", (short)0, (short)0, 5 }, Cells(orders, "A0001"));
+                Assert.Equal(new object[] { "部份成交", (short)2, (short)0, 3 }, Cells(orders, "A0002"));
+                Assert.Equal(new object[] { "刪單", (short)0, (short)5, 0 }, Cells(orders, "A0003"));
+            }
+        }
+        finally
+        {
+            Global.OrderTable = null; Global.DsAccount = null; Global.BRIVATIXPath = path;
+            System.IO.Directory.Delete(dir, true);
+            Global.swLog.Dispose(); Global.swLog = null;
+            System.IO.File.Delete(log);
+        }
+    }
+
+    static YesClntOrd Report(string ordId, int befQty, int aftQty)
+    {
+        YesClntOrd o = new YesClntOrd();
+        o.BrnAcct.Acct = "9800001"; o.SalesId = "0000"; o.OrdId = ordId; o.Sym = "FITX202612"; o.Time = "091500";
+        o.Side = 49; o.TrdKind = 68; o.OrdType = 50; o.PrcUnit = 10; o.Prc = 18000; o.TmInForce = 48;
+        o.OrdQty = 5; o.BefQty = befQty; o.AftQty = aftQty;
+        return o;
+    }
+
+    static object[] Cells(DataTable orders, string ordId)
+    {
+        DataRow r = orders.Rows.Find(new object[] { "9800001", ordId });
+        return new object[] { r["status"], r["trade_qty"], r["change_qty"], Convert.ToInt32(r["left_qty"]) };
+    }
+
     static void Invoke(object target, string method)
     {
         target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, null);
