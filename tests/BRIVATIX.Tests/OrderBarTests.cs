@@ -103,45 +103,40 @@ namespace BRIVATIX.Tests
     public class OrderBarTests
     {
         /// <summary>
-        /// The bar on a window, given the host's account picker, open/close kind, inside-ticks box,
-        /// quantity box, position label and panel as BRIVATIX72052's Load hands them over, then
-        /// bound to the desk's product (SetSymbol).
+        /// The bar as BRIVATIX72052 holds it (miniTradePlus1), given the window's account picker,
+        /// open/close kind, inside-ticks box, quantity box, position label and panel as the
+        /// window's Load hands them over, then bound to the desk's product (SetSymbol).
         /// </summary>
         private sealed class Bar : IDisposable
         {
             public readonly OrderDesk Desk = new OrderDesk();
             public readonly WebService Service = new WebService();
-            public readonly Form Host = new Form { Width = 400, Height = 700 };
-            public readonly MiniTradePlus Mini = new MiniTradePlus { Dock = DockStyle.Fill };
+            public readonly BRIVATIX72052 Host = new BRIVATIX72052();
+            public readonly MiniTradePlus Mini;
             public readonly List<string> Boxes = new List<string>();
             private readonly Timer boxCloser = new Timer { Interval = 50 };
-
             private readonly DataTable oiReport = Global.OIReport;
             private readonly DataView oiBySymbol = Global.dvOIReportSymbol, oiByAccount = Global.dvOIReportAccountTrader;
 
             public Bar()
             {
                 typeof(Initial.clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
-                var accounts = new Lib.ucGroupAccount();
-                var openClose = new ComboBox { DataSource = new DataView(Global.DtComboBox), ValueMember = "Value", DisplayMember = "Display" };
-                var inside = new ComboBox();
-                inside.Items.AddRange(new object[] { "內", "外" });
-                var qty = new UserControls.CustomControls.NumberScroll();
-                var panel = new Panel();
-                Host.Controls.AddRange(new Control[] { Mini, accounts, openClose, inside, qty, panel });
-                Mini.UcGroupAccount = accounts; Mini.comOpenClose = openClose; Mini.cbxInside = inside;
-                Mini.txtQty = qty.txtQty; Mini.lblPosition = new Label(); Mini.panel1 = panel;
-                accounts.AccountColumnName = "acno";
-                accounts.SalesIdColumnName = "sales_id";
-                Host.Show();
-                openClose.SelectedValue = "3";
-                inside.SelectedIndex = 0;
+                Mini = Host.miniTradePlus1;
+                Host.comOpenClose.DataSource = new DataView(Global.DtComboBox, "[Type]='OpenClose'", "Value", DataViewRowState.CurrentRows);
+                Host.comOpenClose.ValueMember = "Value";
+                Host.comOpenClose.DisplayMember = "Display";
+                Host.comOpenClose.SelectedValue = "3";
+                Host.cbxInside.SelectedIndex = 0;
+                Mini.UcGroupAccount = Host.UcGroupAccount; Mini.comOpenClose = Host.comOpenClose; Mini.cbxInside = Host.cbxInside;
+                Mini.txtQty = Host.numberScroll1.txtQty; Mini.lblPosition = Host.lblPosition; Mini.panel1 = Host.panel1;
+                Host.UcGroupAccount.AccountColumnName = "acno";
+                Host.UcGroupAccount.SalesIdColumnName = "sales_id";
                 Mini.SetSymbol(new TMessagePacket { Symbol = OrderDesk.Symbol });
                 // A message box the bar shows is read and closed, as a user would.
                 boxCloser.Tick += delegate
                 {
                     foreach (Form f in Application.OpenForms)
-                        if (f != Host && f.Visible && f.Modal)
+                        if (f.Visible && f.Modal)
                         {
                             Boxes.Add(string.Join("|", Texts(f)));
                             f.Close();
@@ -234,6 +229,34 @@ namespace BRIVATIX.Tests
                 Assert.Contains(message, Assert.Single(bar.Boxes));
                 Assert.Empty(bar.Desk.Sent());
                 Assert.Empty(Global.OrderTable.Rows);
+            }
+        }
+
+        /// <summary>
+        /// 停利精靈 set to 5 ticks and running: a fill of 2 lots bought at 17000 on the bar's
+        /// account hands the order layer one take-profit order, selling the 2 lots above 17000.
+        /// </summary>
+        [Fact]
+        public void StopProfitSendsOneTakeProfitOrderOnAFill()
+        {
+            using (var bar = new Bar())
+            using (var wizardForm = new Form())
+            {
+                var wizard = new StopProfitWizard(bar.Mini.wizardSetting);
+                wizardForm.Controls.Add(wizard);
+                wizardForm.Show();                             // its tick box (default 5) becomes the condition
+                bar.Mini.wizardSetting.IsRunStopProfit = true; // as its Run button sets it
+
+                DataRow fill = Global.OrderTable.NewRow();
+                fill["Sym"] = OrderDesk.Symbol; fill["cp"] = "F"; fill["comm_id"] = "FITX"; fill["comm_id_month"] = "202701"; fill["excercise_price"] = 0m;
+                fill["bs"] = "B"; fill["offset"] = "新"; fill["acno"] = OrderDesk.Account; fill["sales_id"] = OrderDesk.Sales;
+                fill["trade_qty"] = (short)2; fill["price"] = 17000.0;
+                typeof(MiniTradePlus).GetMethod("Trade_ItemChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar.Mini, new object[] { fill });
+
+                YOrder sent = Assert.Single(bar.Desk.Sent());
+                Assert.Equal(new object[] { OrderDesk.Symbol, YOrder.SideEnum.賣, (ushort)2, OrderDesk.Account, OrderDesk.Sales, YOrder.LimitEnum.限價 },
+                    new object[] { sent.Symbol, sent.Side, sent.OrdQty, sent.Account, sent.SalesID, sent.Limit });
+                Assert.True(double.Parse(sent.Price) > 17000, "take-profit price " + sent.Price);
             }
         }
     }
