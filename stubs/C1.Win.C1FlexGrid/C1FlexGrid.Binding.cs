@@ -76,6 +76,16 @@ namespace C1.Win.C1FlexGrid
             return ListBindingHelper.GetListItemProperties(_list);
         }
 
+        /// <summary>Binds a bound column to the list's field of its (new) name, where the list has one.</summary>
+        internal void BindToField(Column c)
+        {
+            PropertyDescriptor pd = ItemProperties().Find(c._name, false);
+            if (pd == null || pd == c._prop) return;
+            c._prop = pd;
+            c.DataType = Nullable.GetUnderlyingType(pd.PropertyType) ?? pd.PropertyType;
+            InvalidateRowCol(c);
+        }
+
         /// <summary>One column per field after the fixed columns, named after the field.</summary>
         void GenerateColumns()
         {

@@ -202,14 +202,19 @@ namespace C1.Win.C1FlexGrid
             get { return false; }
         }
 
-        /// <summary>Key that Cols[name] and grid[row, name] find this column by.</summary>
+        /// <summary>Key that Cols[name] and grid[row, name] find this column by; on a bound column, the
+        /// field it shows (renaming it to another field of the list binds it to that field).</summary>
         public string Name
         {
             get { return _name; }
             set
             {
                 _name = value;
-                if (_grid != null) _grid.Cols.NamesChanged();
+                if (_grid != null)
+                {
+                    if (_prop != null) _grid.BindToField(this);
+                    _grid.Cols.NamesChanged();
+                }
             }
         }
 

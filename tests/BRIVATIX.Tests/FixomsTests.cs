@@ -140,7 +140,7 @@ public class FixomsTests : IClassFixture<FixomsDesk>
         Assert.True(desk.WaitFor(() => FIXParser.htCheckPendingStatus.ContainsKey(id) && desk.Order(id) != null));
     }
 
-    [Fact(Skip = "Grid stand-in: 533 renames its bound columns to the fields it shows (CFGrid_AddCols), which must rebind them; the stand-in keeps the old field, so the Pending rows read wrong values. Passes once Column.Name rebinds.")]
+    [Fact]
     public void AcceptSendsUAcceptAndTheFillReportFillsTheOrder()
     {
         Assert.True(desk.WaitFor(() => Global.ReSendDataIsDone));
@@ -154,7 +154,7 @@ public class FixomsTests : IClassFixture<FixomsDesk>
         Assert.Equal(2000, desk.OnUi(() => (int)desk.Order(id)["CumQty"]));
     }
 
-    [Fact(Skip = "Grid stand-in: 533 renames its bound columns to the fields it shows (CFGrid_AddCols), which must rebind them; the stand-in keeps the old field, so the Pending rows read wrong values. Passes once Column.Name rebinds.")]
+    [Fact]
     public void RejectWithAReasonRejectsTheOrder()
     {
         Assert.True(desk.WaitFor(() => Global.ReSendDataIsDone));
