@@ -69,6 +69,26 @@ namespace BRIVATIX.Tests
             catch (SocketException) { return false; }
         }
 
+        /// <summary>
+        /// PushServer.RegSym reads each symbol's TMessagePacket; the first lookup goes through CommodxHelper, whose
+        /// type initializer needs the commodity list of the login. The packet is put in TMessagePacket's own cache,
+        /// as such a lookup leaves it (no afternoon session, so the registration does not depend on the clock).
+        /// </summary>
+        static IDisposable KnownSymbol(string symbol)
+        {
+            TMessagePacket before;
+            bool had = TMessagePacket.xx避免重複讀取.TryGetValue(symbol, out before);
+            TMessagePacket.xx避免重複讀取[symbol] = new TMessagePacket();
+            return new Undo(() => { if (had) TMessagePacket.xx避免重複讀取[symbol] = before; else TMessagePacket.xx避免重複讀取.Remove(symbol); });
+        }
+
+        sealed class Undo : IDisposable
+        {
+            readonly System.Action undo;
+            public Undo(System.Action undo) { this.undo = undo; }
+            public void Dispose() => undo();
+        }
+
         static Process StartQuoteServer(int port)
         {
             var server = Process.Start(new ProcessStartInfo("mono", "QuoteServer.exe --data quotes.csv --interval 100 " + port)
@@ -113,6 +133,7 @@ namespace BRIVATIX.Tests
             bool loggedOn = false;
             var oldLog = Global.swLog;
             Global.swLog = StreamWriter.Null;
+            var known = KnownSymbol("TXFL5");
             try
             {
                 BesideTheProgram("libClntDLibR.so");
@@ -162,6 +183,7 @@ namespace BRIVATIX.Tests
                     StopQuoteServer(server);
                     form.Dispose();
                     Global.swLog = oldLog;
+                    known.Dispose();
                 }
             }
         }
@@ -177,6 +199,7 @@ namespace BRIVATIX.Tests
             int logons = 0;
             var oldLog = Global.swLog;
             Global.swLog = StreamWriter.Null;
+            var known = KnownSymbol("TXFL5");
             try
             {
                 BesideTheProgram("libClntDLibR.so");
@@ -205,6 +228,7 @@ namespace BRIVATIX.Tests
                     StopQuoteServer(server);
                     form.Dispose();
                     Global.swLog = oldLog;
+                    known.Dispose();
                 }
             }
         }
@@ -357,6 +381,8 @@ namespace BRIVATIX.Tests
             var oldLogDir = Global.LogDirectory;
             string logDir = Path.Combine(Path.GetTempPath(), "ConnectionTests-" + Guid.NewGuid().ToString("N"));
             var events = new System.Collections.Concurrent.BlockingCollection<string>();
+            var status = UISetting.ServerStatus.serverStatusList;
+            var oldStatus = status.ToList();
             try
             {
                 ByServerCache[key] = "127.0.0.1:" + gateway.Port; // ServerControl 期信/QueuePath
@@ -387,6 +413,8 @@ namespace BRIVATIX.Tests
                 Global.TC = null;
                 Global.isTClient = false;
                 ByServerCache.Remove(key);
+                status.Clear();
+                status.AddRange(oldStatus); // InitTC records "下單使用1"
                 RestoreTrader(trader);
                 Global.DsAccount = oldAccounts;
                 Global.LogDirectory = oldLogDir;
