@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BRIVATIX.Order;
@@ -131,7 +132,8 @@ namespace BRIVATIX.Tests
                 Mini.txtQty = Host.numberScroll1.txtQty; Mini.lblPosition = Host.lblPosition; Mini.panel1 = Host.panel1;
                 Host.UcGroupAccount.AccountColumnName = "acno";
                 Host.UcGroupAccount.SalesIdColumnName = "sales_id";
-                Mini.SetSymbol(new TMessagePacket { Symbol = OrderDesk.Symbol });
+                // As the window's SetSymbol hands the product over: with the picked account.
+                Mini.SetSymbol(new TMessagePacket { Symbol = OrderDesk.Symbol, Account = Host.UcGroupAccount.Account, Sales = Host.UcGroupAccount.SalesID });
                 // A message box the bar shows is read and closed, as a user would.
                 boxCloser.Tick += delegate
                 {
@@ -169,6 +171,9 @@ namespace BRIVATIX.Tests
                 Mini.Close();
                 Host.Dispose();
                 Service.Dispose();
+                // The position table leaves Global.Ds (and its link to the quote table) with the bar.
+                foreach (DataRelation r in new List<DataRelation>(Global.OIReport.ParentRelations.Cast<DataRelation>())) Global.Ds.Relations.Remove(r);
+                if (Global.OIReport.DataSet != null) Global.OIReport.DataSet.Tables.Remove(Global.OIReport);
                 Desk.Dispose();
                 Global.OIReport = oiReport;
                 Global.dvOIReportSymbol = oiBySymbol;
@@ -208,23 +213,66 @@ namespace BRIVATIX.Tests
             }
         }
 
+        /// <summary>A left click on the ladder cell of the price row in column col, as the grid takes it from the mouse.</summary>
+        private static double Click(MiniTradePlus mini, string col)
+        {
+            C1.Win.C1FlexGrid.C1FlexGrid grid = mini.dgBidAsk;
+            int row = grid.TopRow + 1;
+            System.Drawing.Rectangle cell = grid.GetCellRect(row, grid.Cols[col].Index);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid,
+                new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+            return (double)grid[row, "Price"];
+        }
+
         /// <summary>
-        /// The bar's order entry (the one its price clicks and the centre-order wizard call)
-        /// refuses an empty or zero quantity and a missing account with the box the code shows,
-        /// and hands nothing to the order layer.
+        /// A left click on the bid (ask) size at a price with 3 lots typed hands the order layer
+        /// one buy (sell) of 3 lots at that price on the picked account.
         /// </summary>
         [Theory]
-        [InlineData("", true, "請輸入委託口數!!")]
-        [InlineData("0", true, "請輸入委託口數!!")]
-        [InlineData("3", false, "請先選擇帳號!!")]
-        public void OrderEntryRefusesNoQuantityOrNoAccountWithItsMessage(string qty, bool account, string message)
+        [InlineData("BidSz", YOrder.SideEnum.買)]
+        [InlineData("AskSz", YOrder.SideEnum.賣)]
+        public void PriceClickHandsTheOrderLayerOneOrderAtThatPrice(string col, YOrder.SideEnum side)
+        {
+            using (var bar = new Bar())
+            {
+                bar.Mini.txtQty.Text = "3";
+                double price = Click(bar.Mini, col);
+
+                YOrder sent = Assert.Single(bar.Desk.Sent());
+                Assert.Equal(new object[] { OrderDesk.Symbol, side, price, (ushort)3, OrderDesk.Account, OrderDesk.Sales },
+                    new object[] { sent.Symbol, sent.Side, double.Parse(sent.Price), sent.OrdQty, sent.Account, sent.SalesID });
+                Assert.Empty(bar.Boxes);
+            }
+        }
+
+        /// <summary>
+        /// A bid-size click refuses an empty or zero quantity, a missing account, and in a CD
+        /// (parent order) window 3 more lots when 3 of its 5 are filled, each with the box the
+        /// code shows, and hands nothing to the order layer.
+        /// </summary>
+        [Theory]
+        [InlineData("", true, 0, "請輸入委託口數!!")]
+        [InlineData("0", true, 0, "請輸入委託口數!!")]
+        [InlineData("3", false, 0, "請先選擇帳號!!")]
+        [InlineData("3", true, 5, "超過限制口數 5")]
+        public void PriceClickRefusesNoQuantityNoAccountOrOverTheCdLimitWithItsMessage(string qty, bool account, int cdLots, string message)
         {
             using (var bar = new Bar())
             {
                 bar.Mini.txtQty.Text = qty;
                 if (!account) bar.Mini.UcGroupAccount.combo_Actno.SelectedIndex = -1;
+                if (cdLots > 0)
+                {   // as the CD list sets up the window of a parent buy order
+                    bar.Mini.ManualOrderListID = "CD0000001";
+                    bar.Mini.ManualOrderAccount = OrderDesk.Account;
+                    bar.Mini.ManualOrderSalesid = OrderDesk.Sales;
+                    bar.Mini.isManualOrder = true;
+                    bar.Mini.ManualSide = "1";
+                    bar.Mini.ManualCumQty = 3;
+                    bar.Mini.ManualOrderQty = cdLots;
+                }
 
-                Assert.Null(bar.Mini.SendOrder(YOrder.SideEnum.買, "16990", false));
+                Click(bar.Mini, "BidSz");
 
                 Assert.Contains(message, Assert.Single(bar.Boxes));
                 Assert.Empty(bar.Desk.Sent());
