@@ -63,7 +63,7 @@ namespace BRIVATIX.Tests
                 foreach (var c in new[] { "commodity", "month", "strike_price", "cp", "commodx" })
                     com.Columns.Add(c);
                 com.PrimaryKey = new[] { com.Columns["commodx"] };
-                com.Rows.Add("FITX", "202701", "0", "F", "FITXA7");
+                com.Rows.Add("FITE", "202701", "0", "F", "FITEA7");
                 Global.DsCommodity = new DataSet();
                 Global.DsCommodity.Tables.Add(com);
                 Global.DtCommodityDistinct = new DataTable("CommodityDistinct");
@@ -72,11 +72,11 @@ namespace BRIVATIX.Tests
                 Global.DtCommodityDistinct.Columns.Add("CP", typeof(char));
                 Global.DtCommodityDistinct.Columns.Add("SortIndex", typeof(byte));
                 Global.DtCommodityDistinct.PrimaryKey = new[] { Global.DtCommodityDistinct.Columns["Com"] };
-                Global.DtCommodityDistinct.Rows.Add("FITX", "FITX 台指", 'F', (byte)1);
+                Global.DtCommodityDistinct.Rows.Add("FITE", "FITE 電子", 'F', (byte)1);
                 Global.DtMonthDistinct = new DataTable("MonthDistinct");
                 Global.DtMonthDistinct.Columns.Add("Com");
                 Global.DtMonthDistinct.Columns.Add("Month");
-                Global.DtMonthDistinct.Rows.Add("FITX", "202701");
+                Global.DtMonthDistinct.Rows.Add("FITE", "202701");
                 Global.DtStrikePriceDistinct = new DataTable("StrikePriceDistinct");
                 Global.DtStrikePriceDistinct.Columns.Add("Com");
                 Global.DtStrikePriceDistinct.Columns.Add("Month");
@@ -148,11 +148,11 @@ namespace BRIVATIX.Tests
                 Invoke(f, "btnGO_Click", Field<Button>(f, "btnGO"), EventArgs.Empty);
 
                 var row = Assert.Single(Global.OrderTable.Select());
-                Assert.Equal(new object[] { "傳送中", "2345678", "0002", "FITXA7", "S", 17500.0, (short)2, "新", "R", "F" },
+                Assert.Equal(new object[] { "傳送中", "2345678", "0002", "FITEA7", "S", 17500.0, (short)2, "新", "R", "F" },
                     new[] { row["status"], row["acno"], row["sales_id"], row["Sym"], row["bs"], row["price"], row["orig_qty"], row["offset"], row["condition"], row["comm_type"] });
                 var sent = Assert.Single(state.Sent());
                 Assert.Equal(row["network_id"], sent.ClOrdID);
-                Assert.Equal("FITXA7", sent.Symbol);
+                Assert.Equal("FITEA7", sent.Symbol);
                 Assert.Equal(Order.YOrder.SideEnum.賣, sent.Side);
                 Assert.Equal((ushort)2, sent.OrdQty);
                 f.Close();
@@ -234,6 +234,80 @@ namespace BRIVATIX.Tests
                 Global.StopProfitIndex = -1;
                 Global.StopProfitCondition.Clear();
                 Global.IsRunStopProfit = false;
+            }
+        }
+
+        [Fact]
+        public void StopProfitWizard7222_AFillGetsItsCounterOrderTheTickCountAway()
+        {
+            var oldQuoteTime = Global.QuoteTime;
+            using (var state = new OrderState())
+            using (var order = new BRIVATIX7201())
+            using (var wizard = new BRIVATIX7222())
+            {
+                try
+                {
+                    typeof(Initial.clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
+                    Global.Ds.Tables.Add("FitxOffsetLog");
+                    var fee = new DataTable("AccountFee");
+                    foreach (var c in new[] { "account", "exchange", "commodity", "kind", "commission" }) fee.Columns.Add(c);
+                    fee.PrimaryKey = new[] { fee.Columns[0], fee.Columns[1], fee.Columns[2], fee.Columns[3] };
+                    Global.DsAccountFee = new DataSet();
+                    Global.DsAccountFee.Tables.Add(fee);
+                    Global.TradeTable = Global.OrderTable.Clone();
+                    Global.TradeTable.PrimaryKey = null;
+                    foreach (var c in new[] { "match_no", "Cross", "ListID", "secondary_orderid", "沖", "CNFullName", "adjust_lastprc" }) Global.TradeTable.Columns.Add(c);
+                    foreach (var c in new[] { "close_qty" }) Global.TradeTable.Columns.Add(c, typeof(short));
+                    foreach (var c in new[] { "close_amt", "open_amt", "tax", "fee", "premium" }) Global.TradeTable.Columns.Add(c, typeof(double));
+                    Global.TradeTable.Columns.Add("IsClose", typeof(bool)).DefaultValue = false;
+                    Global.dvTradeCloseAmt = new DataView(Global.TradeTable, "NOT IsClose", "acno,sales_id,Sym,bs", DataViewRowState.CurrentRows);
+                    Global.dvTrade = new DataView(Global.TradeTable, "", "acno,sales_id", DataViewRowState.CurrentRows);
+                    foreach (var c in new[] { "trade_price", "order_im", "order_premium", "CNFullName", "IsFill", "刪", "追", "改", "減" }) Global.OrderTable.Columns.Add(c, c == "IsFill" ? typeof(bool) : c == "trade_price" ? typeof(decimal) : typeof(object));
+                    Global.QuoteTime = DateTime.Today.AddHours(14);
+                    Global.AppConfigMode = "1";
+                    Global.IsPushLoadComplete = true;
+
+                    order.Show();
+                    Field<TextBox>(order, "txtPrice").Text = "17500";
+                    order.Quantity = "2";
+                    order.Bid();                                          // buy 2 FITE at 17500
+                    wizard.Show();
+                    wizard.TickChanged("5");
+                    wizard.ButtonSwitch();
+                    var bought = Global.OrderTable.Rows[0];
+                    bought["status"] = "委託";                              // the exchange accepted it
+
+                    var fill = new YesClntTrd { OrdId = bought["order_no"].ToString(), SalesId = "0001", Sym = "FITEA7", Time = "093000", ExecId = "E1", Side = 49, PrcUnit = 10, Prc = 17500, Sz = 2 };
+                    fill.BrnAcct.Acct = bought["acno"].ToString();
+                    ThreadCallBack.PushServerTrade(fill);
+
+                    var counter = state.Sent().Last();
+                    Assert.Equal(2, state.Sent().Length);
+                    Assert.Equal(Order.YOrder.SideEnum.賣, counter.Side);
+                    double tick = double.Parse(lib.GetTickPriceByHotKey(Order.YOrder.SideEnum.賣, "17500", "1", "FITEA7")) - 17500;
+                    Assert.True(tick > 0);
+                    Assert.Equal(17500 + 5 * tick, double.Parse(counter.Price));   // 5 ticks above the buy
+                    Assert.Equal((ushort)2, counter.OrdQty);
+                    wizard.Close();
+                    order.Close();
+                }
+                finally
+                {
+                    Global.QuoteTime = oldQuoteTime;
+                    Global.AppConfigMode = null;
+                    Global.IsPushLoadComplete = false;
+                    Global.IsRunStopProfit = false;
+                    Global.StopProfitIndex = -1;
+                    Global.StopProfitCondition.Clear();
+                    if (Global.Ds.Relations.Contains("QuoteOIReport")) Global.Ds.Relations.Remove("QuoteOIReport");
+                    if (Global.OIReport != null && Global.Ds.Tables.Contains("OIReport")) Global.Ds.Tables.Remove("OIReport");
+                    Global.OIReport = null;
+                    Global.dvOIReportSymbol = Global.dvOIReportAccountTrader = null;
+                    Global.TradeTable = null;
+                    Global.dvTrade = Global.dvTradeCloseAmt = null;
+                    Global.DsAccountFee = null;
+                    if (Global.Ds.Tables.Contains("FitxOffsetLog")) Global.Ds.Tables.Remove("FitxOffsetLog");
+                }
             }
         }
 
@@ -374,7 +448,7 @@ namespace BRIVATIX.Tests
 
                     var rows = Global.OrderTable.Select("", "acno");
                     Assert.Equal(new[] { "1234567:2", "2345678:4", "3456789:6" }, rows.Select(r => r["acno"] + ":" + r["orig_qty"]));
-                    Assert.All(rows, r => Assert.Equal("FITXA7", r["Sym"]));
+                    Assert.All(rows, r => Assert.Equal("FITEA7", r["Sym"]));
                     var ids = state.Sent().Select(o => o.ClOrdID).ToArray();
                     Assert.Equal(3, ids.Distinct().Count());
                     Assert.All(ids, id => Assert.Matches("^[0-9]{8}$", id));
