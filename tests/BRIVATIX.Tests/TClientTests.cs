@@ -76,6 +76,17 @@ namespace BRIVATIX.Tests
         }
 
         [Fact]
+        public void LoggedOnClientSendsItsHeartBeat()
+        {
+            var (conn, events, client, s, pending) = LogOn("0004");
+            using (client)
+            {
+                client.ReceiveTimeout = 40000; // the client's heartbeat timer runs every 30 s
+                Assert.Equal(Command.HeartBeat, ReadFrame(s, pending).cmdCommand);
+            }
+        }
+
+        [Fact]
         public void RefusedLogonLeavesTheClientDisconnected()
         {
             var (conn, events, client, s, pending) = LogOn("0005");
