@@ -49,45 +49,72 @@ public class ReportScreenTests
         Assert.InRange(implied, 19.9, 20.1);
     }
 
-    // 7303 shows Global.OIReport's Profit, which OIReport.UpdateRow works out from the position
-    // and the option quote row: lots × (price − average price) × point value, signed by side.
-    [Fact]
-    public void OIReport_UpdateRow_ShortOptionProfitIsLotsTimesPointsTimesPointValue()
+    // 7303 shows Global.OIReport's Profit, which OIReport.UpdateRow works out from the position and
+    // its quote (an option's from the option quote row, a futures' from the quote row the table
+    // relates to it by Symbol): lots × (price − average price) × point value, signed by side. The
+    // margin is a short option's lots × the series' initial margin (none for a long option) and a
+    // futures' lots × the commodity's initial margin.
+    [Theory]
+    [InlineData("TXO18000L6", "C", "S", 3, 150d, 120d, 50d, 4500d, 90000)]           // -1 × (120 − 150) × 3 × 50; 3 × 30000
+    [InlineData("TXO18000L6", "C", "B", 2, 100d, 120d, 50d, 2000d, 0)]               // (120 − 100) × 2 × 50
+    [InlineData("TXFL6", "F", "B", 2, 17500d, 17550d, 200d, 20000d, 368000)]         // (17550 − 17500) × 2 × 200; 2 × 184000
+    public void OIReport_UpdateRow_ProfitIsLotsTimesPointsTimesPointValue(string symbol, string cp, string bs, int lots, double avg, double price, double pointValue, double profit, int im)
     {
-        DataSet ds = Global.Ds, dsOption = Global.DsOptionQuote, dsBest = Global.DsBestOrder, dsTS = Global.DsTS;
+        DataSet ds = Global.Ds, dsOption = Global.DsOptionQuote, dsBest = Global.DsBestOrder, dsTS = Global.DsTS, dsCom = Global.DsCommodity;
         DataTable oi = Global.OIReport;
         DataView dvSym = Global.dvOIReportSymbol, dvAcc = Global.dvOIReportAccountTrader;
+        TMessagePacket packet;
+        bool cached = TMessagePacket.xx避免重複讀取.TryGetValue(symbol, out packet);
         try
         {
+            TMessagePacket.xx避免重複讀取[symbol] = new TMessagePacket();   // the symbol as an earlier look-up left it (no commodity-helper state made here)
             Global.Ds = new DataSet();
             clsInitial ci = new clsInitial();
             Invoke(ci, "CreateQuoteDataSet");
             Invoke(ci, "CreateOIReportDataSet");
-            DataRow quote = (DataRow)typeof(ThreadCallBack).GetMethod("OptionNewRow", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { "TXO", "202612", 18000d });
-            quote["C_ReferencePrice"] = 100d;
-            quote["C_Price"] = 120d;
-            quote["C_InitMargin"] = 30000d;
-            quote["C_MaintainMargin"] = 25000d;
+            DataTable com = new DataTable("commodity");                     // the login's commodity list (margins)
+            foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
+            foreach (string c in new[] { "cim", "cim_low", "cmm", "cmm_low" }) com.Columns.Add(c, typeof(int));
+            com.Rows.Add("FITX", "202612", "0", "F", "TXFL6", 184000, 0, 141000, 0);
+            com.PrimaryKey = new[] { com.Columns["commodx"] };
+            Global.DsCommodity = new DataSet();
+            Global.DsCommodity.Tables.Add(com);
+            if (cp == "F")
+            {
+                DataRow quote = ThreadCallBack.QuoteNewRow(symbol, "", "");
+                quote["ReferencePrice"] = 17500d;
+                quote["Price"] = price;
+            }
+            else
+            {
+                DataRow quote = (DataRow)typeof(ThreadCallBack).GetMethod("OptionNewRow", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { "TXO", "202612", 18000d });
+                quote["C_ReferencePrice"] = 100d;
+                quote["C_Price"] = price;
+                quote["C_InitMargin"] = 30000d;
+                quote["C_MaintainMargin"] = 25000d;
+            }
 
             DataRow pos = Global.OIReport.NewRow();
             foreach (DataColumn c in Global.OIReport.Columns)
                 if (c.DataType == typeof(double) || c.DataType == typeof(int)) pos[c] = 0;
-            pos["Account"] = "9800001"; pos["Trader"] = "T1"; pos["Symbol"] = "TXO18000L6"; pos["BS"] = "S";
-            pos["Com"] = "TXO"; pos["Month"] = "202612"; pos["StrikePrice"] = 18000d; pos["CP"] = "C";
-            pos["Lots"] = 3; pos["AVGPrice"] = 150d; pos["stock_amt"] = 50d;
+            pos["Account"] = "9800001"; pos["Trader"] = "T1"; pos["Symbol"] = symbol; pos["BS"] = bs; pos["is_foreign"] = false;
+            pos["Com"] = cp == "F" ? "FITX" : "TXO"; pos["Month"] = "202612"; pos["StrikePrice"] = cp == "F" ? 0d : 18000d; pos["CP"] = cp;
+            pos["Lots"] = lots; pos["AVGPrice"] = avg; pos["stock_amt"] = pointValue;
             Global.OIReport.Rows.Add(pos);
 
             OIReport.UpdateRow(pos, false);
 
-            Assert.Equal(120d, pos["Price"]);
-            Assert.Equal(4500d, pos["Profit"]);            // -1 × (120 − 150) × 3 × 50
-            Assert.Equal(90000d, pos["im"]);               // 3 × the call's initial margin
+            Assert.Equal(price, pos["Price"]);
+            Assert.Equal(profit, pos["Profit"]);
+            Assert.Equal(im, pos["im"]);
         }
         finally
         {
-            Global.Ds = ds; Global.DsOptionQuote = dsOption; Global.DsBestOrder = dsBest; Global.DsTS = dsTS;
+            Global.Ds = ds; Global.DsOptionQuote = dsOption; Global.DsBestOrder = dsBest; Global.DsTS = dsTS; Global.DsCommodity = dsCom;
             Global.OIReport = oi; Global.dvOIReportSymbol = dvSym; Global.dvOIReportAccountTrader = dvAcc;
+            typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            if (cached) TMessagePacket.xx避免重複讀取[symbol] = packet; else TMessagePacket.xx避免重複讀取.Remove(symbol);
         }
     }
 

@@ -85,20 +85,24 @@ namespace BRIVATIX.Initial
         /// <summary>
         /// Global.OIReport: one row per account, trader, symbol and side (the key), with the lots,
         /// average prices, amounts and profits the position screens show; and its two look-up views.
+        /// It sits in Global.Ds beside the quote table, its parent by Symbol (the futures' price).
         /// </summary>
         private void CreateOIReportDataSet()
         {
             DataTable dt = new DataTable("OIReport");
-            foreach (string c in new string[] { "Account", "AccountName", "Trader", "Symbol", "BS", "Com", "Month", "CP", "CommodityFullName", "CNFullName" })
+            foreach (string c in new string[] { "Account", "AccountName", "Trader", "Symbol", "BS", "Com", "Month", "CP", "CommodityFullName", "CNFullName", "GroupID", "SetDiff" })
                 dt.Columns.Add(c, typeof(string));
             dt.Columns.Add("is_foreign", typeof(bool));
-            foreach (string c in new string[] { "Lots", "LotsOld", "LotsDayTrade", "LotsNew", "BuyLotsNew", "SellLotsNew", "close_qty_Old" })
+            foreach (string c in new string[] { "Lots", "LotsOld", "LotsDayTrade", "LotsNew", "BuyLotsNew", "SellLotsNew", "close_qty_Old", "im", "SortID", "Set", "StopLoss", "StopProfit" })
                 dt.Columns.Add(c, typeof(int));
             foreach (string c in new string[] { "StrikePrice", "AVGPrice", "AVGPrice2", "AVGPrice3", "AVGPriceOld", "AVGPriceNew", "BuyAvgPriceNew", "SellAvgPriceNew",
                 "open_amt_Old", "close_amt_Old", "stock_amt", "avg_stock_amt", "sum_dividend", "Price", "Profit", "EuroProfit", "float_margin", "euro_float_margin",
-                "ReferencePrice", "TopmostPrice", "ButtommostPrice", "TheoyPrice", "TheoyProfit", "opt_value", "im", "mm", "f_comp_plus", "f_comp_minus" })
+                "ReferencePrice", "TopmostPrice", "ButtommostPrice", "TheoyPrice", "TheoyProfit", "opt_value", "mm", "f_comp_plus", "f_comp_minus",
+                "reduce_im_amt", "TouchPrice1", "TouchPrice2", "市值", "成本", "漲跌", "報酬率", "交易稅", "手續費", "累積交易稅", "累積手續費" })
                 dt.Columns.Add(c, typeof(double));
             dt.PrimaryKey = new DataColumn[] { dt.Columns["Account"], dt.Columns["Trader"], dt.Columns["Symbol"], dt.Columns["BS"] };
+            Global.Ds.Tables.Add(dt);
+            Global.Ds.Relations.Add("QuoteOIReport", Global.Ds.Tables["Quote"].Columns["Symbol"], dt.Columns["Symbol"], false);
 
             Global.OIReport = dt;
             Global.dvOIReportSymbol = new DataView(dt, "", "Symbol", DataViewRowState.CurrentRows);
