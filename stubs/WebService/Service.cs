@@ -10,7 +10,9 @@
 //                                   filter: a row is served when its cell is empty or equals the
 //                                   request's parameter Name. The table is named after the ActionCode
 //                                   (or after a "# table: Name" line). In cells, {now} is the present
-//                                   time (yyyy/MM/dd HH:mm:ss) and {today} today's date (yyyyMMdd).
+//                                   time (yyyy/MM/dd HH:mm:ss) and {today} today's date (yyyyMMdd); an
+//                                   empty cell is no value (DBNull); a column "name:int" (double,
+//                                   decimal, datetime) has that type.
 //                                   A string call (InvokeServiceReturnString) reads the same files and
 //                                   returns the first reply cell of the first matching row.
 //   users.tsv                       U_Login: id, password, the account list it returns. A wrong
@@ -220,7 +222,7 @@ namespace WebService
             var rows = Lines(path).ToList();
             string[] head = rows[0];
             var dt = new DataTable(tableName);
-            foreach (string h in head) if (!h.StartsWith("@")) dt.Columns.Add(h);
+            foreach (string h in head) if (!h.StartsWith("@")) dt.Columns.Add(h.Split(':')[0], ColumnType(h));
             foreach (string[] cells in rows.Skip(1))
             {
                 bool match = true;
@@ -230,11 +232,24 @@ namespace WebService
                 if (!match) continue;
                 DataRow r = dt.NewRow();
                 for (int i = 0; i < head.Length; i++)
-                    if (!head[i].StartsWith("@"))
-                        r[head[i]] = i < cells.Length ? Expand(cells[i]) : "";
+                    if (!head[i].StartsWith("@") && i < cells.Length && cells[i] != "")
+                        r[head[i].Split(':')[0]] = Convert.ChangeType(Expand(cells[i]), dt.Columns[head[i].Split(':')[0]].DataType, CultureInfo.InvariantCulture);
                 dt.Rows.Add(r);
             }
             return dt;
+        }
+
+        // A column "name:int" (or :double, :decimal, :datetime) has that type; others are strings.
+        static Type ColumnType(string head)
+        {
+            switch (head.Contains(":") ? head.Split(':')[1] : "")
+            {
+                case "int": return typeof(int);
+                case "double": return typeof(double);
+                case "decimal": return typeof(decimal);
+                case "datetime": return typeof(DateTime);
+                default: return typeof(string);
+            }
         }
 
         static string Expand(string cell)
