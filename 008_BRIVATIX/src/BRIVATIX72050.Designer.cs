@@ -14,7 +14,7 @@ namespace BRIVATIX
         protected override void Dispose(bool disposing)
         {
             Global.swLog.WriteLine("BRIVATIX72050 Dispose");
-            CheckTimer.Dispose();
+            CheckTimer?.Dispose();
             if (components != null) 
             {
                 components.Dispose();

@@ -97,8 +97,8 @@ namespace BRIVATIX
             Global.wsRouting.ws.Url = oldUrl;
             SpreadSet = ds.Tables[0];
 
-            commodityList1.SelectedSymbol = CommodxHelper.NotExistAutoChangeCommodx(GetSettingItem<string>("SymbolA"));
-            commodityList2.SelectedSymbol = CommodxHelper.NotExistAutoChangeCommodx(GetSettingItem<string>("SymbolB"));
+            commodityList1.SelectedSymbol = CommodxHelper.NotExistAutoChangeCommodx(GetSettingItem<string>("SymbolA", ""));
+            commodityList2.SelectedSymbol = CommodxHelper.NotExistAutoChangeCommodx(GetSettingItem<string>("SymbolB", ""));
             // DB2UI clears and then fills the boxes. Saved settings are used only where the
             // database left a leg's base value empty.
             DB2UI(commodityList1.SelectedSymbol, commodityList2.SelectedSymbol);

@@ -13,7 +13,7 @@ namespace BRIVATIX.Tests
 {
     /// <summary>
     /// What the login path (clsInitial) leaves in Global for ordering, minimal: the quote table
-    /// (one futures row), the trader's account, the product tables, the open/close choices, the
+    /// (one futures row), the position table, the trader's account, the product tables, the open/close choices, the
     /// order table, the log, and the domestic order gateway F00 whose queue is the order layer's
     /// intake (no worker thread is started, so nothing leaves it).
     /// </summary>
@@ -23,11 +23,14 @@ namespace BRIVATIX.Tests
         public readonly QualeniaComDef Gateway;
         public readonly DataRow Quote;
         private readonly bool confirmOrder = Global.PersonalSetting.ConfirmOrder;
+        private readonly DataTable oiReport = Global.OIReport;
+        private readonly DataView oiBySymbol = Global.dvOIReportSymbol, oiByAccount = Global.dvOIReportAccountTrader;
 
         public OrderDesk()
         {
             Global.swLog = Global.swTraceLog = StreamWriter.Null;
             typeof(Initial.clsInitial).GetMethod("CreateQuoteDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
+            typeof(Initial.clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
             Quote = Global.Ds.Tables["Quote"].Rows.Add(Symbol);
             foreach (DataColumn c in Quote.Table.Columns)
                 if (c.DataType == typeof(double) || c.DataType == typeof(int)) Quote[c] = 0;
@@ -69,7 +72,8 @@ namespace BRIVATIX.Tests
             foreach (var c in new[] { "orig_qty", "change_qty", "trade_qty", "orig_qty2", "change_qty2", "trade_qty2" }) o.Columns.Add(c, typeof(short));
             foreach (var c in new[] { "price", "price2", "excercise_price2", "stop_price" }) o.Columns.Add(c, typeof(double));
             foreach (var c in new[] { "excercise_price", "total_trade_price", "total_trade_price2" }) o.Columns.Add(c, typeof(decimal));
-            foreach (var c in new[] { "is_foreign", "本機", "IsFill" }) o.Columns.Add(c, typeof(bool)).DefaultValue = false;
+            foreach (var c in new[] { "is_foreign", "本機", "IsFill", "is送單中" }) o.Columns.Add(c, typeof(bool)).DefaultValue = false;
+            o.Columns.Add("同步A腳成交累積口數", typeof(int)).DefaultValue = 0;
             o.PrimaryKey = new[] { o.Columns["acno"], o.Columns["order_no"] };
             Global.OrderTable = o;
 
@@ -90,6 +94,12 @@ namespace BRIVATIX.Tests
         public void Dispose()
         {
             Global.clsQualeniaComF00 = null;
+            // The position table leaves Global.Ds (and its link to the quote table) first.
+            foreach (DataRelation r in new List<DataRelation>(Global.OIReport.ParentRelations.Cast<DataRelation>())) Global.Ds.Relations.Remove(r);
+            if (Global.OIReport.DataSet != null) Global.OIReport.DataSet.Tables.Remove(Global.OIReport);
+            Global.OIReport = oiReport;
+            Global.dvOIReportSymbol = oiBySymbol;
+            Global.dvOIReportAccountTrader = oiByAccount;
             Global.Ds.Tables.Remove("Quote");
             Global.OrderTable = null;
             Global.DsAccount = Global.DsCommodity = null;
@@ -116,12 +126,9 @@ namespace BRIVATIX.Tests
             public readonly MiniTradePlus Mini;
             public readonly List<string> Boxes = new List<string>();
             private readonly Timer boxCloser = new Timer { Interval = 50 };
-            private readonly DataTable oiReport = Global.OIReport;
-            private readonly DataView oiBySymbol = Global.dvOIReportSymbol, oiByAccount = Global.dvOIReportAccountTrader;
 
             public Bar()
             {
-                typeof(Initial.clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Initial.clsInitial(), null);
                 Mini = Host.miniTradePlus1;
                 Host.comOpenClose.DataSource = new DataView(Global.DtComboBox, "[Type]='OpenClose'", "Value", DataViewRowState.CurrentRows);
                 Host.comOpenClose.ValueMember = "Value";
@@ -171,13 +178,7 @@ namespace BRIVATIX.Tests
                 Mini.Close();
                 Host.Dispose();
                 Service.Dispose();
-                // The position table leaves Global.Ds (and its link to the quote table) with the bar.
-                foreach (DataRelation r in new List<DataRelation>(Global.OIReport.ParentRelations.Cast<DataRelation>())) Global.Ds.Relations.Remove(r);
-                if (Global.OIReport.DataSet != null) Global.OIReport.DataSet.Tables.Remove(Global.OIReport);
                 Desk.Dispose();
-                Global.OIReport = oiReport;
-                Global.dvOIReportSymbol = oiBySymbol;
-                Global.dvOIReportAccountTrader = oiByAccount;
             }
         }
 

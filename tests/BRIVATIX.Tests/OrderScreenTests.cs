@@ -10,6 +10,7 @@ using System.Text;
 using System.Threading;
 using BRIVATIX;
 using BRIVATIX.Order;
+using System.Windows.Forms;
 using TGZIP;
 using Xunit;
 
@@ -57,7 +58,8 @@ namespace BRIVATIX.Tests
                     string soap = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                     var input = new DataSet();
                     input.ReadXml(new StringReader(gz.Decompress(Regex.Match(soap, "<input>(.*)</input>").Groups[1].Value)));
-                    string name = input.Tables[0].Select("Name='FuncationName'")[0]["Value"].ToString(), content;
+                    DataRow[] named = input.Tables[0].Select("Name='FuncationName'");
+                    string name = named.Length > 0 ? named[0]["Value"].ToString() : "", content;
                     var ds = new DataSet("NewDataSet");
                     ds.Tables.Add("Table").Columns.Add("FuncationContent");
                     if (Settings.TryGetValue(name, out content)) ds.Tables[0].Rows.Add(content);
@@ -113,6 +115,57 @@ namespace BRIVATIX.Tests
                 Assert.Equal(17000.0, first["condition_vlaue"]);
                 Assert.Equal("buy", first["side"]);
                 Assert.Equal(17099.5, second["condition_vlaue"]);
+            }
+        }
+
+        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        private static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+
+        /// <summary>
+        /// 72050 with legs FITXA7 (3 lots) and FIMTXA7 (-2 lots), its ladder set up by its own
+        /// SetSymbol (which makes the SpreadOrderPart and wires its order events), holding a
+        /// working A-leg buy at spread 0 hedged by selling B at 17000: the A leg's fill of all 3
+        /// lots, given to the screen's trade handler, hands the order layer one B order:
+        /// FIMTXA7, sell, 2 lots (3 of 3 A lots × SendLotB 2), at 17000, on the B account.
+        /// </summary>
+        [Fact]
+        public void SpreadSecondLegIsSentOppositeAndInProportionAfterTheFirstLegFills()
+        {
+            const string B = "FIMTXA7";
+            using (var desk = new OrderDesk())
+            using (var service = new WebService())
+            using (var screen = new BRIVATIX72050())
+            {
+                Global.DsCommodity.Tables[0].Rows.Add("FIMTX", "202701", "0", "F", B);
+                Global.DtCommodityDistinct.Rows.Add("FIMTX", "FIMTX 小台", 'F', (byte)2);
+                DataRow qb = Global.Ds.Tables["Quote"].Rows.Add(B);
+                foreach (DataColumn c in qb.Table.Columns)
+                    if (c.DataType == typeof(double) || c.DataType == typeof(int)) qb[c] = desk.Quote[c.ColumnName];
+                screen.Show();
+                // The user's choices: the legs, their lots, base values and rates, the ladder's tick.
+                Field<BRIVATIX.UserControls.CommoditySelectList>(screen, "commodityList1").SelectedSymbol = OrderDesk.Symbol;
+                Field<BRIVATIX.UserControls.CommoditySelectList>(screen, "commodityList2").SelectedSymbol = B;
+                foreach (var box in new[] { "tbxLotA=3", "tbxLotB=-2", "tbxRateA=1", "tbxRateB=1", "tbxReferenceValueA=17000", "tbxReferenceValueB=17000" })
+                    Field<Control>(screen, box.Split('=')[0]).Text = box.Split('=')[1];
+                // What its symbol button sets before the 72052 leg windows open (those are not opened
+                // here), then its own SetSymbol.
+                var setting = new SpreadSetting { Tick = 50, TickCount = 10, xx作均價 = 1 };
+                typeof(BRIVATIX72050).GetField("spreadSetting", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(screen, setting);
+                Call(screen, "FullData");
+                Assert.True((bool)Call(screen, "SetSymbol"));
+                var sop = Field<SpreadOrderPart>(screen, "sop");
+                Assert.Empty(desk.Sent());
+
+                DataRow aOrder = Global.OrderTable.NewRow();
+                aOrder["order_no"] = "A0001"; aOrder["trade_qty"] = (short)0; aOrder["Sym"] = OrderDesk.Symbol;
+                sop.buyList[0m] = new SpreadOrderInfo { curAOrder = aOrder, 總停損口數 = 3, BSide = '-', BPrice = 17000m, spreadSetting = setting };
+                DataRow fill = Global.OrderTable.NewRow();
+                fill["order_no"] = "A0001"; fill["Sym"] = OrderDesk.Symbol; fill["bs"] = "B"; fill["trade_qty"] = (short)3;
+                Call(screen, "Trade_ItemChanged", fill);
+
+                YOrder sent = Assert.Single(desk.Sent());
+                Assert.Equal(new object[] { B, YOrder.SideEnum.賣, (ushort)2, "17000", OrderDesk.Account, OrderDesk.Sales },
+                    new object[] { sent.Symbol, sent.Side, sent.OrdQty, sent.Price, sent.Account, sent.SalesID });
             }
         }
 
