@@ -122,7 +122,7 @@ namespace BRIVATIX.Tests
         private static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
 
         /// <summary>
-        /// 72050 with legs FITXA7 (3 lots) and FIMTXA7 (-2 lots), its ladder set up by its own
+        /// 72050 loaded, with legs FITXA7 (3 lots) and FIMTXA7 (-2 lots), its ladder set up by its own
         /// SetSymbol (which makes the SpreadOrderPart and wires its order events), holding a
         /// working A-leg buy at spread 0 hedged by selling B at 17000: the A leg's fill of all 3
         /// lots, given to the screen's trade handler, hands the order layer one B order:
@@ -141,7 +141,7 @@ namespace BRIVATIX.Tests
                 DataRow qb = Global.Ds.Tables["Quote"].Rows.Add(B);
                 foreach (DataColumn c in qb.Table.Columns)
                     if (c.DataType == typeof(double) || c.DataType == typeof(int)) qb[c] = desk.Quote[c.ColumnName];
-                screen.Show();
+                Call(screen, "BRIVATIX72051_Load", screen, EventArgs.Empty); // its Load, without mapping a window
                 // The user's choices: the legs, their lots, base values and rates, the ladder's tick.
                 Field<BRIVATIX.UserControls.CommoditySelectList>(screen, "commodityList1").SelectedSymbol = OrderDesk.Symbol;
                 Field<BRIVATIX.UserControls.CommoditySelectList>(screen, "commodityList2").SelectedSymbol = B;
