@@ -525,6 +525,8 @@ namespace BRIVATIX
             {
                 this.comMonth.MaxDropDownItems =
                     Math.Min(100, this.comMonth.Items.Count);
+                // Under Mono the refiltered list keeps no selection (SelectedValue null at 549).
+                if (this.comMonth.SelectedIndex < 0) this.comMonth.SelectedIndex = 0;
                 this.comMonth_SelectedIndexChanged(this.comMonth, System.EventArgs.Empty);
             }
             // Clearing must come before the quantity is set, since btnClear blanks txtQty.

@@ -326,7 +326,17 @@ namespace BRIVATIX.UserControls
         public DataView GetCommodxList()
         {
             EnsureLoaded();
-            return dvCommodity;
+            // [7401]/[74012] read the contracts (commodx, cp) of the chosen item: a group's (COMBINE, table CUSTOM) or a commodity's.
+            DataTable dt = new DataTable(SelectedExchangeValue == "COMBINE" ? "CUSTOM" : "Contract");
+            dt.Columns.Add("commodx", typeof(string));
+            dt.Columns.Add("cp", typeof(string));
+            if (SelectedExchangeValue == "COMBINE")
+                foreach (DataRow dr in GetCombineCommodity().Select("Display='" + ("" + SelectedCommodityText).Replace("'", "''") + "'", "CommodityIndex"))
+                    dt.Rows.Add(dr["Symbol3"], "F");
+            else
+                foreach (DataRow dr in ContractRows("", "commodx"))
+                    dt.Rows.Add(dr["commodx"], dr["cp"]);
+            return new DataView(dt);
         }
 
         /// <summary>
