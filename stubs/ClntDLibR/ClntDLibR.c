@@ -16,9 +16,18 @@
  *   Every quote line of a subscribed symbol (Q|S snapshot, Q|T trade) becomes one message per
  *     registered kind; prices are scaled to integers, PrcUnit = 10 + decimal places.
  *   The records are read with *GetFirst / *GetNext into the caller's structs, whose layouts are
- *     those of ServiceIF.cs / tmpYesClntSymBestV2.cs / tmpYesClntSymTS.cs / YesClntTrd.cs.
- *   The quote server sends no order or trade reports: YesClntReportRegBrnAcct keeps the accounts
- *     and the Ord/Trd readers find no record in the messages this library produces.
+ *     those of ServiceIF.cs / tmpYesClntSymBestV2.cs / tmpYesClntSymTS.cs / YesClntTrd.cs (the
+ *     native part of YesClntOrd / YesClntTrd only: the managed-only fields after it are left as
+ *     the caller passed them).
+ *   Order and trade reports: YesClntReportRegBrnAcct keeps the accounts and sends REG|exch|branch|
+ *     account|lastSeqNo for each (again after each logon, from the last report it passed on). The
+ *     quote server stand-in carries the reports of the order server stand-in (its header gives the
+ *     O| and D| lines); each line becomes one message 301 (order report, YesClntOrd) or 302 (trade
+ *     report, YesClntTrd): side 49/50, time in force 48 ROD / 51 IOC / 52 FOK / 57 quote, order
+ *     type 49 market / 50 limit, order kind 65 new / 66 close / 72 day trade / 75 quote / 77 auto,
+ *     trade kind 68 futures / 69 options (trade ledger 100 / 101), update flag 49 new, 50 quantity
+ *     lowered, 51 cancelled, 53 change refused, 54 cancel refused, 55 price changed; the trade's
+ *     ExecId is the order server's execution number; prices scaled as for quotes.
  *
  * Build: see build.sh (gcc -shared -fPIC -pthread -o libClntDLibR.so ClntDLibR.c).
  */
@@ -67,11 +76,47 @@ typedef struct {
     YesClntTS TS[10];
 } tmpYesClntSymTS;
 
+/* report records (ServiceIF.cs YesClntOrd, YesClntTrd.cs): the native part, up to MilliSec */
+typedef struct {
+    int32_t VerSize; YesClntBrnAcct BrnAcct; char SubAccount[11]; int32_t Mask; char OrdId[65];
+    char SalesId[8]; char Sym[22]; char Date[7]; char Time[7];
+    uint8_t Side, TmInForce, OrdType, OrdKind, TrdKind, UpdtFlag, OrderSrc;
+    char OrderChan2[16]; uint8_t UpdtTimes, PrcUnit; char TraderId[8]; char OrderSrc2[16];
+    char UserData[33]; char Title[31]; char ExchOrdId[32]; char RealAccount[21];
+    int32_t Prc, OrdQty, BefQty, AftQty, SeqNo, VolumeUnit; uint8_t OrderFlag, TradeSess; int32_t MilliSec;
+} YesClntOrd;
+
+typedef struct {
+    int32_t VerSize; YesClntBrnAcct BrnAcct; int32_t Mask; char OrdId[65]; char SalesId[8];
+    char Sym[22]; char Time[7]; char ExecId[17];
+    uint8_t ExecIdIdx, Side, OrdType, OrdKind, TrdKind, ExecDest, PrcUnit;
+    char UserData[33]; int32_t Prc, Sz, SeqNo, MilliSec;
+} YesClntTrd;
+
 typedef void (*YesClntCallBackFunc)(int32_t connId, int32_t cbType, void *cbData, int32_t cbDataLen);
 
 /* callback and message codes (ClntDef.cs) */
 enum { CbTypeRun = 1, CbTypeLogin = 13, CbTypeDisced = 15, CbTypeMessage = 20 };
-enum { MsgTypeHBeat = 101, MsgTypeL1Info = 102, MsgTypeTSTick = 103, MsgTypeBestQt = 104 };
+enum { MsgTypeHBeat = 101, MsgTypeL1Info = 102, MsgTypeTSTick = 103, MsgTypeBestQt = 104, MsgTypeOrdReport = 301, MsgTypeTrdReport = 302 };
+/* YesClntOrd mask bits (ServiceIF.cs) */
+#define ORD_ORDID 1
+#define ORD_SYM 2
+#define ORD_DATE 4
+#define ORD_TIME 8
+#define ORD_SIDE 16
+#define ORD_TIF 32
+#define ORD_ORDTYPE 64
+#define ORD_ORDKIND 128
+#define ORD_TRDKIND 256
+#define ORD_UPDTFLAG 512
+#define ORD_SALESID 2048
+#define ORD_PRCUNIT 4096
+#define ORD_PRC 8192
+#define ORD_ORDQTY 65536
+#define ORD_BEFQTY 131072
+#define ORD_AFTQTY 262144
+#define ORD_MILLISEC 524288
+#define ORD_SEQNO 1048576
 /* mask bits (ServiceIF.cs) */
 #define L1_PRCUNIT 2
 #define L1_DATE 4
@@ -107,6 +152,7 @@ enum { MsgTypeHBeat = 101, MsgTypeL1Info = 102, MsgTypeTSTick = 103, MsgTypeBest
 #define KIND_TS 4
 
 typedef struct { char sym[32]; int nat; int kinds; int seq; } Sub;
+typedef struct { YesClntBrnAcct ba; int32_t last; } Acct;
 
 typedef struct {
     int used;
@@ -118,7 +164,7 @@ typedef struct {
     int logged;
     char addr[128]; int port; char acct[64]; char pswd[64];
     Sub subs[MAXSYM]; int nsubs;
-    YesClntBrnAcct accts[256]; int naccts;
+    Acct accts[256]; int naccts;
     char in[65536]; int inlen;
     time_t lastHbeat;
 } Conn;
@@ -129,7 +175,7 @@ static pthread_mutex_t gate = PTHREAD_MUTEX_INITIALIZER;
 /* one message handed to the callback: its type and one record */
 typedef struct {
     int32_t type;
-    union { YesClntSymL1 l1; tmpYesClntSymBestV2 best; tmpYesClntSymTS ts; } rec;
+    union { YesClntSymL1 l1; tmpYesClntSymBestV2 best; tmpYesClntSymTS ts; YesClntOrd ord; YesClntTrd trd; } rec;
 } Msg;
 
 /* records left for *GetNext of this thread (each message carries one record) */
@@ -333,6 +379,128 @@ static void quote(Conn *c, int id, char *line)
     }
 }
 
+/* ---- report lines to records ---- */
+
+static void copyfld(char *dst, size_t size, const char *src)
+{
+    strncpy(dst, src, size - 1);
+    dst[size - 1] = 0;
+}
+
+static uint8_t sidecode(const char *s) { return strcmp(s, "S") == 0 ? 50 : 49; }
+static uint8_t typecode(const char *s) { return strcmp(s, "LMT") == 0 ? 50 : 49; }
+
+static uint8_t kindcode(const char *pe)
+{
+    switch (atoi(pe)) {
+    case 1: return 66;
+    case 2: return 72;
+    case 3: return 75;
+    case 4: return 77;
+    default: return 65;
+    }
+}
+
+static uint8_t tifcode(const char *tif, const char *pe)
+{
+    if (atoi(pe) == 3 || strcmp(tif, "QWR") == 0) return 57;
+    if (strcmp(tif, "IOC") == 0) return 51;
+    if (strcmp(tif, "FOK") == 0) return 52;
+    return 48;
+}
+
+static Acct *findacct(Conn *c, const char *acct)
+{
+    int i;
+    for (i = 0; i < c->naccts; i++) if (strncmp(c->accts[i].ba.Acct, acct, sizeof(c->accts[i].ba.Acct)) == 0) return &c->accts[i];
+    return NULL;
+}
+
+/* "HHmmssfff" -> Time "HHmmss", milliseconds */
+static int reptime(const char *t, char *out)
+{
+    hhmmss(t, out);
+    return strlen(t) >= 9 ? atoi(t + 6) : 0;
+}
+
+/* O|seq|account|orderNo|event|side|symbol|market|type|tif|pe|time|price|qty|befQty|aftQty|ae
+   D|seq|account|orderNo|side|symbol|market|type|pe|time|execId|price|qty|ae */
+static void report(Conn *c, int id, char *line)
+{
+    char *f[20];
+    int n = split(line, '|', f, 20);
+    Msg m;
+    Acct *a;
+    YesClntBrnAcct ba;
+    int isOrd = line[0] == 'O';
+    if (n < (isOrd ? 17 : 14)) return;
+    pthread_mutex_lock(&c->lock);
+    a = findacct(c, f[2]);
+    if (a) { ba = a->ba; ba.LastSeqNo = atoi(f[1]); if (ba.LastSeqNo > a->last) a->last = ba.LastSeqNo; }
+    pthread_mutex_unlock(&c->lock);
+    if (!a) return;
+    memset(&m, 0, sizeof(m));
+    if (isOrd) {
+        YesClntOrd *r = &m.rec.ord;
+        const char *ev = f[4];
+        int d = places(f[12]);
+        m.type = MsgTypeOrdReport;
+        r->VerSize = sizeof(*r);
+        r->BrnAcct = ba;
+        copyfld(r->OrdId, sizeof(r->OrdId), f[3]);
+        copyfld(r->SalesId, sizeof(r->SalesId), f[16]);
+        copyfld(r->Sym, sizeof(r->Sym), f[6]);
+        today(r->Date);
+        r->MilliSec = reptime(f[11], r->Time);
+        r->Side = sidecode(f[5]);
+        r->TmInForce = tifcode(f[9], f[10]);
+        r->OrdType = typecode(f[8]);
+        r->OrdKind = kindcode(f[10]);
+        r->TrdKind = strcmp(f[7], "O") == 0 ? 69 : 68;
+        r->UpdtFlag = *ev == 'N' ? 49 : *ev == 'Q' ? 50 : *ev == 'C' ? 51 : *ev == 'Y' ? 53 : *ev == 'Z' ? 54 : 55;
+        if (d > 8) d = 8;
+        r->PrcUnit = (uint8_t)(10 + d);
+        r->Prc = scaled(f[12], d);
+        r->OrdQty = atoi(f[13]);
+        r->BefQty = atoi(f[14]);
+        r->AftQty = atoi(f[15]);
+        r->SeqNo = atoi(f[1]);
+        r->Mask = ORD_ORDID | ORD_SYM | ORD_DATE | ORD_TIME | ORD_SIDE | ORD_TIF | ORD_ORDTYPE | ORD_ORDKIND | ORD_TRDKIND
+            | ORD_UPDTFLAG | ORD_SALESID | ORD_PRCUNIT | ORD_PRC | ORD_ORDQTY | ORD_BEFQTY | ORD_AFTQTY | ORD_MILLISEC | ORD_SEQNO;
+    } else {
+        YesClntTrd *r = &m.rec.trd;
+        int d = places(f[11]);
+        if (d > 8) d = 8;
+        m.type = MsgTypeTrdReport;
+        r->VerSize = sizeof(*r);
+        r->BrnAcct = ba;
+        copyfld(r->OrdId, sizeof(r->OrdId), f[3]);
+        copyfld(r->SalesId, sizeof(r->SalesId), f[13]);
+        copyfld(r->Sym, sizeof(r->Sym), f[5]);
+        r->MilliSec = reptime(f[9], r->Time);
+        copyfld(r->ExecId, sizeof(r->ExecId), f[10]);
+        r->Side = sidecode(f[4]);
+        r->OrdType = typecode(f[7]);
+        r->OrdKind = kindcode(f[8]);
+        r->TrdKind = strcmp(f[6], "O") == 0 ? 101 : 100;
+        r->PrcUnit = (uint8_t)(10 + d);
+        r->Prc = scaled(f[11], d);
+        r->Sz = atoi(f[12]);
+        r->SeqNo = atoi(f[1]);
+        r->Mask = ORD_ORDID | ORD_SYM | ORD_TIME | ORD_SIDE | ORD_ORDTYPE | ORD_ORDKIND | ORD_TRDKIND | ORD_SALESID | ORD_PRCUNIT | ORD_PRC | ORD_SEQNO;
+    }
+    c->cb(id, CbTypeMessage, &m, sizeof(m));
+}
+
+static void regline(Conn *c, Acct *a)
+{
+    char line[96], code[8], acct[16];
+    memset(code, 0, sizeof(code)); memcpy(code, a->ba.Code, sizeof(a->ba.Code));
+    memset(acct, 0, sizeof(acct)); memcpy(acct, a->ba.Acct, sizeof(a->ba.Acct));
+    snprintf(line, sizeof(line), "REG|%d|%s|%s|%d", a->ba.Exch, code, acct, a->last);
+    sendline(c, line);
+}
+
 static void resubscribe(Conn *c)
 {
     char line[96];
@@ -342,6 +510,7 @@ static void resubscribe(Conn *c)
         snprintf(line, sizeof(line), "SUB|%d|%s", c->subs[i].nat, c->subs[i].sym);
         sendline(c, line);
     }
+    for (i = 0; i < c->naccts; i++) regline(c, &c->accts[i]);
 }
 
 static void handle(Conn *c, int id, char *line)
@@ -360,6 +529,8 @@ static void handle(Conn *c, int id, char *line)
         }
     } else if (strncmp(line, "Q|", 2) == 0) {
         quote(c, id, line);
+    } else if (strncmp(line, "O|", 2) == 0 || strncmp(line, "D|", 2) == 0) {
+        report(c, id, line);
     } else if (strncmp(line, "R|", 2) == 0) {
         fprintf(stderr, "ClntDLibR: conn %d: %s\n", id, line);
     }
@@ -537,9 +708,17 @@ int32_t YesClntReportRegBrnAcct(int32_t connId, int32_t actCnt, YesClntBrnAcct *
     (void)cmdId;
     if (!c) return -15;
     if (actCnt < 0 || (actCnt > 0 && !actLst)) return -2;
-    pthread_mutex_lock(&c->lock);
-    for (i = 0; i < actCnt && c->naccts < 256; i++) c->accts[c->naccts++] = actLst[i];
-    pthread_mutex_unlock(&c->lock);
+    for (i = 0; i < actCnt; i++) {
+        char acct[16];
+        memset(acct, 0, sizeof(acct));
+        memcpy(acct, actLst[i].Acct, sizeof(actLst[i].Acct));
+        pthread_mutex_lock(&c->lock);
+        Acct *a = findacct(c, acct);
+        if (!a && c->naccts < 256) a = &c->accts[c->naccts++];
+        if (a) { a->ba = actLst[i]; a->last = actLst[i].LastSeqNo; }
+        pthread_mutex_unlock(&c->lock);
+        if (a) regline(c, a);
+    }
     return 0;
 }
 
@@ -550,6 +729,17 @@ static int first(void *msg, int32_t len, int type, void *out, size_t size)
     if (!msg || !out || len < (int32_t)sizeof(int32_t) || ((Msg *)msg)->type != type) { left = 0; return 0; }
     memcpy(out, &((Msg *)msg)->rec, size);
     left = 0;
+    return 1;
+}
+
+/* report records keep the caller's VerSize */
+static int firstrep(void *msg, int32_t len, int type, void *out, size_t size)
+{
+    int32_t ver;
+    if (!out) return 0;
+    ver = *(int32_t *)out;
+    if (!first(msg, len, type, out, size)) return 0;
+    *(int32_t *)out = ver;
     return 1;
 }
 
@@ -564,12 +754,12 @@ int32_t YesClntSymBestV2GetNext(tmpYesClntSymBestV2 *p) { (void)p; return next()
 int32_t YesClntSymTSGetFirst(void *msg, int32_t msgLen, tmpYesClntSymTS *p) { return first(msg, msgLen, MsgTypeTSTick, p, sizeof(*p)); }
 int32_t YesClntSymTSGetNext(tmpYesClntSymTS *p) { (void)p; return next(); }
 
-/* Order (301) and trade (302) report messages: the quote server produces none. */
-int32_t YesClntOrdGetFirst(void *msg, int32_t msgLen, void *p) { return first(msg, msgLen, 301, p, 0); }
-int32_t YesClntOrdV2GetFirst(void *msg, int32_t msgLen, void *p) { return first(msg, msgLen, 301, p, 0); }
+/* Order (301) and trade (302) report messages: one record each. */
+int32_t YesClntOrdGetFirst(void *msg, int32_t msgLen, YesClntOrd *p) { return firstrep(msg, msgLen, MsgTypeOrdReport, p, sizeof(*p)); }
+int32_t YesClntOrdV2GetFirst(void *msg, int32_t msgLen, YesClntOrd *p) { return firstrep(msg, msgLen, MsgTypeOrdReport, p, sizeof(*p)); }
 int32_t YesClntOrdGetNext(void *p) { (void)p; return next(); }
 int32_t YesClntOrdV2GetNext(void *p) { (void)p; return next(); }
-int32_t YesClntTrdGetFirst(void *msg, int32_t msgLen, void *p) { return first(msg, msgLen, 302, p, 0); }
-int32_t YesClntTrdV2GetFirst(void *msg, int32_t msgLen, void *p) { return first(msg, msgLen, 302, p, 0); }
+int32_t YesClntTrdGetFirst(void *msg, int32_t msgLen, YesClntTrd *p) { return firstrep(msg, msgLen, MsgTypeTrdReport, p, sizeof(*p)); }
+int32_t YesClntTrdV2GetFirst(void *msg, int32_t msgLen, YesClntTrd *p) { return firstrep(msg, msgLen, MsgTypeTrdReport, p, sizeof(*p)); }
 int32_t YesClntTrdGetNext(void *p) { (void)p; return next(); }
 int32_t YesClntTrdV2GetNext(void *p) { (void)p; return next(); }

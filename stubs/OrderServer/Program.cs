@@ -19,6 +19,12 @@
 //           reduce = quantity taken off), then tries to fill it again.
 //   Replies carry bq/aq, the open quantity before and after the request.
 //   RECOVER sends back every order of the session's id, then RECOVERED with the count.
+//   FEED    makes the connection a report feed (stubs/QuoteServer carries it to the program's
+//           report connection): every answer on an order that has a number (ACK, FILL, CANCELED,
+//           REPLACED, REJECT of a CANCEL/REPLACE/QUOTECANCEL) is kept in a journal with a sequence
+//           number "seq", the request verb "req" and, for a FILL, the execution number "execid";
+//           the feed gets the journal after seq=from (all of it when its session id is not this
+//           server's), then each new entry. FEEDING answers with this server's session id.
 //
 // Start: mono OrderServer.exe [port] [prices-file]   (defaults 45678, prices.txt beside the exe)
 //        mono OrderServer.exe --register              writes HKCR\DallaTor.ASyncConnection into
@@ -79,14 +85,18 @@ namespace OrderServer
             public decimal LastPx;
             public int LastQty;
             public int BefQty;
+            public long Qid;
         }
 
         readonly Dictionary<string, decimal> refPrices = new Dictionary<string, decimal>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<long, Order> orders = new Dictionary<long, Order>();
         int maxQty = 100;
         decimal band = 10m;
-        long lastOid, lastNid;
+        long lastOid, lastNid, lastSeq, lastExec;
         TcpListener listener;
+        readonly List<OrderMessage> journal = new List<OrderMessage>();
+        readonly List<Action<OrderMessage>> feeds = new List<Action<OrderMessage>>();
+        readonly string session = DateTime.Now.Ticks.ToString();
 
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 
@@ -135,8 +145,8 @@ namespace OrderServer
                 StreamReader reader = new StreamReader(ns, new UTF8Encoding(false));
                 StreamWriter writer = new StreamWriter(ns, new UTF8Encoding(false));
                 writer.NewLine = "\n";
-                string id = null;
-                Action<OrderMessage> send = m =>
+                string id = null, req = null;
+                Action<OrderMessage> write = m =>
                 {
                     lock (writer)
                     {
@@ -144,6 +154,11 @@ namespace OrderServer
                         writer.WriteLine(m.ToString());
                         writer.Flush();
                     }
+                };
+                Action<OrderMessage> send = m =>
+                {
+                    write(m);
+                    Journal(m, req);
                 };
                 try
                 {
@@ -153,6 +168,7 @@ namespace OrderServer
                         if (line.Length == 0) continue;
                         OrderMessage m = OrderMessage.Parse(line);
                         Console.WriteLine("<< " + line.Replace('\t', ' '));
+                        req = m.Verb;
                         switch (m.Verb)
                         {
                             case "LOGON":
@@ -168,6 +184,7 @@ namespace OrderServer
                             case "RECOVER": Recover(m, id, send); break;
                             case "QUOTE": Quote(m, id, send); break;
                             case "QUOTECANCEL": QuoteCancel(m, id, send); break;
+                            case "FEED": Feed(m, write); break;
                             default:
                                 OrderMessage e = new OrderMessage("REJECT");
                                 e["ref"] = m["ref"]; e["code"] = "900"; e["msg"] = "unknown request " + m.Verb;
@@ -181,6 +198,51 @@ namespace OrderServer
             }
         }
 
+        /// <summary>Keeps an answer on a numbered order in the journal and hands it to the feeds.</summary>
+        void Journal(OrderMessage m, string req)
+        {
+            if (m.Verb != "ACK" && m.Verb != "FILL" && m.Verb != "CANCELED" && m.Verb != "REPLACED" && m.Verb != "REJECT") return;
+            if (string.IsNullOrEmpty(m["oid"])) return;
+            OrderMessage e = new OrderMessage(m.Verb);
+            foreach (KeyValuePair<string, string> kv in m.Fields) e[kv.Key] = kv.Value;
+            e.Fields.Remove("nid");
+            e["req"] = req;
+            lock (journal)
+            {
+                e["seq"] = (++lastSeq).ToString();
+                if (m.Verb == "FILL") e["execid"] = (++lastExec).ToString();
+                journal.Add(e);
+                foreach (Action<OrderMessage> f in feeds.ToArray())
+                {
+                    try { f(Copy(e)); }
+                    catch (Exception) { feeds.Remove(f); }
+                }
+            }
+        }
+
+        static OrderMessage Copy(OrderMessage m)
+        {
+            OrderMessage c = new OrderMessage(m.Verb);
+            foreach (KeyValuePair<string, string> kv in m.Fields) c[kv.Key] = kv.Value;
+            return c;
+        }
+
+        void Feed(OrderMessage m, Action<OrderMessage> write)
+        {
+            long from;
+            if (m["session"] != session || !long.TryParse(m["from"], out from)) from = 0;
+            lock (journal)
+            {
+                OrderMessage r = new OrderMessage("FEEDING");
+                r["ref"] = m["ref"]; r["session"] = session; r["from"] = from.ToString();
+                write(r);
+                foreach (OrderMessage e in journal)
+                    if (long.Parse(e["seq"]) > from) write(Copy(e));
+                feeds.Add(write);
+            }
+            Console.WriteLine("report feed from " + from);
+        }
+
         OrderMessage Report(string verb, Order o)
         {
             OrderMessage r = new OrderMessage(verb);
@@ -191,6 +253,7 @@ namespace OrderServer
             r["lastpx"] = o.LastPx.ToString(CultureInfo.InvariantCulture); r["lastqty"] = o.LastQty.ToString();
             r["bq"] = o.BefQty.ToString(); r["aq"] = (o.Status == "New" ? o.Qty - o.CumQty : 0).ToString();
             r["time"] = DateTime.Now.ToString("HHmmssfff"); r["code"] = "000";
+            if (o.Qid != 0) r["qid"] = o.Qid.ToString();
             return r;
         }
 
@@ -307,6 +370,7 @@ namespace OrderServer
             {
                 bid = new Order { Oid = ++lastOid, Ref = m["ref"], Id = id, Acc = m["acc"], Sym = sym, Side = "B", Type = "LMT", Tif = m["tif"] ?? "ROD", Pe = "3", Market = m["market"], Price = bidPx, Qty = bidQty, Status = "New" };
                 ask = new Order { Oid = ++lastOid, Ref = m["ref"], Id = id, Acc = m["acc"], Sym = sym, Side = "S", Type = "LMT", Tif = bid.Tif, Pe = "3", Market = bid.Market, Price = askPx, Qty = askQty, Status = "New" };
+                bid.Qid = ask.Qid = bid.Oid;
                 orders[bid.Oid] = bid;
                 orders[ask.Oid] = ask;
             }

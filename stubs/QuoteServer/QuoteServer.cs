@@ -5,7 +5,22 @@
 // interval, to the clients that subscribed to each symbol. Wire format: see
 // 010_MelvoTra/src/QuoteConnectionImpl.cs.
 //
-// Usage: mono QuoteServer.exe [--data quotes.csv] [--interval ms] [port ...]   (default ports 34567 80 82)
+// It also stands in for the broker's report push (order and trade reports, 委回/成回), which the
+// program reads on its report connection through ClntDLibR (stubs/ClntDLibR): it takes the report
+// feed of the order server stand-in (stubs/OrderServer, verb FEED), turns each answer on a
+// numbered order into report lines with its own sequence numbers, keeps them, and sends them to
+// the clients that registered the order's account:
+//   client → server: REG|exch|branch|account|lastSeqNo   (reports of that account after lastSeqNo, then each new one)
+//   server → client: O|seq|account|orderNo|event|side|symbol|market|type|tif|pe|time|price|qty|befQty|aftQty|ae
+//                      event N new, C cancelled, Q quantity lowered, P price changed,
+//                            Y change refused, Z cancel refused
+//                    D|seq|account|orderNo|side|symbol|market|type|pe|time|execId|price|qty|ae   (one fill)
+//   side B/S, type MKT/LMT/MTL, tif ROD/IOC/FOK/QWR, pe 0 new 1 close 2 day trade 3 quote 4 auto,
+//   market F/O, time HHmmssfff; prices and quantities are the order server's. A quote's two legs
+//   carry the quote number (the bid leg's order number).
+//
+// Usage: mono QuoteServer.exe [--data quotes.csv] [--interval ms] [--orders host:port|none] [port ...]
+//        (default ports 34567 80 82; the order server's feed from 127.0.0.1:45678, retried every 2 s)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,16 +51,22 @@ namespace QuoteServer
         private readonly List<Contract> order = new List<Contract>();
         private readonly List<Session> sessions = new List<Session>();
         private readonly object gate = new object();
+        private readonly List<string[]> reports = new List<string[]>();
+        private readonly Dictionary<string, string> prices = new Dictionary<string, string>();
+        private string feedSession = "";
+        private long feedSeq;
 
         public static int Main(string[] args)
         {
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "quotes.csv");
             int interval = 1000;
+            string orders = "127.0.0.1:45678";
             List<int> ports = new List<int>();
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
                 else if (args[i] == "--interval" && i + 1 < args.Length) interval = int.Parse(args[++i]);
+                else if (args[i] == "--orders" && i + 1 < args.Length) orders = args[++i];
                 else ports.Add(int.Parse(args[i]));
             }
             if (ports.Count == 0) ports.AddRange(new[] { 34567, 80, 82 });
@@ -67,6 +88,11 @@ namespace QuoteServer
             }
             if (listening == 0) return 1;
             Console.WriteLine("QuoteServer: " + server.order.Count + " contracts from " + data + ", a tick round every " + interval + " ms");
+            if (orders != "none")
+            {
+                string[] hp = orders.Split(':');
+                server.FeedFrom(hp[0], int.Parse(hp[1]));
+            }
             server.Replay(interval);
             return 0;
         }
@@ -184,6 +210,134 @@ namespace QuoteServer
         {
             lock (gate) sessions.Remove(s);
         }
+
+        /// <summary>
+        /// Takes the order server's report feed in the background: connects (again every 2 s while
+        /// it can't), asks for the entries after the last one it has, and turns each into reports.
+        /// </summary>
+        public void FeedFrom(string host, int port)
+        {
+            Thread t = new Thread(() =>
+            {
+                bool told = false;
+                while (true)
+                {
+                    try
+                    {
+                        using (TcpClient c = new TcpClient())
+                        {
+                            c.Connect(host, port);
+                            StreamWriter w = new StreamWriter(c.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
+                            StreamReader r = new StreamReader(c.GetStream(), Encoding.UTF8);
+                            lock (reports) w.WriteLine("FEED\tsession=" + feedSession + "\tfrom=" + feedSeq);
+                            Console.WriteLine("QuoteServer: order reports from " + host + ":" + port);
+                            told = false;
+                            string line;
+                            while ((line = r.ReadLine()) != null) FeedLine(line);
+                        }
+                    }
+                    catch (SocketException) { }
+                    catch (IOException) { }
+                    if (!told) Console.WriteLine("QuoteServer: no order server feed at " + host + ":" + port + ", retrying");
+                    told = true;
+                    Thread.Sleep(2000);
+                }
+            });
+            t.IsBackground = true;
+            t.Start();
+        }
+
+        static Dictionary<string, string> Fields(string line)
+        {
+            Dictionary<string, string> f = new Dictionary<string, string>();
+            string[] parts = line.Split('\t');
+            f[""] = parts[0];
+            for (int i = 1; i < parts.Length; i++)
+            {
+                int eq = parts[i].IndexOf('=');
+                if (eq > 0) f[parts[i].Substring(0, eq)] = parts[i].Substring(eq + 1);
+            }
+            return f;
+        }
+
+        static string Get(Dictionary<string, string> f, string key)
+        {
+            string v;
+            return f.TryGetValue(key, out v) ? v : "";
+        }
+
+        /// <summary>One line of the order server's feed: FEEDING (its session) or a journal entry.</summary>
+        internal void FeedLine(string line)
+        {
+            Dictionary<string, string> f = Fields(line);
+            string verb = f[""], req = Get(f, "req");
+            if (verb == "FEEDING")
+            {
+                lock (reports) if (Get(f, "session") != feedSession) { feedSession = Get(f, "session"); feedSeq = 0; }
+                return;
+            }
+            long seq;
+            if (!long.TryParse(Get(f, "seq"), out seq)) return;
+            string oid = Get(f, "qid") != "" ? Get(f, "qid") : Get(f, "oid");
+            string time = Get(f, "time") != "" ? Get(f, "time") : DateTime.Now.ToString("HHmmssfff");
+            List<string[]> made = new List<string[]>();
+            Func<string, string, string, string, string, string[]> order = (ev, side, px, qty, bq) => new[] { "O", "", Get(f, "acc"), oid, ev, side, Get(f, "sym"),
+                Get(f, "market"), Get(f, "type"), Get(f, "tif"), Get(f, "pe"), time, px, qty, bq, ev == "N" ? qty : Get(f, "aq"), Get(f, "ae") };
+            lock (reports)
+            {
+                if (seq <= feedSeq) return;
+                feedSeq = seq;
+                string key = Get(f, "acc") + "/" + Get(f, "oid"), last;
+                switch (verb)
+                {
+                    case "ACK":
+                        made.Add(order("N", Get(f, "side"), Get(f, "price"), Get(f, "qty"), "0"));
+                        prices[key] = Get(f, "price");
+                        if (req == "QUOTE")
+                        {
+                            made.Add(order("N", "S", Get(f, "askpx"), Get(f, "askqty"), "0"));
+                            prices[Get(f, "acc") + "/" + Get(f, "askoid")] = Get(f, "askpx");
+                        }
+                        break;
+                    case "FILL":
+                        made.Add(new[] { "D", "", Get(f, "acc"), oid, Get(f, "side"), Get(f, "sym"), Get(f, "market"), Get(f, "type"), Get(f, "pe"),
+                            time, Get(f, "execid"), Get(f, "lastpx"), Get(f, "lastqty"), Get(f, "ae") });
+                        break;
+                    case "CANCELED":
+                        made.Add(order("C", Get(f, "side"), Get(f, "price"), Get(f, "qty"), Get(f, "bq")));
+                        break;
+                    case "REPLACED":
+                        if (Get(f, "bq") != Get(f, "aq")) made.Add(order("Q", Get(f, "side"), Get(f, "price"), Get(f, "qty"), Get(f, "bq")));
+                        if (!prices.TryGetValue(key, out last) || last != Get(f, "price"))
+                            made.Add(order("P", Get(f, "side"), Get(f, "price"), Get(f, "qty"), Get(f, "aq")));
+                        prices[key] = Get(f, "price");
+                        break;
+                    case "REJECT":
+                        if (req == "CANCEL" || req == "QUOTECANCEL" || req == "REPLACE")
+                            made.Add(order(req == "REPLACE" ? "Y" : "Z", Get(f, "side"), Get(f, "price"), "0", "0"));
+                        break;
+                }
+                foreach (string[] m in made)
+                {
+                    m[1] = (reports.Count + 1).ToString();
+                    reports.Add(m);
+                    Session[] all;
+                    lock (gate) all = sessions.ToArray();
+                    foreach (Session s in all) s.Report(m);
+                }
+            }
+        }
+
+        /// <summary>The kept reports of an account after lastSeq, in order (called under the reports lock by Session.Register).</summary>
+        internal List<string[]> ReportsAfter(string account, long lastSeq)
+        {
+            List<string[]> list = new List<string[]>();
+            foreach (string[] m in reports)
+                if (m[2] == account && long.Parse(m[1]) > lastSeq) list.Add(m);
+            return list;
+        }
+
+        internal object ReportLock { get { return reports; } }
     }
 
     /// <summary>One client connection: its logon and its subscriptions (symbol → exchange as named).</summary>
@@ -193,6 +347,7 @@ namespace QuoteServer
         private readonly TcpClient client;
         private readonly StreamWriter writer;
         private readonly Dictionary<string, string> subscribed = new Dictionary<string, string>();
+        private readonly Dictionary<string, long> accounts = new Dictionary<string, long>();
         private bool loggedOn;
 
         public Session(Server server, TcpClient client)
@@ -248,6 +403,11 @@ namespace QuoteServer
                         case "UNSUBALL":
                             lock (subscribed) subscribed.Clear();
                             break;
+                        case "REG":
+                            if (f.Length < 5) break;
+                            if (!loggedOn) { Send("R|||2|not logged on"); break; }
+                            Register(f[3].Trim(), f[4]);
+                            break;
                     }
                 }
             }
@@ -262,6 +422,31 @@ namespace QuoteServer
         {
             int cut = quote.LastIndexOf('|');
             return "Q|" + quote.Substring(cut + 1) + "|" + exchange + "|" + quote.Substring(0, cut);
+        }
+
+        /// <summary>Registers an account for reports and sends it those after lastSeq.</summary>
+        private void Register(string account, string lastSeq)
+        {
+            long after;
+            long.TryParse(lastSeq, out after);
+            Console.WriteLine("QuoteServer: reports of account " + account + " after " + after + " to " + client.Client.RemoteEndPoint);
+            lock (server.ReportLock)
+            {
+                lock (accounts) accounts[account] = after;
+                foreach (string[] m in server.ReportsAfter(account, after)) Report(m);
+            }
+        }
+
+        /// <summary>Sends one report line if its account is registered here and it is newer than the last one sent.</summary>
+        internal void Report(string[] m)
+        {
+            long seq = long.Parse(m[1]), last;
+            lock (accounts)
+            {
+                if (!accounts.TryGetValue(m[2], out last) || seq <= last) return;
+                accounts[m[2]] = seq;
+            }
+            Send(string.Join("|", m));
         }
 
         public void Publish(string symbol, string quote)
