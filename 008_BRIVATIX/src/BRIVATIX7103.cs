@@ -2184,9 +2184,9 @@ namespace BRIVATIX
                 {
                     if (strArray[m].StartsWith("BRIVATIX"))
                     {
-                        // Substring(3) drops the first three characters, e.g. "BRIVATIX7405"
-                        // becomes "ERIX7405".
-                        Global.frmMain.ShowForm(strArray[m].Substring(3));
+                        // Substring(8) drops the "BRIVATIX" prefix, e.g. "BRIVATIX7405"
+                        // becomes "7405".
+                        Global.frmMain.ShowForm(strArray[m].Substring(8));
                     }
                 }
             }

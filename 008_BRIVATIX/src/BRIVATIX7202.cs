@@ -432,6 +432,8 @@ namespace BRIVATIX
 			if(comMonth.Items.Count>0)
 			{
 				comMonth.MaxDropDownItems = comMonth.Items.Count;
+				// Under Mono the refiltered list keeps no selection (SelectedValue null at 453).
+				if (comMonth.SelectedIndex < 0) comMonth.SelectedIndex = 0;
 				comMonth_SelectedIndexChanged(comMonth, EventArgs.Empty);
 			}
 

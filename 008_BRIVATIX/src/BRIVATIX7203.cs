@@ -531,6 +531,8 @@ namespace BRIVATIX
 			if (comMonth.Items.Count >0)
 			{
                 comMonth.MaxDropDownItems = comMonth.Items.Count;
+				// Under Mono the refiltered list keeps no selection (SelectedValue null in comMonth_SelectedIndexChanged).
+				if (comMonth.SelectedIndex < 0) comMonth.SelectedIndex = 0;
 				comMonth_SelectedIndexChanged(comMonth, EventArgs.Empty);
 			}
 			// Clearing runs after the month handler, so the price and open/close reset here win

@@ -596,6 +596,8 @@ namespace BRIVATIX
                 // The previous month is kept when it is still in the new list; otherwise the first
                 // month is taken. The handler is called directly because the index may not change
                 // and then no event fires.
+                // Under Mono the refiltered list keeps no selection (SelectedValue null).
+                if (comMonth.SelectedIndex < 0) comMonth.SelectedIndex = 0;
                 if (comMonth.SelectedValue.ToString() != MonthSave)
                     comMonth.SelectedIndex = 0;
                 this.comMonth_SelectedIndexChanged(comMonth, System.EventArgs.Empty);

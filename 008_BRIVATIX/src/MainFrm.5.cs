@@ -795,6 +795,8 @@ namespace BRIVATIX
                     this.Invoke((MethodInvoker)(() =>
                     {
                         ((LoginFrm)loginFrm).txtTraderId.Text = uid;
+                        // LoginFrm signs in with the ID kept in Tag (Text may show it masked).
+                        ((LoginFrm)loginFrm).txtTraderId.Tag = uid;
                         ((LoginFrm)loginFrm).txtPassword.Text = pwd;
                         ((LoginFrm)loginFrm).btn_Login_Click(null, null);
                     }));

@@ -201,7 +201,7 @@ namespace BRIVATIX
             {
                 Application.DoEvents();
                 // A row with an empty name opens nothing. Every other non-main name except the two
-                // wizard lists has its first three characters removed before it is passed to
+                // wizard lists has its "BRIVATIX" prefix removed before it is passed to
                 // ShowForm.
                 if (FormName == "") return;
 
@@ -211,7 +211,7 @@ namespace BRIVATIX
                 }
                 else
                 {
-                    ShowForm(FormName.Substring(3));
+                    ShowForm(FormName.Substring(8));
                 }
             }
         }

@@ -113,9 +113,12 @@ namespace BRIVATIX
             return FindSettingItem(itemText) != null;
         }
 
+        /// <summary>
+        /// A string option not saved yet reads as "", which the callers compare with.
+        /// </summary>
         public T GetSettingItem<T>(string itemText)
         {
-            return GetSettingItem<T>(itemText, default(T));
+            return GetSettingItem<T>(itemText, typeof(T) == typeof(string) ? (T)(object)"" : default(T));
         }
 
         /// <summary>

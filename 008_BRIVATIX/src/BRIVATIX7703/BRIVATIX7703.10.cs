@@ -419,6 +419,8 @@ namespace BRIVATIX.BRIVATIX7703
 			
 			if (comMonth.Items.Count > 0)
 				comMonth.MaxDropDownItems = comMonth.Items.Count;
+			// Under Mono the refiltered list keeps no selection (SelectedValue null at 432).
+			if (comMonth.Items.Count > 0 && comMonth.SelectedIndex < 0) comMonth.SelectedIndex = 0;
 
             // Called directly so a product change always resubscribes, even if the month index
             // itself does not change.

@@ -179,7 +179,7 @@ namespace BRIVATIX.BRIVATIX7703
                 }
                 else
                 {
-                    DataRow row = Global.Ds.Tables["Quote"].Rows.Find(p);
+                    DataRow row = Global.Ds.Tables["Quote"].Rows.Find(p.Symbol);
                     // Treat the trade list as complete once the last row's cumulative volume
                     // reaches 49/50 of the quote's total (98%). Integer division runs first, so
                     // for CumVolume 1000 the threshold is 1000 / 50 * 49 = 980. When CumVolume is
