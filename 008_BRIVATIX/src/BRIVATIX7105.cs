@@ -114,7 +114,9 @@ namespace BRIVATIX
                 if (frm is BRIVATIX7105) continue;
                 frm.Close();
             }
-            foreach (DataRow row in Global.FLastFormShowDataTable.Select())
+            // A copy: a screen that opens here may save the layout again (7301's Load calls
+            // 自動儲存, which clears the table).
+            foreach (DataRow row in Global.FLastFormShowDataTable.Copy().Select())
             {
                 string formName = row["FormName"].ToString().Trim();
                 if (formName == main.Name || !Convert.ToBoolean(row["IsShow"])) continue;
