@@ -1,9 +1,12 @@
 // Stand-in for C1.Win.C1FlexGrid.C1FlexGrid of the third-party grid control
 // C1.Win.C1FlexGrid: data binding, sorting and subtotals. Bound to a DataTable, DataView or
 // other list, the grid makes one column per field (after the fixed columns) and one row per
-// item (after the fixed rows); a bound row reads and writes its item. It listens to the
-// list's ListChanged and follows added, deleted, moved and changed items and resets
-// (a new sort or filter), then raises AfterDataRefresh.
+// item (after the fixed rows); a bound row reads and writes its item. A column shows the field
+// of its Name: renaming a column binds it to that field, a name that no field has leaves it
+// unbound. It listens to the list's ListChanged and follows added, deleted, moved and changed
+// items and resets (a new sort or filter, a changed field list): a reset reloads the rows and
+// binds the columns by name again, keeping the columns as the code set them up (columns are
+// made only when DataSource/DataMember is set), then raises AfterDataRefresh.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,13 +79,14 @@ namespace C1.Win.C1FlexGrid
             return ListBindingHelper.GetListItemProperties(_list);
         }
 
-        /// <summary>Binds a bound column to the list's field of its (new) name, where the list has one.</summary>
+        /// <summary>Binds a column of a bound grid to the list's field of its (new) name; a name no field has unbinds it.</summary>
         internal void BindToField(Column c)
         {
-            PropertyDescriptor pd = ItemProperties().Find(c._name, false);
-            if (pd == null || pd == c._prop) return;
+            if (_list == null) return;
+            PropertyDescriptor pd = string.IsNullOrEmpty(c._name) ? null : ItemProperties().Find(c._name, false);
+            if (pd == c._prop) return;
             c._prop = pd;
-            c.DataType = Nullable.GetUnderlyingType(pd.PropertyType) ?? pd.PropertyType;
+            if (pd != null) c.DataType = Nullable.GetUnderlyingType(pd.PropertyType) ?? pd.PropertyType;
             InvalidateRowCol(c);
         }
 
@@ -107,24 +111,12 @@ namespace C1.Win.C1FlexGrid
             _cols.Replace(cols);
         }
 
-        /// <summary>Matches the columns to the list's fields again after a reset (the fields may be new objects).</summary>
+        /// <summary>Binds each column to the field of its name again after a reset (the fields may be new objects); the columns stay.</summary>
         void RebindColumns()
         {
             PropertyDescriptorCollection props = ItemProperties();
-            bool same = true;
             foreach (Column c in _cols._list)
-            {
-                if (c._prop == null) continue;
-                PropertyDescriptor pd = props.Find(c._prop.Name, false);
-                if (pd == null) { same = false; break; }
-                c._prop = pd;
-            }
-            int bound = 0;
-            foreach (Column c in _cols._list) if (c._prop != null) bound++;
-            int fields = 0;
-            foreach (PropertyDescriptor pd in props)
-                if (!typeof(IList).IsAssignableFrom(pd.PropertyType) || pd.PropertyType == typeof(byte[])) fields++;
-            if (!same || bound != fields) GenerateColumns();
+                c._prop = string.IsNullOrEmpty(c._name) ? null : props.Find(c._name, false);
         }
 
         /// <summary>Fixed rows kept, then one row per item of the list.</summary>
@@ -161,7 +153,7 @@ namespace C1.Win.C1FlexGrid
                 case ListChangedType.PropertyDescriptorAdded:
                 case ListChangedType.PropertyDescriptorDeleted:
                 case ListChangedType.PropertyDescriptorChanged:
-                    GenerateColumns();
+                    RebindColumns();
                     LoadRows();
                     break;
                 case ListChangedType.ItemAdded:

@@ -202,8 +202,8 @@ namespace C1.Win.C1FlexGrid
             get { return false; }
         }
 
-        /// <summary>Key that Cols[name] and grid[row, name] find this column by; on a bound column, the
-        /// field it shows (renaming it to another field of the list binds it to that field).</summary>
+        /// <summary>Key that Cols[name] and grid[row, name] find this column by; in a bound grid, the
+        /// field it shows (renaming it to a field of the list binds it to that field, to another name unbinds it).</summary>
         public string Name
         {
             get { return _name; }
@@ -212,7 +212,7 @@ namespace C1.Win.C1FlexGrid
                 _name = value;
                 if (_grid != null)
                 {
-                    if (_prop != null) _grid.BindToField(this);
+                    _grid.BindToField(this);
                     _grid.Cols.NamesChanged();
                 }
             }
