@@ -4,7 +4,8 @@
 // grid's base style ("Normal", "Fixed", "Alternate", "SubtotalN"...), the column's, row's and
 // cell's own styles; in OwnerDraw mode that style and the cell's text go through the
 // OwnerDrawCell event first, and the handler may change them or put a named style in.
-// Selected cells then take the elements that the "Highlight" style sets.
+// Selected cells then take the elements that the "Highlight" style sets. A cell's text that is
+// wider than the cell starts at the cell's left edge and is cut on the right.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -732,7 +733,9 @@ namespace C1.Win.C1FlexGrid
             else if (text.Length > 0 && content.Width > 0)
             {
                 var flags = TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding | TextFormatFlags.PreserveGraphicsClipping;
-                switch (HAlign(align, value))
+                int h = HAlign(align, value);
+                if (h != 0 && TextRenderer.MeasureText(g, text, font, new Size(int.MaxValue, int.MaxValue), flags).Width > content.Width) h = 0;
+                switch (h)
                 {
                     case 1: flags |= TextFormatFlags.HorizontalCenter; break;
                     case 2: flags |= TextFormatFlags.Right; break;
