@@ -5,7 +5,7 @@
 // cell's own styles; in OwnerDraw mode that style and the cell's text go through the
 // OwnerDrawCell event first, and the handler may change them or put a named style in.
 // Selected cells then take the elements that the "Highlight" style sets. A cell's text that is
-// wider than the cell starts at the cell's left edge and is cut on the right.
+// wider than the cell starts at the cell's left edge and is cut on the right, at the cell's edge.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -734,7 +734,12 @@ namespace C1.Win.C1FlexGrid
             {
                 var flags = TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding | TextFormatFlags.PreserveGraphicsClipping;
                 int h = HAlign(align, value);
-                if (h != 0 && TextRenderer.MeasureText(g, text, font, new Size(int.MaxValue, int.MaxValue), flags).Width > content.Width) h = 0;
+                Rectangle textRect = content;
+                if (TextRenderer.MeasureText(g, text, font, new Size(int.MaxValue, int.MaxValue), flags).Width > content.Width)
+                {
+                    h = 0;
+                    textRect.Width = Math.Max(0, rect.Right - bw - content.X);   // cut at the cell's edge
+                }
                 switch (h)
                 {
                     case 1: flags |= TextFormatFlags.HorizontalCenter; break;
@@ -747,7 +752,7 @@ namespace C1.Win.C1FlexGrid
                     case 2: flags |= TextFormatFlags.Bottom; break;
                     default: flags |= TextFormatFlags.VerticalCenter; break;
                 }
-                TextRenderer.DrawText(g, text, font, content, fore, flags);
+                TextRenderer.DrawText(g, text, font, textRect, fore, flags);
             }
 
             if (isFixed && _showSort && c == _sortCol && r == _rows.Fixed - 1 && c >= _cols.Fixed)
