@@ -19,6 +19,9 @@
 //                                   password or an unknown id gets code 00001 (the program accepts only
 //                                   00000 and 99999).
 //   GetOrderServer.tsv              GetOrderServer's table (filters @configMode, @tradeKey).
+//   Initial.Group.tsv,              the trader's order groups and their accounts, which [7101]'s group calls
+//   Initial.GroupAccount.tsv        (ServiceName BRIVATIX7101: IG, DG, DGA, IGA) change in the data folder; a fresh
+//                                   build folder starts from the shipped files.
 //   certs.tsv                       the certificates: id, serial, signing key. SignatureVerify_Network
 //                                   accepts the signature that the signing stand-in makes of Data:
 //                                   hex(HMAC-SHA256(key, Data)), and answers a 23-character receipt.
@@ -103,8 +106,11 @@ namespace WebService
                     case "InvokeServiceNonReturnOneWay":
                         {
                             var p = ReadInput(arg("input"));
-                            note += "/" + Get(p, "ServiceName") + "/" + Get(p, "ActionCode");
-                            DataTable table = Table(Get(p, "ServiceName") + "." + Get(p, "ActionCode"), Get(p, "ActionCode"), p);
+                            // [7101]'s group changes name the service "Service", its queries "ServiceName".
+                            string service = Get(p, "ServiceName") != "" ? Get(p, "ServiceName") : Get(p, "Service");
+                            note += "/" + service + "/" + Get(p, "ActionCode");
+                            DataTable table = service == "BRIVATIX7101" ? Groups(Get(p, "ActionCode"), p)
+                                : Table(service + "." + Get(p, "ActionCode"), Get(p, "ActionCode"), p);
                             if (method == "InvokeServiceReturnDataSet")
                             {
                                 var ds = new DataSet("NewDataSet");
@@ -113,7 +119,7 @@ namespace WebService
                             }
                             else if (method == "InvokeServiceReturnString")
                                 result = table != null && table.Rows.Count > 0 && table.Columns.Count > 0 ? table.Rows[0][0].ToString() : "";
-                            note += " " + string.Join(",", p.Where(kv => kv.Key != "ServiceName" && kv.Key != "ActionCode").Select(kv => kv.Key + "=" + kv.Value))
+                            note += " " + string.Join(",", p.Where(kv => kv.Key != "ServiceName" && kv.Key != "Service" && kv.Key != "ActionCode").Select(kv => kv.Key + "=" + kv.Value))
                                 + (table == null ? " (no data file)" : " -> " + table.Rows.Count + " row(s)");
                             break;
                         }
@@ -217,6 +223,12 @@ namespace WebService
         {
             string path = Path.Combine(dataDir, name + ".tsv");
             if (!File.Exists(path)) return null;
+            lock (keep)
+                return ReadTable(path, tableName, p);
+        }
+
+        DataTable ReadTable(string path, string tableName, Dictionary<string, string> p)
+        {
             foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
                 if (line.StartsWith("# table:")) tableName = line.Substring(8).Trim();
             var rows = Lines(path).ToList();
@@ -237,6 +249,120 @@ namespace WebService
                 dt.Rows.Add(r);
             }
             return dt;
+        }
+
+        // The data files that the group calls rewrite: read and written whole under this lock.
+        static readonly object keep = new object();
+
+        /// <summary>A data file as its comment lines, its head and its rows.</summary>
+        class Tsv
+        {
+            public List<string> Comments = new List<string>();
+            public string[] Head;
+            public List<string[]> Rows = new List<string[]>();
+            public int Col(string name) { return Array.FindIndex(Head, h => h.TrimStart('@').Split(':')[0] == name); }
+            public string Cell(string[] row, string name) { int i = Col(name); return i >= 0 && i < row.Length ? row[i] : ""; }
+            public string[] NewRow() { return Enumerable.Repeat("", Head.Length).ToArray(); }
+        }
+
+        Tsv Read(string name)
+        {
+            var t = new Tsv();
+            foreach (string line in File.ReadAllLines(Path.Combine(dataDir, name + ".tsv"), Encoding.UTF8))
+                if (line.Trim() == "" || line.StartsWith("#")) t.Comments.Add(line);
+                else if (t.Head == null) t.Head = line.Split('\t');
+                else t.Rows.Add(line.Split('\t'));
+            return t;
+        }
+
+        void Write(string name, Tsv t)
+        {
+            File.WriteAllLines(Path.Combine(dataDir, name + ".tsv"),
+                t.Comments.Concat(new[] { string.Join("\t", t.Head) }).Concat(t.Rows.Select(r => string.Join("\t", r))), new UTF8Encoding(false));
+        }
+
+        /// <summary>
+        /// [7101]'s group calls (ServiceName BRIVATIX7101), kept in Initial.Group.tsv and Initial.GroupAccount.tsv, the
+        /// files that Initial/Group and Initial/GroupAccount answer from: Account lists the trader's accounts
+        /// (Initial.Account), GroupAccount a group's accounts; IG adds a group and DG deletes one with its accounts (both
+        /// answer the trader's groups as Initial/Group does), DGA empties a group, IGA adds an account to it.
+        /// </summary>
+        DataTable Groups(string action, Dictionary<string, string> p)
+        {
+            string trader = Get(p, "TraderKey"), group = Get(p, "GroupName");
+            lock (keep)
+            {
+                Tsv groups = Read("Initial.Group"), members = Read("Initial.GroupAccount");
+                Func<Tsv, string[], bool> mine = (t, r) => t.Cell(r, "TraderKey") == trader;
+                switch (action)
+                {
+                    case "Account":
+                        {
+                            var dt = new DataTable("Account");
+                            dt.Columns.Add("account"); dt.Columns.Add("sales_id"); dt.Columns.Add("account_name");
+                            Tsv acc = Read("Initial.Account");
+                            foreach (string[] r in acc.Rows.Where(r => mine(acc, r)))
+                                dt.Rows.Add(acc.Cell(r, "account"), acc.Cell(r, "sales_id"), acc.Cell(r, "Display"));
+                            return dt;
+                        }
+                    case "GroupAccount":
+                        {
+                            var dt = new DataTable("GroupAccount");
+                            dt.Columns.Add("account"); dt.Columns.Add("sales_id"); dt.Columns.Add("account_name"); dt.Columns.Add("order_multiple", typeof(int));
+                            foreach (string[] r in members.Rows.Where(r => mine(members, r) && members.Cell(r, "group_name") == group)
+                                         .OrderBy(r => int.Parse(members.Cell(r, "order_sort"), CultureInfo.InvariantCulture)))
+                                dt.Rows.Add(members.Cell(r, "account"), members.Cell(r, "sales_id"), members.Cell(r, "Display"),
+                                    int.Parse(members.Cell(r, "order_multiple"), CultureInfo.InvariantCulture));
+                            return dt;
+                        }
+                    case "IG":
+                        if (group != "" && !groups.Rows.Any(r => mine(groups, r) && groups.Cell(r, "group_name") == group))
+                        {
+                            int sn = groups.Rows.Select(r => int.Parse(groups.Cell(r, "group_sn"), CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1;
+                            string[] row = groups.NewRow();
+                            row[groups.Col("TraderKey")] = trader;
+                            row[groups.Col("group_sn")] = sn.ToString(CultureInfo.InvariantCulture);
+                            row[groups.Col("group_id")] = "G" + sn;
+                            row[groups.Col("group_name")] = group;
+                            groups.Rows.Add(row);
+                            Write("Initial.Group", groups);
+                        }
+                        break;
+                    case "DG":
+                        groups.Rows.RemoveAll(r => mine(groups, r) && groups.Cell(r, "group_name") == group);
+                        members.Rows.RemoveAll(r => mine(members, r) && members.Cell(r, "group_name") == group);
+                        Write("Initial.Group", groups);
+                        Write("Initial.GroupAccount", members);
+                        break;
+                    case "DGA":
+                        members.Rows.RemoveAll(r => mine(members, r) && members.Cell(r, "group_name") == group);
+                        Write("Initial.GroupAccount", members);
+                        break;
+                    case "IGA":
+                        {
+                            string[] g = groups.Rows.FirstOrDefault(r => mine(groups, r) && groups.Cell(r, "group_name") == group);
+                            Tsv acc = Read("Initial.Account");
+                            string[] a = acc.Rows.FirstOrDefault(r => mine(acc, r) && acc.Cell(r, "account") == Get(p, "Account") && acc.Cell(r, "sales_id") == Get(p, "SalesId"));
+                            if (g == null || a == null) throw new InvalidOperationException("IGA: no group " + group + " or account " + Get(p, "Account"));
+                            string[] row = members.NewRow();
+                            row[members.Col("TraderKey")] = trader;
+                            row[members.Col("group_sn")] = groups.Cell(g, "group_sn");
+                            row[members.Col("group_name")] = group;
+                            row[members.Col("account")] = Get(p, "Account");
+                            row[members.Col("sales_id")] = Get(p, "SalesId");
+                            row[members.Col("branch")] = acc.Cell(a, "branch");
+                            row[members.Col("Display")] = acc.Cell(a, "Display");
+                            row[members.Col("order_sort")] = Get(p, "OrderSort");
+                            row[members.Col("order_multiple")] = Get(p, "OrderMultiple") == "" ? "1" : Get(p, "OrderMultiple");
+                            members.Rows.Add(row);
+                            Write("Initial.GroupAccount", members);
+                            break;
+                        }
+                    default:
+                        return null;
+                }
+            }
+            return Table("Initial.Group", "Group", p);
         }
 
         // A column "name:int" (or :double, :decimal, :datetime) has that type; others are strings.
