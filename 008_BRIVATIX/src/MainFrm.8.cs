@@ -360,7 +360,7 @@ namespace BRIVATIX
 			// Rewrites the ini in place. The line after each ";@ID" marker is replaced with the
 			// login text in brackets; every other line is kept. The service is then started with
 			// the same program ID.
-			string strPath = ".\\ini\\" + prg_id + ".ini";
+			string strPath = Path.Combine(".", "ini", prg_id + ".ini");
 			string line = "";
 			StringBuilder _sb = new StringBuilder();
 			if (File.Exists(strPath))

@@ -1,6 +1,6 @@
 // Stand-in for the JAS1 gateway server that FIXOMS's Jas1Client logs on to. It listens on
 // 127.0.0.1 only, keeps the manual orders it originates (console command or orders file, see
-// Command), answers every upload with U_Rtn_R, sends the execution reports (35=8) that follow from
+// Command), answers every upload with U_Rtn_R, sends the execution reports (35=8, with the order's account as 1 and as RealAccount 40027) that follow from
 // the request, numbers each report with 50301 and replays them on U_ReSendReq as U_ReSend blocks
 // ending with 50302=0.
 using System;
@@ -184,7 +184,7 @@ namespace JAS1Server
             string er = F("35", "8") + F("49", o.SenderCompID) + F("11", o.ClOrdID) + F("21047", o.AcceptDate)
                 + F("37", o.OrderID) + F("17", "E" + (++m_ExecSeq).ToString("D8")) + F("20", "0")
                 + F("39", o.OrdStatus.ToString()) + F("150", execType.ToString())
-                + F("1", o.Account) + F("21061", o.StockID) + F("55", o.StockID) + F("54", o.Side.ToString())
+                + F("1", o.Account) + F("40027", o.Account) + F("21061", o.StockID) + F("55", o.StockID) + F("54", o.Side.ToString())
                 + F("38", o.Qty.ToString(inv)) + F("40", "2") + F("44", o.Price.ToString(inv)) + F("59", "0")
                 + F("14", o.CumQty.ToString(inv)) + F("151", (IsOpen(o) || o.OrdStatus == 'A' ? o.Qty - o.CumQty : 0).ToString(inv))
                 + F("6", (o.CumQty > 0 ? o.CumAmt / o.CumQty : 0).ToString(inv))
