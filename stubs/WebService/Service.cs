@@ -26,6 +26,10 @@
 //                                   accepts the signature that the signing stand-in makes of Data:
 //                                   hex(HMAC-SHA256(key, Data)), and answers a 23-character receipt.
 //
+//   SybaseQuery_Cps_cust(_sum,_detail).tsv  [7309]'s account queries: the rows whose rtn_branch|rtn_account|rtn_da_ae is
+//                                   one of the request's parmValue (rtn_branch is no column of the reply).
+//   http.<path>.tsv                 the HTTP back office that lib UKIP / EDSQueryIP point at (see BackOffice).
+//
 // Other calls are answered empty (and logged), as a service with nothing to say would.
 // Start: mono WebService.exe [port] [data-folder]   (defaults 8780, WebServiceData beside the exe)
 using System;
@@ -93,6 +97,11 @@ namespace WebService
         {
             try
             {
+                if (c.Request.HttpMethod == "GET")
+                {
+                    BackOffice(c);
+                    return;
+                }
                 XElement call = XDocument.Load(c.Request.InputStream).Root.Element(Soap + "Body").Elements().First();
                 string method = call.Name.LocalName;
                 Func<string, string> arg = n => { var e = call.Element(T + n); return e == null ? "" : e.Value; };
@@ -149,6 +158,22 @@ namespace WebService
                         break;
                     case "CheckLife":
                         break;
+                    case "SybaseQuery_Cps_cust":
+                    case "SybaseQuery_Cps_cust_sum":
+                    case "SybaseQuery_Cps_cust_detail":
+                        {
+                            // parmValue: "branch|account|sub-account" per account; the rows of those accounts
+                            var wanted = call.Element(T + "parmValue").Elements().Select(e => e.Value).ToList();
+                            DataTable dt = Table(method, "Table", new Dictionary<string, string>()) ?? new DataTable("Table");
+                            foreach (DataRow r in dt.Select())
+                                if (!wanted.Contains(r["rtn_branch"] + "|" + r["rtn_account"] + "|" + r["rtn_da_ae"])) dt.Rows.Remove(r);
+                            if (dt.Columns.Contains("rtn_branch")) dt.Columns.Remove("rtn_branch");
+                            var ds = new DataSet("NewDataSet");
+                            ds.Tables.Add(dt);
+                            result = ds;
+                            note += " " + string.Join(",", wanted) + " -> " + dt.Rows.Count + " row(s)";
+                            break;
+                        }
                     default:
                         note += " (answered empty)";
                         break;
@@ -178,6 +203,69 @@ namespace WebService
                 lock (Log) { Log.WriteLine("error: " + ex.Message); Log.Flush(); }
                 try { c.Response.StatusCode = 500; c.Response.Close(); } catch (Exception) { }
             }
+        }
+
+        /// <summary>The key that the back office's login page hands out today (and accepts as UK).</summary>
+        static string TodaysKey()
+        {
+            return Sign("back office", DateTime.Now.ToString("yyyyMMdd", CultureInfo.InvariantCulture)).Substring(0, 32);
+        }
+
+        /// <summary>
+        /// The HTTP back office (lib UKIP, EDSQueryIP): GET .../login/atmOnlineLogin.aspx answers the day's key as
+        /// &lt;UK&gt;; another page /A/B.aspx answers XML from data file http.A.B.tsv when its UK is the day's key
+        /// (else an empty root): "# root: name" (default root), "# element: a/b" (the path of one row's element
+        /// under the root; a parent a is made once), "# echo: p,q" (the request's parameters p, q as children of
+        /// the root); a column is a child element of the row's, a column @p a filter on parameter p.
+        /// </summary>
+        void BackOffice(HttpListenerContext c)
+        {
+            string path = c.Request.Url.AbsolutePath;
+            var q = c.Request.QueryString;
+            XElement root;
+            string note = "GET " + path;
+            if (path.EndsWith("/login/atmOnlineLogin.aspx", StringComparison.OrdinalIgnoreCase))
+                root = new XElement("root", new XElement("UK", TodaysKey()));
+            else
+            {
+                string name = "http" + path.Substring(0, path.Length - Path.GetExtension(path).Length).Replace('/', '.');
+                string file = Path.Combine(dataDir, name + ".tsv");
+                string rootName = "root", element = "item", echo = "";
+                if (File.Exists(file))
+                    foreach (string line in File.ReadAllLines(file, Encoding.UTF8))
+                    {
+                        if (line.StartsWith("# root:")) rootName = line.Substring(7).Trim();
+                        if (line.StartsWith("# element:")) element = line.Substring(10).Trim();
+                        if (line.StartsWith("# echo:")) echo = line.Substring(7).Trim();
+                    }
+                root = new XElement(rootName);
+                if (!File.Exists(file)) note += " (no data file)";
+                else if (q["UK"] != TodaysKey()) note += " (not today's UK)";
+                else
+                {
+                    foreach (string p in echo.Split(',').Where(p => p.Trim() != ""))
+                        root.Add(new XElement(p.Trim(), q[p.Trim()] ?? ""));
+                    var query = q.AllKeys.Where(k => k != null).ToDictionary(k => k, k => q[k]);
+                    DataTable dt = Table(name, element, query);
+                    string[] steps = element.Split('/');
+                    XElement parent = root;
+                    foreach (string step in steps.Take(steps.Length - 1))
+                    {
+                        XElement next = parent.Element(step);
+                        if (next == null) parent.Add(next = new XElement(step));
+                        parent = next;
+                    }
+                    foreach (DataRow r in dt.Rows)
+                        parent.Add(new XElement(steps.Last(), dt.Columns.Cast<DataColumn>().Select(col => new XElement(col.ColumnName, r[col].ToString()))));
+                    note += " " + c.Request.Url.Query + " -> " + dt.Rows.Count + " row(s)";
+                }
+            }
+            lock (Calls) Calls.Add(note);
+            lock (Log) { Log.WriteLine(note); Log.Flush(); }
+            byte[] bytes = Encoding.UTF8.GetBytes(new XDocument(new XDeclaration("1.0", "utf-8", null), root).ToString());
+            c.Response.ContentType = "text/xml; charset=utf-8";
+            c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            c.Response.Close();
         }
 
         static string Get(Dictionary<string, string> p, string name)
