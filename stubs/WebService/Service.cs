@@ -97,7 +97,7 @@ namespace WebService
         {
             try
             {
-                if (c.Request.HttpMethod == "GET")
+                if (c.Request.HttpMethod == "GET" || c.Request.Url.AbsolutePath.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
                 {
                     BackOffice(c);
                     return;
@@ -224,7 +224,17 @@ namespace WebService
             var q = c.Request.QueryString;
             XElement root;
             string note = "GET " + path;
-            if (path.EndsWith("/login/atmOnlineLogin.aspx", StringComparison.OrdinalIgnoreCase))
+            if (path.EndsWith("/login/atmOnlineLogin.aspx", StringComparison.OrdinalIgnoreCase) && c.Request.HttpMethod == "POST")
+            {
+                // A customer's own key ([7310_1], [7303_5]): UserID is one of the accounts of a users.tsv user whose
+                // password is userpsw; result 00 with the day's key, else 01.
+                var form = System.Web.HttpUtility.ParseQueryString(new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd());
+                bool ok = Lines(Path.Combine(dataDir, "users.tsv")).Any(u => u.Length >= 3 && u[1] == form["userpsw"]
+                    && u[2].Split(';').Any(a => a.Split(',').Length > 3 && a.Split(',')[3] == form["UserID"]));
+                root = new XElement("root", new XElement("result", ok ? "00" : "01"), ok ? new XElement("UK", TodaysKey()) : null);
+                note = "POST " + path + " " + form["UserID"] + " -> " + (ok ? "00" : "01");
+            }
+            else if (path.EndsWith("/login/atmOnlineLogin.aspx", StringComparison.OrdinalIgnoreCase))
                 root = new XElement("root", new XElement("UK", TodaysKey()));
             else
             {
