@@ -14,7 +14,7 @@ namespace BRIVATIX
     public class BRIVATIX72231 : TBrivatixForm
     {
         private System.ComponentModel.IContainer components;
-        private BRIVATIX.UISetting.SynchronizeHotKey.ABCompose abCompose1;
+        public BRIVATIX.UISetting.SynchronizeHotKey.ABCompose abCompose1;
 
         public BRIVATIX72231()
         {

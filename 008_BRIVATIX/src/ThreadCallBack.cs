@@ -2485,6 +2485,23 @@ namespace BRIVATIX
                     }
 
                     #endregion
+
+                    #region 同步下單
+                    // A fill of a running A leg (the sets of [7223] in Global.ABSyn and of each open
+                    // [72231], which the 7223 menu opens) sends its B legs.
+                    if (Global.IsPushLoadComplete)
+                    {
+                        List<ASymbolInfo> sets = new List<ASymbolInfo>(Global.ABSyn);
+                        foreach (Form f in Application.OpenForms)
+                            if (f is BRIVATIX72231) sets.Add(((BRIVATIX72231)f).abCompose1._ABInfo);
+                        foreach (ASymbolInfo aInfo in sets)
+                        {
+                            if (!aInfo.IsRun || aInfo.Account != item.BrnAcct.Acct || aInfo.Symbol != DrTrade["Sym"].ToString()) continue;
+                            foreach (BSymbolInfo bInfo in aInfo.BInfo)
+                                if (bInfo.IsUse) RunSynchronizeWizard(aInfo, bInfo, item);
+                        }
+                    }
+                    #endregion
                 }
 
                 if ((Int16)DrOrders["orig_qty"] <= (Int16)DrOrders["trade_qty"] + (Int16)DrOrders["change_qty"] && Global.htCancelOrder[DrOrders["order_no"].ToString() + DrOrders["acno"].ToString()] != null)

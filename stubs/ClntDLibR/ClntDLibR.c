@@ -27,7 +27,8 @@
  *     type 49 market / 50 limit, order kind 65 new / 66 close / 72 day trade / 75 quote / 77 auto,
  *     trade kind 68 futures / 69 options (trade ledger 100 / 101), update flag 49 new, 50 quantity
  *     lowered, 51 cancelled, 53 change refused, 54 cancel refused, 55 price changed; the trade's
- *     ExecId is the order server's execution number; prices scaled as for quotes.
+ *     ExecId is the order server's execution number; prices carry at least three decimal places
+ *     (PrcUnit 13 and up: ThreadCallBack.BPrice reads a trade's Prc as thousandths).
  *
  * Build: see build.sh (gcc -shared -fPIC -pthread -o libClntDLibR.so ClntDLibR.c).
  */
@@ -416,6 +417,13 @@ static Acct *findacct(Conn *c, const char *acct)
     return NULL;
 }
 
+/* decimal places of a report price: at least 3, at most 8 */
+static int repplaces(const char *s)
+{
+    int d = places(s);
+    return d < 3 ? 3 : d > 8 ? 8 : d;
+}
+
 /* "HHmmssfff" -> Time "HHmmss", milliseconds */
 static int reptime(const char *t, char *out)
 {
@@ -443,7 +451,7 @@ static void report(Conn *c, int id, char *line)
     if (isOrd) {
         YesClntOrd *r = &m.rec.ord;
         const char *ev = f[4];
-        int d = places(f[12]);
+        int d = repplaces(f[12]);
         m.type = MsgTypeOrdReport;
         r->VerSize = sizeof(*r);
         r->BrnAcct = ba;
@@ -458,7 +466,6 @@ static void report(Conn *c, int id, char *line)
         r->OrdKind = kindcode(f[10]);
         r->TrdKind = strcmp(f[7], "O") == 0 ? 69 : 68;
         r->UpdtFlag = *ev == 'N' ? 49 : *ev == 'Q' ? 50 : *ev == 'C' ? 51 : *ev == 'Y' ? 53 : *ev == 'Z' ? 54 : 55;
-        if (d > 8) d = 8;
         r->PrcUnit = (uint8_t)(10 + d);
         r->Prc = scaled(f[12], d);
         r->OrdQty = atoi(f[13]);
@@ -469,8 +476,7 @@ static void report(Conn *c, int id, char *line)
             | ORD_UPDTFLAG | ORD_SALESID | ORD_PRCUNIT | ORD_PRC | ORD_ORDQTY | ORD_BEFQTY | ORD_AFTQTY | ORD_MILLISEC | ORD_SEQNO;
     } else {
         YesClntTrd *r = &m.rec.trd;
-        int d = places(f[11]);
-        if (d > 8) d = 8;
+        int d = repplaces(f[11]);
         m.type = MsgTypeTrdReport;
         r->VerSize = sizeof(*r);
         r->BrnAcct = ba;
