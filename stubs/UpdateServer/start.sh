@@ -83,4 +83,6 @@ SERVER=$!
 trap 'kill $SERVER 2>/dev/null' EXIT
 sleep 1
 cd "$BIN"
+# Mono's scaling of the forms to its fallback font moves anchored buttons out of their windows (README)
+MONO_MWF_SCALING=${MONO_MWF_SCALING-disable}; export MONO_MWF_SCALING
 xvfb-run -a mono BRIVATIX_Update.exe
