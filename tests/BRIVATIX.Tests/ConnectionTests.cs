@@ -19,8 +19,8 @@ namespace BRIVATIX.Tests
     // QualeniaComDef/QualeniaCom → 003 DallaTor → stubs/DallaTor → stubs/OrderServer (in-process, port 0, prices.txt);
     // clsInitial.InitTC → 007 TClient → stubs/TClientGateway (in-process, port 0, users.txt).
     // The web service's ServerControl answers reach ByServer through its own cache, as a first lookup leaves them.
-    // Not covered: order/trade reports on connection 20 (the quote server stand-in sends none) and TClient's
-    // heartbeat (a fixed 30 s timer).
+    // Order/trade reports on connection 20 are in ReportPushTests. Not covered: TClient's heartbeat (a fixed 30 s
+    // timer).
     public class ConnectionTests
     {
         static readonly string Here = AppDomain.CurrentDomain.BaseDirectory;
