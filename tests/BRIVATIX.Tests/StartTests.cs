@@ -118,7 +118,7 @@ namespace BRIVATIX.Tests
                 Assert.Equal("A123456789", Global.Trader.Key);
                 Assert.Equal("2", Global.Trader.Type);
                 Assert.Equal("127.0.0.1", Global.InternetIp);            // Update_BRIVATIX_Login_Log's answer
-                Assert.Equal(new[] { "1234567", "7654321" }, Global.DsAccount.Tables["Account"].Rows.Cast<System.Data.DataRow>().Select(r => r["account"].ToString()).OrderBy(a => a));
+                Assert.Equal(new[] { "1234567", "7654321", "8801234" }, Global.DsAccount.Tables["Account"].Rows.Cast<System.Data.DataRow>().Select(r => r["account"].ToString()).OrderBy(a => a));
                 Assert.Contains("InvokeServiceReturnString/OrderSignVerify/GetCert id=A123456789 -> 1 row(s)", service.Calls);
             }
         }
