@@ -10,7 +10,7 @@
 //                                   filter: a row is served when its cell is empty or equals the
 //                                   request's parameter Name. The table is named after the ActionCode
 //                                   (or after a "# table: Name" line). In cells, {now} is the present
-//                                   time (yyyy/MM/dd HH:mm:ss) and {today} today's date (yyyyMMdd); an
+//                                   time (yyyy/MM/dd HH:mm:ss), {today} today's date (yyyyMMdd) and {date} as yyyy/MM/dd; an
 //                                   empty cell is no value (DBNull); a column "name:int" (double,
 //                                   decimal, datetime) has that type.
 //                                   A string call (InvokeServiceReturnString) reads the same files and
@@ -28,6 +28,7 @@
 //
 //   SybaseQuery_Cps_cust(_sum,_detail).tsv  [7309]'s account queries: the rows whose rtn_branch|rtn_account|rtn_da_ae is
 //                                   one of the request's parmValue (rtn_branch is no column of the reply).
+//   sybaseQueryCusCash.tsv          the money flow of the accounts that the request's parmBranchAccount pairs name.
 //   http.<path>.tsv                 the HTTP back office that lib UKIP / EDSQueryIP point at (see BackOffice).
 //
 // Other calls are answered empty (and logged), as a service with nothing to say would.
@@ -158,6 +159,19 @@ namespace WebService
                         break;
                     case "CheckLife":
                         break;
+                    case "sybaseQueryCusCash":
+                        {
+                            // parmBranchAccount: (branch, account) pairs; the money flow of those accounts
+                            var wanted = call.Element(T + "parmBranchAccount").Elements().Select(e => e.Elements().Skip(1).Select(x => x.Value).FirstOrDefault()).ToList();
+                            DataTable dt = Table(method, "Table", new Dictionary<string, string>()) ?? new DataTable("Table");
+                            foreach (DataRow r in dt.Select())
+                                if (!wanted.Contains(r["account"].ToString())) dt.Rows.Remove(r);
+                            var ds = new DataSet("NewDataSet");
+                            ds.Tables.Add(dt);
+                            result = ds;
+                            note += " " + string.Join(",", wanted) + " -> " + dt.Rows.Count + " row(s)";
+                            break;
+                        }
                     case "SybaseQuery_Cps_cust":
                     case "SybaseQuery_Cps_cust_sum":
                     case "SybaseQuery_Cps_cust_detail":
@@ -480,7 +494,8 @@ namespace WebService
         {
             DateTime now = DateTime.Now;
             return cell.Replace("{now}", now.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture))
-                       .Replace("{today}", now.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+                       .Replace("{today}", now.ToString("yyyyMMdd", CultureInfo.InvariantCulture))
+                       .Replace("{date}", now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
         }
 
         string[] Login(string id, string password)
