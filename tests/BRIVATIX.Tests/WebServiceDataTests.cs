@@ -61,21 +61,23 @@ namespace BRIVATIX.Tests
         [Fact]
         public void AGroupMadeIn7101IsKeptWithItsAccounts()
         {
-            DataSet groups = Global.wsRouting.InvokeServiceReturnDataSet(Names, new[] { "BRIVATIX7101", "IG", "A123456789", "G2", "", "", "", "" });
-            Assert.Contains("G2", groups.Tables[0].Rows.Cast<DataRow>().Select(r => r["group_name"].ToString()));
-            Global.wsRouting.InvokeServiceNonReturn(Names, new[] { "BRIVATIX7101", "DGA", "A123456789", "G2", "", "", "", "" });
-            Global.wsRouting.InvokeServiceNonReturn(Names, new[] { "BRIVATIX7101", "IGA", "A123456789", "G2", "7654321", "0000", "1", "2" });
-            Global.wsRouting.InvokeServiceNonReturn(Names, new[] { "BRIVATIX7101", "IGA", "A123456789", "G2", "1234567", "0000", "2", "1" });
+            new clsInitial().mm取得群組設定();
+            int before = Global.DsGroupKey.Tables[0].Select("group_name <> '*******'").Length;
+            DataSet groups = Global.wsRouting.InvokeServiceReturnDataSet(Names, new[] { "BRIVATIX7101", "IG", "A123456789", "G9", "", "", "", "" });
+            Assert.Contains("G9", groups.Tables[0].Rows.Cast<DataRow>().Select(r => r["group_name"].ToString()));
+            Global.wsRouting.InvokeServiceNonReturn(Names, new[] { "BRIVATIX7101", "DGA", "A123456789", "G9", "", "", "", "" });
+            Global.wsRouting.InvokeServiceNonReturn(Names, new[] { "BRIVATIX7101", "IGA", "A123456789", "G9", "7654321", "0000", "1", "2" });
+            Global.wsRouting.InvokeServiceNonReturn(Names, new[] { "BRIVATIX7101", "IGA", "A123456789", "G9", "1234567", "0000", "2", "1" });
 
-            Assert.Equal(new[] { "7654321/2", "1234567/1" }, GroupAccounts("G2"));
-            Assert.Equal(2, Global.DsGroupKey.Tables[0].Select("group_name <> '*******'").Length);
+            Assert.Equal(new[] { "7654321/2", "1234567/1" }, GroupAccounts("G9"));
+            Assert.Equal(before + 1, Global.DsGroupKey.Tables[0].Select("group_name <> '*******'").Length);
             DataSet shown = Global.wsRouting.InvokeServiceReturnDataSet(new[] { "ServiceName", "ActionCode", "TraderKey", "GroupName", "Account", "SalesId", "OrderSort", "OrderMultiple" },
-                new[] { "BRIVATIX7101", "GroupAccount", "A123456789", "G2", "", "", "", "" });
+                new[] { "BRIVATIX7101", "GroupAccount", "A123456789", "G9", "", "", "", "" });
             Assert.Equal(new[] { "7654321", "1234567" }, shown.Tables["GroupAccount"].Rows.Cast<DataRow>().Select(r => r["account"].ToString()));
 
-            Global.wsRouting.InvokeServiceReturnDataSet(Names, new[] { "BRIVATIX7101", "DG", "A123456789", "G2", "", "", "", "" });
-            Assert.Empty(GroupAccounts("G2"));
-            Assert.Empty(Global.DsGroupKey.Tables[0].Select("group_name = 'G2'"));
+            Global.wsRouting.InvokeServiceReturnDataSet(Names, new[] { "BRIVATIX7101", "DG", "A123456789", "G9", "", "", "", "" });
+            Assert.Empty(GroupAccounts("G9"));
+            Assert.Empty(Global.DsGroupKey.Tables[0].Select("group_name = 'G9'"));
         }
     }
 }
