@@ -28,6 +28,8 @@
 //
 //   SybaseQuery_Cps_cust(_sum,_detail).tsv  [7309]'s account queries: the rows whose rtn_branch|rtn_account|rtn_da_ae is
 //                                   one of the request's parmValue (rtn_branch is no column of the reply).
+//   <method>.tsv                    another table call (GetGroupList, GetCommodityList: [7207]'s groups of contracts):
+//                                   its rows, the call's arguments as the @ filters.
 //   sybaseQueryCusCash.tsv          the money flow of the accounts that the request's parmBranchAccount pairs name.
 //   http.<path>.tsv                 the HTTP back office that lib UKIP / EDSQueryIP point at (see BackOffice).
 //
@@ -189,8 +191,17 @@ namespace WebService
                             break;
                         }
                     default:
-                        note += " (answered empty)";
-                        break;
+                        {
+                            // A table call with a data file <method>.tsv: its rows, the call's arguments as filters
+                            var p = call.Elements().GroupBy(e => e.Name.LocalName).ToDictionary(g => g.Key, g => g.First().Value);
+                            DataTable dt = Table(method, "Table", p);
+                            if (dt == null) { note += " (answered empty)"; break; }
+                            var ds = new DataSet("NewDataSet");
+                            ds.Tables.Add(dt);
+                            result = ds;
+                            note += " " + string.Join(",", p.Select(kv => kv.Key + "=" + kv.Value)) + " -> " + dt.Rows.Count + " row(s)";
+                            break;
+                        }
                 }
                 lock (Calls) Calls.Add(note);
                 lock (Log) { Log.WriteLine(note); Log.Flush(); }
