@@ -877,6 +877,8 @@ namespace BRIVATIX
                 // Makes the drop-down tall enough to show every month of the commodity without
                 // scrolling.
                 comMonth.MaxDropDownItems = comMonth.Items.Count;
+                // Under Mono the refiltered list keeps no selection.
+                if (comMonth.SelectedIndex < 0) comMonth.SelectedIndex = 0;
             }
 
             // Called directly so the quote view follows the new commodity even when the month list

@@ -899,7 +899,11 @@ namespace BRIVATIX
             // because a filter change may not raise SelectedIndexChanged.
             DvMonth.RowFilter = "Com = '" + comComno.SelectedValue.ToString() + "'";
             if (comMonth.Items.Count > 0)
+            {
                 comMonth.MaxDropDownItems = comMonth.Items.Count;
+                // Under Mono the refiltered list keeps no selection.
+                if (comMonth.SelectedIndex < 0) comMonth.SelectedIndex = 0;
+            }
             comMonth_SelectedIndexChanged(comMonth, EventArgs.Empty);
         }
 

@@ -95,7 +95,9 @@ namespace BRIVATIX
             ord.MsgType = msgType;
             ord.BrnAcct = new YesClntBrnAcct(0, ExecBroker, Account, 0);
             ord.OrdId = OrderID == "" ? null : OrderID;
-            ord.ClOrdID = ClOrdID;
+            // The OMS answers with the ClOrdID as sent (the day's PreClOrdID digit and the 8-digit network id);
+            // the order table keys a foreign order by the date and the network id (BRIVATIXOrderLib.OrderNewRecord).
+            ord.ClOrdID = ClOrdID.Length == 9 && ClOrdID.StartsWith(Global.PreClOrdID) ? DateTime.Now.ToString("yyyyMMdd") + ClOrdID.Substring(1) : ClOrdID;
             ord.ExecType = ExecType;
             ord.OrdStatus = OrdStatus;
             ord.OrdRejReason = (OrdRejReason + " " + CxlRejReason + " " + Text).Trim();
