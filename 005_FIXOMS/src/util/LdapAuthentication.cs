@@ -16,8 +16,9 @@ namespace FIXOMS.util
         }
 
         /// <summary>
-        /// The bind with these credentials happens when NativeObject is accessed. Bad credentials
-        /// throw there, and the exception is rethrown with only its message.
+        /// The bind with these credentials happens when the search runs (Mono's DirectoryEntry.NativeObject
+        /// is not implemented and throws). Bad credentials throw there, and the exception is rethrown with
+        /// only its message.
         /// </summary>
         public bool IsAuthenticated(String domain, String username, String pwd)
         {
@@ -32,8 +33,6 @@ namespace FIXOMS.util
                 Global.loggerLog.Info("[LdapAuthentication] DomainAndUsername=" + domainAndUsername);
                 Global.loggerLog.Info("[LdapAuthentication] filterAttribute=" + _filterAttribute);
                 DirectoryEntry entry = new DirectoryEntry(_path, domainAndUsername, pwd);
-
-                Object obj = entry.NativeObject;
 
                 DirectorySearcher search = new DirectorySearcher(entry);
 
