@@ -62,16 +62,27 @@ namespace LdapServer
             listener = new TcpListener(IPAddress.Loopback, port);
         }
 
-        public void Run()
+        public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
+        public void Start()
         {
             listener.Start();
-            Console.WriteLine("LDAP stand-in on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + ", base " + baseDn + ", " + (entries.Count - 1) + " users");
-            while (true)
+            Console.WriteLine("LDAP stand-in on 127.0.0.1:" + Port + ", base " + baseDn + ", " + (entries.Count - 1) + " users");
+            new Thread(() =>
             {
-                var c = listener.AcceptTcpClient();
-                new Thread(() => Serve(c)) { IsBackground = true }.Start();
-            }
+                try
+                {
+                    while (true)
+                    {
+                        var c = listener.AcceptTcpClient();
+                        new Thread(() => Serve(c)) { IsBackground = true }.Start();
+                    }
+                }
+                catch (SocketException) { }
+            }) { IsBackground = true }.Start();
         }
+
+        public void Stop() => listener.Stop();
 
         void Serve(TcpClient client)
         {
@@ -336,7 +347,8 @@ namespace LdapServer
             int port = args.Length > 0 ? int.Parse(args[0]) : 10389;
             string users = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users.txt");
             string baseDn = args.Length > 2 ? args[2] : "DC=brivatix,DC=local";
-            new Server(port, users, baseDn).Run();
+            new Server(port, users, baseDn).Start();
+            Thread.Sleep(Timeout.Infinite);
         }
     }
 
