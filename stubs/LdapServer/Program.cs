@@ -1,9 +1,9 @@
 // Stand-in for the company's directory (Active Directory) that the staff sign-in checks against: LoginFrmAD
 // (008) hands the user to FIXOMS.util.LdapAuthentication (005), which binds with System.DirectoryServices as
 // DOMAIN\user and searches (SAMAccountName=user) for the entry's cn. A plain LDAPv3 server (BER over TCP) on
-// 127.0.0.1: a simple bind as DOMAIN\user (or as the entry's DN) with the password of users.txt is accepted,
+// 127.0.0.1: a simple bind as DOMAIN\user (or as the entry's DN) with the password of staff.txt is accepted,
 // any other bind is refused with invalidCredentials (49); a bound connection may search the entries built from
-// users.txt (CN=<cn>,<base DN>, with cn, sAMAccountName, objectClass) under the base DN with an
+// staff.txt (CN=<cn>,<base DN>, with cn, sAMAccountName, objectClass) under the base DN with an
 // and/or/not/equality/presence/substring filter; the root DSE (base "", scope base) names the base DN.
 // Unbind closes the connection, abandon is ignored, other operations are answered with unwillingToPerform (53).
 using System;
@@ -345,7 +345,7 @@ namespace LdapServer
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 10389;
-            string users = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users.txt");
+            string users = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "staff.txt");
             string baseDn = args.Length > 2 ? args[2] : "DC=brivatix,DC=local";
             new Server(port, users, baseDn).Start();
             Thread.Sleep(Timeout.Infinite);
