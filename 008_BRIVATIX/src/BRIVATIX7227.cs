@@ -1441,9 +1441,9 @@ namespace BRIVATIX
     /// </summary>
     private void MBusSendOrder(string snedKind, string msg)
     {
-      // The message is created through COM by class id, so this fails when the component is not
-      // registered. It is destroyed after sending.
-      MdMessage mdMessage = (MdMessage) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("446A5F7C-C0CD-4AF0-83AD-3E0097A7DFE8")));
+      // new MdMessage() (which the COM build compiled as a creation by class id 446A5F7C-...): the
+      // component's class, stubs/MBusAPI. It is destroyed after sending.
+      MdMessage mdMessage = new MdMessage();
       mdMessage.Create();
       mdMessage.SetField("TradeKind", (object) this.xx上下午盤);
       mdMessage.SetField("ReqID", (object) Convert.ToInt32(DateTime.Now.ToString("HHmmss")));
@@ -1465,7 +1465,7 @@ namespace BRIVATIX
     public void mm寫凌群後台_委託(BRIVATIX7227.SendInfo info)
     {
       string s = info.To凌群MBus();
-      MdMessage mdMessage = (MdMessage) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("446A5F7C-C0CD-4AF0-83AD-3E0097A7DFE8")));
+      MdMessage mdMessage = new MdMessage();
       mdMessage.Create();
       mdMessage.SetField("SOURCE.ID", "BlockTrade");
       mdMessage.SetField("TARGET.ID", "WESPD310");

@@ -1,3 +1,5 @@
+// Stand-in for the class MdTransport of the COM server MBusAPI.dll (the MBus message bus client):
+// the members that 008's BRIVATIX7227 calls, talking to the bus stand-in (stubs/MBus) over TCP.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +14,9 @@ namespace MBusAPI
 	/// at the host and port given to Create. The daemon's own protocol is not in the source; this
 	/// transport exchanges one message per line (UTF-8):
 	///   subject|key|name=hex|name=hex...   (each field value as the hex of its UTF-8 bytes)
-	/// both ways; received messages go to the listeners of their subject.
+	/// both ways; received messages go to the listeners of their subject. A listener's subscription
+	/// goes to the daemon as "+|subject|key" ("-|subject|key" when it ends), so that the daemon
+	/// (stubs/MBus) sends each session only what its listeners take.
 	/// </summary>
 	public class MdTransport
 	{
@@ -70,6 +74,10 @@ namespace MBusAPI
 			Thread t = new Thread(() => Read(c));
 			t.IsBackground = true;
 			t.Start();
+			MdListener[] all;
+			lock (listeners) all = listeners.ToArray();
+			foreach (MdListener l in all)
+				Subscribe("+", l);
 			IMdTransportEvents_OnConnectedEventHandler h = OnAppConnected;
 			if (h != null) h(this);
 		}
@@ -98,11 +106,29 @@ namespace MBusAPI
 		internal void AddListener(MdListener l)
 		{
 			lock (listeners) listeners.Add(l);
+			Subscribe("+", l);
 		}
 
 		internal void RemoveListener(MdListener l)
 		{
 			lock (listeners) listeners.Remove(l);
+			Subscribe("-", l);
+		}
+
+		/// <summary>
+		/// Tells the daemon of a subscription ("+") or its end ("-"); before Connect there is no
+		/// session, and Connect sends the listeners' subscriptions.
+		/// </summary>
+		private void Subscribe(string op, MdListener l)
+		{
+			StreamWriter w = writer;
+			if (w == null) return;
+			try
+			{
+				lock (w) w.WriteLine(op + "|" + l.Subject + "|" + l.Key);
+			}
+			catch (IOException) { }
+			catch (ObjectDisposedException) { }
 		}
 
 		private void Read(TcpClient c)

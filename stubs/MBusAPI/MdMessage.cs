@@ -1,3 +1,5 @@
+// Stand-in for the class MdMessage of the COM server MBusAPI.dll (the MBus message bus client):
+// the members that 008's BRIVATIX7227 calls.
 using System;
 using System.Collections.Generic;
 using System.Text;

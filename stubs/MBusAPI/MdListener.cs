@@ -1,3 +1,5 @@
+// Stand-in for the class MdListener of the COM server MBusAPI.dll (the MBus message bus client):
+// the members that 008's BRIVATIX7227 calls.
 namespace MBusAPI
 {
 	/// <summary>
