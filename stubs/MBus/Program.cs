@@ -256,7 +256,7 @@ namespace MBus
             int priceWidth = negative ? 8 : 9;
             string priceText = (negative ? "-" : "") + o.Substring(start, priceWidth);
             string lotsText = o.Substring(start + priceWidth, end - start - priceWidth);
-            int l = negative ? start - 1 : start;   // the "L"
+            int l = negative ? start - 2 : start - 1;   // the "L"
             string bs = o.Substring(l - 1, 1);
             string commodity = o.Substring(l - 21, 20).Trim();
             string custKind = o.Substring(l - 22, 1);
