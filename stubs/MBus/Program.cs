@@ -123,7 +123,6 @@ namespace MBus
             public int MaxLots;
         }
 
-        readonly TcpListener listener;
         readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         readonly List<Session> sessions = new List<Session>();
         /// <summary>The exchange gateway's orders by order number: true once filled.</summary>
@@ -142,24 +141,23 @@ namespace MBus
                 if (f.Length == 4 && !f[0].StartsWith("#"))
                     accounts[f[0]] = new Account { CustKind = f[1], Sale = f[2], MaxLots = int.Parse(f[3]) };
             }
-            listener = new TcpListener(IPAddress.Loopback, 0);
         }
 
-        TcpListener bound;
+        TcpListener listener;
 
-        public int Port { get { return ((IPEndPoint) bound.LocalEndpoint).Port; } }
+        public int Port { get { return ((IPEndPoint) listener.LocalEndpoint).Port; } }
 
         public void Start(IPAddress address, int port)
         {
-            bound = new TcpListener(address, port);
-            bound.Start();
+            listener = new TcpListener(address, port);
+            listener.Start();
             new Thread(() =>
             {
                 try
                 {
                     while (true)
                     {
-                        TcpClient c = bound.AcceptTcpClient();
+                        TcpClient c = listener.AcceptTcpClient();
                         new Thread(() => Serve(c)) { IsBackground = true }.Start();
                     }
                 }
@@ -170,7 +168,7 @@ namespace MBus
 
         public void Stop()
         {
-            bound.Stop();
+            listener.Stop();
         }
 
         // ------------------------------------------------------------------ the daemon

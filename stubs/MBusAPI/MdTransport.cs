@@ -33,7 +33,7 @@ namespace MBusAPI
 		public void Create(string Service, string ClientName, string Host, short Port, bool Reconnect)
 		{
 			host = Host;
-			port = Port;
+			port = (ushort) Port;   // a port above 32767 comes as a negative short
 		}
 
 		public void Destroy()
