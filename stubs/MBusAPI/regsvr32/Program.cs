@@ -20,7 +20,8 @@ namespace Regsvr32
 		{
 			bool silent = args.Any(a => a.Equals("/s", StringComparison.OrdinalIgnoreCase));
 			bool unregister = args.Any(a => a.Equals("/u", StringComparison.OrdinalIgnoreCase));
-			string file = args.FirstOrDefault(a => !a.StartsWith("/") || File.Exists(a));
+			// The switches are /s, /u, /n, /c and /i[:cmdline]; anything else is the file (an absolute path here).
+			string file = args.LastOrDefault(a => !(a.Length >= 2 && a[0] == '/' && "sunci".IndexOf(char.ToLowerInvariant(a[1])) >= 0 && (a.Length == 2 || a[2] == ':')));
 			if (file == null)
 				return Report(silent, 1, "usage: regsvr32 [/s] [/u] <file>");
 			string entry = unregister ? "DllUnregisterServer" : "DllRegisterServer";
