@@ -145,7 +145,16 @@ namespace BRIVATIX.Tests
             row.txtQty.Text = lots;
         }
 
-        /// <summary>Lets the main window run what the bus threads hand it until the message window shows text.</summary>
+        /// <summary>The lines of the message window (lib.ShowErrorBox).</summary>
+        static string Shown()
+        {
+            var list = (ListView)Field(Global.BrivatixMsg, "lvMSG");
+            return string.Join("\n", list.Items.Cast<ListViewItem>().Select(i => i.Text));
+        }
+
+        static bool Shows(string text) => Shown().Contains(text);
+
+        /// <summary>Lets the main window run what the bus threads hand it until done (at most 10 s); the message window's lines.</summary>
         static string Message(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
@@ -154,8 +163,7 @@ namespace BRIVATIX.Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
-            var list = (ListView)Field(Global.BrivatixMsg, "lvMSG");
-            return string.Join("\n", list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            return Shown();
         }
 
         /// <summary>
@@ -171,7 +179,7 @@ namespace BRIVATIX.Tests
             {
                 Order(screen, "22000", "100");
                 Call(screen, "mm舊版鉅額");
-                string shown = Message(() => busLog.ToString().Contains("-> filled"));
+                string shown = Message(() => busLog.ToString().Contains("-> filled") && Shows("送單執行"));
                 string log = busLog.ToString();
                 Assert.Contains("risk gateway: KA001 1234567 TXFL6 B 0100@000022000 -> 000", log);
                 Assert.Contains("SPEEDY.FTP.FUT [SPEEDY]", log);
@@ -181,7 +189,7 @@ namespace BRIVATIX.Tests
 
                 Order(screen, "22000", "600");
                 Call(screen, "mm舊版鉅額");
-                shown = Message(() => ((ListView)Field(Global.BrivatixMsg, "lvMSG")).Items.Cast<ListViewItem>().Any(i => i.Text.Contains("保證金不足")));
+                shown = Message(() => Shows("保證金不足"));
                 Assert.Contains("#KA001 TXFL6 保證金不足(001)", shown);
                 Assert.Single(busLog.ToString().Split('\n'), l => l.Contains("-> SPEEDY.FTP.FUT"));
             }
