@@ -333,8 +333,9 @@ namespace MBus
                 // before them the tag (8), "0" (a cancel: "00" and no legs), customer kind, account (7),
                 // order number (5).
                 int n = body.Length, count = 0;
-                for (int k = 0; k < 100; k++)
-                    if (n - 41 * k - 2 >= 0 && body.Substring(n - 41 * k - 2, 2) == k.ToString("00")) { count = k; break; }
+                // (from the most legs down: the last leg itself ends with "00")
+                for (int k = Math.Min(99, (n - 2) / 41); k >= 0; k--)
+                    if (body.Substring(n - 41 * k - 2, 2) == k.ToString("00")) { count = k; break; }
                 int legs = n - 41 * count;
                 string account = body.Substring(legs - 2 - 8 - 2 - 7, 7);
                 string orderNo = body.Substring(legs - 2 - 8 - 2 - 7 - 5, 5);
@@ -364,6 +365,7 @@ namespace MBus
                 else
                 {
                     string[] parts = body.Split('#');
+                    string account = "", orderNo = "";
                     for (int k = 0; k < parts.Length - 1; k++)
                     {
                         // A leg is the last 41 characters of its part: commodity (20), price (9), lots (8), side, C/O,
@@ -372,8 +374,12 @@ namespace MBus
                         int at = p.Length - 41;
                         string leg = p.Substring(at);
                         string head = p.Substring(0, at);
-                        string account = head.Length >= 10 ? head.Substring(head.Length - 10, 7) : "";
-                        items.Add(new[] { account, leg.Substring(0, 20), leg.Substring(37, 1) == "1" ? "B" : "S", leg.Substring(20, 9), leg.Substring(29, 8) });
+                        if (head.Length >= 15)
+                        {
+                            orderNo = head.Substring(head.Length - 15, 5);
+                            account = head.Substring(head.Length - 10, 7);
+                        }
+                        items.Add(new[] { account, leg.Substring(0, 20), leg.Substring(37, 1) == "1" ? "B" : "S", leg.Substring(20, 9), leg.Substring(29, 8), orderNo });
                     }
                 }
                 if (items.Count == 0)
@@ -383,7 +389,7 @@ namespace MBus
                     if (type == "B21")
                         Answer(m, type, "", "", it[1].Trim(), "", it[3], it[4], "accepted", "申報");
                     else
-                        Leg(m, type, "", it[0], it[1], it[2], it[3], it[4], false);
+                        Leg(m, type, it[5], it[0], it[1], it[2], it[3], it[4], false);
                 }
             }
             else
