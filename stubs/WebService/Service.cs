@@ -10,7 +10,8 @@
 //                                   filter: a row is served when its cell is empty or equals the
 //                                   request's parameter Name. The table is named after the ActionCode
 //                                   (or after a "# table: Name" line). In cells, {now} is the present
-//                                   time (yyyy/MM/dd HH:mm:ss), {today} today's date (yyyyMMdd) and {date} as yyyy/MM/dd; an
+//                                   time (yyyy/MM/dd HH:mm:ss), {today} today's date (yyyyMMdd) and {date} as yyyy/MM/dd,
+//                                   {seq} the service's counter, one up at each use (3 digits at least); an
 //                                   empty cell is no value (DBNull); a column "name:int" (double,
 //                                   decimal, datetime) has that type.
 //                                   A string call (InvokeServiceReturnString) reads the same files and
@@ -501,9 +502,12 @@ namespace WebService
             }
         }
 
+        static int seq;
+
         static string Expand(string cell)
         {
             DateTime now = DateTime.Now;
+            if (cell.Contains("{seq}")) cell = cell.Replace("{seq}", Interlocked.Increment(ref seq).ToString("000"));
             return cell.Replace("{now}", now.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture))
                        .Replace("{today}", now.ToString("yyyyMMdd", CultureInfo.InvariantCulture))
                        .Replace("{date}", now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
