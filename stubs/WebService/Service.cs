@@ -241,7 +241,7 @@ namespace WebService
         /// &lt;UK&gt;; another page /A/B.aspx answers XML from data file http.A.B.tsv when its UK is the day's key
         /// (else an empty root): "# root: name" (default root), "# element: a/b" (the path of one row's element
         /// under the root; a parent a is made once), "# echo: p,q" (the request's parameters p, q as children of
-        /// the root); a column is a child element of the row's, a column @p a filter on parameter p.
+        /// the root; "p={today}" a child p of that value, as in a cell); a column is a child element of the row's, a column @p a filter on parameter p.
         /// </summary>
         void BackOffice(HttpListenerContext c)
         {
@@ -279,7 +279,8 @@ namespace WebService
                 else
                 {
                     foreach (string p in echo.Split(',').Where(p => p.Trim() != ""))
-                        root.Add(new XElement(p.Trim(), q[p.Trim()] ?? ""));
+                        if (p.Contains("=")) root.Add(new XElement(p.Split('=')[0].Trim(), Expand(p.Substring(p.IndexOf('=') + 1).Trim())));
+                        else root.Add(new XElement(p.Trim(), q[p.Trim()] ?? ""));
                     var query = q.AllKeys.Where(k => k != null).ToDictionary(k => k, k => q[k]);
                     DataTable dt = Table(name, element, query);
                     string[] steps = element.Split('/');
