@@ -67,7 +67,10 @@ namespace BRIVATIX
             {
                 YesClntTrd trd = new YesClntTrd();
                 trd.IsForeign = true;
-                trd.BrnAcct = new YesClntBrnAcct(0, ExecBroker, Account, 0);
+                // The OMS names the account as sent (account + sub-account, FixNewOrder); a fill finds its order
+                // row by the 7-digit account and the order id (ThreadCallBack.PushServerTrade).
+                trd.BrnAcct = new YesClntBrnAcct(0, ExecBroker, Account.Length > 7 ? Account.Substring(0, 7) : Account, 0);
+                if (Account.Length > 7) trd.SalesId = Account.Substring(7);
                 trd.OrdId = OrderID;
                 trd.ExecId = ExecID;
                 trd.ExecRefID = ExecRefID;

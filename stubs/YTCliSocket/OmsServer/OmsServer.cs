@@ -6,7 +6,7 @@
 //   B (subscription) accounts whose reports the session wants; reports go to every session.
 //   D (new order)    refused (8, OrdStatus 8) when the quantity is not positive or a limit price
 //                    is missing; otherwise confirmed (C), accepted (8, OrdStatus 0) and, when the
-//                    symbol has a reference price in the data file (stubs/QuoteServer/quotes.csv,
+//                    symbol (or productID + maturity) has a reference price in the data file (stubs/QuoteServer/quotes.csv,
 //                    field refPx) and the order is a market order, a buy at or above it or a sell
 //                    at or below it, filled at that price (8, OrdStatus 2); else it stays working.
 //   F (cancel)       cancels a working order (8, OrdStatus 4), else a cancel reject (9).
@@ -64,7 +64,7 @@ namespace OmsServer
             return 0;
         }
 
-        /// <summary>Reference prices: the refPx field of the C lines of the QuoteServer data file.</summary>
+        /// <summary>Reference prices: the refPx field of the C lines of the QuoteServer data file, by symbol and by productID + maturity.</summary>
         public void Load(string file)
         {
             if (!File.Exists(file)) return;
@@ -73,7 +73,10 @@ namespace OmsServer
                 string[] f = line.Split(',');
                 decimal px;
                 if (f.Length > 14 && f[0] == "C" && decimal.TryParse(f[14], NumberStyles.Any, CultureInfo.InvariantCulture, out px))
+                {
                     refPrices[f[2]] = px;
+                    refPrices[f[4] + f[10]] = px; // an order names productID and maturity (55=ES, 200=202512)
+                }
             }
         }
 
