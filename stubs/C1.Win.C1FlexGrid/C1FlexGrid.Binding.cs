@@ -109,6 +109,7 @@ namespace C1.Win.C1FlexGrid
                 cols.Add(c);
             }
             _cols.Replace(cols);
+            RebindColumns();
         }
 
         /// <summary>Binds each column to the field of its name again after a reset (the fields may be new objects); the columns stay.</summary>
