@@ -75,6 +75,9 @@ namespace BRIVATIX.Tests
             TMessagePacket.xx避免重複讀取["TXFL6"] = new TMessagePacket();   // the symbol as an earlier look-up left it
             bool known = Global.htOIReportSymbol.Contains("TXFL6");
             if (!known) Global.htOIReportSymbol.Add("TXFL6");                // and as an earlier order of it left the order table's handler
+            var otherMF = (System.Collections.IList)typeof(OIReport).GetField("otherMFSymbol", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            bool quoted = otherMF.Contains("TXFL6");
+            if (!quoted) otherMF.Add("TXFL6");   // and its position's quote request (else CommodxHelper keeps this test's commodity table for good)
             try
             {
                 Assert.True(Pump(() => Accepts(quotePort) || quotes.HasExited) && !quotes.HasExited, "QuoteServer did not start");
@@ -191,6 +194,7 @@ namespace BRIVATIX.Tests
                 typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 if (cached) TMessagePacket.xx避免重複讀取["TXFL6"] = packet; else TMessagePacket.xx避免重複讀取.Remove("TXFL6");
                 if (!known) Global.htOIReportSymbol.Remove("TXFL6");
+                if (!quoted) otherMF.Remove("TXFL6");
                 Directory.Delete(dir, true);
             }
         }
