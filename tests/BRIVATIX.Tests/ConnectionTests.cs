@@ -26,7 +26,7 @@ namespace BRIVATIX.Tests
         static readonly string Here = AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>Pumps the test thread's messages (the code posts to its form with Invoke/BeginInvoke) until done or the time is up.</summary>
-        static bool Pump(Func<bool> done, int ms = 10000)
+        internal static bool Pump(Func<bool> done, int ms = 10000)
         {
             var sw = Stopwatch.StartNew();
             while (!done())
@@ -44,7 +44,7 @@ namespace BRIVATIX.Tests
         static string ByServerKey(string kind, string name) =>
             kind + "," + name + "," + typeof(ByServer).GetField("applyMode", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -63,7 +63,7 @@ namespace BRIVATIX.Tests
             if (!File.Exists(target)) File.Copy(Path.Combine(Here, library), target);
         }
 
-        static bool Accepts(int port)
+        internal static bool Accepts(int port)
         {
             try { using (var c = new TcpClient()) { c.Connect(IPAddress.Loopback, port); return true; } }
             catch (SocketException) { return false; }

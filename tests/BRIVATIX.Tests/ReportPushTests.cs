@@ -24,33 +24,6 @@ namespace BRIVATIX.Tests
     {
         static readonly string Here = AppDomain.CurrentDomain.BaseDirectory;
 
-        static bool Pump(Func<bool> done, int ms = 15000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done())
-            {
-                if (sw.ElapsedMilliseconds > ms) return false;
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        static bool Accepts(int port)
-        {
-            try { using (var c = new TcpClient()) { c.Connect(IPAddress.Loopback, port); return true; } }
-            catch (SocketException) { return false; }
-        }
-
         [Fact]
         public void AFillOfTheOrderServerReachesTheTradeTableThroughTheReportReaders()
         {
@@ -60,7 +33,7 @@ namespace BRIVATIX.Tests
             DataSet savedDs = Global.Ds, savedCommodity = Global.DsCommodity, savedFee = Global.DsAccountFee;
             var orders = new OrderServer.Server(Path.Combine(Here, "prices.txt"));
             orders.Start(IPAddress.Loopback, 0);
-            int quotePort = FreePort();
+            int quotePort = ConnectionTests.FreePort();
             var quotes = Process.Start(new ProcessStartInfo("mono", "QuoteServer.exe --data quotes.csv --interval 100 --orders 127.0.0.1:" + orders.Port + " " + quotePort)
             { WorkingDirectory = Here, UseShellExecute = false, RedirectStandardOutput = true });
             quotes.OutputDataReceived += (s, e) => { };
@@ -80,7 +53,7 @@ namespace BRIVATIX.Tests
             if (!quoted) otherMF.Add("TXFL6");   // and its position's quote request (else CommodxHelper keeps this test's commodity table for good)
             try
             {
-                Assert.True(Pump(() => Accepts(quotePort) || quotes.HasExited) && !quotes.HasExited, "QuoteServer did not start");
+                Assert.True(ConnectionTests.Pump(() => ConnectionTests.Accepts(quotePort) || quotes.HasExited, 15000) && !quotes.HasExited, "QuoteServer did not start");
 
                 // the local database and the report tables, as the start makes them
                 string src = Here;
@@ -144,7 +117,7 @@ namespace BRIVATIX.Tests
                 Global.clsPushServer.ConnectServer(20);
                 Global.clsPushServer.RegReport(20, new[] { new YesClntBrnAcct(2, "F00", "1234567", 0) });
 
-                Assert.True(Pump(() => Global.TradeTable.Rows.Count > 0 && Global.OIReport.Rows.Count > 0), "no trade from the report connection");
+                Assert.True(ConnectionTests.Pump(() => Global.TradeTable.Rows.Count > 0 && Global.OIReport.Rows.Count > 0, 15000), "no trade from the report connection");
                 DataRow trade = Assert.Single(Global.TradeTable.Select());
                 Assert.Equal(oid, trade["order_no"]);
                 Assert.Equal("B", trade["bs"]);
