@@ -203,8 +203,7 @@ namespace OrderServer
         {
             if (m.Verb != "ACK" && m.Verb != "FILL" && m.Verb != "CANCELED" && m.Verb != "REPLACED" && m.Verb != "REJECT") return;
             if (string.IsNullOrEmpty(m["oid"])) return;
-            OrderMessage e = new OrderMessage(m.Verb);
-            foreach (KeyValuePair<string, string> kv in m.Fields) e[kv.Key] = kv.Value;
+            OrderMessage e = Copy(m);
             e.Fields.Remove("nid");
             e["req"] = req;
             lock (journal)
