@@ -10,7 +10,10 @@
 //           percent away from the reference price (103). Otherwise it gets the next order
 //           number and is acknowledged (status New). A market order, a buy at or above the
 //           reference price, or a sell at or below it, fills at once at the reference price;
-//           an unfilled IOC/FOK order is cancelled; any other order stays working.
+//           an unfilled IOC/FOK order is cancelled; any other order stays working. The FILL or
+//           CANCELED is held for a price round (every second): it goes out on the first round
+//           after a whole round has passed since the acknowledgement was sent, as an exchange
+//           reports a fill only after the order's acknowledgement.
 //   QUOTE   a two-sided quote (bidpx/bidqty/askpx/askqty): both legs pass the NEW checks, the
 //           bid leg gets the quote number and the ask leg the next one; each leg fills by the
 //           rule above. QUOTECANCEL cancels the working legs of quote number oid.
@@ -97,6 +100,8 @@ namespace OrderServer
         readonly List<OrderMessage> journal = new List<OrderMessage>();
         readonly List<Action<OrderMessage>> feeds = new List<Action<OrderMessage>>();
         readonly string session = DateTime.Now.Ticks.ToString();
+        readonly List<Action> held = new List<Action>();
+        volatile bool stopped;
 
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 
@@ -130,11 +135,32 @@ namespace OrderServer
             });
             t.IsBackground = true;
             t.Start();
+            Thread r = new Thread(Rounds);
+            r.IsBackground = true;
+            r.Start();
         }
 
         public void Stop()
         {
+            stopped = true;
             listener.Stop();
+        }
+
+        /// <summary>Price rounds until Stop: each sends what was held before the round before it.</summary>
+        void Rounds()
+        {
+            List<Action> due = new List<Action>();
+            while (!stopped)
+            {
+                Thread.Sleep(1000);
+                foreach (Action a in due)
+                {
+                    try { a(); }
+                    catch (IOException) { }
+                    catch (ObjectDisposedException) { }
+                }
+                lock (held) { due = new List<Action>(held); held.Clear(); }
+            }
         }
 
         void Serve(TcpClient client)
@@ -145,7 +171,7 @@ namespace OrderServer
                 StreamReader reader = new StreamReader(ns, new UTF8Encoding(false));
                 StreamWriter writer = new StreamWriter(ns, new UTF8Encoding(false));
                 writer.NewLine = "\n";
-                string id = null, req = null;
+                string id = null;
                 Action<OrderMessage> write = m =>
                 {
                     lock (writer)
@@ -155,11 +181,6 @@ namespace OrderServer
                         writer.Flush();
                     }
                 };
-                Action<OrderMessage> send = m =>
-                {
-                    write(m);
-                    Journal(m, req);
-                };
                 try
                 {
                     string line;
@@ -168,7 +189,12 @@ namespace OrderServer
                         if (line.Length == 0) continue;
                         OrderMessage m = OrderMessage.Parse(line);
                         Console.WriteLine("<< " + line.Replace('\t', ' '));
-                        req = m.Verb;
+                        string req = m.Verb;
+                        Action<OrderMessage> send = answer =>
+                        {
+                            try { write(answer); }
+                            finally { Journal(answer, req); }
+                        };
                         switch (m.Verb)
                         {
                             case "LOGON":
@@ -314,14 +340,19 @@ namespace OrderServer
                 o.LastPx = refPx;
                 o.CumQty = o.Qty;
                 o.Status = "Filled";
-                send(Report("FILL", o));
+                Hold(Report("FILL", o), send);
             }
             else if (o.Tif == "IOC" || o.Tif == "FOK")
             {
                 o.BefQty = o.Qty - o.CumQty;
                 o.Status = "Canceled";
-                send(Report("CANCELED", o));
+                Hold(Report("CANCELED", o), send);
             }
+        }
+
+        void Hold(OrderMessage m, Action<OrderMessage> send)
+        {
+            lock (held) held.Add(() => send(m));
         }
 
         Order Find(OrderMessage m, string id, Action<OrderMessage> send)
