@@ -142,6 +142,8 @@ enum { MsgTypeHBeat = 101, MsgTypeL1Info = 102, MsgTypeTSTick = 103, MsgTypeBest
 #define TS_TSCNT 256
 #define TSE_TIME 65536
 #define TSE_SEQNO 131072
+#define TSE_BIDPRC 1048576
+#define TSE_ASKPRC 2097152
 #define TSE_PRC 16777216
 #define TSE_SZ 33554432
 #define TSE_VOL 67108864
@@ -374,8 +376,8 @@ static void quote(Conn *c, int id, char *line)
         r->TS[0].Prc = scaled(f[5], d);
         r->TS[0].Sz = atoi(f[6]);
         r->TS[0].Vol = atoi(f[7]);
-        if (nb > 0) r->TS[0].BidPrc = scaled(bids[0], d);
-        if (na > 0) r->TS[0].AskPrc = scaled(asks[0], d);
+        if (nb > 0) { r->TS[0].BidPrc = scaled(bids[0], d); r->TS[0].Mask |= TSE_BIDPRC; }
+        if (na > 0) { r->TS[0].AskPrc = scaled(asks[0], d); r->TS[0].Mask |= TSE_ASKPRC; }
         c->cb(id, CbTypeMessage, &m, sizeof(m));
     }
 }
