@@ -34,8 +34,11 @@
 //               for a filled one
 //   B21, B31    a declaration or block order with items/legs is accepted (each B31 leg filled as above);
 //               one without (DelB21, DelB31) cancels (Status canceled)
+// Each filled order is also appended to the feedback file (the third argument, if given) as a row of the web
+// service stand-in's data file http.EDSQuery.xml_queryOrderFeedback.tsv, the back office page that [7227]'s
+// 委成回查詢 reads.
 //
-// Start: mono MBus.exe [port] [accounts-file]   (defaults 12345, accounts.txt beside the exe)
+// Start: mono MBus.exe [port] [accounts-file] [feedback-file]   (defaults 12345, accounts.txt beside the exe, none)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -54,7 +57,7 @@ namespace MBus
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 12345;
             string accounts = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "accounts.txt");
-            Bus bus = new Bus(accounts, Console.Out);
+            Bus bus = new Bus(accounts, Console.Out) { Feedback = args.Length > 2 ? args[2] : null };
             bus.Start(IPAddress.Loopback, port);
             Console.WriteLine("MBus listening on 127.0.0.1:" + bus.Port + " (" + accounts + ")");
             Thread.Sleep(Timeout.Infinite);
@@ -131,6 +134,8 @@ namespace MBus
         readonly HashSet<string> checks = new HashSet<string>();
         readonly TextWriter log;
         int sessionCount;
+        /// <summary>The data file of the back office's order feedback that each fill is appended to (null: none).</summary>
+        public string Feedback;
 
         public Bus(string accountsFile, TextWriter log)
         {
@@ -420,6 +425,11 @@ namespace MBus
                 lock (filled) filled[orderNo] = true;
             Answer(m, type, orderNo, account, commodity, bs, price, lots, "accepted", "委託成功");
             Answer(m, type, orderNo, account, commodity, bs, price, lots, "filled", "成交 " + q + "@" + price.TrimStart('0'));
+            Account a;
+            if (Feedback != null)
+                lock (filled)
+                    File.AppendAllText(Feedback, string.Join("\t", account, "KYG", orderNo, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("HHmmssff"), commodity.Trim(),
+                        "期貨", "", bs, "", q, 0, q, 0, price.TrimStart('0'), accounts.TryGetValue(account, out a) ? a.Sale : "", "完全成交") + "\n", new UTF8Encoding(false));
         }
 
         void Answer(Message m, string type, string orderNo, string account, string commodity, string bs, string price, string lots, string status, string text)

@@ -22,7 +22,9 @@
 //   GetOrderServer.tsv              GetOrderServer's table (filters @configMode, @tradeKey).
 //   Initial.Group.tsv,              the trader's order groups and their accounts, which [7101]'s group calls
 //   Initial.GroupAccount.tsv        (ServiceName BRIVATIX7101: IG, DG, DGA, IGA) change in the data folder; a fresh
-//                                   build folder starts from the shipped files.
+//                                   build folder starts from the shipped files. So do the quote groups
+//                                   (CombineCommoditySetting.Query.tsv: Add, DelCommodity, DelCombine) and the
+//                                   settings that ServerControl/S saves (ServerControl.L.tsv).
 //   certs.tsv                       the certificates: id, serial, signing key. SignatureVerify_Network
 //                                   accepts the signature that the signing stand-in makes of Data:
 //                                   hex(HMAC-SHA256(key, Data)), and answers a 23-character receipt.
@@ -123,6 +125,8 @@ namespace WebService
                             string service = Get(p, "ServiceName") != "" ? Get(p, "ServiceName") : Get(p, "Service");
                             note += "/" + service + "/" + Get(p, "ActionCode");
                             DataTable table = service == "BRIVATIX7101" ? Groups(Get(p, "ActionCode"), p)
+                                : service == "CombineCommoditySetting" && Get(p, "ActionCode") != "Query" ? Combine(Get(p, "ActionCode"), p)
+                                : service == "ServerControl" && Get(p, "ActionCode") == "S" ? Keep(p)
                                 : Table(service + "." + Get(p, "ActionCode"), Get(p, "ActionCode"), p);
                             if (method == "InvokeServiceReturnDataSet")
                             {
@@ -488,6 +492,53 @@ namespace WebService
                 }
             }
             return Table("Initial.Group", "Group", p);
+        }
+
+        /// <summary>
+        /// The quote groups' changes (ServiceName CombineCommoditySetting), kept in CombineCommoditySetting.Query.tsv: Add
+        /// puts the contract (Commodity, CommodityName as Symbol3, ExchangeId, CommodityIndex) into group CombineName,
+        /// DelCommodity takes the group's row of Commodity and CommodityIndex out, DelCombine the whole group.
+        /// </summary>
+        DataTable Combine(string action, Dictionary<string, string> p)
+        {
+            lock (keep)
+            {
+                Tsv t = Read("CombineCommoditySetting.Query");
+                Func<string[], bool> group = r => t.Cell(r, "TraderKey") == Get(p, "TraderKey") && t.Cell(r, "Display") == Get(p, "CombineName");
+                if (action == "Add")
+                {
+                    string[] row = t.NewRow();
+                    foreach (var kv in new[] { "TraderKey", "Display=CombineName", "Symbol3=CommodityName", "Commodity", "ExchangeId", "CommodityIndex" })
+                        row[t.Col(kv.Split('=')[0])] = Get(p, kv.Split('=').Last());
+                    t.Rows.Add(row);
+                }
+                else if (action == "DelCommodity")
+                    t.Rows.Remove(t.Rows.FirstOrDefault(r => group(r) && t.Cell(r, "Commodity") == Get(p, "Commodity") && t.Cell(r, "CommodityIndex") == Get(p, "CommodityIndex")));
+                else if (action == "DelCombine")
+                    t.Rows.RemoveAll(r => group(r));
+                else
+                    return null;
+                Write("CombineCommoditySetting.Query", t);
+            }
+            return null;
+        }
+
+        /// <summary>ServerControl/S (ByServer.Set): the setting Kind/FuncationName takes FuncationContent in ServerControl.L.tsv, which L reads.</summary>
+        DataTable Keep(Dictionary<string, string> p)
+        {
+            lock (keep)
+            {
+                Tsv t = Read("ServerControl.L");
+                string[] row = t.Rows.FirstOrDefault(r => t.Cell(r, "Kind") == Get(p, "Kind") && t.Cell(r, "FuncationName") == Get(p, "FuncationName"));
+                if (row == null)
+                {
+                    t.Rows.Add(row = t.NewRow());
+                    for (int i = 0; i < t.Head.Length; i++) row[i] = Get(p, t.Head[i].TrimStart('@'));
+                }
+                row[t.Col("FuncationContent")] = Get(p, "FuncationContent");
+                Write("ServerControl.L", t);
+            }
+            return null;
         }
 
         // A column "name:int" (or :double, :decimal, :datetime) has that type; others are strings.

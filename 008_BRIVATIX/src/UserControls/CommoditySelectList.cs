@@ -332,7 +332,12 @@ namespace BRIVATIX.UserControls
             dt.Columns.Add("cp", typeof(string));
             if (SelectedExchangeValue == "COMBINE")
                 foreach (DataRow dr in GetCombineCommodity().Select("Display='" + ("" + SelectedCommodityText).Replace("'", "''") + "'", "CommodityIndex"))
-                    dt.Rows.Add(dr["Symbol3"], "F");
+                {
+                    // Symbol3 names the contract as lib.chg_option writes it ("FITX-2612"): the contract of Commodity that it names
+                    DataRow c = Array.Find((dr["ExchangeId"].ToString() == "TIMEX" ? Global.DsCommodity.Tables["commodity"] : Global.DtForeignCommodity).Select("commodity='" + dr["Commodity"] + "'"),
+                        r => lib.chg_option(r["commodx"].ToString()) == dr["Symbol3"].ToString());
+                    dt.Rows.Add(c != null ? c["commodx"] : dr["Symbol3"], "F");
+                }
             else
                 foreach (DataRow dr in ContractRows("", "commodx"))
                     dt.Rows.Add(dr["commodx"], dr["cp"]);
