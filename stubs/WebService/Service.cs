@@ -520,7 +520,7 @@ namespace WebService
                     return null;
                 Write("CombineCommoditySetting.Query", t);
             }
-            return null;
+            return Table("CombineCommoditySetting.Query", "CombineCommoditySetting", p);
         }
 
         /// <summary>ServerControl/S (ByServer.Set): the setting Kind/FuncationName takes FuncationContent in ServerControl.L.tsv, which L reads.</summary>
@@ -538,7 +538,7 @@ namespace WebService
                 row[t.Col("FuncationContent")] = Get(p, "FuncationContent");
                 Write("ServerControl.L", t);
             }
-            return null;
+            return Table("ServerControl.L", "ServerControl", p);
         }
 
         // A column "name:int" (or :double, :decimal, :datetime) has that type; others are strings.
