@@ -89,7 +89,9 @@ namespace BRIVATIX
                             return false;
                         }
                     }
-                    WebRequest request = WebRequest.Create(new Uri("https://notify-api.line.me/api/notify"));
+                    // A notify address named in BRIVATIX.exe.config comes before the fixed one
+                    string configUrl = System.Configuration.ConfigurationManager.AppSettings["LineNotifyUrl"];
+                    WebRequest request = WebRequest.Create(new Uri(!String.IsNullOrEmpty(configUrl) ? configUrl : "https://notify-api.line.me/api/notify"));
                     request.Method = "POST";
                     // 本文參數部分
                     string postData = string.Format("message={0}", Uri.EscapeDataString(message ?? string.Empty));

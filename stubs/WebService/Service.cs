@@ -23,6 +23,8 @@
 //   Initial.Group.tsv,              the trader's order groups and their accounts, which [7101]'s group calls
 //   Initial.GroupAccount.tsv        (ServiceName BRIVATIX7101: IG, DG, DGA, IGA) change in the data folder; a fresh
 //                                   build folder starts from the shipped files.
+//   Initial.LineToken.tsv           the traders' LINE Notify tokens (Initial/LineToken); Initial/DeleteLineToken removes
+//                                   the trader's row in the data folder, as the group calls do.
 //   certs.tsv                       the certificates: id, serial, signing key. SignatureVerify_Network
 //                                   accepts the signature that the signing stand-in makes of Data:
 //                                   hex(HMAC-SHA256(key, Data)), and answers a 23-character receipt.
@@ -123,6 +125,7 @@ namespace WebService
                             string service = Get(p, "ServiceName") != "" ? Get(p, "ServiceName") : Get(p, "Service");
                             note += "/" + service + "/" + Get(p, "ActionCode");
                             DataTable table = service == "BRIVATIX7101" ? Groups(Get(p, "ActionCode"), p)
+                                : service == "Initial" && Get(p, "ActionCode") == "DeleteLineToken" ? DeleteLineToken(Get(p, "TraderKey"))
                                 : Table(service + "." + Get(p, "ActionCode"), Get(p, "ActionCode"), p);
                             if (method == "InvokeServiceReturnDataSet")
                             {
@@ -488,6 +491,18 @@ namespace WebService
                 }
             }
             return Table("Initial.Group", "Group", p);
+        }
+
+        /// <summary>Initial/DeleteLineToken: the trader's LINE token leaves Initial.LineToken.tsv (Initial/LineToken); no rows = deleted.</summary>
+        DataTable DeleteLineToken(string trader)
+        {
+            lock (keep)
+            {
+                Tsv tokens = Read("Initial.LineToken");
+                tokens.Rows.RemoveAll(r => tokens.Cell(r, "TraderKey") == trader);
+                Write("Initial.LineToken", tokens);
+            }
+            return new DataTable("DeleteLineToken");
         }
 
         // A column "name:int" (or :double, :decimal, :datetime) has that type; others are strings.
