@@ -25,6 +25,8 @@
 //                                   build folder starts from the shipped files. So do the quote groups
 //                                   (CombineCommoditySetting.Query.tsv: Add, DelCommodity, DelCombine) and the
 //                                   settings that ServerControl/S saves (ServerControl.L.tsv).
+//   Initial.LineToken.tsv           the traders' LINE Notify tokens (Initial/LineToken); Initial/DeleteLineToken removes
+//                                   the trader's row in the data folder, as the group calls do.
 //   certs.tsv                       the certificates: id, serial, signing key. SignatureVerify_Network
 //                                   accepts the signature that the signing stand-in makes of Data:
 //                                   hex(HMAC-SHA256(key, Data)), and answers a 23-character receipt.
@@ -127,6 +129,7 @@ namespace WebService
                             DataTable table = service == "BRIVATIX7101" ? Groups(Get(p, "ActionCode"), p)
                                 : service == "CombineCommoditySetting" && Get(p, "ActionCode") != "Query" ? Combine(Get(p, "ActionCode"), p)
                                 : service == "ServerControl" && Get(p, "ActionCode") == "S" ? Keep(p)
+                                : service == "Initial" && Get(p, "ActionCode") == "DeleteLineToken" ? DeleteLineToken(Get(p, "TraderKey"))
                                 : Table(service + "." + Get(p, "ActionCode"), Get(p, "ActionCode"), p);
                             if (method == "InvokeServiceReturnDataSet")
                             {
@@ -539,6 +542,18 @@ namespace WebService
                 Write("ServerControl.L", t);
             }
             return Table("ServerControl.L", "ServerControl", p);
+        }
+
+        /// <summary>Initial/DeleteLineToken: the trader's LINE token leaves Initial.LineToken.tsv (Initial/LineToken); no rows = deleted.</summary>
+        DataTable DeleteLineToken(string trader)
+        {
+            lock (keep)
+            {
+                Tsv tokens = Read("Initial.LineToken");
+                tokens.Rows.RemoveAll(r => tokens.Cell(r, "TraderKey") == trader);
+                Write("Initial.LineToken", tokens);
+            }
+            return new DataTable("DeleteLineToken");
         }
 
         // A column "name:int" (or :double, :decimal, :datetime) has that type; others are strings.
