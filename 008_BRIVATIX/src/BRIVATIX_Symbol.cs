@@ -77,6 +77,7 @@ namespace BRIVATIX
             {
                 TMessagePacket packet = new TMessagePacket();
                 packet.Symbol = symbol;
+                packet.Status = "Order";   // the order screens take a packet whose Status says what to do
                 if (targetForm != null)
                     targetForm.OnRecvMessage(packet);
                 else

@@ -2133,7 +2133,7 @@ namespace BRIVATIX
             {
                 // Only trader "0000" rows are queried, and the view is sorted so that Find by
                 // account works.
-                DataView dView = new DataView(Global.DsOIReportSum.Tables[0], "trader='0000'", "account,trader", DataViewRowState.CurrentRows);
+                DataView dView = new DataView(Global.DsOIReportSum.Tables[0], "trader='0000'", "account", DataViewRowState.CurrentRows);
                 try
                 {
                     DataSet ds = new DataSet();

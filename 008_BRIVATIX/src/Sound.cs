@@ -15,7 +15,9 @@ namespace BRIVATIX
         {
             try
             {
-                new SoundPlayer(fileName).Play();
+                SoundPlayer player = new SoundPlayer(fileName);
+                player.Load();  // Mono's Play loads on a thread of its own, where a missing file's error ends the program
+                player.Play();
                 return true;
             }
             catch (Exception)

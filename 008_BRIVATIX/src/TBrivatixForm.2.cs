@@ -64,7 +64,7 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// A right click moves the cursor to the row clicked and shows the grid's menu: menu 1 on a
+        /// A right click moves the cursor to the cell clicked and shows the grid's menu: menu 1 on a
         /// data row, menu 2 on the header or where the grid has no menu 1.
         /// </summary>
         public void FlexGrid_MouseDown(object sender, MouseEventArgs e)
@@ -78,7 +78,7 @@ namespace BRIVATIX
 
             HitTestInfo hit = grid.HitTest(e.X, e.Y);
             bool onDataRow = hit.Row >= grid.Rows.Fixed;
-            if (onDataRow) grid.Row = hit.Row;
+            if (onDataRow) grid.Select(hit.Row, hit.Column);
 
             ContextMenu menu = (onDataRow && menus[0] != null) ? menus[0] : (menus[1] ?? menus[0]);
             if (menu != null) menu.Show(grid, new Point(e.X, e.Y));

@@ -32,6 +32,7 @@ namespace BRIVATIX.UISetting.SynchronizeHotKey
         private Panel panelDirection;
 
         private BSymbolInfo info = new BSymbolInfo();
+        private RegistrySymbolHelper symbolHelper = new RegistrySymbolHelper();
 
         public BSymbol()
         {
@@ -251,6 +252,7 @@ namespace BRIVATIX.UISetting.SynchronizeHotKey
             info.StrikePrice = packet.CP == 'F' ? "0" : packet.StrikePrice.ToString();
             info.CP = packet.CP;
             info.IsForeign = packet.IsForeign;
+            symbolHelper.RegistrySymbol(packet, false, false, false);   // the B price reads its quote
         }
 
         /// <summary>LotRatio is B lots per A lot (A:B).</summary>
