@@ -57,7 +57,7 @@ namespace BRIVATIX.Tests
         /// Mono looks for a DllImport library beside the assembly that imports it; xunit runs a shadow
         /// copy of BRIVATIX.exe, so the native stand-in built into the output folder is copied there too.
         /// </summary>
-        static void BesideTheProgram(string library)
+        internal static void BesideTheProgram(string library)
         {
             string target = Path.Combine(Path.GetDirectoryName(typeof(ClntLib).Assembly.Location), library);
             if (!File.Exists(target)) File.Copy(Path.Combine(Here, library), target);
@@ -74,7 +74,7 @@ namespace BRIVATIX.Tests
         /// type initializer needs the commodity list of the login. The packet is put in TMessagePacket's own cache,
         /// as such a lookup leaves it (no afternoon session, so the registration does not depend on the clock).
         /// </summary>
-        static IDisposable KnownSymbol(string symbol)
+        internal static IDisposable KnownSymbol(string symbol)
         {
             TMessagePacket before;
             bool had = TMessagePacket.xx避免重複讀取.TryGetValue(symbol, out before);
@@ -89,7 +89,7 @@ namespace BRIVATIX.Tests
             public void Dispose() => undo();
         }
 
-        static Process StartQuoteServer(int port)
+        internal static Process StartQuoteServer(int port)
         {
             var server = Process.Start(new ProcessStartInfo("mono", "QuoteServer.exe --data quotes.csv --interval 100 " + port)
             { WorkingDirectory = Here, UseShellExecute = false, RedirectStandardOutput = true });
@@ -99,7 +99,7 @@ namespace BRIVATIX.Tests
             return server;
         }
 
-        static void StopQuoteServer(Process server)
+        internal static void StopQuoteServer(Process server)
         {
             if (!server.HasExited) server.Kill();
             server.WaitForExit(5000);
@@ -107,7 +107,7 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>Stops PushServer as MainFrm does on closing (Stop, Quit) and waits for its worker thread.</summary>
-        static void StopPushServer()
+        internal static void StopPushServer()
         {
             if (Global.clsPushServer == null) return;
             Global.clsPushServer.Stop();

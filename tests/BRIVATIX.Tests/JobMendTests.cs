@@ -1,0 +1,117 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using BRIVATIX.Initial;
+using BRIVATIX.UISetting.SynchronizeHotKey;
+using BRIVATIX.UserControls;
+using Xunit;
+
+namespace BRIVATIX.Tests
+{
+    /// <summary>Issue 26, points 3 and 4: the B leg of [7223] and the money flow of the account summary.</summary>
+    public class JobMendTests
+    {
+        // [7223]: the B contract picked in BSymbol gets its quote (stubs/QuoteServer through PushServer into the
+        // Quote table), from which ThreadCallBack.BPrice prices the B leg of an A fill; nothing else opened MXFL6.
+        [Fact]
+        public void TheBContractPickedForASynchronizedSetHasTheQuoteThatPricesItsLeg()
+        {
+            int port = ConnectionTests.FreePort();
+            var server = ConnectionTests.StartQuoteServer(port);
+            var form = new Form();
+            var unused = form.Handle;
+            DataSet savedDs = Global.Ds, savedCommodity = Global.DsCommodity;
+            bool loggedOn = false;
+            using (ConnectionTests.KnownSymbol("TXFL6"))
+            using (ConnectionTests.KnownSymbol("MXFL6"))
+            try
+            {
+                // MXFL6 as the symbol look-up leaves it
+                TMessagePacket mxf = TMessagePacket.xx避免重複讀取["MXFL6"];
+                typeof(TMessagePacket).GetField("_Symbol", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mxf, "MXFL6");
+                mxf.Commodity = "FIMTX";
+                mxf.CP = 'F';
+                var com = new DataTable("commodity");                     // the login's commodity list
+                foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
+                com.Rows.Add("FITX", "202612", "0", "F", "TXFL6");
+                com.Rows.Add("FIMTX", "202612", "0", "F", "MXFL6");
+                com.PrimaryKey = new[] { com.Columns["commodx"] };
+                Global.DsCommodity = new DataSet();
+                Global.DsCommodity.Tables.Add(com);
+                Global.Ds = new DataSet();
+                typeof(clsInitial).GetMethod("CreateQuoteDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new clsInitial(), null);
+                ConnectionTests.BesideTheProgram("libClntDLibR.so");
+                Global.clsPushServer = new PushServer(form, (id, type, item) =>
+                {
+                    if (type == ClntLib.CbTypeLogin) loggedOn = true;
+                    if (type == ClntLib.MsgTypeL1Info) ThreadCallBack.PushServerQuote((YesClntSymL1)item);
+                }, "0A0B1234", "");
+                Global.clsPushServer.AddConnect(PushServer.ConnectTypeEnum.Market, 10, new[] { "127.0.0.1" }, new[] { port });
+                Global.clsPushServer.ConnectServer(10);
+                Assert.True(ConnectionTests.Pump(() => loggedOn), "no logon on connection 10");
+                Global.clsPushServer.RegSymL1(10, new[] { new YesClntSym(1, "TXFL6") });   // the A leg's order screen
+
+                var b = new BSymbol();
+                // the contract picked in BRIVATIX_Symbol, as CommoditySelect hands it on
+                typeof(CommoditySelect).GetMethod("Change", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b.commoditySelect1, new object[] { new TMessagePacket { Symbol = "MXFL6" } });
+                var bInfo = (BSymbolInfo)typeof(BSymbol).GetField("info", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
+                Assert.True(ConnectionTests.Pump(() => lib.GetQuoteByKey("成交價", "MXFL6") != "" && lib.GetQuoteByKey("成交價", "TXFL6") != ""), "no quote of MXFL6");
+
+                // A bought 1 TXFL6 at 22010: B (50 a point) is priced from both quotes (references 22000)
+                double price = ThreadCallBack.BPrice(new ASymbolInfo { Symbol = "TXFL6", Commodity = "FITX" }, bInfo, new YesClntTrd { Prc = 22010000 });
+                Assert.InRange(price, 21900, 22100);
+            }
+            finally
+            {
+                ConnectionTests.StopPushServer();
+                ConnectionTests.StopQuoteServer(server);
+                Global.Ds = savedDs;
+                Global.DsCommodity = savedCommodity;
+                form.Dispose();
+            }
+        }
+
+        // The account summary as the web service gives it at the start: UpdateMoneyFlow asks the back office for the
+        // accounts' money flow (stubs/WebService, sybaseQueryCusCash) and writes it into each account's row.
+        [Fact]
+        public void MoneyFlowOfTheBackOfficeReachesTheAccountSummary()
+        {
+            var saved = new Hashtable();
+            foreach (FieldInfo f in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) saved[f] = f.GetValue(null);
+            string data = Path.Combine(Path.GetTempPath(), "moneyflow-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebServiceData")))
+                File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
+            File.WriteAllText(Path.Combine(data, "sybaseQueryCusCash.tsv"), "account\tmoney_flow:double\n1234567\t50000\n7654321\t0\n");
+            var service = new global::WebService.Service(0, data);
+            FieldInfo aliveUrl = typeof(WSRouting).GetField("aliveUrl", BindingFlags.NonPublic | BindingFlags.Static);
+            object oldAlive = aliveUrl.GetValue(null);
+            try
+            {
+                aliveUrl.SetValue(null, service.Url);
+                Global.swLog = Global.swTraceLog = StreamWriter.Null;
+                Global.wsRouting = new WSRouting();
+                Global.DsOIReportSum = Global.wsRouting.InvokeServiceReturnDataSet(new[] { "ServiceName", "ActionCode", "TraderKey" }, new[] { "DataSetSum", "2", "A123456789" });
+                DataTable sum = Global.DsOIReportSum.Tables[0];
+                sum.PrimaryKey = new[] { sum.Columns["account"], sum.Columns["trader"] };
+
+                OIReport.UpdateMoneyFlow();
+
+                Assert.Equal(50000m, sum.Rows.Find(new object[] { "1234567", "0000" })["money_flow"]);
+            }
+            finally
+            {
+                ((IList)typeof(WSRouting).GetField("connected", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+                ((IDictionary)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+                aliveUrl.SetValue(null, oldAlive);
+                service.Dispose();
+                foreach (DictionaryEntry kv in saved) ((FieldInfo)kv.Key).SetValue(null, kv.Value);
+                Directory.Delete(data, true);
+            }
+        }
+    }
+}
