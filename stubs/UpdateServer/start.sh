@@ -85,4 +85,6 @@ sleep 1
 cd "$BIN"
 # Mono's scaling of the forms to its fallback font moves anchored buttons out of their windows (README)
 MONO_MWF_SCALING=${MONO_MWF_SCALING-disable}; export MONO_MWF_SCALING
-xvfb-run -a mono BRIVATIX_Update.exe
+# The updater starts BRIVATIX.exe and ends; the program inherits the updater's stdout, so the pipe to cat
+# (and with it xvfb-run's display and the server) stays until the program it started ends too
+xvfb-run -a sh -c 'mono BRIVATIX_Update.exe | cat'
