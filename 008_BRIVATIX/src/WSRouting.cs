@@ -74,6 +74,10 @@ namespace BRIVATIX {
             string configUrl = System.Configuration.ConfigurationManager.AppSettings["WebServiceUrl"];
             if (!String.IsNullOrEmpty(configUrl))
                 wsUrl = UrlOuter_WebService = new string[] { configUrl };
+            // The update server that the updater reads (registry RemoteUriOuter) comes before the built-in addresses
+            string updateUrl = new RegistryHelper().GetCurrentUserValue(@"Software\BRIVATIX", "RemoteUriOuter", "");
+            if (updateUrl != "")
+                UrlOuter_Update = updateUrl.Split(',');
 
             while (true) {
                 GetNewUrl();
