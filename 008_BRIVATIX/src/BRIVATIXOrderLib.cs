@@ -143,6 +143,9 @@ namespace BRIVATIX
             order.OrdQty = (ushort)Math.Max(0, lib.ConvertSafe<int>(row["orig_qty"]) - lib.ConvertSafe<int>(row["change_qty"]) - lib.ConvertSafe<int>(row["trade_qty"]));
             order.BatchNo = (ushort)lib.ConvertSafe<int>(row["batch_no"]);
             if (row.Table.Columns.Contains("is_foreign")) order.IsForeign = lib.ConvertSafe<bool>(row["is_foreign"]);
+            // the ClOrdID (11) the new order went out with: PreClOrdID and the network id's 8 digits (YuantaOMSController.SendOrder)
+            string networkId = row["network_id"].ToString();
+            order.OrigClOrdID = Global.PreClOrdID + networkId.Substring(Math.Max(0, networkId.Length - 8));
             if (order.SalesID == null) order.SalesID = row["sales_id"].ToString();
             switch (row["comm_type"].ToString())
             {

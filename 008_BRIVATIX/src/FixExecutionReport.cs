@@ -96,7 +96,10 @@ namespace BRIVATIX
             YesClntOrd ord = new YesClntOrd();
             ord.IsForeign = true;
             ord.MsgType = msgType;
-            ord.BrnAcct = new YesClntBrnAcct(0, ExecBroker, Account, 0);
+            // the 7-digit account and the quantity a cancel took away, as ThreadCallBack.PushServerOrder finds and changes the order row
+            ord.BrnAcct = new YesClntBrnAcct(0, ExecBroker, Account.Length > 7 ? Account.Substring(0, 7) : Account, 0);
+            if (Account.Length > 7) ord.SalesId = Account.Substring(7);
+            if (OrdStatus == "4") ord.BefQty = ToInt(OrderQty) - ToInt(CumQty);
             ord.OrdId = OrderID == "" ? null : OrderID;
             // The OMS answers with the ClOrdID as sent (the day's PreClOrdID digit and the 8-digit network id);
             // the order table keys a foreign order by the date and the network id (BRIVATIXOrderLib.OrderNewRecord).
