@@ -34,18 +34,11 @@ namespace CloudServer
         public int TcpPort { get { return ((IPEndPoint)tcp.LocalEndpoint).Port; } }
         public string Url { get { return "http://127.0.0.1:" + Port; } }
 
-        /// <summary>HTTP on 127.0.0.1:httpPort, TCP on 127.0.0.1:tcpPort (0 = a free port).</summary>
+        /// <summary>HTTP on 127.0.0.1:httpPort, TCP on 127.0.0.1:tcpPort (tcpPort 0 = a free port).</summary>
         public Server(int httpPort, int tcpPort)
         {
             tcp = new TcpListener(IPAddress.Loopback, tcpPort);
             tcp.Start();
-            if (httpPort == 0)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                httpPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
             Port = httpPort;
             http.Prefixes.Add(Url + "/");
             http.Start();

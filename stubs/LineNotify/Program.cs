@@ -30,13 +30,6 @@ namespace LineNotify
         public Server(int port, string tokensFile)
         {
             this.tokensFile = tokensFile;
-            if (port == 0)
-            {
-                var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
             Port = port;
             http.Prefixes.Add("http://127.0.0.1:" + port + "/");
             http.Start();

@@ -79,22 +79,10 @@ namespace BRIVATIX.Tests
         [Fact]
         public void MoneyFlowOfTheBackOfficeReachesTheAccountSummary()
         {
-            var saved = new Hashtable();
-            foreach (FieldInfo f in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly) saved[f] = f.GetValue(null);
-            string data = Path.Combine(Path.GetTempPath(), "moneyflow-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(data);
-            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebServiceData")))
-                File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
-            File.WriteAllText(Path.Combine(data, "sybaseQueryCusCash.tsv"), "account\tmoney_flow:double\n1234567\t50000\n7654321\t0\n");
-            var service = new global::WebService.Service(0, data);
-            FieldInfo aliveUrl = typeof(WSRouting).GetField("aliveUrl", BindingFlags.NonPublic | BindingFlags.Static);
-            object oldAlive = aliveUrl.GetValue(null);
+            using (var ws = new WebServiceDataTests())   // the web service stand-in on a copy of its data; restores Global's statics
             try
             {
-                aliveUrl.SetValue(null, service.Url);
-                Global.swLog = Global.swTraceLog = StreamWriter.Null;
-                Global.wsRouting = new WSRouting();
+                File.WriteAllText(Path.Combine(ws.dir, "sybaseQueryCusCash.tsv"), "account\tmoney_flow:double\n1234567\t50000\n7654321\t0\n");
                 Global.DsOIReportSum = Global.wsRouting.InvokeServiceReturnDataSet(new[] { "ServiceName", "ActionCode", "TraderKey" }, new[] { "DataSetSum", "2", "A123456789" });
                 DataTable sum = Global.DsOIReportSum.Tables[0];
                 sum.PrimaryKey = new[] { sum.Columns["account"], sum.Columns["trader"] };
@@ -105,12 +93,7 @@ namespace BRIVATIX.Tests
             }
             finally
             {
-                ((IList)typeof(WSRouting).GetField("connected", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
                 ((IDictionary)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-                aliveUrl.SetValue(null, oldAlive);
-                service.Dispose();
-                foreach (DictionaryEntry kv in saved) ((FieldInfo)kv.Key).SetValue(null, kv.Value);
-                Directory.Delete(data, true);
             }
         }
     }

@@ -16,7 +16,7 @@ namespace BRIVATIX.Tests
     // the shipped data.
     public class WebServiceDataTests : IDisposable
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "ws-" + Guid.NewGuid().ToString("N"));
+        internal readonly string dir = Path.Combine(Path.GetTempPath(), "ws-" + Guid.NewGuid().ToString("N"));
         readonly global::WebService.Service service;
         readonly Dictionary<FieldInfo, object> saved = new Dictionary<FieldInfo, object>();
         static readonly FieldInfo AliveUrl = typeof(WSRouting).GetField("aliveUrl", BindingFlags.NonPublic | BindingFlags.Static);
