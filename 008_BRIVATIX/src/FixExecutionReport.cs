@@ -67,10 +67,8 @@ namespace BRIVATIX
             {
                 YesClntTrd trd = new YesClntTrd();
                 trd.IsForeign = true;
-                // The OMS names the account as sent (account + sub-account, FixNewOrder); a fill finds its order
-                // row by the 7-digit account and the order id (ThreadCallBack.PushServerTrade).
-                trd.BrnAcct = new YesClntBrnAcct(0, ExecBroker, Account.Length > 7 ? Account.Substring(0, 7) : Account, 0);
-                if (Account.Length > 7) trd.SalesId = Account.Substring(7);
+                trd.BrnAcct = BrnAcct();
+                trd.SalesId = SubAccount();
                 trd.OrdId = OrderID;
                 trd.ExecId = ExecID;
                 trd.ExecRefID = ExecRefID;
@@ -96,9 +94,9 @@ namespace BRIVATIX
             YesClntOrd ord = new YesClntOrd();
             ord.IsForeign = true;
             ord.MsgType = msgType;
-            // the 7-digit account and the quantity a cancel took away, as ThreadCallBack.PushServerOrder finds and changes the order row
-            ord.BrnAcct = new YesClntBrnAcct(0, ExecBroker, Account.Length > 7 ? Account.Substring(0, 7) : Account, 0);
-            if (Account.Length > 7) ord.SalesId = Account.Substring(7);
+            ord.BrnAcct = BrnAcct();
+            ord.SalesId = SubAccount();
+            // the quantity a cancel took away, as ThreadCallBack.PushServerOrder changes the order row
             if (OrdStatus == "4") ord.BefQty = ToInt(OrderQty) - ToInt(CumQty);
             ord.OrdId = OrderID == "" ? null : OrderID;
             // The OMS answers with the ClOrdID as sent (the day's PreClOrdID digit and the 8-digit network id);
@@ -136,6 +134,20 @@ namespace BRIVATIX
         private byte SideByte()
         {
             return Side == "" ? (byte)0 : (byte)Side[0];
+        }
+
+        /// <summary>
+        /// The OMS names the account as sent (account + sub-account, FixNewOrder); a report finds its order row by the
+        /// 7-digit account (ThreadCallBack.PushServerTrade, PushServerOrder), and the rest is the sub-account.
+        /// </summary>
+        private YesClntBrnAcct BrnAcct()
+        {
+            return new YesClntBrnAcct(0, ExecBroker, Account.Length > 7 ? Account.Substring(0, 7) : Account, 0);
+        }
+
+        private string SubAccount()
+        {
+            return Account.Length > 7 ? Account.Substring(7) : null;
         }
 
         /// <summary>
