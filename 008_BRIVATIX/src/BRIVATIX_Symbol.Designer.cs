@@ -76,6 +76,7 @@ namespace BRIVATIX
             this.Text = "商品";
             this.Load += new System.EventHandler(this.BRIVATIX_Symbol_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.BRIVATIX_Symbol_FormClosed);
+            this.VisibleChanged += new System.EventHandler(this.BRIVATIX_Symbol_VisibleChanged);
             this.ResumeLayout(false);
         }
 

@@ -73,18 +73,23 @@ namespace BRIVATIX
             {
                 targetPacket.Symbol = symbol;
             }
-            else
-            {
-                TMessagePacket packet = new TMessagePacket();
-                packet.Symbol = symbol;
-                packet.Status = "Order";   // the order screens take a packet whose Status says what to do
-                if (targetForm != null)
-                    targetForm.OnRecvMessage(packet);
-                else
-                    Global.frmMain.OpenForm(packet);
-            }
             this.DialogResult = DialogResult.OK;
             this.Close();
+        }
+
+        private void BRIVATIX_Symbol_VisibleChanged(object sender, EventArgs e)
+        {
+            // The screens get the symbol once the dialog is hidden: under Mono the open modal
+            // dialog disables the other forms, whose controls then read Enabled false.
+            if (this.Visible || !picked || targetPacket != null)
+                return;
+            TMessagePacket packet = new TMessagePacket();
+            packet.Symbol = commoditySelectList1.SelectedSymbol;
+            packet.Status = "Order";   // the order screens take a packet whose Status says what to do
+            if (targetForm != null)
+                targetForm.OnRecvMessage(packet);
+            else
+                Global.frmMain.OpenForm(packet);
         }
 
         private void BRIVATIX_Symbol_FormClosed(object sender, FormClosedEventArgs e)
