@@ -550,11 +550,12 @@ namespace BRIVATIX
         /// <summary>
         /// Single entry point for quote subscription changes. It keeps the per-symbol reference
         /// counts in the connection's tables and sends at most one outstanding command per
-        /// connection. It returns 0 for null input or when there is nothing to send.
+        /// connection. A null list (MarketCmdDoneCallBack) adds nothing and sends the rows already
+        /// waiting to be registered. It returns 0 when there is nothing to send.
         /// </summary>
         public int RegSym(int ConnId, YesClntSym[] inSym, int RegMsgType, xx報價源 RegSource)
         {
-            if (inSym == null) return 0;
+            if (inSym == null) inSym = new YesClntSym[0];
             switch (RegMsgType)
             {
                 case ClntLib.CmdType_MarketUnregSymL1:

@@ -120,31 +120,55 @@ namespace BRIVATIX.Tests
             Assert.True(worker == null || worker.Join(5000), "quote worker still running after Quit");
         }
 
+        /// <summary>
+        /// Runs a test of PushServer's quote connection 10 against a QuoteServer on a free port (handed to the test in
+        /// a box, so that it can restart it): Global.clsPushServer on a form, with the callback, and connection 10
+        /// added but not connected; the symbol is known. Afterwards both are stopped and what was changed put back.
+        /// </summary>
+        static void OnQuoteConnection(string symbol, PushServerCallBackFunc callBack, Action<int, Process[]> test)
+        {
+            int port = FreePort();
+            var server = new[] { StartQuoteServer(port) };
+            var form = new Form();
+            var unused = form.Handle;
+            var oldLog = Global.swLog;
+            Global.swLog = StreamWriter.Null;
+            var known = KnownSymbol(symbol);
+            try
+            {
+                BesideTheProgram("libClntDLibR.so");
+                Global.clsPushServer = new PushServer(form, callBack, "0A0B1234", "");
+                Global.clsPushServer.AddConnect(PushServer.ConnectTypeEnum.Market, 10, new[] { "127.0.0.1" }, new[] { port });
+                test(port, server);
+            }
+            finally
+            {
+                try { StopPushServer(); }
+                finally
+                {
+                    StopQuoteServer(server[0]);
+                    form.Dispose();
+                    Global.swLog = oldLog;
+                    known.Dispose();
+                }
+            }
+        }
+
         [Fact]
         public void QuoteSubscriptionThroughPushServerDeliversTheDataFilePrice()
         {
-            int port = FreePort();
-            var server = StartQuoteServer(port);
-            var form = new Form();
-            var unused = form.Handle;
             var l1 = new List<YesClntSymL1>();
             var best = new List<YesClntSymBestV2>();
             var ticks = new List<YesClntSymTS>();
             bool loggedOn = false;
-            var oldLog = Global.swLog;
-            Global.swLog = StreamWriter.Null;
-            var known = KnownSymbol("TXFL5");
-            try
+            OnQuoteConnection("TXFL5", (id, type, item) =>
             {
-                BesideTheProgram("libClntDLibR.so");
-                Global.clsPushServer = new PushServer(form, (id, type, item) =>
-                {
-                    if (type == ClntLib.CbTypeLogin) loggedOn = true;
-                    if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
-                    if (type == ClntLib.MsgTypeBestQt) best.Add((YesClntSymBestV2)item);
-                    if (type == ClntLib.MsgTypeTSTick) ticks.Add((YesClntSymTS)item);
-                }, "0A0B1234", "");
-                Global.clsPushServer.AddConnect(PushServer.ConnectTypeEnum.Market, 10, new[] { "127.0.0.1" }, new[] { port });
+                if (type == ClntLib.CbTypeLogin) loggedOn = true;
+                if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
+                if (type == ClntLib.MsgTypeBestQt) best.Add((YesClntSymBestV2)item);
+                if (type == ClntLib.MsgTypeTSTick) ticks.Add((YesClntSymTS)item);
+            }, (port, server) =>
+            {
                 Global.clsPushServer.ConnectServer(10);
                 Assert.True(Pump(() => loggedOn), "no logon on connection 10");
 
@@ -174,63 +198,49 @@ namespace BRIVATIX.Tests
                 Assert.Equal("TXFL5", t.Sym.Sym);
                 Assert.Equal(1, t.TSCnt);
                 Assert.Contains(t.TS[0].Prc, new[] { 22015, 22020, 22008 });
-            }
-            finally
-            {
-                try { StopPushServer(); }
-                finally
-                {
-                    StopQuoteServer(server);
-                    form.Dispose();
-                    Global.swLog = oldLog;
-                    known.Dispose();
-                }
-            }
+            });
         }
 
         [Fact]
         public void QuoteConnectionComesBackWithItsSubscriptionAfterTheServerDrops()
         {
-            int port = FreePort();
-            var server = StartQuoteServer(port);
-            var form = new Form();
-            var unused = form.Handle;
             var l1 = new List<YesClntSymL1>();
             int logons = 0;
-            var oldLog = Global.swLog;
-            Global.swLog = StreamWriter.Null;
-            var known = KnownSymbol("TXFL5");
-            try
+            OnQuoteConnection("TXFL5", (id, type, item) =>
             {
-                BesideTheProgram("libClntDLibR.so");
-                Global.clsPushServer = new PushServer(form, (id, type, item) =>
-                {
-                    if (type == ClntLib.CbTypeLogin) logons++;
-                    if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
-                }, "0A0B1234", "");
-                Global.clsPushServer.AddConnect(PushServer.ConnectTypeEnum.Market, 10, new[] { "127.0.0.1" }, new[] { port });
+                if (type == ClntLib.CbTypeLogin) logons++;
+                if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
+            }, (port, server) =>
+            {
                 Global.clsPushServer.ConnectServer(10);
                 Assert.True(Pump(() => logons == 1), "no logon on connection 10");
                 Global.clsPushServer.RegSymL1(10, new[] { new YesClntSym(1, "TXFL5") });
                 Assert.True(Pump(() => l1.Count > 0), "no level-1 quote");
 
-                StopQuoteServer(server);
-                server = StartQuoteServer(port);
+                StopQuoteServer(server[0]);
+                server[0] = StartQuoteServer(port);
                 l1.Clear();
                 // clsMarket retries 3 s after the drop, logs on again and registers TXFL5 again
                 Assert.True(Pump(() => logons == 2 && l1.Exists(q => q.Sym.Sym == "TXFL5"), 15000), "no quotes after the server came back");
-            }
-            finally
+            });
+        }
+
+        // [7405] with a CME contract: the foreign connection 12 connects on its first registration, so its quote is
+        // asked for before the logon and waits in the table; the logon's completion (MarketCmdDoneCallBack) sends it.
+        // Connection 10 queues the same way, without connecting itself.
+        [Fact]
+        public void QuoteAskedForBeforeTheLogonIsSentOnceLoggedOn()
+        {
+            var l1 = new List<YesClntSymL1>();
+            OnQuoteConnection("ESZ5", (id, type, item) =>
             {
-                try { StopPushServer(); }
-                finally
-                {
-                    StopQuoteServer(server);
-                    form.Dispose();
-                    Global.swLog = oldLog;
-                    known.Dispose();
-                }
-            }
+                if (type == ClntLib.MsgTypeL1Info) l1.Add((YesClntSymL1)item);
+            }, (port, server) =>
+            {
+                Global.clsPushServer.RegSymL1(10, new[] { new YesClntSym(0, "ESZ5") });
+                Global.clsPushServer.ConnectServer(10);
+                Assert.True(Pump(() => l1.Exists(q => q.Sym.Sym == "ESZ5")), "no level-1 quote of ESZ5 after the logon");
+            });
         }
             /// <summary>
         /// Runs QualeniaComDef's order thread (as ClsInitial.3's domestic order host does) against an
