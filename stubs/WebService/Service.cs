@@ -27,8 +27,9 @@
 //                                   settings that ServerControl/S saves (ServerControl.L.tsv).
 //   Initial.LineToken.tsv           the traders' LINE Notify tokens (Initial/LineToken); Initial/DeleteLineToken removes
 //                                   the trader's row in the data folder, as the group calls do.
-//   certs.tsv                       the certificates: id, serial, signing key. SignatureVerify_Network
-//                                   accepts the signature that the signing stand-in makes of Data:
+//   certs.tsv                       the certificates: id, serial, signing key. SignatureVerify_Network (and an
+//                                   order's SignatureVerify) accepts the signature that the signing stand-in
+//                                   (stubs/YuantaCAPI) makes of Data:
 //                                   hex(HMAC-SHA256(key, Data)), and answers a 23-character receipt.
 //
 //   SybaseQuery_Cps_cust(_sum,_detail).tsv  [7309]'s account queries: the rows whose rtn_branch|rtn_account|rtn_da_ae is
@@ -156,8 +157,9 @@ namespace WebService
                             break;
                         }
                     case "SignatureVerify_Network":
+                    case "SignatureVerify":     // an order's signature (Order/SignVerify.cs), with its account and order number
                         result = Verify(arg("ID"), arg("Data"), arg("Signature"));
-                        note += " " + arg("ID") + " -> " + result;
+                        note += " " + arg("ID") + (method == "SignatureVerify" ? " " + arg("account") + " " + arg("order_no") : "") + " -> " + result;
                         break;
                     case "Update_BRIVATIX_Login_Log":
                         result = "127.0.0.1";

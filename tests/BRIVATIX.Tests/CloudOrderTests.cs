@@ -15,15 +15,27 @@ namespace BRIVATIX.Tests
         public void AnOrderPostedThroughCloudQueryComesBackInItsQuery()
         {
             using (var cloud = new CloudServer.Server(ConnectionTests.FreePort(), 0))
-            using (var ws = new WebServiceDataTests())   // Trader.Key: CloudQuery signs with the trader's ID when no certificate is set
+            using (var ws = new WebServiceDataTests())   // Trader.Key A123456789: CloudQuery signs with the trader's certificate
             {
                 string settings = Path.Combine(ws.dir, "ServerControl.L.tsv");
                 File.WriteAllText(settings, File.ReadAllText(settings).Replace("http://127.0.0.1:8790", cloud.Url));
                 Global.InternetIp = "127.0.0.1";
 
-                // CloudQuery signs its orders: with no certificate here the program's own check refuses, and nothing is posted.
+                // CloudQuery signs its order with the signing module's stand-in (stubs/YuantaCAPI) and posts it; the web
+                // service's check accepts what that certificate signs.
+                ConnectionTests.BesideTheProgram("libYuantaCAPIDLL.so");   // and its certificates, beside the shadow copy of BRIVATIX.exe
+                ConnectionTests.BesideTheProgram("certs.tsv");
                 var cq = new CloudQuery();
-                string msg;
+                string msg, signature = "", sn = "";
+                Assert.True(cq.CLOrder("7654321", "0000", "F00", "F000000", "sell", false, "TAIFEX", "F", "TXFL6", 2, 17100, 17000, 0,
+                    Order.YOrder.LimitEnum.市價, "1", null, "0", out msg), msg);
+                Assert.Equal(17100.0, cq.CLQuery2Table("7654321", "0000", "F00", "F000000", false, "", "", "1").Rows.Find(msg)["condition_vlaue"]);
+                Assert.True(cq.CLDelete("7654321", "0000", false, msg));   // signed as well
+                Assert.True(cq.SignSignature("BRIVATIX", ref signature, ref sn));
+                Assert.Equal(23, Global.wsRouting.SignatureVerify_Network("A123456789", "BRIVATIX", signature, "00000000").Length);
+
+                // An ID with no certificate: the program's own check refuses, and nothing is posted.
+                Global.Trader.Key = "B987654321";
                 Assert.False(cq.CLOrder("1234567", "0000", "F00", "F000000", "sell", false, "TAIFEX", "F", "TXFL6", 2, 17100, 17000, 0,
                     Order.YOrder.LimitEnum.市價, "1", null, "0", out msg));
                 Assert.Equal("雲端下單簽章失敗。", msg);

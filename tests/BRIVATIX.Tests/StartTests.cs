@@ -44,6 +44,8 @@ namespace BRIVATIX.Tests
             Global.swTraceLog = new StreamWriter(Stream.Null);
             Global.AppConfigMode = "2";
             Global.wsRouting = new WSRouting();
+            ConnectionTests.BesideTheProgram("libYuantaCAPIDLL.so");   // the login signs (YuantaCAPI), with these certificates
+            ConnectionTests.BesideTheProgram("certs.tsv");
             main = new MainFrm();
             IntPtr handle = main.Handle;                 // lib.ShowErrorBox invokes on the main window
             Global.frmMain = main;
