@@ -119,6 +119,13 @@ namespace BRIVATIX
             row["stop_price"] = lib.ConvertSafe<double>(order.StopPrice);
             row["is_foreign"] = order.IsForeign;
             row["comm_full_name"] = order.Symbol;
+            if (row["comm_type"].ToString() != "F") row["CNFullName"] = order.Symbol;
+            else
+            {
+                DataRow[] dr = Global.DtCommodityDistinct.Select("Com in ('" + order.Commodity + "')");
+                if (dr.Length != 0) row["CNFullName"] = dr[0]["Display"].ToString().Replace(order.Commodity + "-", "").Replace("期貨", "") + "-" + order.MaturityYearMonth;
+            }
+            row["ListID"] = order.ListID;
             row["本機"] = true;
             return Global.OrderTable.Rows.Add(row.ItemArray);
         }
