@@ -306,9 +306,10 @@ namespace JAS1Server
                 {
                     case "order":
                         if (a.Length < 7) return "usage: order SenderCompID ClOrdID StockID Side Qty Price [Account]";
+                        // 10 digits: the program sends a manual order's child orders with its OrderID as their ListID (10 characters)
                         o = new Order
                         {
-                            OrderID = DateTime.Today.ToString("yyyyMMdd", inv) + (++m_OrderSeq).ToString("D6"),
+                            OrderID = DateTime.Today.ToString("yyMMdd", inv) + (++m_OrderSeq).ToString("D4"),
                             SenderCompID = a[1], ClOrdID = a[2], AcceptDate = DateTime.Today.ToString("yyyyMMdd", inv),
                             StockID = a[3], Side = a[4][0], Qty = int.Parse(a[5], inv), Price = double.Parse(a[6], inv),
                             Account = a.Length > 7 ? a[7] : "", OrdStatus = 'A'
