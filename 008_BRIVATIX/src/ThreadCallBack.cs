@@ -2257,6 +2257,7 @@ namespace BRIVATIX
             DrTrade["adjust_lastprc"] = item.AdjustLastPrc;
             DrTrade["secondary_orderid"] = item.SecondaryOrderID;
 
+            DrTrade["ListID"] = DrOrders["ListID"];
             if (item.UserData != null && item.UserData.Length > 10)
             {
                 DrTrade["ListID"] = item.UserData.Substring(0, 10).Trim();
