@@ -18,7 +18,7 @@ namespace BRIVATIX.Tests
             DataTable orders = new DataTable("Orders");
             foreach (string c in new[] { "network_id", "order_no", "order_date", "reply_date", "status", "batch_no", "acno", "sales_id", "comm_type", "offset", "condition",
                 "comm_id", "comm_id_month", "excercise_price", "cp", "Sym", "bs", "price", "orig_qty", "change_qty", "trade_qty", "total_trade_price", "comm_id_month2",
-                "excercise_price2", "cp2", "Sym2", "bs2", "price2", "orig_qty2", "change_qty2", "trade_qty2", "total_trade_price2", "stop_price", "is_foreign", "comm_full_name", "本機" })
+                "excercise_price2", "cp2", "Sym2", "bs2", "price2", "orig_qty2", "change_qty2", "trade_qty2", "total_trade_price2", "stop_price", "is_foreign", "comm_full_name", "CNFullName", "ListID", "本機" })
                 orders.Columns.Add(c);
             orders.PrimaryKey = new[] { orders.Columns["acno"], orders.Columns["order_no"] };
             DataTable accounts = new DataTable("Account");

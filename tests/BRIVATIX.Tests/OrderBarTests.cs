@@ -66,7 +66,7 @@ namespace BRIVATIX.Tests
             foreach (var v in new[] { "0", "1", "2", "3" }) Global.DtComboBox.Rows.Add("OpenClose", v, v);
 
             var o = new DataTable("Orders");
-            foreach (var c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "condition", "comm_id", "comm_id_month", "cp", "Sym", "bs", "comm_id_month2", "cp2", "Sym2", "bs2", "comm_full_name", "ListID" }) o.Columns.Add(c);
+            foreach (var c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "condition", "comm_id", "comm_id_month", "cp", "Sym", "bs", "comm_id_month2", "cp2", "Sym2", "bs2", "comm_full_name", "CNFullName", "ListID" }) o.Columns.Add(c);
             foreach (var c in new[] { "order_date", "reply_date" }) o.Columns.Add(c, typeof(DateTime));
             o.Columns.Add("batch_no", typeof(int));
             foreach (var c in new[] { "orig_qty", "change_qty", "trade_qty", "orig_qty2", "change_qty2", "trade_qty2" }) o.Columns.Add(c, typeof(short));

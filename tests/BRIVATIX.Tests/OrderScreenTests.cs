@@ -208,13 +208,19 @@ namespace BRIVATIX.Tests
                 }
                 finally
                 {
-                    ThreadCallBack.GotOrder_7205 -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), list, "Order_ItemChanged");
-                    OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), list, "Trade_ItemChanged");
-                    CDWizardList.cdList = new DataTable("CDList");
-                    CDWizardList.CDInfoItem.Clear();
-                    CDWizardList.dic_is觸發.Clear();
+                    EndCdList(list);
                 }
             }
+        }
+
+        /// <summary>A test's CD list let go: its report handlers unhooked, the list's static rows and states cleared.</summary>
+        internal static void EndCdList(CDWizardList list)
+        {
+            ThreadCallBack.GotOrder_7205 -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), list, "Order_ItemChanged");
+            OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), list, "Trade_ItemChanged");
+            CDWizardList.cdList = new DataTable("CDList");
+            CDWizardList.CDInfoItem.Clear();
+            CDWizardList.dic_is觸發.Clear();
         }
     }
 }
