@@ -91,7 +91,7 @@ namespace BRIVATIX.Tests
                 Global.DtComboBox.Rows.Add("OpenClose", "3", " :自動");
 
                 var o = new DataTable("Orders");
-                foreach (var c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "condition", "comm_id", "comm_id_month", "cp", "Sym", "bs", "comm_id_month2", "cp2", "Sym2", "bs2", "comm_full_name" })
+                foreach (var c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "condition", "comm_id", "comm_id_month", "cp", "Sym", "bs", "comm_id_month2", "cp2", "Sym2", "bs2", "comm_full_name", "CNFullName", "ListID" })
                     o.Columns.Add(c);
                 foreach (var c in new[] { "order_date", "reply_date" }) o.Columns.Add(c, typeof(DateTime));
                 foreach (var c in new[] { "batch_no" }) o.Columns.Add(c, typeof(int));
@@ -256,13 +256,13 @@ namespace BRIVATIX.Tests
                     Global.DsAccountFee.Tables.Add(fee);
                     Global.TradeTable = Global.OrderTable.Clone();
                     Global.TradeTable.PrimaryKey = null;
-                    foreach (var c in new[] { "match_no", "Cross", "ListID", "secondary_orderid", "沖", "CNFullName", "adjust_lastprc" }) Global.TradeTable.Columns.Add(c);
+                    foreach (var c in new[] { "match_no", "Cross", "secondary_orderid", "沖", "adjust_lastprc" }) Global.TradeTable.Columns.Add(c);
                     foreach (var c in new[] { "close_qty" }) Global.TradeTable.Columns.Add(c, typeof(short));
                     foreach (var c in new[] { "close_amt", "open_amt", "tax", "fee", "premium" }) Global.TradeTable.Columns.Add(c, typeof(double));
                     Global.TradeTable.Columns.Add("IsClose", typeof(bool)).DefaultValue = false;
                     Global.dvTradeCloseAmt = new DataView(Global.TradeTable, "NOT IsClose", "acno,sales_id,Sym,bs", DataViewRowState.CurrentRows);
                     Global.dvTrade = new DataView(Global.TradeTable, "", "acno,sales_id", DataViewRowState.CurrentRows);
-                    foreach (var c in new[] { "trade_price", "order_im", "order_premium", "CNFullName", "IsFill", "刪", "追", "改", "減" }) Global.OrderTable.Columns.Add(c, c == "IsFill" ? typeof(bool) : c == "trade_price" ? typeof(decimal) : typeof(object));
+                    foreach (var c in new[] { "trade_price", "order_im", "order_premium", "IsFill", "刪", "追", "改", "減" }) Global.OrderTable.Columns.Add(c, c == "IsFill" ? typeof(bool) : c == "trade_price" ? typeof(decimal) : typeof(object));
                     Global.QuoteTime = DateTime.Today.AddHours(14);
                     Global.AppConfigMode = "1";
                     Global.IsPushLoadComplete = true;
