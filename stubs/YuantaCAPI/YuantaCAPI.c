@@ -8,8 +8,8 @@
  *     "CN=...\nOU=..." form by the id that the CN holds. None found: 5010. Found: 0, and *result
  *     holds hex(HMAC-SHA256(key, the dataLength bytes of data)), upper case, as the web service's
  *     SignatureVerify_Network checks it; FSCAPIMemFree frees it.
- *   FSXCAPISetDisplayMessage / ...Font / FSXCAPI_SetLanguage / FSXCAPISetAppName keep what the
- *     module would show in its confirm window (this one selects automatically and shows none).
+ *   FSXCAPISetDisplayMessage / ...Font / FSXCAPI_SetLanguage / FSXCAPISetAppName set up the module's
+ *     confirm window; this one selects the certificate itself and shows none, so they do nothing.
  *
  * Build: see build.sh (gcc -shared -fPIC -o libYuantaCAPIDLL.so YuantaCAPI.c -lcrypto).
  */
@@ -24,9 +24,6 @@
 
 #define CERT_NOT_FOUND 5010
 
-static char app_name[256], message[1024], font[64], language[32];
-static int font_size;
-
 static void keep(char *to, size_t size, const char *from, int length)
 {
     size_t n = from == NULL ? 0 : length < 0 ? strlen(from) : (size_t)length;
@@ -35,10 +32,10 @@ static void keep(char *to, size_t size, const char *from, int length)
     to[n] = 0;
 }
 
-void FSXCAPISetDisplayMessage(const char *data, int dataLength) { keep(message, sizeof message, data, dataLength); }
-void FSXCAPISetDisplayMessageFont(const char *name, int size) { keep(font, sizeof font, name, -1); font_size = size; }
-int FSXCAPI_SetLanguage(const char *lang, int flags) { keep(language, sizeof language, lang, -1); return 0; }
-void FSXCAPISetAppName(const char *title) { keep(app_name, sizeof app_name, title, -1); }
+void FSXCAPISetDisplayMessage(const char *data, int dataLength) { }
+void FSXCAPISetDisplayMessageFont(const char *name, int size) { }
+int FSXCAPI_SetLanguage(const char *lang, int flags) { return 0; }
+void FSXCAPISetAppName(const char *title) { }
 void FSCAPIMemFree(void *mem) { free(mem); }
 
 /* Does the certificate (id, serial) answer the subject? */
