@@ -37,7 +37,8 @@
 //   <method>.tsv                    another table call (GetGroupList, GetCommodityList: [7207]'s groups of contracts):
 //                                   its rows, the call's arguments as the @ filters.
 //   sybaseQueryCusCash.tsv          the money flow of the accounts that the request's parmBranchAccount pairs name.
-//   http.<path>.tsv                 the HTTP back office that lib UKIP / EDSQueryIP point at (see BackOffice).
+//   http.<path>.tsv                 the HTTP back office that lib UKIP / EDSQueryIP point at (see BackOffice); [7311]'s
+//                                   offset applications change http.EDSQuery.xml_queryTXMTX*.tsv there (ApplyOffset).
 //
 // Other calls are answered empty (and logged), as a service with nothing to say would.
 // Start: mono WebService.exe [port] [data-folder]   (defaults 8780, WebServiceData beside the exe)
@@ -271,6 +272,12 @@ namespace WebService
             }
             else if (path.EndsWith("/login/atmOnlineLogin.aspx", StringComparison.OrdinalIgnoreCase))
                 root = new XElement("root", new XElement("UK", TodaysKey()));
+            else if (path.EndsWith("/EDSQuery/xml_applyTXMTXOffset.aspx", StringComparison.OrdinalIgnoreCase))
+            {
+                var form = System.Web.HttpUtility.ParseQueryString(new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd());
+                root = ApplyOffset(form);
+                note = "POST " + path + " " + form + " -> " + root.Element("RtnMsg").Value + root.Elements("data_item").Select(e => e.Value).FirstOrDefault();
+            }
             else
             {
                 string name = "http" + path.Substring(0, path.Length - Path.GetExtension(path).Length).Replace('/', '.');
@@ -312,6 +319,42 @@ namespace WebService
             c.Response.ContentType = "text/xml; charset=utf-8";
             c.Response.OutputStream.Write(bytes, 0, bytes.Length);
             c.Response.Close();
+        }
+
+        /// <summary>
+        /// [7311]'s application to offset large against small TAIEX futures (POST /EDSQuery/xml_applyTXMTXOffset.aspx):
+        /// with today's UK, when the account's month has at least off_lots, off_lots_fimtx and off_lots_fitm offsettable
+        /// lots left (http.EDSQuery.xml_queryTXMTXPosition.tsv), they leave that row and the application joins
+        /// http.EDSQuery.xml_queryTXMTXApplyData.tsv in the data folder, as the group calls keep theirs: result 互抵成功,
+        /// else 互抵失敗; a wrong UK gets RtnStatus -1.
+        /// </summary>
+        XElement ApplyOffset(System.Collections.Specialized.NameValueCollection q)
+        {
+            if (q["UK"] != TodaysKey())
+                return new XElement("root", new XElement("RtnStatus", "-1"), new XElement("RtnMsg", "UK錯誤"));
+            string[] legs = { "off_lots", "off_lots_fimtx", "off_lots_fitm" };
+            string result = "互抵失敗:可互抵口數不足";
+            lock (keep)
+            {
+                Tsv pos = Read("http.EDSQuery.xml_queryTXMTXPosition"), apply = Read("http.EDSQuery.xml_queryTXMTXApplyData");
+                string[] row = pos.Rows.FirstOrDefault(r => pos.Cell(r, "actno") == q["actno"] && pos.Cell(r, "month") == q["month"]);
+                if (row != null && legs.All(l => int.Parse(pos.Cell(row, l), CultureInfo.InvariantCulture) >= int.Parse(q[l], CultureInfo.InvariantCulture)))
+                {
+                    foreach (string l in legs)
+                        row[pos.Col(l)] = (int.Parse(pos.Cell(row, l), CultureInfo.InvariantCulture) - int.Parse(q[l], CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture);
+                    string[] a = apply.NewRow();
+                    foreach (string kv in new[] { "actno", "month", "bs_fitx=bs1", "bs_fimtx=bs2", "bs_fitm=bs3", "lots_fitx=off_lots", "lots_fimtx=off_lots_fimtx", "lots_fitm=off_lots_fitm" })
+                        a[apply.Col(kv.Split('=')[0])] = q[kv.Split('=').Last()];
+                    a[apply.Col("apply_time")] = DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+                    a[apply.Col("msg")] = "申請成功";
+                    a[apply.Col("mts_no")] = "M" + (apply.Rows.Count + 1).ToString("0000", CultureInfo.InvariantCulture);
+                    apply.Rows.Add(a);
+                    Write("http.EDSQuery.xml_queryTXMTXPosition", pos);
+                    Write("http.EDSQuery.xml_queryTXMTXApplyData", apply);
+                    result = "互抵成功";
+                }
+            }
+            return new XElement("root", new XElement("RtnStatus", "0"), new XElement("RtnMsg", ""), new XElement("data_item", new XElement("result", result)));
         }
 
         static string Get(Dictionary<string, string> p, string name)
