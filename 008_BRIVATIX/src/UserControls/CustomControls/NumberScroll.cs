@@ -85,7 +85,7 @@ namespace BRIVATIX.UserControls.CustomControls
             if (v > Maximum) v = Maximum;
             if (v < Minimum) v = Minimum;
             Value = v;
-            e.NewValue = e.OldValue;
+            e.NewValue = scrollBarQty.Value;
         }
 
         void txtQty_TextChanged(object sender, EventArgs e)
