@@ -14,6 +14,7 @@ namespace BRIVATIX
     public class BRIVATIX7320 : TBrivatixForm
     {
         private Panel panel1;
+        private FlowLayoutPanel flowLayoutPanel1;
         private BRIVATIX.Lib.ucGroupAccount UcGroupAccount;
         private RadioButton rdoAll;
         private RadioButton rdoDomestic;
@@ -50,6 +51,7 @@ namespace BRIVATIX
         private void InitializeComponent()
         {
             this.panel1 = new System.Windows.Forms.Panel();
+            this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.UcGroupAccount = new BRIVATIX.Lib.ucGroupAccount();
             this.rdoAll = new System.Windows.Forms.RadioButton();
             this.rdoDomestic = new System.Windows.Forms.RadioButton();
@@ -65,14 +67,12 @@ namespace BRIVATIX
             ((System.ComponentModel.ISupportInitialize)(this.SettingItem)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.c1FlexGrid1)).BeginInit();
             this.panel1.SuspendLayout();
+            this.flowLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.UcGroupAccount);
-            this.panel1.Controls.Add(this.rdoAll);
-            this.panel1.Controls.Add(this.rdoDomestic);
-            this.panel1.Controls.Add(this.rdoForeign);
+            this.panel1.Controls.Add(this.flowLayoutPanel1);
             this.panel1.Controls.Add(this.dtpStart);
             this.panel1.Controls.Add(this.lblTo);
             this.panel1.Controls.Add(this.dtpEnd);
@@ -85,11 +85,26 @@ namespace BRIVATIX
             this.panel1.Size = new System.Drawing.Size(760, 52);
             this.panel1.TabIndex = 0;
             // 
+            // flowLayoutPanel1
+            // 
+            this.flowLayoutPanel1.AutoSize = true;
+            this.flowLayoutPanel1.Controls.Add(this.UcGroupAccount);
+            this.flowLayoutPanel1.Controls.Add(this.rdoAll);
+            this.flowLayoutPanel1.Controls.Add(this.rdoDomestic);
+            this.flowLayoutPanel1.Controls.Add(this.rdoForeign);
+            this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.flowLayoutPanel1.Location = new System.Drawing.Point(0, 0);
+            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+            this.flowLayoutPanel1.Size = new System.Drawing.Size(760, 24);
+            this.flowLayoutPanel1.TabIndex = 0;
+            this.flowLayoutPanel1.WrapContents = false;
+            // 
             // UcGroupAccount
             // 
             this.UcGroupAccount.AutoSize = true;
             this.UcGroupAccount.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.UcGroupAccount.Location = new System.Drawing.Point(0, 1);
+            this.UcGroupAccount.Location = new System.Drawing.Point(0, 0);
+            this.UcGroupAccount.Margin = new System.Windows.Forms.Padding(0);
             this.UcGroupAccount.Name = "UcGroupAccount";
             this.UcGroupAccount.Size = new System.Drawing.Size(330, 24);
             this.UcGroupAccount.TabIndex = 0;
@@ -98,7 +113,8 @@ namespace BRIVATIX
             // 
             this.rdoAll.AutoSize = true;
             this.rdoAll.Checked = true;
-            this.rdoAll.Location = new System.Drawing.Point(340, 4);
+            this.rdoAll.Location = new System.Drawing.Point(340, 3);
+            this.rdoAll.Margin = new System.Windows.Forms.Padding(10, 3, 0, 0);
             this.rdoAll.Name = "rdoAll";
             this.rdoAll.Size = new System.Drawing.Size(47, 16);
             this.rdoAll.TabIndex = 1;
@@ -108,7 +124,8 @@ namespace BRIVATIX
             // rdoDomestic
             // 
             this.rdoDomestic.AutoSize = true;
-            this.rdoDomestic.Location = new System.Drawing.Point(392, 4);
+            this.rdoDomestic.Location = new System.Drawing.Point(392, 3);
+            this.rdoDomestic.Margin = new System.Windows.Forms.Padding(5, 3, 0, 0);
             this.rdoDomestic.Name = "rdoDomestic";
             this.rdoDomestic.Size = new System.Drawing.Size(47, 16);
             this.rdoDomestic.TabIndex = 2;
@@ -117,7 +134,8 @@ namespace BRIVATIX
             // rdoForeign
             // 
             this.rdoForeign.AutoSize = true;
-            this.rdoForeign.Location = new System.Drawing.Point(444, 4);
+            this.rdoForeign.Location = new System.Drawing.Point(444, 3);
+            this.rdoForeign.Margin = new System.Windows.Forms.Padding(5, 3, 0, 0);
             this.rdoForeign.Name = "rdoForeign";
             this.rdoForeign.Size = new System.Drawing.Size(47, 16);
             this.rdoForeign.TabIndex = 3;
@@ -199,6 +217,8 @@ namespace BRIVATIX
             this.Load += new System.EventHandler(this.BRIVATIX7320_Load);
             ((System.ComponentModel.ISupportInitialize)(this.SettingItem)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.c1FlexGrid1)).EndInit();
+            this.flowLayoutPanel1.ResumeLayout(false);
+            this.flowLayoutPanel1.PerformLayout();
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.ResumeLayout(false);
