@@ -1,6 +1,7 @@
 // Stand-in for the broker's cloud-order servers (雲端單), which keep conditional orders for the trader:
 // - the cloud service that CloudQuery (008, CloudWizard and [7320]) reaches at the web service setting lib/雲端單IP:
 //   GET  /yuantaCloud/api/query/?account=&trade_market=11|12&ae_no=&start_date=&end_date=&status=  -> {"status","rows":[...]}
+//        (an empty ae_no, which [7320]'s 國外 sends, filters no AE)
 //   POST /yuantaCloud/api/order/      the Orders JSON -> {"status":"success","trade_no"} or {"status":"fail","msg"}
 //   POST /yuantaCloud/api/cancel/nos/ {"account","nos":[{"trade_no"}]} -> {"status"}
 // - the futures dealer's cloud server that CloudQuery自營 (CloudWizard_FuturesDealer) reaches over TCP at the setting
@@ -112,7 +113,7 @@ namespace CloudServer
                     JArray rows;
                     lock (orders)
                         rows = new JArray(orders.Where(o => Text(o, "account") == q["account"]
-                            && (ae == null || Text(o, "ae_no") == ae)
+                            && (string.IsNullOrEmpty(ae) || Text(o, "ae_no") == ae)
                             && (market == null || (market == "12") == ((int?)o["trade_market"] >= 4))
                             && (status == null || Text(o, "status") == status)
                             && DateTime.Parse(Text(o, "create_time"), CultureInfo.InvariantCulture).Date >= from
