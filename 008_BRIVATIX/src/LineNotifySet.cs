@@ -365,10 +365,10 @@ namespace BRIVATIX
                 return;
             try
             {
-                // Single quotes are doubled so the product name stays a valid DataView filter
-                // literal. If several rows match, the last row's Lots wins. "0" is shown when none
-                // match.
-                this.DvOIReport.RowFilter = "Symbol='" + DrTrade["CNFullName"].ToString().Replace("'", "''") + "'";
+                // Single quotes are doubled so the fill's symbol (Sym, which OIReport keeps as
+                // Symbol) stays a valid DataView filter literal. If several rows match, the last
+                // row's Lots wins. "0" is shown when none match.
+                this.DvOIReport.RowFilter = "Symbol='" + DrTrade["Sym"].ToString().Replace("'", "''") + "'";
                 string text = "0";
                 foreach (DataRowView dataRowView in this.DvOIReport)
                     text = dataRowView["Lots"].ToString();

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Configuration.Internal;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BRIVATIX.Initial;
+using Xunit;
+
+namespace BRIVATIX.Tests
+{
+    /// <summary>
+    /// Issue 35: LINE訊息通知 (LineNotifySet as the menu opens it, 成交回報 ticked, 啟動 pressed; the trader's token from the
+    /// web service stand-in) sends each fill that the report connection hands to ThreadCallBack.PushServerTrade to the
+    /// LINE Notify stand-in (stubs/LineNotify, in-process on a free port) with the position after that fill.
+    /// WebServiceDataTests' set-up starts the web service stand-in and restores Global's statics.
+    /// </summary>
+    public class LineNotifyTests
+    {
+        /// <summary>
+        /// The run's configuration with the notify address that BRIVATIX.exe.config gives the program (LineNotifyUrl). Once
+        /// System.Web has taken over Mono's configuration in the test host, ConfigurationManager.AppSettings reads
+        /// machine.config only, so the setting is added where the program reads it.
+        /// </summary>
+        sealed class WithNotifyUrl : IInternalConfigSystem
+        {
+            readonly IInternalConfigSystem inner;
+            readonly string url;
+            public WithNotifyUrl(IInternalConfigSystem inner, string url) { this.inner = inner; this.url = url; }
+            public object GetSection(string key)
+            {
+                object section = inner.GetSection(key);
+                if (key != "appSettings") return section;
+                var settings = new NameValueCollection(section as NameValueCollection ?? new NameValueCollection());
+                settings["LineNotifyUrl"] = url;
+                return settings;
+            }
+            public void RefreshConfig(string sectionName) { inner.RefreshConfig(sectionName); }
+            public bool SupportsUserConfig { get { return inner.SupportsUserConfig; } }
+        }
+
+        [Fact]
+        public void AFillNoticeGivesThePositionAfterTheFill()
+        {
+            string here = AppDomain.CurrentDomain.BaseDirectory, dir = Path.Combine(Path.GetTempPath(), "line-" + Guid.NewGuid().ToString("N"));
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            TMessagePacket packet;
+            bool cached = TMessagePacket.xx避免重複讀取.TryGetValue("TXFL6", out packet), known = Global.htOIReportSymbol.Contains("TXFL6");
+            TMessagePacket.xx避免重複讀取["TXFL6"] = new TMessagePacket();   // the symbol as an earlier look-up left it
+            if (!known) Global.htOIReportSymbol.Add("TXFL6");                // and an earlier order of it
+            var otherMF = (System.Collections.IList)typeof(OIReport).GetField("otherMFSymbol", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            bool quoted = otherMF.Contains("TXFL6");
+            if (!quoted) otherMF.Add("TXFL6");                               // and its position's quote request
+            using (var ws = new WebServiceDataTests())
+            using (var line = new global::LineNotify.Server(ConnectionTests.FreePort(), Path.Combine(here, "tokens.txt")))
+            using (var form = new LineNotifySet())
+            {
+                var config = (IInternalConfigSystem)configSystem.GetValue(null);
+                try
+                {
+                    configSystem.SetValue(null, new WithNotifyUrl(config, line.Url));
+
+                    // the report and position tables as the start makes them, from DB/BRIVATIX.mdb
+                    string src = here;
+                    while (!Directory.Exists(Path.Combine(src, "008_BRIVATIX", "DB"))) src = Path.GetDirectoryName(src);
+                    Directory.CreateDirectory(Path.Combine(dir, "DB"));
+                    foreach (string f in Directory.GetFiles(Path.Combine(src, "008_BRIVATIX", "DB"), "*.sql"))
+                        File.Copy(f, Path.Combine(dir, "DB", Path.GetFileName(f)));
+                    Global.BRIVATIXPath = dir + Path.DirectorySeparatorChar;
+                    Global.xx本日交易日期StringF2 = DateTime.Today.ToString("yyyy/MM/dd");
+                    Global.Ds = new DataSet();
+                    Global.OrderTable = Global.TradeTable = null;
+                    Assert.True(AccessMDB.Connect(Global.BRIVATIXPath + "DB" + Path.DirectorySeparatorChar + Global.MDBFileName));
+                    var ini = new clsInitial();
+                    ini.CreateReportDataSet();
+                    foreach (string m in new[] { "CreateQuoteDataSet", "CreateOIReportDataSet" })
+                        typeof(clsInitial).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ini, null);
+                    Global.Ds.Tables.Add("FitxOffsetLog");
+                    var com = new DataTable("commodity");                     // the login's commodity list (margins)
+                    foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
+                    foreach (string c in new[] { "cim", "cim_low", "cmm", "cmm_low" }) com.Columns.Add(c, typeof(int));
+                    com.PrimaryKey = new[] { com.Columns["commodx"] };
+                    com.Rows.Add("FITX", "202612", "0", "F", "TXFL6", 184000, 0, 141000, 0);
+                    Global.DsCommodity = new DataSet();
+                    Global.DsCommodity.Tables.Add(com);
+                    var fee = new DataTable("AccountFee");
+                    foreach (var c in new[] { "account", "exchange", "commodity", "kind", "commission" }) fee.Columns.Add(c);
+                    fee.PrimaryKey = new[] { fee.Columns[0], fee.Columns[1], fee.Columns[2], fee.Columns[3] };
+                    Global.DsAccountFee = new DataSet();
+                    Global.DsAccountFee.Tables.Add(fee);
+
+                    form.Show();
+                    ((CheckBox)typeof(LineNotifySet).GetField("cb_trade", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+                    ((Button)typeof(LineNotifySet).GetField("btnStart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+
+                    // a buy of 2 TXFL6 as the order connection's acknowledgement leaves it, then its fills of 1 and 1
+                    DataRow row = Global.OrderTable.NewRow();
+                    row["network_id"] = "00000001"; row["order_no"] = "A0001"; row["order_date"] = row["reply_date"] = DateTime.Now;
+                    row["status"] = "委託"; row["batch_no"] = 0; row["acno"] = "1234567"; row["sales_id"] = "0000";
+                    row["comm_type"] = "F"; row["condition"] = "R"; row["comm_id"] = "FITX"; row["comm_id_month"] = "202612";
+                    row["excercise_price"] = 0; row["cp"] = "F"; row["Sym"] = "TXFL6"; row["CNFullName"] = "台指-202612"; row["bs"] = "B";
+                    row["price"] = 22000; row["orig_qty"] = 2; row["change_qty"] = row["trade_qty"] = row["orig_qty2"] = row["change_qty2"] = row["trade_qty2"] = 0;
+                    row["total_trade_price"] = row["total_trade_price2"] = row["stop_price"] = 0; row["is_foreign"] = false; row["本機"] = true;
+                    Global.OrderTable.Rows.Add(row);
+                    foreach (string id in new[] { "E1", "E2" })
+                    {
+                        var fill = new YesClntTrd { OrdId = "A0001", SalesId = "0000", Sym = "TXFL6", Time = "093000", ExecId = id, Side = 49, PrcUnit = 10, Prc = 22000, Sz = 1 };
+                        fill.BrnAcct.Acct = "1234567";
+                        ThreadCallBack.PushServerTrade(fill);
+                    }
+
+                    string[] notices = line.Messages.Where(m => m.StartsWith("【成交回報】")).ToArray();
+                    Assert.Equal(2, notices.Length);
+                    Assert.Contains("商品名稱：台指-202612", notices[0]);
+                    Assert.EndsWith("在倉口數：1", notices[0]);
+                    Assert.EndsWith("在倉口數：2", notices[1]);
+                }
+                finally
+                {
+                    OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), form, "Trade_ItemChanged");
+                    ThreadCallBack.GotOrder_LINE -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), form, "Order_ItemChanged");
+                    configSystem.SetValue(null, config);
+                    FieldInfo conn = typeof(AccessMDB).GetField("conn");
+                    if (conn.GetValue(null) != null) AccessMDB.Disconnect();
+                    conn.SetValue(null, null);
+                    typeof(AccessMDB).GetField("isConn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                    typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                    if (cached) TMessagePacket.xx避免重複讀取["TXFL6"] = packet; else TMessagePacket.xx避免重複讀取.Remove("TXFL6");
+                    if (!known) Global.htOIReportSymbol.Remove("TXFL6");
+                    if (!quoted) otherMF.Remove("TXFL6");
+                    if (Directory.Exists(dir)) Directory.Delete(dir, true);
+                }
+            }
+        }
+    }
+}
