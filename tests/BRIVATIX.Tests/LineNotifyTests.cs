@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using BRIVATIX.Initial;
 using Xunit;
 
 namespace BRIVATIX.Tests
@@ -54,7 +53,7 @@ namespace BRIVATIX.Tests
             var otherMF = (System.Collections.IList)typeof(OIReport).GetField("otherMFSymbol", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             bool quoted = otherMF.Contains("TXFL6");
             if (!quoted) otherMF.Add("TXFL6");                               // and its position's quote request
-            using (var ws = new WebServiceDataTests())
+            using (new WebServiceDataTests())
             using (var line = new global::LineNotify.Server(ConnectionTests.FreePort(), Path.Combine(here, "tokens.txt")))
             using (var form = new LineNotifySet())
             {
@@ -63,35 +62,7 @@ namespace BRIVATIX.Tests
                 {
                     configSystem.SetValue(null, new WithNotifyUrl(config, line.Url));
 
-                    // the report and position tables as the start makes them, from DB/BRIVATIX.mdb
-                    string src = here;
-                    while (!Directory.Exists(Path.Combine(src, "008_BRIVATIX", "DB"))) src = Path.GetDirectoryName(src);
-                    Directory.CreateDirectory(Path.Combine(dir, "DB"));
-                    foreach (string f in Directory.GetFiles(Path.Combine(src, "008_BRIVATIX", "DB"), "*.sql"))
-                        File.Copy(f, Path.Combine(dir, "DB", Path.GetFileName(f)));
-                    Global.BRIVATIXPath = dir + Path.DirectorySeparatorChar;
-                    Global.xx本日交易日期StringF2 = DateTime.Today.ToString("yyyy/MM/dd");
-                    Global.Ds = new DataSet();
-                    Global.OrderTable = Global.TradeTable = null;
-                    Assert.True(AccessMDB.Connect(Global.BRIVATIXPath + "DB" + Path.DirectorySeparatorChar + Global.MDBFileName));
-                    var ini = new clsInitial();
-                    ini.CreateReportDataSet();
-                    foreach (string m in new[] { "CreateQuoteDataSet", "CreateOIReportDataSet" })
-                        typeof(clsInitial).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ini, null);
-                    Global.Ds.Tables.Add("FitxOffsetLog");
-                    var com = new DataTable("commodity");                     // the login's commodity list (margins)
-                    foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
-                    foreach (string c in new[] { "cim", "cim_low", "cmm", "cmm_low" }) com.Columns.Add(c, typeof(int));
-                    com.PrimaryKey = new[] { com.Columns["commodx"] };
-                    com.Rows.Add("FITX", "202612", "0", "F", "TXFL6", 184000, 0, 141000, 0);
-                    Global.DsCommodity = new DataSet();
-                    Global.DsCommodity.Tables.Add(com);
-                    var fee = new DataTable("AccountFee");
-                    foreach (var c in new[] { "account", "exchange", "commodity", "kind", "commission" }) fee.Columns.Add(c);
-                    fee.PrimaryKey = new[] { fee.Columns[0], fee.Columns[1], fee.Columns[2], fee.Columns[3] };
-                    Global.DsAccountFee = new DataSet();
-                    Global.DsAccountFee.Tables.Add(fee);
-
+                    ReportPushTests.MakeReportTables(dir);   // the report and position tables, as the start makes them
                     form.Show();
                     ((CheckBox)typeof(LineNotifySet).GetField("cb_trade", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
                     ((Button)typeof(LineNotifySet).GetField("btnStart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();

@@ -55,35 +55,7 @@ namespace BRIVATIX.Tests
             {
                 Assert.True(ConnectionTests.Pump(() => ConnectionTests.Accepts(quotePort) || quotes.HasExited, 15000) && !quotes.HasExited, "QuoteServer did not start");
 
-                // the local database and the report tables, as the start makes them
-                string src = Here;
-                while (!Directory.Exists(Path.Combine(src, "008_BRIVATIX", "DB"))) src = Path.GetDirectoryName(src);
-                Directory.CreateDirectory(Path.Combine(dir, "DB"));
-                foreach (string f in Directory.GetFiles(Path.Combine(src, "008_BRIVATIX", "DB"), "*.sql"))
-                    File.Copy(f, Path.Combine(dir, "DB", Path.GetFileName(f)));
-                Global.BRIVATIXPath = dir + Path.DirectorySeparatorChar;
-                Global.xx本日交易日期StringF2 = DateTime.Today.ToString("yyyy/MM/dd");
-                Global.Ds = new DataSet();
-                Global.OrderTable = null;
-                Global.TradeTable = null;
-                Assert.True(AccessMDB.Connect(Global.BRIVATIXPath + "DB" + Path.DirectorySeparatorChar + Global.MDBFileName));
-                var ini = new clsInitial();
-                ini.CreateReportDataSet();
-                typeof(clsInitial).GetMethod("CreateQuoteDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ini, null);
-                typeof(clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ini, null);
-                Global.Ds.Tables.Add("FitxOffsetLog");
-                var com = new DataTable("commodity");                     // the login's commodity list (margins)
-                foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
-                foreach (string c in new[] { "cim", "cim_low", "cmm", "cmm_low" }) com.Columns.Add(c, typeof(int));
-                com.Rows.Add("FITX", "202612", "0", "F", "TXFL6", 184000, 0, 141000, 0);
-                com.PrimaryKey = new[] { com.Columns["commodx"] };
-                Global.DsCommodity = new DataSet();
-                Global.DsCommodity.Tables.Add(com);
-                var fee = new DataTable("AccountFee");
-                foreach (var c in new[] { "account", "exchange", "commodity", "kind", "commission" }) fee.Columns.Add(c);
-                fee.PrimaryKey = new[] { fee.Columns[0], fee.Columns[1], fee.Columns[2], fee.Columns[3] };
-                Global.DsAccountFee = new DataSet();
-                Global.DsAccountFee.Tables.Add(fee);
+                MakeReportTables(dir);
 
                 // a marketable buy of 1 TXFL6: the order server fills it at its reference price (prices.txt: 22000)
                 client.Connect("127.0.0.1", orders.Port, 5000);
@@ -170,6 +142,39 @@ namespace BRIVATIX.Tests
                 if (!quoted) otherMF.Remove("TXFL6");
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>The local database in dir and the report tables, as the start makes them; the login's commodity (TXFL6) and fee lists.</summary>
+        internal static void MakeReportTables(string dir)
+        {
+            string src = Here;
+            while (!Directory.Exists(Path.Combine(src, "008_BRIVATIX", "DB"))) src = Path.GetDirectoryName(src);
+            Directory.CreateDirectory(Path.Combine(dir, "DB"));
+            foreach (string f in Directory.GetFiles(Path.Combine(src, "008_BRIVATIX", "DB"), "*.sql"))
+                File.Copy(f, Path.Combine(dir, "DB", Path.GetFileName(f)));
+            Global.BRIVATIXPath = dir + Path.DirectorySeparatorChar;
+            Global.xx本日交易日期StringF2 = DateTime.Today.ToString("yyyy/MM/dd");
+            Global.Ds = new DataSet();
+            Global.OrderTable = null;
+            Global.TradeTable = null;
+            Assert.True(AccessMDB.Connect(Global.BRIVATIXPath + "DB" + Path.DirectorySeparatorChar + Global.MDBFileName));
+            var ini = new clsInitial();
+            ini.CreateReportDataSet();
+            typeof(clsInitial).GetMethod("CreateQuoteDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ini, null);
+            typeof(clsInitial).GetMethod("CreateOIReportDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ini, null);
+            Global.Ds.Tables.Add("FitxOffsetLog");
+            var com = new DataTable("commodity");                     // the login's commodity list (margins)
+            foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
+            foreach (string c in new[] { "cim", "cim_low", "cmm", "cmm_low" }) com.Columns.Add(c, typeof(int));
+            com.Rows.Add("FITX", "202612", "0", "F", "TXFL6", 184000, 0, 141000, 0);
+            com.PrimaryKey = new[] { com.Columns["commodx"] };
+            Global.DsCommodity = new DataSet();
+            Global.DsCommodity.Tables.Add(com);
+            var fee = new DataTable("AccountFee");
+            foreach (var c in new[] { "account", "exchange", "commodity", "kind", "commission" }) fee.Columns.Add(c);
+            fee.PrimaryKey = new[] { fee.Columns[0], fee.Columns[1], fee.Columns[2], fee.Columns[3] };
+            Global.DsAccountFee = new DataSet();
+            Global.DsAccountFee.Tables.Add(fee);
         }
     }
 }
