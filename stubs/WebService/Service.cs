@@ -338,10 +338,11 @@ namespace WebService
             {
                 Tsv pos = Read("http.EDSQuery.xml_queryTXMTXPosition"), apply = Read("http.EDSQuery.xml_queryTXMTXApplyData");
                 string[] row = pos.Rows.FirstOrDefault(r => pos.Cell(r, "actno") == q["actno"] && pos.Cell(r, "month") == q["month"]);
-                if (row != null && legs.All(l => int.Parse(pos.Cell(row, l), CultureInfo.InvariantCulture) >= int.Parse(q[l], CultureInfo.InvariantCulture)))
+                int[] left = row == null ? null : legs.Select(l => int.Parse(pos.Cell(row, l), CultureInfo.InvariantCulture) - int.Parse(q[l], CultureInfo.InvariantCulture)).ToArray();
+                if (left != null && left.All(n => n >= 0))
                 {
-                    foreach (string l in legs)
-                        row[pos.Col(l)] = (int.Parse(pos.Cell(row, l), CultureInfo.InvariantCulture) - int.Parse(q[l], CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture);
+                    for (int i = 0; i < legs.Length; i++)
+                        row[pos.Col(legs[i])] = left[i].ToString(CultureInfo.InvariantCulture);
                     string[] a = apply.NewRow();
                     foreach (string kv in new[] { "actno", "month", "bs_fitx=bs1", "bs_fimtx=bs2", "bs_fitm=bs3", "lots_fitx=off_lots", "lots_fimtx=off_lots_fimtx", "lots_fitm=off_lots_fitm" })
                         a[apply.Col(kv.Split('=')[0])] = q[kv.Split('=').Last()];

@@ -46,13 +46,12 @@ namespace BRIVATIX.Tests
         {
             string here = AppDomain.CurrentDomain.BaseDirectory, dir = Path.Combine(Path.GetTempPath(), "line-" + Guid.NewGuid().ToString("N"));
             FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            TMessagePacket packet;
-            bool cached = TMessagePacket.xx避免重複讀取.TryGetValue("TXFL6", out packet), known = Global.htOIReportSymbol.Contains("TXFL6");
-            TMessagePacket.xx避免重複讀取["TXFL6"] = new TMessagePacket();   // the symbol as an earlier look-up left it
-            if (!known) Global.htOIReportSymbol.Add("TXFL6");                // and an earlier order of it
+            bool known = Global.htOIReportSymbol.Contains("TXFL6");
+            if (!known) Global.htOIReportSymbol.Add("TXFL6");                // TXFL6 as an earlier order of it left it
             var otherMF = (System.Collections.IList)typeof(OIReport).GetField("otherMFSymbol", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             bool quoted = otherMF.Contains("TXFL6");
             if (!quoted) otherMF.Add("TXFL6");                               // and its position's quote request
+            using (ConnectionTests.KnownSymbol("TXFL6"))                      // and as an earlier look-up left it
             using (new WebServiceDataTests())
             using (var line = new global::LineNotify.Server(ConnectionTests.FreePort(), Path.Combine(here, "tokens.txt")))
             using (var form = new LineNotifySet())
@@ -94,12 +93,7 @@ namespace BRIVATIX.Tests
                     OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), form, "Trade_ItemChanged");
                     ThreadCallBack.GotOrder_LINE -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), form, "Order_ItemChanged");
                     configSystem.SetValue(null, config);
-                    FieldInfo conn = typeof(AccessMDB).GetField("conn");
-                    if (conn.GetValue(null) != null) AccessMDB.Disconnect();
-                    conn.SetValue(null, null);
-                    typeof(AccessMDB).GetField("isConn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-                    typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-                    if (cached) TMessagePacket.xx避免重複讀取["TXFL6"] = packet; else TMessagePacket.xx避免重複讀取.Remove("TXFL6");
+                    ReportPushTests.EndReportTables();
                     if (!known) Global.htOIReportSymbol.Remove("TXFL6");
                     if (!quoted) otherMF.Remove("TXFL6");
                     if (Directory.Exists(dir)) Directory.Delete(dir, true);

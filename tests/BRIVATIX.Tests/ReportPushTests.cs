@@ -119,10 +119,7 @@ namespace BRIVATIX.Tests
                 quotes.Dispose();
                 orders.Stop();
                 form.Dispose();
-                FieldInfo conn2 = typeof(AccessMDB).GetField("conn");
-                if (conn2.GetValue(null) != null) AccessMDB.Disconnect();
-                conn2.SetValue(null, null);
-                typeof(AccessMDB).GetField("isConn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                EndReportTables();
                 Global.OrderTable = null;
                 Global.TradeTable = null;
                 typeof(Global).GetField("DaOrder").SetValue(null, null);
@@ -136,7 +133,6 @@ namespace BRIVATIX.Tests
                 Global.swLog = savedLog;
                 Global.BRIVATIXPath = savedPath;
                 Global.xx本日交易日期StringF2 = savedDay;
-                typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 if (cached) TMessagePacket.xx避免重複讀取["TXFL6"] = packet; else TMessagePacket.xx避免重複讀取.Remove("TXFL6");
                 if (!known) Global.htOIReportSymbol.Remove("TXFL6");
                 if (!quoted) otherMF.Remove("TXFL6");
@@ -175,6 +171,16 @@ namespace BRIVATIX.Tests
             fee.PrimaryKey = new[] { fee.Columns[0], fee.Columns[1], fee.Columns[2], fee.Columns[3] };
             Global.DsAccountFee = new DataSet();
             Global.DsAccountFee.Tables.Add(fee);
+        }
+
+        /// <summary>The local database that MakeReportTables opened closed, and the commodity view that the report tables left let go.</summary>
+        internal static void EndReportTables()
+        {
+            FieldInfo conn = typeof(AccessMDB).GetField("conn");
+            if (conn.GetValue(null) != null) AccessMDB.Disconnect();
+            conn.SetValue(null, null);
+            typeof(AccessMDB).GetField("isConn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
     }
 }
