@@ -639,7 +639,7 @@ namespace BRIVATIX
                 // the table definitions as well.
                 System.Xml.Serialization.XmlSerializer dsCategorySerializer = new System.Xml.Serialization.XmlSerializer(typeof(DataSet));
 
-                string saveFile = Path.Combine(Application.StartupPath, "FormSetting\\SymbolSetting\\BRIVATIX_Symbol.xml");
+                string saveFile = Path.Combine(Application.StartupPath, "FormSetting", "SymbolSetting", "BRIVATIX_Symbol.xml");
 
                 using (StreamWriter writer = new StreamWriter(saveFile))
                 {
@@ -659,7 +659,7 @@ namespace BRIVATIX
         {
             try
             {
-                string sPath = "FormSetting\\SymbolSetting";
+                string sPath = Path.Combine("FormSetting", "SymbolSetting");
 
                 // This path is relative to the current working directory. If the file is absent
                 // the shared DataSet is left as it is.

@@ -712,7 +712,7 @@ namespace BRIVATIX
                 // There is one file per day, CDListSetting_yyyyMMdd.xml, so a new day starts with
                 // no saved list. The folder must already exist. Otherwise the StreamWriter throws
                 // and the catch only logs it.
-                filename = String.Format("FormSetting\\CDSetting\\CDListSetting_{0}.xml", DateTime.Today.ToString("yyyyMMdd"));
+                filename = String.Format(Path.Combine("FormSetting", "CDSetting", "CDListSetting_{0}.xml"), DateTime.Today.ToString("yyyyMMdd"));
                 filename = Path.Combine(strCurDir, filename);
 
                 xmls = new XmlSerializer(typeof(DataTable));
@@ -743,7 +743,7 @@ namespace BRIVATIX
                     Logger.TraceLog("[母單清單][讀取設定]");
                 }
 
-                String folder = "FormSetting\\CDSetting";
+                String folder = Path.Combine("FormSetting", "CDSetting");
                 String filename;
                 String fileFullname;
 

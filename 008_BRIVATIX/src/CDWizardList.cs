@@ -2373,7 +2373,7 @@ namespace BRIVATIX
             {
                 Logger.TraceLog($"[母單清單][儲存設定]");
                 String abpath = Application.StartupPath;
-                string filename = $"FormSetting\\CDSetting\\CDListSetting_{DateTime.Today.ToString("yyyyMMdd")}.xml";
+                string filename = Path.Combine("FormSetting", "CDSetting", $"CDListSetting_{DateTime.Today.ToString("yyyyMMdd")}.xml");
                 String xmlp = Path.Combine(abpath, filename);
                 XmlSerializer xml = new XmlSerializer(typeof(System.Data.DataTable));
                 // Encoding.Default is the ANSI code page; LoadSetting reads with the same
@@ -2402,7 +2402,7 @@ namespace BRIVATIX
                 if (Global.swTraceLog != null)
                     Logger.TraceLog("[母單清單][讀取設定]");
 
-                String localFld = "FormSetting\\CDSetting";
+                String localFld = Path.Combine("FormSetting", "CDSetting");
                 String dataFile = Path.Combine(localFld, $"CDListSetting_{DateTime.Today.ToString("yyyyMMdd")}.xml");
 
                 if (File.Exists(dataFile))

@@ -2457,7 +2457,7 @@ namespace BRIVATIX
 
                 Logger.TraceLog("[母單清單][儲存設定]");
                 string favorPath = Application.StartupPath;
-                string xmlFilePath = @"FormSetting\CDSetting\CDListSetting_{0}.xml";
+                string xmlFilePath = Path.Combine("FormSetting", "CDSetting", "CDListSetting_{0}.xml");
                 System.Xml.Serialization.XmlSerializer xs;
                 xmlFilePath = string.Format(xmlFilePath, DateTime.Today.ToString("yyyyMMdd"));
                 string favorFile = System.IO.Path.Combine(favorPath, xmlFilePath);
@@ -2487,7 +2487,7 @@ namespace BRIVATIX
                 {
                     Logger.TraceLog("[母單清單][讀取設定]");
                 }
-                string favorPath = @"FormSetting\CDSetting";
+                string favorPath = Path.Combine("FormSetting", "CDSetting");
                 string xmlFilePath = string.Empty;
 
 

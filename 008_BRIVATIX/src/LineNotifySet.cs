@@ -783,7 +783,7 @@ namespace BRIVATIX
                 Logger.TraceLog("[LINE][儲存設定]");
                 // StreamWriter throws if the folder does not exist. The error is logged and
                 // nothing is saved.
-                string fileName = Path.Combine(Application.StartupPath, @"FormSetting\LineSetting\LineNotifySetting.xml");
+                string fileName = Path.Combine(Application.StartupPath, "FormSetting", "LineSetting", "LineNotifySetting.xml");
                 XmlSerializer formatter = new XmlSerializer(typeof(LNSetting));
                 using (StreamWriter stream = new StreamWriter(fileName))
                 {
@@ -801,7 +801,7 @@ namespace BRIVATIX
             try
             {
                 Logger.TraceLog("[LINE][讀取設定]");
-                string path = @"FormSetting\LineSetting";
+                string path = Path.Combine("FormSetting", "LineSetting");
                 if (File.Exists(Path.Combine(path, "LineNotifySetting.xml")))
                 {
                     XmlSerializer formatter = new XmlSerializer(typeof(LNSetting));

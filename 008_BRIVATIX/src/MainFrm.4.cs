@@ -160,17 +160,17 @@ namespace BRIVATIX
             {
                 System.IO.Directory.CreateDirectory(Path.Combine("FormSetting", "ColumnSetting"));
             }
-            if (!System.IO.Directory.Exists("FormSetting\\LineSetting"))
+            if (!System.IO.Directory.Exists(Path.Combine("FormSetting", "LineSetting")))
             {
-                System.IO.Directory.CreateDirectory("FormSetting\\LineSetting");
+                System.IO.Directory.CreateDirectory(Path.Combine("FormSetting", "LineSetting"));
             }
-            if (!System.IO.Directory.Exists("FormSetting\\CDSetting"))
+            if (!System.IO.Directory.Exists(Path.Combine("FormSetting", "CDSetting")))
             {
-                System.IO.Directory.CreateDirectory("FormSetting\\CDSetting");
+                System.IO.Directory.CreateDirectory(Path.Combine("FormSetting", "CDSetting"));
             }
-            if (!System.IO.Directory.Exists("FormSetting\\SymbolSetting"))
+            if (!System.IO.Directory.Exists(Path.Combine("FormSetting", "SymbolSetting")))
             {
-                System.IO.Directory.CreateDirectory("FormSetting\\SymbolSetting");
+                System.IO.Directory.CreateDirectory(Path.Combine("FormSetting", "SymbolSetting"));
             }
 
             string[] files = System.IO.Directory.GetFiles("DB", "*.dat");

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace BRIVATIX.Tests
@@ -48,6 +50,48 @@ namespace BRIVATIX.Tests
                 {
                     OrderScreenTests.EndCdList(list);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Issue 38: today's list is saved under the start folder when the list closes and read back by the next
+        /// list's constructor (a restart the same day), its rows stopped and their status reset.
+        /// </summary>
+        [Fact]
+        public void TodaysCdListIsThereAfterARestart()
+        {
+            string oldDir = Environment.CurrentDirectory;
+            string folder = Path.Combine(Application.StartupPath, "FormSetting", "CDSetting");
+            bool made = !Directory.Exists(Path.Combine(Application.StartupPath, "FormSetting"));
+            Directory.CreateDirectory(folder); // as MainFrm_Load makes it
+            Environment.CurrentDirectory = Application.StartupPath; // the README's start
+            Global.swLog = Global.swTraceLog = StreamWriter.Null;
+            var list = new CDWizardList();
+            CDWizardList restarted = null;
+            try
+            {
+                list.InitCDList();
+                DataRow cd = CDWizardList.cdList.NewRow();
+                cd["Doing"] = true; cd["Status"] = "2"; cd["SNID"] = "CD0000038"; cd["Symbol"] = OrderDesk.Symbol;
+                cd["TotalLot"] = "3"; cd["SendedLot"] = "2"; cd["_canSend"] = false;
+                CDWizardList.cdList.Rows.Add(cd);
+                list.SaveSetting();
+                CDWizardList.cdList = new DataTable("CDList");
+
+                restarted = new CDWizardList();
+                DataRow back = Assert.Single(CDWizardList.cdList.Select());
+                Assert.Equal(new object[] { "CD0000038", false, "0", "0", "3" },
+                    new object[] { back["SNID"], back["Doing"], back["Status"].ToString(), back["SendedLot"].ToString(), back["Balance"].ToString() });
+            }
+            finally
+            {
+                Environment.CurrentDirectory = oldDir;
+                Global.swLog = Global.swTraceLog = null;
+                if (made) Directory.Delete(Path.Combine(Application.StartupPath, "FormSetting"), true);
+                else File.Delete(Path.Combine(folder, $"CDListSetting_{DateTime.Today:yyyyMMdd}.xml"));
+                OrderScreenTests.EndCdList(list);
+                list.Dispose();
+                if (restarted != null) { OrderScreenTests.EndCdList(restarted); restarted.Dispose(); }
             }
         }
     }
