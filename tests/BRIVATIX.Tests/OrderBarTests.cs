@@ -282,6 +282,41 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
+        /// Issue 41: the CD wizard of a window that [7231]'s 新增CD條件 opens (a manual-order window, which the desk's
+        /// [7228] alone marks as no CD order) is a CD order's: its 總口數 is open and 儲存 shows.
+        /// </summary>
+        [Fact]
+        public void CdWizardOfTheCdListsNewWindowTakesItsOwnTotal()
+        {
+            using (var bar = new Bar())
+            using (var list = new CDWizardList())
+            using (var main = new MainFrm())
+            using (var wizardForm = new Form())
+            {
+                MainFrm frmMain = Global.frmMain;
+                try
+                {
+                    Global.frmMain = main;
+                    main.Frm7224CD = list;
+                    bar.Host.isManualOrder = bar.Mini.isManualOrder = true;   // as btnAddNew_Click sets up its window
+                    bar.Mini.ManualOrderListID = CDWizard2.GenSNID();
+                    var wizard = new CDWizard2(bar.Mini.wizardSetting, "", "", "", wizardForm);
+                    wizardForm.Controls.Add(wizard);
+                    wizardForm.Show();
+
+                    var total = (Control)typeof(CDWizard2).GetField("tbxTotalLot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+                    Assert.True(total.Enabled);
+                    Assert.True(wizard.btnSave.Visible);
+                }
+                finally
+                {
+                    Global.frmMain = frmMain;
+                    OrderScreenTests.EndCdList(list);
+                }
+            }
+        }
+
+        /// <summary>
         /// 停利精靈 set to 5 ticks and running: a fill of 2 lots bought at 17000 on the bar's
         /// account hands the order layer one take-profit order, selling the 2 lots above 17000.
         /// </summary>
