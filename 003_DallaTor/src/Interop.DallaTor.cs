@@ -228,11 +228,34 @@ namespace DallaTor{
 		}
 
 		/// <summary>
-		/// Only suppresses finalization. Sinks are unadvised and the connection point released only
-		/// through the remove accessors.
+		/// Unadvises every remaining sink, releases the connection point and suppresses finalization.
 		/// </summary>
 		public void Dispose()
 		{
+			bool lockTaken = false;
+			try
+			{
+				System.Threading.Monitor.Enter(this, ref lockTaken);
+				if ((m_ConnectionPoint != null))
+				{
+					int count = m_aEventSinkHelpers.Count;
+					for (int index = 0; (index < count); index = (index + 1))
+					{
+						DallaTor.IOdrConnectionEvents_SinkHelper sink = ((DallaTor.IOdrConnectionEvents_SinkHelper)(m_aEventSinkHelpers[index]));
+						m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					System.Threading.Monitor.Exit(this);
+				}
+			}
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -505,6 +528,30 @@ namespace DallaTor{
 
 		public void Dispose()
 		{
+			bool lockTaken = false;
+			try
+			{
+				System.Threading.Monitor.Enter(this, ref lockTaken);
+				if ((m_ConnectionPoint != null))
+				{
+					int count = m_aEventSinkHelpers.Count;
+					for (int index = 0; (index < count); index = (index + 1))
+					{
+						DallaTor.IASyncConnectionEvents_SinkHelper sink = ((DallaTor.IASyncConnectionEvents_SinkHelper)(m_aEventSinkHelpers[index]));
+						m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					System.Threading.Monitor.Exit(this);
+				}
+			}
 			System.GC.SuppressFinalize(this);
 		}
 	}
