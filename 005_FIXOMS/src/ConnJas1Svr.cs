@@ -183,10 +183,9 @@ namespace FIXOMS
                 {
                     Global.loggerLog.Info("準備傳送(SendMsg)--s- <" + MsgInput + ">");
                     int rc;
-                    // The length passed is the string's character count, not the byte count. With
-                    // the Default code page, multi-byte characters make the byte array longer than
-                    // this value.
-                    int iMsgInputlength = MsgInput.Length;
+                    // The length passed is the byte count under the Default code page, so
+                    // multi-byte characters are counted in full.
+                    int iMsgInputlength = System.Text.Encoding.Default.GetByteCount(MsgInput);
                    
                     byte[] byteMsgInput;
                    
@@ -263,7 +262,7 @@ namespace FIXOMS
                 {
                     Global.loggerLog.Info("ReSend-準備傳送--s- <" + MsgInput + ">");
                     int rc;
-                    int iMsgInputlength = MsgInput.Length;
+                    int iMsgInputlength = System.Text.Encoding.Default.GetByteCount(MsgInput);
                     byte[] byteMsgInput;
                     byteMsgInput = System.Text.Encoding.Default.GetBytes(MsgInput);
                     rc = jasCliHdl.jasCliSend("ReSend", byteMsgInput, iMsgInputlength);
