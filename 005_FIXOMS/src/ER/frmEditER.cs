@@ -13,10 +13,10 @@ using FIXOMS.util;
 namespace FIXOMS.ER {
   public partial class frmEditER : System.Windows.Forms.Form {
     /// <summary>
-    /// These are static, so every open instance of this form shares them. The static grid loaders
-    /// read TypeOrder from here.
+    /// Rows belongs to each form; the rest are static, so every open instance of this form shares
+    /// them. The static grid loaders read TypeOrder from here.
     /// </summary>
-    private static RowCollection Rows;
+    private RowCollection Rows;
     public static Orders.TypeOrder TypeOrder ;
     public static string OrderID = "";
     public static string StockID = "";
