@@ -38,8 +38,8 @@ namespace FIXOMS.F100
         public static void MsgShowWin(string Msg)
         {
             // This overload appends at the end instead of prepending. Once the text passes 3000
-            // characters, later calls post nothing and do not refresh the window, because nothing
-            // here trims Message.
+            // characters, the oldest text at the start is cut before the next entry is added.
+            if (Message.Length > 3000) Message = Message.Substring(Message.Length - 2999);
             if (Message.Length <= 3000) {
                 Message += "\r\n\r\n[" + DateTime.Now.ToString("HH:mm:ss") + "] " + Msg.Replace("\n\n", "\r\n          ");
 
