@@ -176,7 +176,7 @@ namespace FIXOMS.F100
             Hashtable ht = HTGridSelected;
 
             //復原選取串列
-            for (int j = 0; j < C1FlexGrid0.Rows.Selected.Count; j++)
+            for (int j = C1FlexGrid0.Rows.Selected.Count - 1; j >= 0; j--)
             {
                 int index = C1FlexGrid0.Rows.Selected[j].Index;
                 C1.Win.C1FlexGrid.Row row = C1FlexGrid0.Rows[index];
