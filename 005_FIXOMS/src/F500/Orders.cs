@@ -1792,13 +1792,18 @@ namespace FIXOMS.F500
             // is silently ignored.
             switch (Source)
             {
-                // An empty Source counts toward Total and Manual only when HandlInst is '2' or
-                // '3'; DMA rows with no Source add nothing here.
+                // An empty Source counts toward Total and Manual when HandlInst is '2' or
+                // '3'; DMA rows with no Source count toward Total and DMA.
                 case "":
                     if (IsManual(HandlInst))
                     {
                         CumAmt_Total += LastAmtX;
                         CumAmt_Manual += LastAmtX;
+                    }
+                    else
+                    {
+                        CumAmt_Total += LastAmtX;
+                        CumAmt_DMA += LastAmtX;
                     }
                     break;
                 // "FD" and "FM" move the amount out of CumAmt_Manual into an ALGO bucket without
