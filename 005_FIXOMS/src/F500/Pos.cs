@@ -401,7 +401,7 @@ namespace FIXOMS.F500
             // First pass: deselect any currently selected row whose key is not in the saved table.
             // Rows still in the table stay selected, so the second pass only adds to the
             // selection.
-            for (int j = 0; j < C1FlexGrid0.Rows.Selected.Count; j++)
+            for (int j = C1FlexGrid0.Rows.Selected.Count - 1; j >= 0; j--)
             {
                 int i = C1FlexGrid0.Rows.Selected[j].Index;
                 Row Row = C1FlexGrid0.Rows[i];
