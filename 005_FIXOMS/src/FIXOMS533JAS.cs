@@ -2114,15 +2114,18 @@ namespace FIXOMS
                                     case "E":
                                     case "6":
                                         {
-                                            if (strSecSenderCompID == "")
+                                            lock (ConnJas1Svr.queUp)
                                             {
-                                                ConnJas1Svr.queUp.Enqueue(FIXBodyMaker.AcceptOrder(strSenderCompID, strClOrdID,
-                                                    strAcceptDate, strExecID, strOrderID));
-                                            }
-                                            else
-                                            {
-                                                ConnJas1Svr.queUp.Enqueue(FIXBodyMaker.AcceptOrder(strSenderCompID, strClOrdID,
-                                                    strAcceptDate, strExecID, strOrderID, strSecSenderCompID));
+                                                if (strSecSenderCompID == "")
+                                                {
+                                                    ConnJas1Svr.queUp.Enqueue(FIXBodyMaker.AcceptOrder(strSenderCompID, strClOrdID,
+                                                        strAcceptDate, strExecID, strOrderID));
+                                                }
+                                                else
+                                                {
+                                                    ConnJas1Svr.queUp.Enqueue(FIXBodyMaker.AcceptOrder(strSenderCompID, strClOrdID,
+                                                        strAcceptDate, strExecID, strOrderID, strSecSenderCompID));
+                                                }
                                             }
 
                                             ConnJas1Svr.areSendMsg.Set();
@@ -3316,7 +3319,7 @@ namespace FIXOMS
             #region [SocketUpDown Status Check:2017/05/23]
             // The status label shows Connected only when the socket objects report a live
             // connection. Otherwise it shows Disconnected in red on black.
-            if (Global.sku_order != null && Global.skd_order.IsConnected)
+            if (Global.skd_order != null && Global.skd_order.IsConnected)
             {
                 lblIsConnected.BackColor = Color.White;
                 lblIsConnected.ForeColor = Color.Black;
