@@ -1305,7 +1305,14 @@ namespace FIXOMS
                 {
                     BRIVATIXFormIsClosed = true;
                     loggerLog.Debug("BRIVATIX is closed!");
-                    LogOutJAS();
+                    if (frm533 != null && !frm533.IsDisposed)
+                    {
+                        frm533.Invoke(new MethodInvoker(LogOutJAS));
+                    }
+                    else
+                    {
+                        LogOutJAS();
+                    }
                     timerChkBRIVATIXForm.Stop();
                 }
 
@@ -2909,15 +2916,14 @@ namespace FIXOMS
                     string OrdStatus = RecvToDT.Order.GetV.OrdStatus();
 
                     // Find takes the key values in the table's primary-key column order; the value
-                    // for Account is tag 1 only, while a new row stores tag 448 when tag 1 is
-                    // empty.
+                    // for Account is tag 1, or tag 448 when tag 1 is empty, as a new row stores it.
                     DataRow drTmp = Global.DtOrderPRjSum.Rows.Find(new object[] { OrdStatus,
                         FIXParser.GetTagValue("21068"),
                         FIXParser.GetTagValue("49"),
                         FIXParser.GetTagValue("57"),
                         FIXParser.GetTagValue("128"),
                         FIXParser.GetTagValue("129"),
-                        FIXParser.GetTagValue("1"),
+                        FIXParser.GetTagValue("1").ToString() != "" ? FIXParser.GetTagValue("1") : FIXParser.GetTagValue("448"),
                         FIXParser.GetTagValue("21061"),
                         FIXParser.GetTagValue("54"),
                         FIXParser.GetTagValue("38"), FIXParser.GetTagValue("40"),
