@@ -158,6 +158,12 @@ namespace FIXOMS
                     }
                     else //進行中斷連線時的連線動作.
                     {
+                        // The handle may still be being created, so wait for it before checking.
+                        if (Global.ConnData.jasCliHdl == null)
+                        {
+                            Thread.Sleep(50);
+                            continue;
+                        }
                         // While the socket is still connected but not yet logged on, logon may be
                         // in progress, so this loops again without reconnecting.
                         if (((NuDotNet.Net.NuSocketClient)Global.ConnData.jasCliHdl).IsConnected)
