@@ -89,9 +89,10 @@ namespace FIXOMS
             // code, so a saved empty table never keeps an old schema.
             if (Global.DtOrderPre.Rows.Count <= 0)
             {
-                // CreateOrderPreDT adds columns to the table that binLoad_Dt returned, not to a
-                // new table. That table must have no columns yet, or adding a column name that
-                // already exists throws.
+                // CreateOrderPreDT adds columns to Global.DtOrderPre as it stands, so it is first
+                // replaced by a new table with the loaded name. That table must have no columns
+                // yet, or adding a column name that already exists throws.
+                Global.DtOrderPre = new DataTable(Global.DtOrderPre.TableName);
                 CreateOrderPreDT();
             }
 
@@ -108,7 +109,7 @@ namespace FIXOMS
 
             // Order Done, Src = ER (成交資訊回報, Src=ER)
             Global.DtOrderER = PersistenceHelper.binLoad_Dt(Global.P92_DtOrderER);
-            // Here, unlike the pre-market case, the loaded table is replaced by a new named one
+            // Here, as in the pre-market case, the loaded table is replaced by a new named one
             // before the schema is added. So columns from the loaded object do not matter.
             if (Global.DtOrderER.Rows.Count <= 0)
             {
