@@ -883,9 +883,9 @@ namespace FIXOMS.util
             for (int j = 0; j < sCols.Length; j++)
             {
                 sCol = sCols[j].Trim();
-                // Empty pieces are skipped without writing a tab, so an unnamed visible column
-                // shifts later values one place left of their captions.
-                if (sCol.Length <= 0) continue;
+                // Empty pieces write an empty cell and its tab, so an unnamed visible column
+                // keeps later values under their captions.
+                if (sCol.Length <= 0) { strLine0 += Convert.ToChar(9).ToString(); continue; }
                 // Cells are read by column name, so every name in ColNames0 must exist as a column
                 // name in the row's grid. A null cell becomes an empty string, and other values
                 // are trimmed, so padded codes still match the single-character test below.
