@@ -645,7 +645,7 @@ namespace FIXOMS.util
                             MessageBox.Show("檔案格式錯誤 ", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             return null;
                         }
-                        selectCommandText = "SELECT * FROM [" + Sheet0 + "$]";
+                        selectCommandText = (num == 2) ? ("SELECT * FROM [" + str2 + "]") : ("SELECT * FROM [" + Sheet0 + "$]");
                         // Clears rows and columns left by a failed earlier pass, so the next Fill
                         // does not mix the two schemas.
                         dataTable.Clear();
@@ -970,7 +970,7 @@ namespace FIXOMS.util
         {
             public static bool _ComboBoxSelectValueReq(ComboBox ComboBox0, string Name0)
             {
-                if (ComboBox0.SelectedValue.ToString().Length <= 0)
+                if ((ComboBox0.SelectedValue == null) || (ComboBox0.SelectedValue.ToString().Length <= 0))
                 {
                     ComboBox0.Focus();
                     LogUtil.Msg.MsgBoxLog("Please select " + Name0, LogUtil.Msg.LogType.Warn);
@@ -1302,7 +1302,7 @@ namespace FIXOMS.util
                     Global.loggerLog.Error("Verify " + Name0 + " Error1");
                     return false;
                 }
-                Regex regex = new Regex("^[0-9]*.?[0-9]{1," + DecimalMax.ToString() + "}$");
+                Regex regex = new Regex("^[0-9]*\\.?[0-9]{1," + DecimalMax.ToString() + "}$");
                 if (!regex.IsMatch(Value0))
                 {
                     Msg0 = Name0 + " , decimal must less than " + DecimalMax + " digits";
