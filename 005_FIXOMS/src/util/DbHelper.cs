@@ -19,8 +19,8 @@ namespace FIXOMS.util
 		}
 
 		/// <summary>
-		/// Returns the connection string without any segment that starts with "user id" or
-		/// "password", ignoring case, so it can be logged or shown. For example, "Data
+		/// Returns the connection string without any segment that starts with "user id", "uid",
+		/// "password" or "pwd", ignoring case and leading spaces, so it can be logged or shown. For example, "Data
 		/// Source=X;User Id=a;Password=b" gives "Data Source=X ; ". A blank input gives "".
 		/// </summary>
 		public static string GetConnInfo(string conn0)
@@ -33,11 +33,13 @@ namespace FIXOMS.util
 					string [] aa = conn0.Trim().Split(';');
 					for(int i = 0 ; i < aa.Length ; i++)
 					{
-						// The match is a prefix test on the segment exactly as it was split, so a
+						// The match is a prefix test on the segment with leading spaces trimmed, so a
 						// segment must begin with the keyword to be dropped.
 						if(
-						  aa[i].ToLower().StartsWith("user id")==false &&
-						  aa[i].ToLower().StartsWith("password")==false 
+						  aa[i].Trim().ToLower().StartsWith("user id")==false &&
+						  aa[i].Trim().ToLower().StartsWith("uid")==false &&
+						  aa[i].Trim().ToLower().StartsWith("password")==false &&
+						  aa[i].Trim().ToLower().StartsWith("pwd")==false 
 						  )
 						  {
 							strConnInfo = strConnInfo + aa[i].ToString() +" ; "; 
@@ -1708,8 +1710,7 @@ namespace FIXOMS.util
 					strSQLRT = strSQLRT +" AND " + strSQL;
 				}
 
-				DbHelper.RTQry_DT(ref dt , tbNameRT , strSQLRT ,  "SystemPara" , false);
-				if(dt.Rows.Count >0)
+				if(DbHelper.RTQry_DT(ref dt , tbNameRT , strSQLRT ,  "SystemPara" , false) && dt != null && dt.Rows.Count >0)
 				{
 					for(int i = 0 ; i < dt.Rows.Count ; i++)
 					{
@@ -1773,8 +1774,7 @@ namespace FIXOMS.util
 					strSQLRT = strSQLRT +" where " + strSQL;
 				}
 
-				DbHelper.RTQry_DT(ref dt , tbNameRT , strSQLRT ,  "BrhAuth" , false);
-				if(dt.Rows.Count ==1)
+				if(DbHelper.RTQry_DT(ref dt , tbNameRT , strSQLRT ,  "BrhAuth" , false) && dt != null && dt.Rows.Count ==1)
 				{
 					TYPE = dt.Rows[0]["TYPE"].ToString().Trim();
 					ADDomain = dt.Rows[0]["ADDomain"].ToString().Trim();
