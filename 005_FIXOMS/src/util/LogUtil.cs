@@ -177,10 +177,13 @@ namespace FIXOMS.util
 
                 if (Message.Length > 3000)
                 {
-                    // Keeps only the first 2999 characters once the buffer passes 3000, so with
-                    // head-append the oldest text is cut from the end and with tail-append the
-                    // newest message is the part lost.
-                    Message = Message.Substring(0, 2999);
+                    // Keeps 2999 characters once the buffer passes 3000, so with head-append the
+                    // oldest text is cut from the end and with tail-append the oldest text is cut
+                    // from the start.
+                    if (IsAppendTail)
+                        Message = Message.Substring(Message.Length - 2999);
+                    else
+                        Message = Message.Substring(0, 2999);
                 }
             }
         };
