@@ -356,8 +356,11 @@ namespace FIXOMS.util
                         string tmpColName = masterView[i]["Name"].ToString();
                         if (c1FlexGrid0.Cols[tmpColName] == null)//看現在的grid有沒有此col
                         {
+                            DataRow tmpRow = masterView[i].Row;
                             masterView[i].Delete();
-                            masterView[i].Row.AcceptChanges();
+                            tmpRow.AcceptChanges();
+                            i--;
+                            continue;
                         }
 
                         c1FlexGrid0.Cols[tmpColName].Width = (int)masterView[i]["Width"];
