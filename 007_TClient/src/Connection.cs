@@ -28,9 +28,11 @@ namespace TClient
             public const int BufferSize = 1024;
             public byte[] buffer = new byte[BufferSize];
             public StringBuilder sb = new StringBuilder();
+            public Decoder decoder = Encoding.Default.GetDecoder();
         }
 
         private Socket clientSocket;
+        private Socket receiveSocket;   //已啟動接收迴圈的Socket
         #endregion
 
         private System.Timers.Timer aTimer = new System.Timers.Timer();
@@ -55,7 +57,7 @@ namespace TClient
         public event TClientEventHandler TClientEvent
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { _TClientEvent += new TClientEventHandler(value); }
+            add { _TClientEvent += value; }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove { _TClientEvent -= value; }
@@ -672,6 +674,10 @@ namespace TClient
             {
                 if ((clientSocket != null) && (clientSocket.Connected))
                 {
+                    if (Interlocked.Exchange(ref receiveSocket, client) == client)
+                    {
+                        return;
+                    }
                     StateObject state = new StateObject();
                     state.workSocket = client;
 
@@ -701,7 +707,9 @@ namespace TClient
                         StateObject w_State = (StateObject)ar.AsyncState;
                         Socket client = w_State.workSocket;
                         int bytesRead = clientSocket.EndReceive(ar);
-                        w_State.sb.Append(Encoding.Default.GetString(w_State.buffer, 0, bytesRead));
+                        char[] chars = new char[w_State.decoder.GetCharCount(w_State.buffer, 0, bytesRead)];
+                        w_State.decoder.GetChars(w_State.buffer, 0, bytesRead, chars, 0);
+                        w_State.sb.Append(chars);
                         if (bytesRead > 0)
                         {
                             while ((endIndex = w_State.sb.ToString().IndexOf("#3#3#3END")) > 0)
@@ -760,9 +768,19 @@ namespace TClient
                                 w_State.sb.Remove(0, endIndex + "#3#3#3END".Length);
                                 endIndex = 0;
                             }
-                        }
 
-                        clientSocket.BeginReceive(w_State.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(OnReceive), w_State);
+                            clientSocket.BeginReceive(w_State.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(OnReceive), w_State);
+                        }
+                        else
+                        {
+                            conflag = false;
+                            LogonFlag = false;
+                            this.aTimer.Enabled = false;
+                            clientSocket.Close();
+                            this.rTimer.Enabled = true;
+                            this.OnTClientEvent(PublicVariable.GetReturnMsg("0008", Command.Login, ""));
+                            this.WriteFileLog("OnReceive 主機關閉連線");
+                        }
                        
                     }
                 }
@@ -778,6 +796,7 @@ namespace TClient
                 catch (Exception ex)
                 {
                     this.WriteFileLog(string.Format("OnReceive Exception [{0}]" , ex.Message.ToString()));
+                    receiveSocket = null;   //接收迴圈已中止，下次傳送時重新啟動
                 }
                 finally
                 {
