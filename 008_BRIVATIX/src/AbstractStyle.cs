@@ -215,10 +215,10 @@ namespace BRIVATIX
             if (MaxY2Change != null)
             {
                 if (Index.Points.FindMaxByValue().YValues[0] == 0) return;
-                // Candlestick and Stock points carry high/low/open/close, so index 2 and 3 are
-                // used for the range while the point is still chosen by YValues[0].
+                // Candlestick and Stock points carry high/low/open/close, so index 0 and 1 are
+                // used for the range, with the point chosen by the high or the low respectively.
                 if (Index.ChartType == SeriesChartType.Candlestick || Index.ChartType == SeriesChartType.Stock)
-                    MaxY2Change(Index.ChartArea, Index.Points.FindMaxByValue().YValues[2], true);
+                    MaxY2Change(Index.ChartArea, Index.Points.FindMaxByValue().YValues[0], true);
                 else
                     MaxY2Change(Index.ChartArea, Index.Points.FindMaxByValue().YValues[0], true);
             }
@@ -227,7 +227,7 @@ namespace BRIVATIX
                 // A zero minimum by the first Y value skips only the min callback.
                 if (Index.Points.FindMinByValue().YValues[0] != 0)
                     if (Index.ChartType == SeriesChartType.Candlestick || Index.ChartType == SeriesChartType.Stock)
-                        MinY2Change(Index.ChartArea, Index.Points.FindMinByValue().YValues[3], true);
+                        MinY2Change(Index.ChartArea, Index.Points.FindMinByValue("Y2").YValues[1], true);
                     else
                         MinY2Change(Index.ChartArea, Index.Points.FindMinByValue().YValues[0], true);
             }
