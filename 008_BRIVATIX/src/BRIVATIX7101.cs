@@ -511,19 +511,21 @@ namespace BRIVATIX
 				// The group's account list is cleared on the service first ("DGA"), then every
 				// grid row is inserted again ("IGA"). The saved group therefore matches exactly
 				// what the grid holds.
-				if(Global.Trader.SubType == "外法")
-				{
-					Global.wsRouting.InvokeServiceNonReturn(new string[] {"Service", "ActionCode", "TraderKey", "GroupName", "Account" ,"SalesId", "OrderSort", "OrderMultiple"},
-						new string[] {"BRIVATIX7101", "DGA", "LegalF", com_GroupSelect.SelectedValue.ToString(), "", "", "", ""});
-				}
-				else
-				{
-					Global.wsRouting.InvokeServiceNonReturn(new string[] {"Service", "ActionCode", "TraderKey", "GroupName", "Account" ,"SalesId", "OrderSort", "OrderMultiple"},
-						new string[] {"BRIVATIX7101", "DGA", Global.Trader.Key, com_GroupSelect.SelectedValue.ToString(), "", "", "", ""});
-				}
-
+				bool restoreNeeded = false;
 				try
 				{
+					if(Global.Trader.SubType == "外法")
+					{
+						Global.wsRouting.InvokeServiceNonReturn(new string[] {"Service", "ActionCode", "TraderKey", "GroupName", "Account" ,"SalesId", "OrderSort", "OrderMultiple"},
+							new string[] {"BRIVATIX7101", "DGA", "LegalF", com_GroupSelect.SelectedValue.ToString(), "", "", "", ""});
+					}
+					else
+					{
+						Global.wsRouting.InvokeServiceNonReturn(new string[] {"Service", "ActionCode", "TraderKey", "GroupName", "Account" ,"SalesId", "OrderSort", "OrderMultiple"},
+							new string[] {"BRIVATIX7101", "DGA", Global.Trader.Key, com_GroupSelect.SelectedValue.ToString(), "", "", "", ""});
+					}
+					restoreNeeded = true;
+
 					// Row 0 is the fixed header row, so data rows start at 1. The row index is
 					// sent as OrderSort, so the on-screen order becomes the saved order: the first
 					// account gets "1", the next "2", and so on.
@@ -540,6 +542,7 @@ namespace BRIVATIX
 								new string[] {"BRIVATIX7101", "IGA", Global.Trader.Key, com_GroupSelect.SelectedValue.ToString(), gridSelectedAct.Rows[i]["account"].ToString(),gridSelectedAct.Rows[i]["sales_id"].ToString(),i.ToString(),gridSelectedAct.Rows[i]["order_multiple"].ToString()});
 						}
 					}
+					restoreNeeded = false;
 					MessageBox.Show("變更群組代操客戶 成功!!\n程式必須重新啟動", "成功", MessageBoxButtons.OK, MessageBoxIcon.None);
 					// Reloads the saved group from the service and refreshes the group settings,
 					// so the grid shows the stored rows rather than the local edits.
@@ -551,8 +554,37 @@ namespace BRIVATIX
 				}
 				catch
 				{
+					if (restoreNeeded)
+					{
+						RestoreGroupAccounts(com_GroupSelect.SelectedValue.ToString());
+					}
 					MessageBox.Show("變更群組代操客戶 失敗!!", "注意", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
+			}
+		}
+
+		private void RestoreGroupAccounts(string groupName)
+		{
+			// Puts back the group's accounts as they were loaded, using the rows' original values.
+			string traderKey = (Global.Trader.SubType == "外法") ? "LegalF" : Global.Trader.Key;
+			try
+			{
+				Global.wsRouting.InvokeServiceNonReturn(new string[] {"Service", "ActionCode", "TraderKey", "GroupName", "Account" ,"SalesId", "OrderSort", "OrderMultiple"},
+					new string[] {"BRIVATIX7101", "DGA", traderKey, groupName, "", "", "", ""});
+				int sort = 1;
+				foreach (DataRow r in DsGroupAct.Tables[0].Rows)
+				{
+					if (r.RowState == DataRowState.Added)
+					{
+						continue;
+					}
+					Global.wsRouting.InvokeServiceNonReturn(new string[] {"Service", "ActionCode", "TraderKey", "GroupName", "Account" ,"SalesId", "OrderSort", "OrderMultiple"},
+						new string[] {"BRIVATIX7101", "IGA", traderKey, groupName, r["account", DataRowVersion.Original].ToString(), r["sales_id", DataRowVersion.Original].ToString(), sort.ToString(), r["order_multiple", DataRowVersion.Original].ToString()});
+					sort++;
+				}
+			}
+			catch
+			{
 			}
 		}
 
