@@ -721,6 +721,8 @@ namespace BRIVATIX
                 if (UcGroupAccount.combo_Actno.Items.Count == 1)
                 {
                     MessageBox.Show("此群組無設定帳號!!", "群組帳號", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    if (Global.IsUpdateDBEachTime)
+                        Global.timerUpdateDB.Start();
                     return;
                 }
 
@@ -761,7 +763,7 @@ namespace BRIVATIX
             BRIVATIXOrderLib.WriteNetworkId();  // 下委託單後同步更新serial_no.ini
 
             // 下單後恢復執行DBCommand執行
-            if (Global.IsUpdateDBEachTime && UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
+            if (Global.IsUpdateDBEachTime)
                 Global.timerUpdateDB.Start();
             newPacket = null;
         }
