@@ -923,9 +923,9 @@ namespace BRIVATIX
             {
                 if (Packet.Account != "")
                 {
-                    // A blank or all-zero sales code selects by account alone. Otherwise each
-                    // account is selected in turn until its text contains "account-sales". If none
-                    // matches, the last account stays selected.
+                    // A blank or all-zero sales code selects by account alone. Otherwise the first
+                    // account whose text contains "account-sales" is selected. If none matches, the
+                    // selection is left as it is.
                     if (Packet.Sales == "" || Packet.Sales == "0000" || Packet.Sales == "000")
                     {
                         this.comActno.SelectedValue = Packet.Account;
@@ -934,9 +934,9 @@ namespace BRIVATIX
                     {
                         for (int i = 0; i < this.comActno.Items.Count; i++)
                         {
-                            this.comActno.SelectedIndex = i;
-                            if (this.comActno.Text.IndexOf(Packet.Account + "-" + Packet.Sales) > -1)
+                            if (this.comActno.GetItemText(this.comActno.Items[i]).IndexOf(Packet.Account + "-" + Packet.Sales) > -1)
                             {
+                                this.comActno.SelectedIndex = i;
                                 break;
                             }
                         }
