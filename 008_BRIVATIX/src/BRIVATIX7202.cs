@@ -770,7 +770,7 @@ namespace BRIVATIX
 			}
 
 			// The database update timer is stopped while orders are sent. It is started again
-			// below only on the group path.
+			// below once the orders have been sent.
 			if(Global.IsUpdateDBEachTime && Global.timerUpdateDB.Enabled==true )
 			{
 				Global.timerUpdateDB.Stop();
@@ -817,7 +817,7 @@ namespace BRIVATIX
 			}
 			// This runs once after all orders are sent, so it follows the last GetNetworkId call.
 			BRIVATIXOrderLib.WriteNetworkId();
-			if(Global.IsUpdateDBEachTime && UcGroupAccount.combo_Actno.SelectedValue.ToString()=="")
+			if(Global.IsUpdateDBEachTime)
 			{
 				Global.timerUpdateDB.Start();
 			}
