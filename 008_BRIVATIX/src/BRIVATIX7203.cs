@@ -855,7 +855,7 @@ namespace BRIVATIX
             }
             BRIVATIXOrderLib.WriteNetworkId();
 
-            if (Global.IsUpdateDBEachTime && UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
+            if (Global.IsUpdateDBEachTime)
             {
                 Global.timerUpdateDB.Start();
             }
