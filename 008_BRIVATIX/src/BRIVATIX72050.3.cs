@@ -104,10 +104,11 @@ namespace BRIVATIX
             }
 
             // The periodic DB update is paused while the record is written and the order sent.
+            bool w0Timer已停 = false;
             if (Global.IsUpdateDBEachTime)
             {
                 // 停止 Timer
-                if (Global.timerUpdateDB.Enabled) Global.timerUpdateDB.Stop();
+                if (Global.timerUpdateDB.Enabled) { Global.timerUpdateDB.Stop(); w0Timer已停 = true; }
             }
             yorder.ClOrdID = BRIVATIXOrderLib.GetNetworkId();
 
@@ -121,11 +122,11 @@ namespace BRIVATIX
             // The network id counter is persisted only after the order has gone out.
             BRIVATIXOrderLib.WriteNetworkId();
 
-            // The timer is restarted only when the account combo's value is empty.
+            // The timer is restarted when it was running before the send.
             if (Global.IsUpdateDBEachTime)
             {
                 // 啟動 Timer
-                if (ucGroupAccount1.combo_Actno.SelectedValue.ToString() == "")
+                if (w0Timer已停)
                     Global.timerUpdateDB.Start();
             }
 
