@@ -748,7 +748,8 @@ namespace BRIVATIX
                 // becomes 11:20:00.
                 if (dateTimePickerEnd.Value < DateTime.Now)
                 {
-                    dateTimePickerEnd.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.AddHours(1).Hour, DateTime.Now.Minute, 0);
+                    DateTime xx下一小時 = DateTime.Now.AddHours(1);
+                    dateTimePickerEnd.Value = new DateTime(xx下一小時.Year, xx下一小時.Month, xx下一小時.Day, xx下一小時.Hour, xx下一小時.Minute, 0);
                 }
                 xx最後交易時間 = dateTimePickerEnd.Value;
                 // The title shows both symbols only once both legs are known.
