@@ -412,7 +412,7 @@ namespace BRIVATIX
 
             // Grid row 1 is the frozen placeholder row, so the raw unsnapped values show there
             // above the ladder.
-            dgBidAsk[1, "Price"] = realPrice.ToString();
+            dgBidAsk.Invalidate();
             dgBidAsk[1, "AskSz"] = realPriceAsk.ToString();
             dgBidAsk[1, "BidSz"] = realPriceBid.ToString();
         }
@@ -1367,7 +1367,7 @@ namespace BRIVATIX
                     DateTime nextHour = DateTime.Now.AddHours(1);
                     dateTimePickerEnd.Value = new DateTime(nextHour.Year, nextHour.Month, nextHour.Day, nextHour.Hour, nextHour.Minute, 0);
                 }
-                timerStopTime.Enabled = dateTimePickerEnd.Checked;
+                timerStopTime.Enabled = dateTimePickerStart.Checked || dateTimePickerEnd.Checked;
             }
         }
         /// <summary>
@@ -1375,12 +1375,13 @@ namespace BRIVATIX
         /// </summary>
         private void timerStopTime_Tick(object sender, EventArgs e)
         {
-            // Each action runs once. The picker is unchecked and the timer stopped.
+            // Each action runs once. The picker is unchecked, and the timer stops once no time is armed.
             if (dateTimePickerStart.Checked && dateTimePickerStart.Value < DateTime.Now)
             {
                 timerStopTime.Enabled = false;
                 dateTimePickerStart.Checked = false;
                 lastStateStart = false;
+                timerStopTime.Enabled = dateTimePickerEnd.Checked;
                 CheckOrder = true;
                 UpdatePrice();
             }
@@ -1389,6 +1390,7 @@ namespace BRIVATIX
                 timerStopTime.Enabled = false;
                 dateTimePickerEnd.Checked = false;
                 lastStateEnd = false;
+                timerStopTime.Enabled = dateTimePickerStart.Checked;
                 CheckOrder = false;
                 UpdatePrice();
             }
@@ -1404,7 +1406,7 @@ namespace BRIVATIX
                     DateTime nextHour = DateTime.Now.AddHours(1);
                     dateTimePickerStart.Value = new DateTime(nextHour.Year, nextHour.Month, nextHour.Day, nextHour.Hour, nextHour.Minute, 0);
                 }
-                timerStopTime.Enabled = dateTimePickerStart.Checked;
+                timerStopTime.Enabled = dateTimePickerStart.Checked || dateTimePickerEnd.Checked;
 
                 // Arming an auto start while running stops orders until the start time.
                 if (dateTimePickerStart.Checked && CheckOrder)
