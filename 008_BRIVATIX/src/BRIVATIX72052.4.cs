@@ -127,10 +127,12 @@ namespace BRIVATIX
             }
 
             // While per-order DB updates are on, the update timer is paused so it does not run in
-            // the middle of a group send; it is restarted below only for group sends.
+            // the middle of a send; it is restarted below once the orders are sent.
+            bool isTimerStopped = false;
             if (Global.IsUpdateDBEachTime && Global.timerUpdateDB.Enabled)
             {
                 Global.timerUpdateDB.Stop();
+                isTimerStopped = true;
             }
 
             // An empty selected value means the whole group was chosen rather than one account,
@@ -213,9 +215,8 @@ namespace BRIVATIX
             // The network id counter is saved once, after all orders have been sent.
             BRIVATIXOrderLib.WriteNetworkId();
 
-            // This reads the combo again, so the timer restarts only if the group entry is still
-            // selected.
-            if (Global.IsUpdateDBEachTime && UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
+            // The timer restarts when it was stopped above, or when the group entry is selected.
+            if (Global.IsUpdateDBEachTime && (isTimerStopped || UcGroupAccount.combo_Actno.SelectedValue.ToString() == ""))
             {
                 Global.timerUpdateDB.Start();
             }
@@ -659,6 +660,8 @@ namespace BRIVATIX
                         tmpList.Add(frm);
                 }
             }
+            if (isSelthis)
+                tmpList.Add(this);
             int order = 0;
             string res = string.Empty;
             foreach (BRIVATIX72052 frm in tmpList)
