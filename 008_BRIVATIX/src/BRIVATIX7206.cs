@@ -987,7 +987,7 @@ namespace BRIVATIX
                     order.TradeKind = Order.YOrder.TradeKindEnum.單式選擇權;
                     order.StrikePrice = comStrikePrice.SelectedValue.ToString();
                     order.CP = Convert.ToChar(comCP.Text);
-                    order.Symbol = lib.MonthEncode( order.Commodity, order.MaturityYearMonth, order.StrikePrice, order.CP);
+                    order.Symbol = lib.MonthEncode( comComno.SelectedValue.ToString(), comMonth.SelectedValue.ToString(), order.StrikePrice, order.CP);
                     break;
             }
 
