@@ -122,6 +122,8 @@ namespace BRIVATIX
             string strThisSymbol = "";
             DataRow dr = null;
             YesClntSym[] _YesClntSym = new YesClntSym[1];
+            int mul = 1;
+            lib.ConvertSafe<int>(this.tbxMultiple.Text, ref mul);
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 dt.Rows[i]["Checked"] = true;
@@ -129,7 +131,7 @@ namespace BRIVATIX
                 dt.Rows[i]["Bid"] = "【送單】";
                 // Base lot times the current multiplier, e.g. Lot 2 with multiplier 3 gives 6 for
                 // both IncreaseLot and ResultLot.
-                dt.Rows[i]["IncreaseLot"] = Convert.ToInt32(dt.Rows[i]["Lot"]) * Convert.ToInt32(this.tbxMultiple.Text);
+                dt.Rows[i]["IncreaseLot"] = Convert.ToInt32(dt.Rows[i]["Lot"]) * mul;
                 dt.Rows[i]["ResultLot"] = dt.Rows[i]["IncreaseLot"];
 
                 strThisSymbol = dt.Rows[i]["Commodx"].ToString();
@@ -150,6 +152,7 @@ namespace BRIVATIX
                         else
                         {
                             dr = null;
+                            cntWait = 0;
                             // Polls until the pushed quote row for this symbol appears, or until
                             // DoWait gives up.
                             while (dr == null)
@@ -159,6 +162,9 @@ namespace BRIVATIX
                                 dr = Global.Ds.Tables["Quote"].Rows.Find(strThisSymbol);
                             }
                         }
+
+                        if (dr == null)
+                            continue;
 
                         cntWait = 0;
                         // The quote row can exist before a trade is reported; an empty "time"
@@ -173,7 +179,7 @@ namespace BRIVATIX
 
                         // Only an empty or zero stored price is filled from the quote; a nonzero
                         // preset limit price is kept.
-                        if (dt.Rows[i]["Price"] == null || (decimal)dt.Rows[i]["Price"] == 0)
+                        if (dt.Rows[i]["Price"] == null || dt.Rows[i]["Price"] == DBNull.Value || (decimal)dt.Rows[i]["Price"] == 0)
                             dt.Rows[i]["Price"] = dr["Price"];
                     }
                 }
@@ -529,7 +535,11 @@ namespace BRIVATIX
                     if (strThisSymbol == "")
                         return;
 
+                    if (Global.Ds.Tables.Contains("Quote") == false)
+                        return;
                     DataRow dr = Global.Ds.Tables["Quote"].Rows.Find(strThisSymbol);
+                    if (dr == null)
+                        return;
                     fgTradeList[thisRow, "Price"] = dr["Price"];
                     fgTradeList[thisRow, "TmInForceEnum"] = "ROD";
                 }
