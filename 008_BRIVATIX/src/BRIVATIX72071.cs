@@ -618,6 +618,7 @@ namespace BRIVATIX
             string tmInForceEnum = "";
             string fullAccount = "";
             int currentRow = fgCommodxList.Row;
+            int savedCount = 0;
 
             foreach (DataRow dr in changDt.Rows)
                 switch (dr.RowState)
@@ -647,10 +648,29 @@ namespace BRIVATIX
                         if (msg.ToString().Trim() != "")
                         {
                             ShowMessage("儲存失敗", msg);
+                            if (savedCount > 0)
+                            {
+                                if (Global.dsCommodx7207.Tables.IndexOf(groupSn.ToString()) > -1)
+                                    Global.dsCommodx7207.Tables.Remove(groupSn.ToString());
+                                DataTable stored = Global.wsRouting.GetCommodityList(groupSn).Tables[0].Copy();
+                                stored.TableName = groupSn.ToString();
+                                Global.dsCommodx7207.Tables.Add(stored);
+                                InitCommodx(-1);
+                                EnabledUI(true, true, true);
+                            }
                             return;
                         }
-                        // Reset so the next row does not start from this row's number.
+                        // Reset so the next row does not start from this row's values.
                         commoditySn = -1;
+                        commodityId = "";
+                        commodx = "";
+                        limitEnum = "";
+                        lot = 0;
+                        price = 0;
+                        sideEnum = "";
+                        tmInForceEnum = "";
+                        fullAccount = "";
+                        savedCount++;
                         break;
                     case DataRowState.Deleted:
                         lib.ConvertSafe<int>(dr[HSpreadOrder.Variable.CommoditySn, DataRowVersion.Original], ref commoditySn);
