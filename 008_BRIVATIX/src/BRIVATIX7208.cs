@@ -907,6 +907,7 @@ namespace BRIVATIX
 
             TMessagePacket Packet = new TMessagePacket();
             Packet.Symbol = foreignCommoditySelect1.SelectedSymbol;
+            lib.FillPacketBySymbol(Packet);
 
             //#C181003001 omsg動態開當沖
             if (Global.可負值商品清單.Contains("," + Packet.Commodity + ","))
