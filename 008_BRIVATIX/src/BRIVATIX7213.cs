@@ -206,9 +206,9 @@ namespace BRIVATIX
             lib.ConvertSafe(txtQty.Text, ref lot);
 
             // The order quantity is the row's Lot times the multiplier in txtQty, e.g. Lot 3 ×
-            // multiplier 2 = 6 lots. Convert.ToUInt16 throws OverflowException when the product is
-            // negative or above 65535, so such values never reach the zero check below.
-            _qty = Convert.ToUInt16(qty * lot);
+            // multiplier 2 = 6 lots. A product that is negative or above 65535 becomes 0, so the
+            // zero check below rejects it.
+            _qty = (qty * lot < 0 || qty * lot > ushort.MaxValue) ? (ushort)0 : Convert.ToUInt16(qty * lot);
 
             if (chkMarket.Checked)
             {
