@@ -87,8 +87,8 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// Reapplies whichever level is already chosen. If none of 1 to 4 is checked, it falls back
-        /// to level 5 by checking rbnB5.
+        /// Reapplies whichever level is already chosen. If none is checked, it falls back to level
+        /// 5 by checking rbnB5.
         /// </summary>
         private void rbnBest5_CheckedChanged(object sender, EventArgs e)
         {
@@ -102,6 +102,8 @@ namespace BRIVATIX
                     rbnB1_CheckedChanged(rbnB3, null);
                 else if (rbnB4.Checked)
                     rbnB1_CheckedChanged(rbnB4, null);
+                else if (rbnB5.Checked)
+                    rbnB1_CheckedChanged(rbnB5, null);
                 else
                     rbnB5.Checked = true;
             }
@@ -160,8 +162,8 @@ namespace BRIVATIX
 
 
         /// <summary>
-        /// Accepts "+1", "-1" or a literal value. For "-1", a value of exactly 2 is left as it is;
-        /// any other value is decremented.
+        /// Accepts "+1", "-1" or a literal value. For "-1", a value of 1 or less is left as it is;
+        /// any larger value is decremented.
         /// </summary>
         public void TickChanged(string tick)
         {
@@ -171,7 +173,7 @@ namespace BRIVATIX
                     tbxTick.txtQty.Text = (lib.ConvertSafe<int>(tbxTick.txtQty.Text) + 1).ToString();
                     break;
                 case "-1":
-                    if (lib.ConvertSafe<int>(tbxTick.txtQty.Text) != 2)
+                    if (lib.ConvertSafe<int>(tbxTick.txtQty.Text) > 1)
                         tbxTick.txtQty.Text = (lib.ConvertSafe<int>(tbxTick.txtQty.Text) - 1).ToString();
                     break;
                 default:
@@ -179,7 +181,7 @@ namespace BRIVATIX
                     break;
             }
             // Called directly so tick mode is selected and saved even when the text did not
-            // change, as with "-1" at 2.
+            // change, as with "-1" at 1.
             tbxTick_TextChanged(null, null);
         }
         private void tbxTick_TextChanged(object sender, EventArgs e)
