@@ -573,7 +573,6 @@ namespace BRIVATIX
                 }
                 else
                     Neworder.Commodity = info.Packet.Commodity;
-                Neworder.Commodity = info.Packet.Commodity;
                 Neworder.MaturityYearMonth = info.Packet.MaturityYearMonth;
             }
             Neworder.OrderKind = Order.YOrder.OrderKindEnum.自動新平倉;
