@@ -121,9 +121,9 @@ namespace BRIVATIX
             DeltaNeutral.OrderB.StrikePrice = Packet2.StrikePrice.ToString();
             DeltaNeutral.OrderB.CP = Packet2.CP;
 
-            if (DeltaNeutral.OrderA.CP != 'F')
+            if (DeltaNeutral.OrderB.CP != 'F')
             {
-                DeltaNeutral.OrderA.TradeKind = YOrder.TradeKindEnum.單式選擇權;
+                DeltaNeutral.OrderB.TradeKind = YOrder.TradeKindEnum.單式選擇權;
             }
 
             txtSymbol2.Text = Packet2.Symbol;
@@ -377,8 +377,13 @@ namespace BRIVATIX
         private void txtQty_TextChanged(object sender, EventArgs e)
         {         
             DeltaNeutral.Lot = lib.ConvertSafe<double>(txtQty.Text);
-            // The parsed value is written back, so the box shows what Lot actually holds.
-            txtQty.Text = DeltaNeutral.Lot.ToString();
+            // A non-empty value is written back, so the box shows what Lot actually holds.
+            if (txtQty.Text != "" && txtQty.Text != DeltaNeutral.Lot.ToString())
+            {
+                int pos = txtQty.SelectionStart;
+                txtQty.Text = DeltaNeutral.Lot.ToString();
+                txtQty.SelectionStart = Math.Min(pos, txtQty.Text.Length);
+            }
         }
         
         private void cbxOpBidOffer_SelectedIndexChanged(object sender, EventArgs e)
