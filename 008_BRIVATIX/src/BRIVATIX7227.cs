@@ -705,8 +705,6 @@ namespace BRIVATIX
       this.ScsgwMBusIP = ByServer.Get("MBus", "ScsgwMBusIP");
       this.cm_id = ByServer.Get("MBus", "cm_id");
       this.IP = Global.LocalIp;
-      this.SpeedyServerHostName = ByServer.Get("MBus", "SpeedyServerHostName");
-      this.SpeedyServerIP = ByServer.Get("MBus", "SpeedyServerIP");
     }
 
     /// <summary>
