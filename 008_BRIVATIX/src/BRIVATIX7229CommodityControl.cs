@@ -21,6 +21,10 @@ namespace BRIVATIX
         /// Set only inside setActive(false), while it clears the boxes.
         /// </summary>
         bool m_nSkipCancelOrderCommand;
+        /// <summary>
+        /// Cell value captured when an edit begins.
+        /// </summary>
+        object m_pEditOldValue;
 
         /// <summary>
         /// Group limit on |OI| plus 2×Qty of running rows. It stays 500 until a saved value loads.
@@ -266,6 +270,7 @@ namespace BRIVATIX
         public BRIVATIX7229CommodityControl(BRIVATIX7229 pParent, string strCommodity)
         {
             InitializeComponent();
+            this.dataGridView1.CellBeginEdit += dataGridView1_CellBeginEdit;
 
             // Rows must stay in load order. The row index keys every saved comma list, and row 0
             // is the base that later rows derive from.
@@ -454,9 +459,10 @@ namespace BRIVATIX
 
                 // Saved Span entries are TimeSpan tick counts. They are used only when the date
                 // check above kept them.
-                if (strSpan != null && nRowIndex < strSpan.Length)
+                long lSpanTicks;
+                if (strSpan != null && nRowIndex < strSpan.Length && long.TryParse(strSpan[nRowIndex], out lSpanTicks))
                 {
-                    pContract.pTimeSpan = new TimeSpan(long.Parse(strSpan[nRowIndex]));
+                    pContract.pTimeSpan = new TimeSpan(lSpanTicks);
                 }
                 else
                 {
@@ -817,6 +823,8 @@ namespace BRIVATIX
                             int iValue = pRow.Cells[e.ColumnIndex].Value == null ? 0 : int.Parse(pRow.Cells[e.ColumnIndex].Value.ToString());
                             if (strColName == "Limit" || strColName == "Qty" || strColName == "Diff")
                             {
+                                if (iValue < 0 || (strColName == "Diff" && iValue == 0))
+                                    pRow.Cells[e.ColumnIndex].Value = m_pEditOldValue;
                                 if (iValue < 0)
                                     throw new Exception("請輸入正值");
                                 if (strColName == "Diff" && iValue == 0)
@@ -1229,6 +1237,11 @@ namespace BRIVATIX
             }
         }
 
+        private void dataGridView1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            m_pEditOldValue = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+        }
+
         /// <summary>
         /// Commits a checkbox click at once, so CellValueChanged fires on the click rather than
         /// when the cell loses focus.
@@ -1457,6 +1470,11 @@ namespace BRIVATIX
                                         pContractInfo.dDDEPrice = 0;
                                         pContractInfo.strDDEError = pException.Message;
                                         writeLog("TIMER", "DDE錯誤" + strReference + ", " + pContractInfo.Symbol + ", " + pException.Message);
+                                        if (pContractInfo.client != null)
+                                        {
+                                            try { pContractInfo.client.Dispose(); }
+                                            catch (Exception) { }
+                                        }
                                         pContractInfo.client = null;
                                     }
                                 }
