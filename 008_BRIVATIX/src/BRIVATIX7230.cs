@@ -60,14 +60,15 @@ namespace BRIVATIX
                     return;
                 }
 
-		        this.btnRun.Text = "停 用";
-	            this.btnRun.FlatStyle = FlatStyle.Popup;
-                this.BackColor = Color.Orange;
-
                 // The divisor, rounding mode and one-lot flag are read once at start. Their
                 // controls stay disabled while running, so changes take effect only after a stop
                 // and restart.
                 div = Convert.ToDouble(hkxHotKey.Text);
+
+		        this.btnRun.Text = "停 用";
+	            this.btnRun.FlatStyle = FlatStyle.Popup;
+                this.BackColor = Color.Orange;
+
                 type = comboBox1.SelectedIndex ;
                 baseLot = checkBox1.Checked ;
 
@@ -460,6 +461,7 @@ namespace BRIVATIX
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing) {
+				ThreadCallBack.GotOrder_7205 -= new Global.EventHandlerArg1(Order_ItemChanged);
 				if (components != null) {
 					components.Dispose();
 				}
