@@ -148,6 +148,10 @@ namespace BRIVATIX
         {
             // No code here re-enables this button, so packets, subscriptions and reference prices
             // are set once per form.
+            // An empty reference box makes Convert.ToDecimal throw FormatException. That happens
+            // before any subscription is made or the setting button is disabled.
+            this.Ref_STW = Convert.ToDecimal(this.tbxReferenceValueA.Text);
+            this.Ref_TX = Convert.ToDecimal(this.tbxReferenceValueB.Text);
             this.btnSetting.Enabled = false;
             this.PacketA = this.FillPacket(this.commodityList1.SelectedSymbol);
             this.PacketB = this.FillPacket(this.commodityList2.SelectedSymbol);
@@ -267,10 +271,6 @@ namespace BRIVATIX
             // without re-querying.
             this.DvBestOrderA = new DataView(Global.DsBestOrder.Tables["BestOrder"], "Sym='" + this.PacketA.Symbol + "'", "TickNo asc", DataViewRowState.CurrentRows);
             this.DvBestOrderB = new DataView(Global.DsBestOrder.Tables["BestOrder"], "Sym='" + this.PacketB.Symbol + "'", "TickNo asc", DataViewRowState.CurrentRows);
-            // An empty reference box makes Convert.ToDecimal throw FormatException. By then the
-            // subscriptions are already made and the setting button is disabled.
-            this.Ref_STW = Convert.ToDecimal(this.tbxReferenceValueA.Text);
-            this.Ref_TX = Convert.ToDecimal(this.tbxReferenceValueB.Text);
             // The timer only copies the last computed spreads to the labels, 4 times a second
             // (every 250 ms), whatever the rate of quote events.
             this.timer1.Enabled = true;
