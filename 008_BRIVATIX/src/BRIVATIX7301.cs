@@ -896,12 +896,15 @@ namespace BRIVATIX
                 if (f.Cols[e.Col].Name == "不刪")
                 {
                     DataRow dr = ((DataView)f.DataSource)[f.Rows[e.Row].DataIndex].Row;
-                    if (Convert.ToBoolean(f.Rows[e.Row][e.Col]) && dr["刪"].ToString() != "")
+                    if (Convert.ToBoolean(f.Rows[e.Row][e.Col]))
                     {
-                        dr["刪"] = "";
-                        // AcceptChanges keeps the row from staying in the Modified state after
-                        // this edit.
-                        dr.AcceptChanges();
+                        if (dr["刪"].ToString() != "")
+                        {
+                            dr["刪"] = "";
+                            // AcceptChanges keeps the row from staying in the Modified state after
+                            // this edit.
+                            dr.AcceptChanges();
+                        }
                     }
                     else if ((Int16)dr["orig_qty"] > ((Int16)dr["change_qty"] + (Int16)dr["trade_qty"])
                         || (Int16)dr["orig_qty2"] > ((Int16)dr["change_qty2"] + (Int16)dr["trade_qty2"]))
