@@ -52,7 +52,8 @@ namespace BRIVATIX
             }
 
             CalculateAvgPrice(c1FlexGrid);
-            ShowGrid();
+            if (fgAVGList.DataSource != null)
+                ShowGrid();
         }
 
         /// <summary>
@@ -1171,13 +1172,13 @@ namespace BRIVATIX
                     dtAVG.Rows[count + j]["TGamma"] = sumGammaStockId[dr];
                     dtAVG.Rows[count + j]["Vega"] = sumVegaStockId[dr];
                     dtAVG.Rows[count + j]["Profit"] = sumProfitStockId[dr];
-                    j++;
                 }
                 catch (Exception ex)
                 {
 
                     Logger.TraceLogFlush("[7302AVG][UpdateGreeks3_2]error:" + ex.Message);
                 }
+                j++;
             }
         }
 
