@@ -151,8 +151,8 @@ namespace BRIVATIX
             }
 
             //漲停標記
-            DtOwnBidAsk.Rows[1]["PriceMark"] =
-                (ushort)DtOwnBidAsk.Rows[1]["PriceMark"] |
+            DtOwnBidAsk.Rows[0]["PriceMark"] =
+                (ushort)DtOwnBidAsk.Rows[0]["PriceMark"] |
                                    (int)clsConstant.MOffEquAskPriceMark.LimitUp;
 
             //跌停標記
