@@ -822,12 +822,12 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// Global.DsOrderSum is shared and is disposed here. Load rebuilds it when it is null in
-        /// group mode.
+        /// Global.DsOrderSum is shared and is disposed here when no other order list window
+        /// (7301, 7301CD, 7301MONEY) is open. Load rebuilds it when it is null in group mode.
         /// </summary>
         private void BRIVATIX7301_Closed(object sender, System.EventArgs e)
         {
-            if (Global.DsOrderSum != null)
+            if (Global.DsOrderSum != null && !Application.OpenForms.OfType<Form>().Any(f => f != this && (f is BRIVATIX7301 || f is BRIVATIX7301CD || f is BRIVATIX7301MONEY)))
             {
                 Global.DsOrderSum.Dispose();
                 Global.DsOrderSum = null;
@@ -1611,9 +1611,11 @@ namespace BRIVATIX
                                 BRIVATIXOrderLib.GetYOrderFromDtOrder(ref tempOrder);
 
                                 // For a reduce, the dialog's price box carries the quantity.
-                                // Convert.ToUInt16 throws on empty or non-numeric text and on
-                                // values outside 0..65535, and nothing here catches it.
-                                tempOrder.OrdQty = Convert.ToUInt16(myChangeConfirm.textBox_Price.Text.Trim());
+                                // Empty or non-numeric text, or values outside 0..65535, stop
+                                // the reduce without sending.
+                                ushort reduceQty;
+                                if (!UInt16.TryParse(myChangeConfirm.textBox_Price.Text.Trim(), out reduceQty)) { break; }
+                                tempOrder.OrdQty = reduceQty;
                                 tempOrder.ClOrdID = BRIVATIXOrderLib.GetNetworkId();
 
                                 // Foreign reduce orders reuse the same id as ClOrdID2.
@@ -2092,6 +2094,7 @@ namespace BRIVATIX
         {
             // 防止Enter連續快速觸發按鈕事件
             if (isCancelAllClick) { return; }
+            if (this.dr == null) { return; }
             // The flag is cleared on return, so it blocks re-entry only while DoCancelAll runs.
             isCancelAllClick = true;
 
