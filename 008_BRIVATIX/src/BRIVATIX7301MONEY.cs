@@ -562,7 +562,7 @@ namespace BRIVATIX
                     // are fully cancelled.
                     if (c1FlexGrid[e.Row, "comm_type"].ToString() == "P" || c1FlexGrid[e.Row, "comm_type"].ToString() == "Q")//雙向報價
                     {
-                        if ((Int16)c1FlexGrid[e.Row, "change_qty"] >= (Int16)c1FlexGrid[e.Row, "orig_qty"] && (Int16)c1FlexGrid[e.Row, "change_qty2"] >= (Int16)c1FlexGrid[e.Row, "orig_qty2"])
+                        if (Convert.ToInt32(c1FlexGrid[e.Row, "change_qty"]) >= Convert.ToInt32(c1FlexGrid[e.Row, "orig_qty"]) && Convert.ToInt32(c1FlexGrid[e.Row, "change_qty2"]) >= Convert.ToInt32(c1FlexGrid[e.Row, "orig_qty2"]))
                         {
                             // Styles are compared by name so that a row's style is only reassigned
                             // when it differs.
