@@ -565,8 +565,8 @@ namespace BRIVATIX
             // it twice.
             webService.SybaseQuery_Cps_custCompleted -= new SybaseQuery_Cps_custCompletedEventHandler(brivatixWs_SybaseQuery_Cps_custCompleted_Polaris);
 
-            if (e.Error != null) return;
-            if (e.Result == null) return;
+            if (e.Error != null) { butQuery.Enabled = true; MessageBox.Show(e.Error.Message); return; }
+            if (e.Result == null) { butQuery.Enabled = true; return; }
 
             dts = e.Result;
 
@@ -687,8 +687,8 @@ namespace BRIVATIX
                 MessageBox.Show(oe.Message.ToString());
             }
 
-            // Turns the query button back on even when a row fails. It stays off only when the
-            // handler returned early because of an error or a null result.
+            // Turns the query button back on even when a row fails. The early returns for an
+            // error or a null result turn it back on as well.
             butQuery.Enabled = true;
         }
     }
