@@ -119,7 +119,11 @@ namespace BRIVATIX
                         }
                         for (int i = 0; i < nodes.Count; i++)
                         {
-                            DataRow dr = dts.Tables[0].NewRow();
+                            DataRow dr = null;
+                            Global.frmMain.Invoke((MethodInvoker)(delegate ()
+                            {
+                                dr = dts.Tables[0].NewRow();
+                            }));
 
                             //20180731 修改 帳號查詢國外無後七碼讀取帳號引數
                             string actno = nodes[i].SelectSingleNode("actno").InnerText;
@@ -263,10 +267,13 @@ namespace BRIVATIX
                             // and account_name. This means a repeat query adds nothing new, and an
                             // existing row keeps its first values. Single quotes are doubled so
                             // that the DataTable filter expression still parses.
-                            if (dts.Tables[0].Select("rtn_account='" + dr["rtn_account"].ToString().Replace("'", "''") + "' and rtn_da_ae='" + dr["rtn_da_ae"].ToString().Replace("'", "''") + "' and account_name='" + dr["account_name"].ToString().Replace("'", "''") + "' ").Length == 0)
+                            Global.frmMain.Invoke((MethodInvoker)(delegate ()
                             {
-                                dts.Tables[0].Rows.Add(dr);
-                            }
+                                if (dts.Tables[0].Select("rtn_account='" + dr["rtn_account"].ToString().Replace("'", "''") + "' and rtn_da_ae='" + dr["rtn_da_ae"].ToString().Replace("'", "''") + "' and account_name='" + dr["account_name"].ToString().Replace("'", "''") + "' ").Length == 0)
+                                {
+                                    dts.Tables[0].Rows.Add(dr);
+                                }
+                            }));
                         }
                     }
                 }
