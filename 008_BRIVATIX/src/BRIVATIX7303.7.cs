@@ -322,7 +322,7 @@ namespace BRIVATIX
             this.gridCash.Cols[ColIndex].TextAlignFixed = TextAlignEnum.CenterCenter;
             this.gridCash.Cols.Add(); ColIndex++;
             this.gridCash.Cols[ColIndex].Caption = "委託抵繳保證金";
-            this.gridCash.Cols[ColIndex].Name = "rtn_covered_oim ";
+            this.gridCash.Cols[ColIndex].Name = "rtn_covered_oim";
             this.gridCash.Cols[ColIndex].DataType = typeof(Double);
             this.gridCash.Cols[ColIndex].Format = "#,##0.##";
             this.gridCash.Cols[ColIndex].Width = 90;
