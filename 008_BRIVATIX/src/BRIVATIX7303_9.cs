@@ -435,7 +435,7 @@ namespace BRIVATIX
             try
             {
                 string sBranch = "";
-                htAaccount.Clear();
+                Dictionary<string, AccountDetail> htAaccount = new Dictionary<string, AccountDetail>();
                 // An empty value selects the all-accounts path below.
                 string account = ucGroupAccount2.combo_Actno.SelectedValue.ToString();
                 if (account != "")
@@ -476,6 +476,7 @@ namespace BRIVATIX
                     }
                 }
 
+                this.htAaccount = htAaccount;
                 if (htAaccount.Count > 0)
                 {
                     mm查凌群後台_客戶財務查詢();
@@ -512,15 +513,21 @@ namespace BRIVATIX
 
                         // The foreign lookup makes HTTP calls, so it runs on the thread pool.
                         // Label changes inside it go through BeginInvoke.
+                        DataSet ds = dts;
                         ThreadPool.QueueUserWorkItem(new WaitCallback(o =>
                         {
                             try
                             {
                                 UpdateVerifyInfoPolaris();  //暫時先凌群查國外
+                                this.BeginInvoke(new MethodInvoker(delegate()
+                                {
+                                try
+                                {
+                                if (ds != dts) return;
 
                                 // The first row with rtn_currency 'ZZZ' supplies the foreign
                                 // column. With no such row the foreign cells are not written.
-                                DataRow[] drsSubTotal = dts.Tables[0].Select("rtn_currency='ZZZ'");
+                                DataRow[] drsSubTotal = ds.Tables[0].Select("rtn_currency='ZZZ'");
                                 if (drsSubTotal != null && drsSubTotal.Length > 0)
                                 {
                                     dt.Rows[0]["foreign"] = drsSubTotal[0]["equit_float_premium"];
@@ -528,14 +535,18 @@ namespace BRIVATIX
                                     dt.Rows[2]["foreign"] = double.Parse(drsSubTotal[0]["rtn_float_margin"].ToString());
                                     dt.Rows[3]["foreign"] = double.Parse(drsSubTotal[0]["all_risk_rate"].ToString());
                                 }
+                                }
+                                catch { }
+                                }));
                             }
                             catch { }
                         }), "");
 
                 ShowGrid(bHasContract);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message.ToString());
             }
         }
 
