@@ -502,7 +502,7 @@ namespace BRIVATIX
         }
         /// <summary>
         /// Fills a fresh DataSet and returns the total and the contract flag. Any exception is
-        /// dropped silently, and the grid keeps its previous data.
+        /// shown in a message box, and the grid keeps its previous data.
         /// </summary>
         public void mm查凌群後台_客戶財務查詢()
         {
@@ -519,8 +519,9 @@ namespace BRIVATIX
 
                 ShowGrid(HasContract);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message.ToString());
             }
         }
         /// <summary>
@@ -538,6 +539,8 @@ namespace BRIVATIX
             try
             {
                 Global.frmMain.BeginInvoke((System.Delegate)new System.Windows.Forms.MethodInvoker(() => { labMsg.Text = "查詢中...請勿重覆查詢..."; labMsg.ForeColor = Color.Red; }));
+                DataTable tblTarget = dts.Tables[0];
+                DataTable tblWork = tblTarget.Clone();
                 foreach (KeyValuePair<string, AccountDetail> acct in htAaccount)
                 {
                     // Any 4-character sub-account other than "0000" is skipped. "0001" is skipped,
@@ -593,7 +596,7 @@ namespace BRIVATIX
                     for (int i = 0; i < xxnl.Count; i++)
                     {
 
-                        DataRow newRow = dts.Tables[0].NewRow();
+                        DataRow newRow = tblWork.NewRow();
 
                         string actno = xxnl[i].SelectSingleNode("actno").InnerText;
                         // The first 7 characters are the account and the rest is the sub-account:
@@ -729,11 +732,13 @@ namespace BRIVATIX
                         // account_name carries the currency. Running the lookup again on the same
                         // table adds no duplicates. Single quotes are doubled for the filter
                         // expression.
-                        if (dts.Tables[0].Select(
+                        Global.frmMain.BeginInvoke((System.Delegate)new System.Windows.Forms.MethodInvoker(() => {
+                        if (tblTarget.Select(
                             "rtn_account='" + newRow["rtn_account"].ToString().Replace("'", "''") + "' and rtn_da_ae='" + newRow["rtn_da_ae"].ToString().Replace("'", "''") + "' and account_name='" + newRow["account_name"].ToString().Replace("'", "''") + "' ").Length == 0)
                         {
-                            dts.Tables[0].Rows.Add(newRow);
+                            tblTarget.Rows.Add(newRow.ItemArray);
                         }
+                        }));
                     }
                 };
 
