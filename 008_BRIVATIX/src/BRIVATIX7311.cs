@@ -185,10 +185,10 @@ namespace BRIVATIX
                 }
                 if (qty == 0)
                 {
-                    if (key[2].ToString() == "B")
-                        key[2] = "S";
+                    if (key[3].ToString() == "B")
+                        key[3] = "S";
                     else
-                        key[2] = "B";
+                        key[3] = "B";
                     dataRow = Global.Ds.Tables["FitxOffset"].Rows.Find(key);
                     if (dataRow != null)
                     {
