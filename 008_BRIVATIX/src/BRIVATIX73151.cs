@@ -83,8 +83,8 @@ namespace BRIVATIX
 				nRow["GroupID"]=s1[0];
 				nRow["SortID"]=s1[1];
 				nRow["Account"]=s1[2];
-				nRow["Trader"]=s1[3];
-				nRow["Symbol"]=s1[4];
+				nRow["Trader"]=(s1.Length>3)?s1[3]:"";
+				nRow["Symbol"]=(s1.Length>4)?s1[4]:"";
 				// The ratio defaults to 1 when the sixth field is missing or empty.
 				if((s1.Length>5)&&(s1[5]!=""))
 					nRow["Set"]=s1[5];
