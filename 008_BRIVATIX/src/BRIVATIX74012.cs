@@ -657,7 +657,7 @@ namespace BRIVATIX
                 if (OldRegistrySymbol.Table.Columns.IndexOf("commodity_type") > -1)
                 {
                     commodity_type = lib.ConvertSafe<int>(OldRegistrySymbol[i]["commodity_type"]);
-                    PriceCode = lib.CheckMarketConnId(OldRegistrySymbol[i]["commodx"].ToString(), 12);
+                    PriceCode = (commodity_type == 1) ? 10 : lib.CheckMarketConnId(OldRegistrySymbol[i]["commodx"].ToString(), 12);
                 }
                 else
                 {
