@@ -237,6 +237,7 @@ namespace BRIVATIX
             // If registration fails, the previous symbol, binding and subscription stay as they
             // were.
             this.成交量 = "";
+            this.totalSz = 0;
             if (!this.symbolHelper.RegistrySymbol(Packet, true, false, false))
             {
                 MessageBox.Show("74041報價註冊失敗 !!", "錯誤", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -284,7 +285,7 @@ namespace BRIVATIX
                 {
                     ThreadCallBack.dictGotQuote_7205.Add(this.thisSymbol, new Global.EventHandlerArg1(this.Quote_ItemChanged));
                 }
-                MDBPersonalSetting.SetMDBPersonalSetting(this.Name + "Symbol", Packet.Symbol + ";" + Packet.MarketConnId + ";" + Packet.CommodityType);
+                MDBPersonalSetting.SetMDBPersonalSetting("BRIVATIX74041Symbol", Packet.Symbol + ";" + Packet.MarketConnId + ";" + Packet.CommodityType);
                 base.OnRecvMessage(Packet);
             }
         }
@@ -385,7 +386,7 @@ namespace BRIVATIX
                     }
                 }
             }
-            string personalSetting = MDBPersonalSetting.GetMDBPersonalSetting(this.Name + "Symbol");
+            string personalSetting = MDBPersonalSetting.GetMDBPersonalSetting("BRIVATIX74041Symbol");
             if (personalSetting != null)
             {
                 string[] strArray = personalSetting.Split(new char[] { ';' });
