@@ -541,10 +541,10 @@ namespace BRIVATIX
                 // front-month settings.
                 aryPacketSetting = new string[4]
 				{
-					Global.FITX1stSymbol,
-					lib.MonthEncode("FITE", Global.Fut1stYearMonth, "0", 'F'),
-					lib.MonthEncode("FITF", Global.Fut1stYearMonth, "0", 'F'),
-					lib.MonthEncode("FIMTX", Global.Fut1stYearMonth, "0", 'F')
+					Global.FITX1stSymbol + ";10;1",
+					lib.MonthEncode("FITE", Global.Fut1stYearMonth, "0", 'F') + ";10;1",
+					lib.MonthEncode("FITF", Global.Fut1stYearMonth, "0", 'F') + ";10;1",
+					lib.MonthEncode("FIMTX", Global.Fut1stYearMonth, "0", 'F') + ";10;1"
 				};
             }
 
