@@ -273,12 +273,12 @@ namespace BRIVATIX
         /// </summary>
         public override void OnRecvMessage(TMessagePacket Packet)
         {
-            this.currentPacket = Packet;
             if (!symbolHelper.RegistrySymbol(Packet, true, true, true))
             {
                 MessageBox.Show("7405報價註冊失敗 !!", "錯誤", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+            this.currentPacket = Packet;
 
             #region 顯示買／賣價結算價試合量控制項設定
 
@@ -382,7 +382,7 @@ namespace BRIVATIX
             this.SetGridFloatFormat(this);
 
             // 記錄最後開啟的商品
-            MDBPersonalSetting.SetMDBPersonalSetting(this.Name + "Symbol"
+            MDBPersonalSetting.SetMDBPersonalSetting("BRIVATIX7405" + "Symbol"
                     , Packet.Symbol + ";" + Packet.MarketConnId + ";" + Packet.CommodityType);
 
             // The renamed form carries the symbol, and that name is what the trace log records.
