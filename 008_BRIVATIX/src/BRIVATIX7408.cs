@@ -1013,7 +1013,7 @@ namespace BRIVATIX
                     price = s * SNorm(d) - X * SNorm(d2) / Math.Exp(r * t);
                 else
                     price = X * SNorm(-d2) / Math.Exp(r * t) - s * SNorm(-d);
-                vega = 1 / Math.Sqrt(6.28318536) / Math.Exp(sigma * sigma * 0.5) * s * Math.Sqrt(t);
+                vega = 1 / Math.Sqrt(6.28318536) / Math.Exp(d * d * 0.5) * s * Math.Sqrt(t);
 
                 if (Math.Abs((price - p) / vega) < 0.0001)
                     break; //找到IV就結束，價差誤差金額在0.01兩倍之內(利用價差和vega商判斷)
