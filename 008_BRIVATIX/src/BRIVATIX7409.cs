@@ -1180,7 +1180,7 @@ namespace BRIVATIX
                 //俗稱阿波羅公式
                 if (cp_a >= sp_a && cp_a != 0 && sp_a != 0 && call_p < put_p)
                 {
-                    tsfs = (fp_a + tb) / 2;
+                    tsfs = (tb_a + tb) / 2;
                 }
                 // These carried values are updated only after the crossing test, which compares
                 // against the previous strike. The view is sorted by StrikePrice ascending, so
