@@ -896,6 +896,12 @@ namespace BRIVATIX
 				}
 			}
 
+			if( OptionQuoteGrid[e.Row, e.Col] == DBNull.Value )
+			{
+				e.Text = "--";
+				return;
+			}
+
 			//---------- 底下是產出的資料,資料格式是"數值",所以必須要檢查"數值"是否為0或者是空白,那就改成"--"
 			if( ( OptionQuoteGrid.Cols[e.Col].DataType == typeof(int) && Convert.ToInt32(OptionQuoteGrid[e.Row, e.Col]) == 0 ) ||
 				( OptionQuoteGrid.Cols[e.Col].DataType == typeof(double) && Convert.ToDouble(OptionQuoteGrid[e.Row, e.Col]) == 0 ) ||
@@ -935,8 +941,8 @@ namespace BRIVATIX
 				else				
 					v = X * SNorm(-d2) / Math.Exp(r*t) - s * SNorm(-d1);
 				
-				// 6.28318536 is 2π, so this is the normal density at imv/2·√t scaled by s√t.
-				double vega = 1 / Math.Sqrt(6.28318536) / Math.Exp(imv*imv*0.5) * s * Math.Sqrt(t);
+				// 6.28318536 is 2π, so this is the normal density at d1 scaled by s√t.
+				double vega = 1 / Math.Sqrt(6.28318536) / Math.Exp(d1*d1*0.5) * s * Math.Sqrt(t);
 				if( Math.Abs((v - p)/vega ) < 0.0001)				
 					break;				
 				
