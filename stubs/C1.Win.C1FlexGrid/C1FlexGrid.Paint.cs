@@ -657,8 +657,9 @@ namespace C1.Win.C1FlexGrid
                 {
                     var e = new OwnerDrawCellEventArgs(r, c, cs, text);
                     h(this, e);
-                    s = e.Style ?? cs;
-                    text = e.Text ?? "";
+                    if (e.Handled && e._drawnStyle == null) return;
+                    s = e._drawnStyle ?? e.Style ?? cs;
+                    text = (e._drawnStyle != null ? e._drawnText : e.Text) ?? "";
                 }
             }
             if (check && s.Display == DisplayEnum.TextOnly)

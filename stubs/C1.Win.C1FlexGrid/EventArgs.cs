@@ -35,6 +35,21 @@ namespace C1.Win.C1FlexGrid
 
         /// <summary>Text the cell shows.</summary>
         public string Text { get; set; }
+
+        /// <summary>True when the handler has painted the cell itself (with <see cref="DrawCell"/>) or wants it left blank.</summary>
+        public bool Handled { get; set; }
+
+        internal CellStyle _drawnStyle;
+        internal string _drawnText;
+
+        /// <summary>Paints the cell now with the current style and text; later changes to the style don't reach it.</summary>
+        public void DrawCell()
+        {
+            _drawnStyle = new CellStyle(Style.Name, Style._parentName);
+            _drawnStyle._grid = Style.Grid;
+            _drawnStyle.MergeFrom(Style);
+            _drawnText = Text;
+        }
     }
 
     public class RowColEventArgs : EventArgs

@@ -261,6 +261,9 @@ namespace BRIVATIX.BRIVATIX7703
                                     p = System.Convert.ToDecimal(FTQuoteFlexGrid[e.Row, ColName]);
                                 }
 
+                        CellStyle sharedStyle = e.Style;
+                        Color sharedFore = sharedStyle.ForeColor;
+
                         // A cell is only colored up when its price is strictly above the reference
                         // price. An equal price falls through to black.
                         if (p > System.Convert.ToDecimal(FTQuoteFlexGrid[e.Row, "ReferencePrice"]))
@@ -312,6 +315,10 @@ namespace BRIVATIX.BRIVATIX7703
                             {
                                 e.Style.ForeColor = System.Drawing.Color.Black;
                             }
+
+                        e.DrawCell();
+                        e.Handled = true;
+                        sharedStyle.ForeColor = sharedFore;
                     }
                     break;
                 default:
