@@ -377,6 +377,7 @@ namespace BRIVATIX
 			// Each list has nine offsets from -400 to +400 in steps of 100, and index 4 is "--"
 			// (offset zero). The SelectedIndex values here and in checkStkAuto_CheckedChanged
 			// depend on this order.
+			this.comboBuyCall.Items.Clear();
 			this.comboBuyCall.Items.Add("-400");
 			this.comboBuyCall.Items.Add("-300");
 			this.comboBuyCall.Items.Add("-200");
@@ -387,6 +388,7 @@ namespace BRIVATIX
 			this.comboBuyCall.Items.Add("+300");
 			this.comboBuyCall.Items.Add("+400");
 
+			this.comboBuyPut.Items.Clear();
 			this.comboBuyPut.Items.Add("-400");
 			this.comboBuyPut.Items.Add("-300");
 			this.comboBuyPut.Items.Add("-200");
@@ -397,6 +399,7 @@ namespace BRIVATIX
 			this.comboBuyPut.Items.Add("+300");
 			this.comboBuyPut.Items.Add("+400");
 
+			this.comboSellCall.Items.Clear();
 			this.comboSellCall.Items.Add("-400");
 			this.comboSellCall.Items.Add("-300");
 			this.comboSellCall.Items.Add("-200");
@@ -407,6 +410,7 @@ namespace BRIVATIX
 			this.comboSellCall.Items.Add("+300");
 			this.comboSellCall.Items.Add("+400");
 
+			this.comboSellPut.Items.Clear();
 			this.comboSellPut.Items.Add("-400");
 			this.comboSellPut.Items.Add("-300");
 			this.comboSellPut.Items.Add("-200");
@@ -430,11 +434,12 @@ namespace BRIVATIX
 			this.SellPutStk.Text = StkPrc;			
 
 			// This must come after the items are added, because the CheckedChanged handler selects
-			// entries by index. If the box is already checked, no event is raised and the current
-			// selections stay.
+			// entries by index. If the box is already checked, no event is raised, so the handler
+			// is called directly to reapply the fixed selections.
 			if (Global.AutoStk == "A")
 			{
 				this.checkStkAuto.Checked = true;
+				checkStkAuto_CheckedChanged(this, EventArgs.Empty);
 			}		
 
 		}
@@ -442,7 +447,16 @@ namespace BRIVATIX
 		private void buttOk_Click(object sender, System.EventArgs e)
 		{
 			// This must run before Dispose, because it reads the text box and the strike labels.
-			ReturnCallFrm();
+			try
+			{
+				ReturnCallFrm();
+			}
+			catch (FormatException)
+			{
+				MessageBox.Show("委託比例必須為數字");
+				this.textOrderX.Focus();
+				return;
+			}
 			this.Dispose();
 			this.Close();
 		}
