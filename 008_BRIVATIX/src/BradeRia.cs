@@ -165,6 +165,7 @@ namespace BRIVATIX
         /// </summary>
         private void ReRegSymbol()
         {
+            lock (L1Array)
             foreach (QuoteInfo q in L1Array.Values)
             {
                 Logger.TraceLog("SW ReReg ", q.交易所代碼, q.商品代碼);
@@ -182,6 +183,7 @@ namespace BRIVATIX
         /// </summary>
         public void ReRegSymbol(string s)
         {
+            lock (L1Array)
             if (L1Array.ContainsKey(s))
             {
                 QuoteInfo q = L1Array[s];
@@ -203,6 +205,7 @@ namespace BRIVATIX
         /// </summary>
         public void ReRegSymbolAM(string s)
         {
+            lock (L1Array)
             if (L1Array.ContainsKey(s))
             {
                 QuoteInfo q = L1Array[s];
@@ -226,6 +229,7 @@ namespace BRIVATIX
         /// </summary>
         public void ReRegSymbol全日盤(string s)
         {
+            lock (L1Array)
             if (L1Array.ContainsKey(s))
             {
                 QuoteInfo q = L1Array[s];
@@ -375,6 +379,7 @@ namespace BRIVATIX
                     // Only the first request for a contract code subscribes. Repeat requests, and
                     // requests for a code already stored under its morning-session key, do
                     // nothing.
+                    lock (L1Array)
                     if (!L1Array.ContainsKey(q.商品代碼))
                     {
                         L1Array.Add(q.商品代碼, q);
@@ -620,6 +625,7 @@ namespace BRIVATIX
                 // Here the book is set to 5 levels, while RegSymbol sets 10.
                 q.L2.BidCnt = 5;//報價層數開5層
                 q.L2.AskCnt = 5;
+                lock (L1Array)
                 if (!L1Array.ContainsKey(q.商品代碼))
                 {
                     L1Array.Add(q.商品代碼, q);
@@ -701,6 +707,8 @@ namespace BRIVATIX
                     // SymbolCount is called again on every pass of this loop.
                     for (int j = 0; j < FConnection.SymbolCount(exchange); j++)
                     {
+                        try
+                        {
                         symbol = FConnection.GetSymbol(exchange, j);
 
                         if (symbol.IndexOf("am") > -1 || symbol.IndexOf("pm") > -1) //不收日期 SW2YM時不過濾有可能造成時點資料差異
@@ -723,9 +731,9 @@ namespace BRIVATIX
                         }
 
                         string CP = "F";
+                        com = sd.ProductID;
                         // TAIFEX contracts keep CP as "F", and symbol stays the raw feed symbol.
-                        // com is not reset here, so it still holds the value from the previous
-                        // contract.
+                        // com starts as the product ID of this contract.
                         if (!(sd.Exchange == "TAIFEX"))
                         {
                             if (sd.CallPut != EnumCallPut.NULL)
@@ -744,8 +752,7 @@ namespace BRIVATIX
                                 dr["strike_price"] = sd.StrikePx;
                                 dr["cp"] = CP;
                                 // ParseExact throws on a date that is not exactly yyyyMMdd. The
-                                // outer catch then ends the whole download loop, but the tables
-                                // are still rebuilt and the completion flag is still set below.
+                                // catch around each contract then skips only that contract.
                                 dr["end_date"] = DateTime.ParseExact(sd.EndDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture); //字串無法排序月份
                                 dr["commodx"] = sd.Symbol;
                                 //20151001 修正台股國外商品選擇問題開始
@@ -817,6 +824,11 @@ namespace BRIVATIX
                         }
                         sd = null;
                         symbol = null;
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.TraceLog("SW OnContractDownloadCompleted skip " + exchange + " " + symbol + " " + ex.Message);
+                        }
                     }
                     exchange = null;
                 }
@@ -847,7 +859,8 @@ namespace BRIVATIX
         void F_OnRecover快照(RecoverMessage item)
         {
             Logger.TraceLog("SW 快照 " + item.Exchange + " " + item.Symbol + " " + item.RefPx + " " + item.OpeningPx + " " + item.DayHighPx + " " + item.DayLowPx);
-            QuoteInfo q = L1Array[item.Symbol];
+            QuoteInfo q;
+            lock (L1Array) q = L1Array[item.Symbol];
             
             q.L1.Mask = 0;
             q.L1.Mask |= (Int32)EnumPriceMask.SNAPSHOT;
@@ -1059,7 +1072,8 @@ namespace BRIVATIX
 
         void F_OnOrderBookData五檔(OrderBook item)
         {
-            QuoteInfo q = L1Array[item.Symbol];
+            QuoteInfo q;
+            lock (L1Array) q = L1Array[item.Symbol];
             try
             {
                 if (q.is外期債券商品)
@@ -1190,7 +1204,8 @@ namespace BRIVATIX
         /// </summary>
         void F_OnIExInfo試撮(IEPxInfo item)
         {
-            QuoteInfo q = L1Array[item.Symbol];
+            QuoteInfo q;
+            lock (L1Array) q = L1Array[item.Symbol];
             q.L1.Mask = 0;
             q.L1.Mask2 = 0;
             q.L1.Mask |= (Int32)EnumPriceMask.TIME;
@@ -1206,7 +1221,8 @@ namespace BRIVATIX
 
         void F_OnMatchInfo成交(Match item)
         {
-            QuoteInfo q = L1Array[item.Symbol];
+            QuoteInfo q;
+            lock (L1Array) q = L1Array[item.Symbol];
             // The masks are cleared so this push carries only the fields set below, plus high/low
             // and open when they are pending.
             q.L1.Mask = 0;
@@ -1251,7 +1267,8 @@ namespace BRIVATIX
         /// </summary>
         void F_OnDayHighLow當日高低(DayHighLow item)
         {
-            QuoteInfo q = L1Array[item.Symbol];
+            QuoteInfo q;
+            lock (L1Array) q = L1Array[item.Symbol];
             if (q.is外期債券商品)
             {
                 q.L1.HighPrc = System.Convert.ToInt32(C外期債券10進轉32進(item.DayHighPx) * q.PrcUnit);
@@ -1278,13 +1295,16 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// Stores the open without a 32nds conversion and without pushing; it goes out with the
+        /// Stores the open, in 32nds for bond futures, without pushing; it goes out with the
         /// next trade.
         /// </summary>
         void F_OnOpeningInfo開盤(OpenInfo item)
         {
-            QuoteInfo q = L1Array[item.Symbol];
-            q.L1.OpenPrc = System.Convert.ToInt32(item.OpeningPx * q.PrcUnit);
+            QuoteInfo q;
+            lock (L1Array) q = L1Array[item.Symbol];
+            q.L1.OpenPrc = q.is外期債券商品 ?
+                System.Convert.ToInt32(C外期債券10進轉32進(item.OpeningPx) * q.PrcUnit) :
+                System.Convert.ToInt32(item.OpeningPx * q.PrcUnit);
             q.is更新開盤價 = true;
         }
 
