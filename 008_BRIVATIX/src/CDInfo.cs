@@ -155,11 +155,13 @@ namespace BRIVATIX
         public void CaleNextTime()
         {
             TimeSpan ts;
+            bool due = true;
             switch (this.Type)
             {
                 
                 case CDType.byCount:
-                    if (!NextTime.HasValue || DateTime.Now >= NextTime.Value)
+                    due = !NextTime.HasValue || DateTime.Now >= NextTime.Value;
+                    if (due)
                     {
                         ts = this.EndTime.AddSeconds(1) - DateTime.Now;
                         if (IntervalCount == 1)
@@ -212,7 +214,8 @@ namespace BRIVATIX
 
                     // The slice is recalculated only when it falls due, using the time and lots
                     // that remain at that moment.
-                    if (!NextTime.HasValue || DateTime.Now >= NextTime.Value)
+                    due = !NextTime.HasValue || DateTime.Now >= NextTime.Value;
+                    if (due)
                     {
                         ts = this.EndTime.AddSeconds(1) - DateTime.Now;
 
@@ -255,9 +258,10 @@ namespace BRIVATIX
 
 
             }
-            // LastLot counts the contracts still to send and is reduced by whatever NextLot holds
-            // after the switch, so callers should read NextLot before the next call.
-            LastLot -= NextLot;
+            // LastLot counts the contracts still to send and is reduced by the NextLot worked out
+            // in this call, so callers should read NextLot before the next call.
+            if (due)
+                LastLot -= NextLot;
         }
 
 
