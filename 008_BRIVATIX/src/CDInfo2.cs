@@ -289,6 +289,13 @@ namespace BRIVATIX
                         // Adding one second makes EndTime itself part of the window.
                         totalTimeSpan = this.EndTime.AddSeconds(1) - DateTime.Now;
 
+                        if (IntervalCount <= 0)
+                        {
+                            NextLot = 0;
+                            memo = "總筆數不可為0";
+                            break;
+                        }
+
                         if (IntervalCount == 1)
                         {
                             IntervalSecond = totalTimeSpan.TotalSeconds;
