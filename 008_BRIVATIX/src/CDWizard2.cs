@@ -1250,6 +1250,10 @@ namespace BRIVATIX
             {
                 this.chkSendbyPrcLimit.Checked = true;
             }
+            else if (this.dr["_limitSendPrice"].ToString() == "1")
+            {
+                this.chkSendbyPrcLimit.Checked = false;
+            }
             if (this.dr["BS"].ToString() == "B")
             {
                 this.rbnBuy.Checked = true;
@@ -1421,7 +1425,7 @@ namespace BRIVATIX
                     return;
                 }
                 // A message shorter than three characters that starts with "<" makes Substring
-                // throw. That lands in the catch below, which builds a new row.
+                // throw. That lands in the catch below.
                 if (!snid.StartsWith("<"))
                 {
                     return;
@@ -1498,7 +1502,10 @@ namespace BRIVATIX
             }
             catch (Exception)
             {
-                this.newRow();
+                if (this.dr == null)
+                {
+                    this.newRow();
+                }
                 Logger.TraceLog(string.Format("[CD單][DRChange Callback 刪單!]:{0}", snid));
             }
         }
