@@ -822,7 +822,7 @@ namespace BRIVATIX
                     txtDateMaxDD.Text = "01";
                     Info.EndTime = Info.EndTime.AddDays(1);
                 }
-                else
+                else if (Convert.ToDateTime(txtTimeMaxHH.Text + ":" + txtTimeMaxmm.Text + ":" + txtTimeMaxss.Text) >= Info.StartTime)
                 {
                     Info.EndTime = Convert.ToDateTime(txtTimeMaxHH.Text + ":" + txtTimeMaxmm.Text + ":" + txtTimeMaxss.Text);
                     txtDateMaxDD.Text = "00";
@@ -1030,7 +1030,7 @@ namespace BRIVATIX
             if (this.rbnPrice.Checked) { this.tbxPrice.Visible = true; }
             else { this.tbxPrice.Visible = false; }
 
-            this.tbxPrice.Text = "";
+            if (sender != null) { this.tbxPrice.Text = ""; }
         }
 
         public static string GenSNID()
@@ -1144,9 +1144,12 @@ namespace BRIVATIX
             }
             catch (Exception)
             {
-                // Any exception, including reading a row already removed from the list, makes a
-                // fresh blank row under this form's list ID.
-                newRow();
+                // Only a form that has no row yet makes one; a row removed from the list stays
+                // removed.
+                if (dr == null)
+                {
+                    newRow();
+                }
                 Logger.TraceLog(string.Format("[CD單][DRChange Callback 刪單!]:{0}", snid));
             }
         }
