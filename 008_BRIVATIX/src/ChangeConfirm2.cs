@@ -39,7 +39,7 @@ namespace BRIVATIX
             Type = strType;
             // The owner must be an BRIVATIX72052; any other type makes this cast throw.
             frm72052 = (BRIVATIX72052)frmOwner;
-            this.TopMost = frm72052.TopMost;
+            if (frm72052 != null) this.TopMost = frm72052.TopMost;
             // Accepts "1"/"2" as well as "B"/"S"; other values match neither side.
             if (bs == "1") bs = "B";	//Buy
             else if (bs == "2") bs = "S";	//Sell
