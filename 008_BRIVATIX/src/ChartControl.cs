@@ -76,7 +76,7 @@ namespace BRIVATIX
             // A result of -1 means the cursor lies before the first point or at or past the last
             // X, so no bar is shown.
             ix = GetSeriesPos(canvas.Series[0], Xbega);
-            if (ix < 0)
+            if (ix < 0 || S == null)
             {
                 return;
             }
