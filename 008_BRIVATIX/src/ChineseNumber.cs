@@ -116,17 +116,19 @@ namespace BRIVATIX
 
             string integer = GetChineseUnitNumber(match.Groups["Integer"].Value, number, unit, rx);
 
+            if (string.IsNullOrEmpty(integer)) { integer = number[0]; }
+
             if (!string.IsNullOrEmpty(match.Groups["Sign"].Value))
             {
                 integer = "負" + integer;
             }
-            if (!string.IsNullOrEmpty(match.Groups["Decimal"].Value))
+            if (!string.IsNullOrEmpty(match.Groups["Decimal"].Value.TrimEnd('0')))
             {
                 // Trailing decimal zeros are dropped, so 1.50 reads 一點五.
                 integer = integer + "點" + GetChineseNumber(match.Groups["Decimal"].Value.TrimEnd('0'), number);
             }
 
-            // An integer part of zero with no sign and no decimal produces empty text. In that
+            // An integer part of zero produces empty text, which is replaced above. In that
             // case the result is the zero numeral.
             return !string.IsNullOrEmpty(integer) ? integer : number[0];
         }
@@ -252,6 +254,8 @@ namespace BRIVATIX
                         split.Insert(0, value.ToString().PadLeft(4, '0'));
                 }
             }
+
+            if (split.Length == 0) split.Append('0');
 
             split.Insert(0, match.Groups["Sign"].Value);
 
