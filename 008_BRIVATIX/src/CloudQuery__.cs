@@ -1,5 +1,6 @@
 using System;
 using DallaTor;
+using System.Globalization;
 using System.IO;
 using System.Net.Sockets;
 using Newtonsoft.Json;
@@ -104,10 +105,10 @@ namespace BRIVATIX
                         string msg = "";
                         // Comma-joined fields with no escaping, so a comma in any value shifts
                         // every later field on the server side. condition_value is written with
-                        // the current culture's decimal format, so 12.5 can go out as "12,5" and
-                        // add a field. Only the raw sym argument is sent here, not
+                        // the invariant culture's decimal format, so 12.5 goes out as "12.5".
+                        // Only the raw sym argument is sent here, not
                         // ord.trade_symbol.
-                        msg = "ADD" + "," + ord.account + "," + ord.ae_no + "," + sym + "," + ord.side + "," + condition_value + "," + ord.order_qty + "," + tick;
+                        msg = "ADD" + "," + ord.account + "," + ord.ae_no + "," + sym + "," + ord.side + "," + condition_value.ToString(CultureInfo.InvariantCulture) + "," + ord.order_qty + "," + tick;
                         writer.WriteLine(msg);
                         writer.Flush();
 
@@ -168,7 +169,7 @@ namespace BRIVATIX
                         // This sends DELETE with six fields, the last being the condition value,
                         // so the server can use the field count to tell it apart from the
                         // five-field DELETE in CLDeleteAll自營3.
-                        msg = "DELETE" + "," + acnt + "," + ae + "," + sym + "," + side + "," + condition_value;
+                        msg = "DELETE" + "," + acnt + "," + ae + "," + sym + "," + side + "," + condition_value.ToString(CultureInfo.InvariantCulture);
                         writer.WriteLine(msg);
                         writer.Flush();
 
