@@ -49,6 +49,7 @@ namespace BRIVATIX
             ShowExList();
             ShowFuturesGrid();
             ShowOptionGrid();
+            tabOP_SelectedIndexChanged(null, null);
         }
 
         #region Exchange List
