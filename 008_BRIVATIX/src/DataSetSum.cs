@@ -198,18 +198,18 @@ namespace BRIVATIX
                             num18 += (decimal) row3["total_trade_price2"];
                         }
                     }
-                    // This tests the summary row's current status, not the detail row's. When it
-                    // is not one of the listed normal states, the detail row's status is taken as
-                    // the batch status. The last such row in the loop wins.
-                    if(dr["status"].ToString() != "傳送中" 
-                        && dr["status"].ToString() != "等待委託" 
-                        && dr["status"].ToString() != "委託" 
-                        && dr["status"].ToString() != "成交" 
-                        && dr["status"].ToString() != "部份成交"
-                        && dr["status"].ToString() != "減量"
-                        && dr["status"].ToString() != "刪單")
+                    // This tests each batch row's status. When it is not one of the listed normal
+                    // states, that row's status is taken as the batch status. The last such row
+                    // in the loop wins.
+                    if(row3["status"].ToString() != "傳送中" 
+                        && row3["status"].ToString() != "等待委託" 
+                        && row3["status"].ToString() != "委託" 
+                        && row3["status"].ToString() != "成交" 
+                        && row3["status"].ToString() != "部份成交"
+                        && row3["status"].ToString() != "減量"
+                        && row3["status"].ToString() != "刪單")
                     {
-                        str = DrDetail["status"].ToString();
+                        str = row3["status"].ToString();
                     }
                 }
                 dr["orig_qty"] = num11;
@@ -358,9 +358,13 @@ namespace BRIVATIX
                 }
                 catch (Exception exception)
                 {
-                    // A failed load is only logged. The next line then reads from the possibly
-                    // null global set.
+                    // A failed load is logged. If the global set is still null, the report is
+                    // not built this time.
                     Logger.TraceLog("", exception);
+                }
+                if (Global.DsOIReportSum == null)
+                {
+                    return;
                 }
                 table = Global.DsOIReportSum.Tables["OIReport"];
             }
