@@ -334,6 +334,10 @@ namespace BRIVATIX
                         else if (drInput["status"].ToString() == "刪單")
                         {
                             this.ACurState = State.無訊號;
+                            if (this.BCurState == State.B腳全部成交)
+                            {
+                                this.BCurState = State.無訊號;
+                            }
                             this.SendOrderIdA = "";
                             this.訊號觸發 = false;
                             this.送單中 = false;
@@ -390,6 +394,10 @@ namespace BRIVATIX
                         {
                             this.BCurState = State.B腳全部成交;
                             this.B腳成交數++;
+                            if ((this.ACurState != State.A腳部分成交) && (this.ACurState != State.A腳全部成交))
+                            {
+                                this.BCurState = State.無訊號;
+                            }
                         }
                     }
                     // When both legs are done the cycle resets, so a new signal can start another
