@@ -52,7 +52,9 @@ namespace BRIVATIX.Entity.Common {
         private void NewThread() {
             Thread thread = new Thread(new ThreadStart(this.DoWorkerThread));
             thread.Priority = threadPriority;
-            threadList.Add(thread);
+            lock (this.threadList) {
+                threadList.Add(thread);
+            }
             thread.Start();
         }
 
@@ -71,7 +73,9 @@ namespace BRIVATIX.Entity.Common {
             // start only while items are already waiting.
             if (this.threadList.Count == 0 || (this.workItemQueue.Count > 0 && this.threadList.Count < this.threadCount))
                 NewThread();
-            this.workItemQueue.Enqueue(new WorkItem(method, date));
+            lock (this.workItemQueue) {
+                this.workItemQueue.Enqueue(new WorkItem(method, date));
+            }
             notify.Set();
             return true;
         }
@@ -99,7 +103,12 @@ namespace BRIVATIX.Entity.Common {
             this.isCancel = isCancelQueue;
             notify.Set();
             do {
-                Thread thread = this.threadList[0];
+                Thread thread;
+                lock (this.threadList) {
+                    if (this.threadList.Count == 0)
+                        break;
+                    thread = this.threadList[0];
+                }
                 if (isInterruptQueue) {
                     // Interrupt mode gives each thread 100 ms after Abort before calling
                     // Interrupt.
@@ -112,7 +121,9 @@ namespace BRIVATIX.Entity.Common {
                     // Without cancel, this waits for the worker to drain the queue.
                     thread.Join();
                 }
-                this.threadList.Remove(thread);
+                lock (this.threadList) {
+                    this.threadList.Remove(thread);
+                }
                 thread = null;
             } while (this.threadList.Count > 0);
             // Takes back what ThreadCount added to the static total.
@@ -139,9 +150,10 @@ namespace BRIVATIX.Entity.Common {
                     }
                 }
             } while (this.workItemQueue.Count > 0);
-            // Loops only while not stopped and signalled within threadTimeout; a timeout ends the
-            // thread.
-            while (!isStop && !this.isCancel && notify.WaitOne(this.threadTimeout, true)) {
+            // Loops while items remain, or while not stopped and signalled within threadTimeout; a
+            // timeout ends the thread.
+            while (!this.isCancel && (this.workItemQueue.Count > 0 || (!isStop && notify.WaitOne(this.threadTimeout, true)))) {
+                notify.Reset();
                 do {
                     WorkItem worker = null;
                     lock (this.workItemQueue) {
@@ -161,7 +173,9 @@ namespace BRIVATIX.Entity.Common {
                 } while (this.workItemQueue.Count > 0);
             }
             // The thread takes itself out of the pool's list on exit.
-            this.threadList.Remove(Thread.CurrentThread);
+            lock (this.threadList) {
+                this.threadList.Remove(Thread.CurrentThread);
+            }
         }
 
         public void Dispose() {
