@@ -898,17 +898,25 @@ namespace BRIVATIX
             {
                 drs = Global.DtForeignCommodityDistinct.Select("Com='" + commodity + "'");
             }
-            if (drs.Length > 0)
-                Global.ExchangeRate.TryGetValue(drs[0]["clear_currency"].ToString(), out exRate);
+            if (drs.Length > 0 && !Global.ExchangeRate.TryGetValue(drs[0]["clear_currency"].ToString(), out exRate))
+                exRate = 1;
             return exRate;
         }
 
         public static double getExchangeRateFull(string commodity, string swapCurrency)
         {
             double exRate = 1;
-            // Unlike getExchangeRate, this has no null check or lock. A missing pair again yields
-            // 0.
-            DataRow[] drs = Global.DtForeignCommodityDistinct.Select("Com='" + commodity + "'");
+            // A missing pair yields 0.
+            if (Global.DtForeignCommodityDistinct == null)
+            {
+                return exRate;
+            }
+            DataRow[] drs;
+            //Applied Lock as this object is being updated on a seperate thread.
+            lock (Global.DtForeignCommodityDistinct)
+            {
+                drs = Global.DtForeignCommodityDistinct.Select("Com='" + commodity + "'");
+            }
             if (drs.Length > 0)
                 Global.ExchangeRateFull.TryGetValue(drs[0]["clear_currency"].ToString() + "2" + swapCurrency, out exRate);
             return exRate;
