@@ -150,8 +150,8 @@ namespace BRIVATIX
 
                 // Convert.ToInt32 rounds to nearest even, which absorbs binary error such as
                 // 12.35*100 = 1234.9999.
-                Quote.BidPrc = Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(bids[0]) * times);
-                Quote.AskPrc = Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(asks[0]) * times);
+                Quote.BidPrc = bids[0] == "-999999.999" ? 0 : Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(bids[0]) * times);
+                Quote.AskPrc = asks[0] == "-999999.999" ? 0 : Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(asks[0]) * times);
                 Quote.BidSz = BRIVATIX.lib.ConvertSafe<int>(bidVol[0]);
                 Quote.AskSz = BRIVATIX.lib.ConvertSafe<int>(askVol[0]);
 
@@ -298,7 +298,7 @@ namespace BRIVATIX
                 for (int iBid = 0; iBid < bids.Length; iBid++)
                 {
                     best.Bid[iBid].Mask = 196608;
-                    best.Bid[iBid].Prc = Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(bids[iBid]) * times);
+                    best.Bid[iBid].Prc = bids[iBid] == "-999999.999" ? 0 : Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(bids[iBid]) * times);
                     best.Bid[iBid].Sz = BRIVATIX.lib.ConvertSafe<int>(bidVol[iBid]);
                 }
 
@@ -310,7 +310,7 @@ namespace BRIVATIX
                 for (int iBest = 0; iBest < asks.Length; iBest++)
                 {
                     best.Ask[iBest].Mask = 196608;
-                    best.Ask[iBest].Prc = Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(asks[iBest]) * times);
+                    best.Ask[iBest].Prc = asks[iBest] == "-999999.999" ? 0 : Convert.ToInt32(BRIVATIX.lib.ConvertSafe<double>(asks[iBest]) * times);
                     best.Ask[iBest].Sz = BRIVATIX.lib.ConvertSafe<int>(askVol[iBest]);
                 }
 
