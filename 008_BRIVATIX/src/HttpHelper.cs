@@ -198,8 +198,12 @@ namespace BRIVATIX
                 {
                     this.CookieCollection = response.Cookies;
                 }
-                // Neither the response nor its reader is disposed here.
-                return new StreamReader(response.GetResponseStream(), Encode).ReadToEnd();
+                // The response and its reader are disposed once the body is read.
+                using (response)
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encode))
+                {
+                    return reader.ReadToEnd();
+                }
 
             }
             catch
@@ -243,7 +247,11 @@ namespace BRIVATIX
             {
                 this.CookieCollection = response.Cookies;
             }
-            return new StreamReader(response.GetResponseStream(), Encode).ReadToEnd();
+            using (response)
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encode))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         public bool Login(String uid, String pwd)
