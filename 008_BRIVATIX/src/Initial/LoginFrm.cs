@@ -407,7 +407,7 @@ namespace BRIVATIX.Initial
             {
                 comAccount.SelectedValue = objectArray[0].ToString();
             }
-            if (comAccount.SelectedValue == null)
+            if (comAccount.SelectedValue == null && comAccount.Items.Count > 0)
             {
                 comAccount.SelectedIndex = 0;
             }
@@ -488,7 +488,7 @@ namespace BRIVATIX.Initial
             string[] strArray2 = null;
 
             String sLogin = txtTraderId.Tag.ToString().Trim().ToUpper();
-            if (sLogin.Substring(sLogin.Length - 2, 1) == "-")
+            if (sLogin.Length > 1 && sLogin.Substring(sLogin.Length - 2, 1) == "-")
             {
                 sLogin = sLogin.Substring(0, sLogin.Length - 2);
                 Global.Trader.isImrea多PC登入 = true;
@@ -787,7 +787,10 @@ namespace BRIVATIX.Initial
 
         private void txtTraderId_KeyUp(object sender, KeyEventArgs e)
         {
-            this.txtTraderId.Tag = this.txtTraderId.Text;
+            if (this.txtTraderId.Tag == null || this.txtTraderId.Text != lib.身份證字號隱後4碼(this.txtTraderId.Tag.ToString()))
+            {
+                this.txtTraderId.Tag = this.txtTraderId.Text;
+            }
         }
 
         private void lblLogReport_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
