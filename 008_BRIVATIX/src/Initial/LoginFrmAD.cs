@@ -255,7 +255,7 @@ namespace BRIVATIX.Initial
             {
                 strStatus = e.Message;
                 Logger.TraceLog(string.Format("[AD Login]驗證失敗{0}:{1}", e.Message,e.StackTrace));
-                if (BRIVATIXLogin(txtTraderId.Text.Trim()))
+                if (BRIVATIXLogin(txtTraderId.Text.Trim().Split('-')[0]))
                 {
                     //YMF驗證成功
                     Logger.TraceLog("[AD Login]YMF驗證成功!!");
