@@ -26,7 +26,7 @@ namespace BRIVATIX.Initial
             DataRow[] dr = Global.DsAccount.Tables[0].Select("account not in ('0000000','8888882','8888811','8888812','8888825','8888838','8000000','8000013')");
             foreach (DataRow d in dr)
             {
-                if (d["DMAIp"] != System.DBNull.Value && d["DMAIp"].ToString().IndexOf(Global.InternetIp) >= 0)
+                if (d["DMAIp"] != System.DBNull.Value && IsListedIp(d["DMAIp"].ToString(), Global.InternetIp))
                 {
                     Global.IsDMAIP = true;
 
@@ -833,6 +833,16 @@ namespace BRIVATIX.Initial
             {
                 Logger.TraceLog("InitMSMQ", e);
             }
+        }
+
+        internal static bool IsListedIp(string list, string ip)
+        {
+            if (string.IsNullOrEmpty(ip) || ip.Trim().Length == 0) return false;
+            foreach (string s in System.Text.RegularExpressions.Regex.Split(list, @"[^0-9A-Fa-f\.:]+"))
+            {
+                if (s == ip.Trim()) return true;
+            }
+            return false;
         }
     }
 }
