@@ -634,17 +634,17 @@ namespace BRIVATIX.Initial
                             // unbox requires c_position to be stored as Int16.
                             int offsetQty = (Math.Abs((int)pDR["LotsOld"]) - (int)pDR["close_qty_Old"]) > (Int16)dr[i]["c_position"] ? (Int16)dr[i]["c_position"] :
                                                                                                                                             (Math.Abs((int)pDR["LotsOld"]) - (int)pDR["close_qty_Old"]);
-                            pDR["Lots"] = (int)pDR["Lots"] - offsetQty;
-                            pDR["LotsOld"] = (int)pDR["LotsOld"] - offsetQty;
+                            pDR["Lots"] = (int)pDR["Lots"] - Math.Sign((int)pDR["LotsOld"]) * offsetQty;
+                            pDR["LotsOld"] = (int)pDR["LotsOld"] - Math.Sign((int)pDR["LotsOld"]) * offsetQty;
                             if (Math.Abs((int)pDR["LotsOld"]) > (int)pDR["close_qty_Old"])
                             {
                                 pDR["open_amt_Old"] = (double)pDR["open_amt_Old"] - tickValue * (double)dr[i]["price"] * offsetQty;
 
                                 // Average price is derived back from the remaining open amount.
                                 // Example: open_amt_Old 3,400,000, tickValue 200, LotsOld 2 gives
-                                // 8500. The sign follows LotsOld, so a short position yields a
-                                // negative value here. AVGPrice2 and AVGPrice are overwritten too.
-                                pDR["AVGPriceOld"] = pDR["AVGPrice2"] = pDR["AVGPrice"] = (double)pDR["open_amt_Old"] / tickValue / (int)pDR["LotsOld"];
+                                // 8500. The size of LotsOld is used, so a short position also
+                                // yields a positive value. AVGPrice2 and AVGPrice are overwritten too.
+                                pDR["AVGPriceOld"] = pDR["AVGPrice2"] = pDR["AVGPrice"] = (double)pDR["open_amt_Old"] / tickValue / Math.Abs((int)pDR["LotsOld"]);
                             }
                             else
                             {
