@@ -305,9 +305,9 @@ namespace BRIVATIX.Initial
                                 break;
                         }
 
-                        // B maps to -1 and S to 1. This sign multiplies 漲跌 and 報酬率, so a long
-                        // position shows a negative change when Price exceeds AVGPrice.
-                        int iBS = dr["BS"].ToString().Equals("B") ? -1 : 1;// 買賣方向 買:-1; 賣:1
+                        // B maps to 1 and S to -1. This sign multiplies 漲跌 and 報酬率, so a long
+                        // position shows a positive change when Price exceeds AVGPrice.
+                        int iBS = dr["BS"].ToString().Equals("B") ? 1 : -1;// 買賣方向 買:1; 賣:-1
 
                         dr["stock_amt"] = Formula.getComPointValue((string)dr["Com"]);
 
