@@ -22,6 +22,7 @@ namespace BRIVATIX
 		{
 			ThreadLoggerAPI = new Thread(Process);
 			ThreadLoggerAPI.Priority = ThreadPriority.Normal;
+			ThreadLoggerAPI.IsBackground = true;
 			ThreadLoggerAPI.Start();
 			
 		}
