@@ -1176,7 +1176,8 @@ namespace BRIVATIX
             {
                 case "7221":
                     menuItem7221_Click(null, null);
-                    Frm7221.OnRecvMessage(Packet);
+                    if (Frm7221 != null && !Frm7221.IsDisposed)
+                        Frm7221.OnRecvMessage(Packet);
                     return;
                 case "74041":
                     menuItem74041_Click(null, null);
