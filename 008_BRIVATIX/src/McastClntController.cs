@@ -117,10 +117,7 @@ namespace BRIVATIX
 
                 // A nonzero opening price means the quote has already been seeded, either here or
                 // by another source, so the opening and reference values are not overwritten.
-                if (q.L1.OpenPrc != 0)
-                {
-                    return;
-                }
+                bool openSeeded = q.L1.OpenPrc != 0;
 
                 Logger.TraceLog("Mcast註冊報價", item.Sym.Sym, item.RefPrc, item.PrcUnit, item.Mask);
                 // Maps the price-unit code to the multiplier used below to turn decimal prices
@@ -177,13 +174,16 @@ namespace BRIVATIX
 
 
                 q.L1.Mask = 0;
-                q.L1.Mask |= YesClntSymMask.OpenPrc;
-                // Convert.ToInt32 rounds to the nearest integer, ties to even, so a price of
-                // 12.345 with multiplier 100 becomes 1234, not 1235.
-                q.L1.OpenPrc = Convert.ToInt32(lib.ConvertSafe<double>(lib.GetQuotePrice("開盤價", item.Sym.Sym)) * q.PrcUnit);
+                if (!openSeeded)
+                {
+                    q.L1.Mask |= YesClntSymMask.OpenPrc;
+                    // Convert.ToInt32 rounds to the nearest integer, ties to even, so a price of
+                    // 12.345 with multiplier 100 becomes 1234, not 1235.
+                    q.L1.OpenPrc = Convert.ToInt32(lib.ConvertSafe<double>(lib.GetQuotePrice("開盤價", item.Sym.Sym)) * q.PrcUnit);
 
-                q.L1.Mask |= YesClntSymMask.RefPrc;
-                q.L1.RefPrc = Convert.ToInt32(lib.ConvertSafe<double>(lib.GetQuotePrice("參考價", item.Sym.Sym)) * q.PrcUnit);
+                    q.L1.Mask |= YesClntSymMask.RefPrc;
+                    q.L1.RefPrc = Convert.ToInt32(lib.ConvertSafe<double>(lib.GetQuotePrice("參考價", item.Sym.Sym)) * q.PrcUnit);
+                }
 
                 q.L2.Mask = 0;
                 q.L2.BidCnt = 5;
