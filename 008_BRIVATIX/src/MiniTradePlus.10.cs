@@ -73,9 +73,9 @@ namespace BRIVATIX
 
             }
             // Both lists are cleared so that only one auto-stop entry ever exists, on the side
-            // that matches the position. Only the list being added to is locked, so the other list
-            // is cleared outside its own lock.
-            lock (list)
+            // that matches the position. Both lists are locked while they are cleared and refilled.
+            lock (sellList)
+            lock (buyList)
             {   //"1 呼叫此副程式意味著自動觸價清單都要重新計算 
                 sellList.Clear();   // 刪除賣方靜態陣列
                 buyList.Clear();    // 刪除買方靜態陣列
