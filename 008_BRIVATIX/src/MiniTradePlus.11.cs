@@ -96,12 +96,13 @@ namespace BRIVATIX
                 YOrder order = new YOrder();
                 order.UpdtFlag = YOrder.UpdtFlagEnum.刪單;
 
-                // 0 cancels the lowest price first, 1 cancels the oldest first. Any other value
+                // 0 cancels the farthest price first (lowest for buys, highest for sells), 1 cancels
+                // the oldest first. Any other value
                 // leaves the view in import order, which follows the Sym sort of the select.
                 switch (wizardSetting.OrderLimitDelType)
                 {
                     case 0:
-                        dtCanCel.DefaultView.Sort = "price asc";
+                        dtCanCel.DefaultView.Sort = bs == "B" ? "price asc" : "price desc";
                         break;
                     case 1:
                         dtCanCel.DefaultView.Sort = "order_date asc";
