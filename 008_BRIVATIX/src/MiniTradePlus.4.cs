@@ -540,6 +540,8 @@ namespace BRIVATIX
                                             // direction.
                                             if ((目前倉位口數 + yo.OrdQty > 0 && yo.Side == YOrder.SideEnum.買) || (目前倉位口數 - yo.OrdQty < 0 && yo.Side == YOrder.SideEnum.賣))
                                             {
+                                                lock (wizardSetting.OnlyClick.dic_Click)
+                                                {
                                                 if (!wizardSetting.OnlyClick.dic_Click.ContainsKey(yo.ClOrdID))
                                                 {
                                                     ClickClick.ClickClass cc = new ClickClick.ClickClass();
@@ -575,6 +577,7 @@ namespace BRIVATIX
                                                     }
 
                                                     wizardSetting.OnlyClick.dic_Click.Add(yo.ClOrdID, cc);
+                                                }
                                                 }
                                             }
                                         }
