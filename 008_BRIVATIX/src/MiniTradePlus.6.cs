@@ -454,10 +454,14 @@ namespace BRIVATIX
                     System.Diagnostics.Debug.WriteLine(System.DateTime.Now.ToString("HH:mm:ss.fff") + " => ChangeConfirm(MiniTradePlus) End");
                 }
             }
-            // The periodic DB update is paused while orders are recorded. It restarts below only
-            // on the group path, so on the single-account path it stays stopped.
+            // The periodic DB update is paused while orders are recorded. It restarts below once
+            // the orders have been sent.
+            bool timerStopped = false;
             if (Global.IsUpdateDBEachTime && (Global.timerUpdateDB.Enabled))
+            {
                 Global.timerUpdateDB.Stop();
+                timerStopped = true;
+            }
             // An empty account value means a group is selected. Item 0 is the group placeholder,
             // so a count of 1 means no member accounts.
             if (this.UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
@@ -465,6 +469,8 @@ namespace BRIVATIX
                 if (this.UcGroupAccount.combo_Actno.Items.Count == 1)
                 {
                     MessageBox.Show("此群組無設定帳號!!", "群組帳號", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    if (timerStopped)
+                        Global.timerUpdateDB.Start();
                     return null;
                 }
                 // The same SOrder instance is reused for each group member. Quantity is BaseQty
@@ -533,7 +539,7 @@ namespace BRIVATIX
             // Persists the ClOrdID counter once, after every order in the batch has taken an ID.
             BRIVATIXOrderLib.WriteNetworkId();
             if (Global.IsUpdateDBEachTime
-              && this.UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
+              && (timerStopped || this.UcGroupAccount.combo_Actno.SelectedValue.ToString() == ""))
                 Global.timerUpdateDB.Start();
             return SOrder;
         }
