@@ -241,9 +241,9 @@ namespace BRIVATIX
                 }
                 else if (dgBidAsk.Cols[hti.Column].Name == "OwnBid" || dgBidAsk.Cols[hti.Column].Name == "OwnAsk")
                 {
-                    // The cell value is cast straight to ushort, so OwnBid and OwnAsk cells must
-                    // hold ushort values when this column is clicked.
-                    if ((ushort)dgBidAsk[hti.Row, hti.Column] > 0) // 委託明細
+                    // The cell value is parsed as a number, so OwnBid and OwnAsk cells without a
+                    // positive quantity are only logged.
+                    if (int.TryParse(Convert.ToString(dgBidAsk[hti.Row, hti.Column]), out int ownQty) && ownQty > 0) // 委託明細
                     {
                         RowDragOver = hti.Row;
                         ColDragOver = hti.Column;
