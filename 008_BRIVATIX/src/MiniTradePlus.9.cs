@@ -16,6 +16,7 @@ namespace BRIVATIX
 			dgBidAsk.AfterScroll -= new RangeEventHandler(dgBidAsk_AfterScroll);
 			if (e.NewRange.r1 < 0)
 			{
+				dgBidAsk.AfterScroll += new RangeEventHandler(dgBidAsk_AfterScroll);
 				return;
 			}
 			Point scrollPosition = dgBidAsk.ScrollPosition;
@@ -765,6 +766,7 @@ namespace BRIVATIX
 						}
 						else
 						{
+							current.Value.停損所在價格 = num;
 							dictionary.Add(num, current.Value);
 						}
 					}
@@ -824,6 +826,7 @@ namespace BRIVATIX
 						}
 						else
 						{
+							current2.Value.停損所在價格 = num;
 							dictionary.Add(num, current2.Value);
 						}
 					}
