@@ -150,7 +150,9 @@ namespace BRIVATIX
                 OIReportItemChanged = OIReport_ItemChanged;
 
                 l1Reset = new AutoResetEvent(false);
+                this.Disposed += (s, a) => { l1Stopped = true; l1Reset.Set(); };
                 l1Thread = new Thread(new ThreadStart(ItemDequeueL1));
+                l1Thread.IsBackground = true;
                 l1Thread.Priority = ThreadPriority.Highest;
                 l1Thread.Start();
             }
@@ -239,9 +241,11 @@ namespace BRIVATIX
 
         #region L1 事件
 
+        private volatile bool l1Stopped;
+
         private void ItemDequeueL1()
         {
-            while (true)
+            while (!l1Stopped)
             {
                 if (l1Queue.Count > 0)
                 {
