@@ -274,12 +274,12 @@ namespace BRIVATIX
                     }
 
                     if (Global.PersonalSetting.IsUseOriginalCurrency == true)
-                        DrOIReport["市值"] = dSymbolPrice * iLots * dCommissionPoint / 10000;
+                        DrOIReport["市值"] = dSymbolPrice * iLots * dCommissionPoint;
                     else
                     {
                         //計算匯率後並 換回台幣
                         double exchangeRate = Formula.getExchangeRate(DrOIReport["Com"].ToString());
-                        DrOIReport["市值"] = dSymbolPrice * iLots * dCommissionPoint * exchangeRate / 10000;
+                        DrOIReport["市值"] = dSymbolPrice * iLots * dCommissionPoint * exchangeRate;
                     }
 
 
@@ -785,6 +785,17 @@ namespace BRIVATIX
                 long iSumProfit = 0;
                 long iSumTheoyProfit = 0;
                 long iSumTodayProfit = 0;
+
+                for (int i = 1; i < Global.DsOIReportSum.Tables[0].Rows.Count; i++)
+                {
+                    DataRow drTmp = Global.DsOIReportSum.Tables[0].Rows[i];
+                    if (drTmp["Profit"] != DBNull.Value)
+                        iSumProfit += Convert.ToInt64(drTmp["Profit"]);
+                    if (drTmp["TheoyProfit"] != DBNull.Value)
+                        iSumTheoyProfit += Convert.ToInt64(drTmp["TheoyProfit"]);
+                    if (drTmp["TodayProfit"] != DBNull.Value)
+                        iSumTodayProfit += Convert.ToInt64(drTmp["TodayProfit"]);
+                }
 
                 Global.DsOIReportSum.Tables[0].Rows[0]["Profit"] = (iSumProfit > int.MinValue && iSumProfit < int.MaxValue) ? iSumProfit : 0;
                 Global.DsOIReportSum.Tables[0].Rows[0]["TheoyProfit"] = (iSumTheoyProfit > int.MinValue && iSumTheoyProfit < int.MaxValue) ? iSumTheoyProfit : 0;
@@ -2031,8 +2042,11 @@ namespace BRIVATIX
             {
                 if (SortedMarginComm.Rows.Count == 0)
                 {
-                    SortedMarginComm.Columns.Add("com", typeof(string));
-                    SortedMarginComm.Columns.Add("cim", typeof(decimal));
+                    if (SortedMarginComm.Columns.Count == 0)
+                    {
+                        SortedMarginComm.Columns.Add("com", typeof(string));
+                        SortedMarginComm.Columns.Add("cim", typeof(decimal));
+                    }
 
                     DataRow[] drMarginComm = Global.DtCommodityDistinct.Select("(com ='FITX' or com ='FITF' or com ='FITE' or com ='FIMTX' or com ='FITM' or com = 'FIMS') ", "");
                     foreach (DataRow dr in drMarginComm)
