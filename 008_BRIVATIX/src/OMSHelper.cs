@@ -217,7 +217,14 @@ namespace BRIVATIX
                     }
                     else
                     {
-                        this.oms.SendOrder(item);
+                        try
+                        {
+                            this.oms.SendOrder(item);
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.TraceLog("送單發生問題", ex);
+                        }
                     }
                 }
             }
@@ -280,7 +287,10 @@ namespace BRIVATIX
             dr["Signature"] = signature;
             // Dictionary.Add throws on a repeated ClOrdID; the caller's catch then reports a
             // signing problem and returns false.
-            dicSignature.Add(clOrdID, dr);
+            lock (dicSignature)
+            {
+                dicSignature.Add(clOrdID, dr);
+            }
         }
 
         public void KeepSecondOrder(YOrder order)
@@ -323,15 +333,15 @@ namespace BRIVATIX
 
         /// <summary>
         /// Items in CallBackQueue must be YesClntOrd or YesClntTrd; anything else fails the cast
-        /// and ends this thread.
+        /// and is logged.
         /// </summary>
         private void ReportDataThread()
         {
             object item = null;
 
 
-            // Unlike the send thread, this loop has no catch, so an exception from a handler ends
-            // report processing.
+            // Each report is handled inside its own catch, so an exception from a handler is logged
+            // and report processing continues.
             while (true)
             {
                 lock (this.CallBackQueue)
@@ -352,25 +362,32 @@ namespace BRIVATIX
                 }
                 else
                 {
-                    if (item is YesClntOrd)
+                    try
                     {
-                        YesClntOrd order = (YesClntOrd)item;
-                        // Order reports with TrdKind 69 are dropped: no verify, no main-window
-                        // update and no resubmit check.
-                        if (order.TrdKind != 69)
+                        if (item is YesClntOrd)
                         {
-                            // Verification is queued before the main window is told, and the
-                            // resubmit check runs last, after the UI has shown the cancel.
-                            CheckVerify(order);
-                            // Invoke blocks this thread until the main window has handled the
-                            // report, so reports reach the UI in queue order.
-                            Global.frmMain.Invoke(callBackOrder, order);
-                            CheckSecondOrder(order);
+                            YesClntOrd order = (YesClntOrd)item;
+                            // Order reports with TrdKind 69 are dropped: no verify, no main-window
+                            // update and no resubmit check.
+                            if (order.TrdKind != 69)
+                            {
+                                // Verification is queued before the main window is told, and the
+                                // resubmit check runs last, after the UI has shown the cancel.
+                                CheckVerify(order);
+                                // Invoke blocks this thread until the main window has handled the
+                                // report, so reports reach the UI in queue order.
+                                Global.frmMain.Invoke(callBackOrder, order);
+                                CheckSecondOrder(order);
+                            }
+                        }
+                        else
+                        {
+                            Global.frmMain.Invoke(callBackTrade, (YesClntTrd)item);
                         }
                     }
-                    else
+                    catch (Exception ex)
                     {
-                        Global.frmMain.Invoke(callBackTrade, (YesClntTrd)item);
+                        Logger.TraceLog("回報處理發生問題", ex);
                     }
 
                 }
@@ -385,7 +402,10 @@ namespace BRIVATIX
             YOrder SOrder = null;
             // The lookup key is the report's SecondaryOrderID, which must match the OrderNo under
             // which KeepSecondOrder stored the new leg.
-            if (this.dicSecondOrder.TryGetValue(orderItem.SecondaryOrderID, out SOrder))
+            bool found;
+            lock (dicSecondOrder)
+                found = this.dicSecondOrder.TryGetValue(orderItem.SecondaryOrderID, out SOrder);
+            if (found)
             {
                 // 刪單 且 刪除單子是 被改價的
                 if (orderItem.MsgType == "8" && orderItem.OrdStatus == "4")
@@ -416,7 +436,10 @@ namespace BRIVATIX
             // Only reports with MsgType "C" trigger a verify.
             if (item.MsgType != "C")
                 return;
-            this.VerifyQueue.Enqueue(item);
+            lock (this.VerifyQueue)
+            {
+                this.VerifyQueue.Enqueue(item);
+            }
             this.VerifyResetEvent.Set();
         }
         private void VerityThread()
@@ -459,16 +482,16 @@ namespace BRIVATIX
             DataRow dr = null;
             // A report with no saved signature is skipped; a found signature is removed so each
             // ClOrdID is verified at most once.
-            if (dicSignature.TryGetValue(item.ClOrdID, out dr))
+            lock (dicSignature)
             {
-                lock (dicSignature)
+                if (dicSignature.TryGetValue(item.ClOrdID, out dr))
                 {
                     dicSignature.Remove(item.ClOrdID);
                 }
-            }
-            else
-            {
-                return;
+                else
+                {
+                    return;
+                }
             }
             try
             {
