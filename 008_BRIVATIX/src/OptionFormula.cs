@@ -258,8 +258,9 @@ namespace BRIVATIX
 			if (T <= 0 || X == 0 || double.IsNaN(S) || double.IsNaN(price)) return 0;
 
 			// The starting guess is √(2·|ln(S/X) + rT| / T). At the money with r = 0 this guess is
-			// 0, which makes Vega 0 on the first step.
+			// 0, so the at-the-money approximation √(2π/T)·price/S is used instead.
 			double a = Math.Sqrt(Math.Abs(Math.Log(S / X) + r * T)*2/T);
+			if (a == 0) a = Math.Sqrt(2 * Math.PI / T) * price / S;
 
 			double p = getGeneralBlackScholesCallPrice(S ,X, T, b, r, a);
 			int escapeCount = 100;
@@ -269,7 +270,8 @@ namespace BRIVATIX
 			{
 				// Newton step: σ -= (model - market) / vega. Because the model price is rounded to
 				// cents, convergence is limited for small premiums.
-				a -= ( p - price ) / getVega(S, X, T, b, r, a);
+				double next = a - ( p - price ) / getVega(S, X, T, b, r, a);
+				a = next > 0 ? next : a / 2;
 				p = getGeneralBlackScholesCallPrice(S, X, T, b, r, a);
 			}
         	// The result is returned as a percentage with 3 decimals; for example σ = 0.2345678
@@ -294,6 +296,7 @@ namespace BRIVATIX
 			// The put solver uses the same starting guess and the same stopping rules as the call
 			// solver.
 			double a = Math.Sqrt(Math.Abs(Math.Log(S / X) + r * T)*2/T);
+			if (a == 0) a = Math.Sqrt(2 * Math.PI / T) * price / S;
 
 			double p = getGeneralBlackScholesPutPrice(S,X, T, b, r, a);
 			int escapeCount = 100;
