@@ -460,8 +460,8 @@ namespace BRIVATIX.Order
             {
                 //同步
                 StopWatchCOM.Start();
-                // The request is chosen by type name. Change-price has no synchronous case, so in
-                // that mode iRet stays srServerTimeout.
+                // The request is chosen by type name. An unknown type leaves iRet at
+                // srServerTimeout.
                 switch (SendData.GetType().Name)
                 {
                     case "NewOrderClass":
@@ -480,6 +480,9 @@ namespace BRIVATIX.Order
                         break;
                     case "CancelQuoteClass":
                         iRet = OrderConn.SyncConn.SendCancelQuote((CancelQuote)(CancelQuoteClass)SendData, Reply, 40);
+                        break;
+                    case "ChangePriceOrderClass":
+                        iRet = OrderConn.SyncConn.SendChangePriceOrder((ChangePriceOrder)(ChangePriceOrderClass)SendData, Reply, 40);
                         break;
                 }
                 StopWatchCOM.Stop();
@@ -901,22 +904,23 @@ namespace BRIVATIX.Order
             }
             ((NewQuoteClass)SendData).Market = TradeKindTrans(OrderData.TradeKind);
             // A quote carries both sides. Price and OrdQty belong to the side given by Side, and
-            // Price2 to the other side. Bid quantity always comes from OrdQty and ask quantity
-            // from OrdQty2, whatever the side.
+            // Price2 and OrdQty2 to the other side.
             if (OrderData.Side == YOrder.SideEnum.買)
             {
                 ((NewQuoteClass)SendData).BidPrice = OrderData.Price;
                 ((NewQuoteClass)SendData).AskPrice = OrderData.Price2;
+                ((NewQuoteClass)SendData).BidQuantity = (int)OrderData.OrdQty;
+                ((NewQuoteClass)SendData).AskQuantity = (int)OrderData.OrdQty2;
             }
             else
             {
                 ((NewQuoteClass)SendData).BidPrice = OrderData.Price2;
                 ((NewQuoteClass)SendData).AskPrice = OrderData.Price;
+                ((NewQuoteClass)SendData).BidQuantity = (int)OrderData.OrdQty2;
+                ((NewQuoteClass)SendData).AskQuantity = (int)OrderData.OrdQty;
             }
             ((NewQuoteClass)SendData).Symbol = OrderData.Symbol;
             ((NewQuoteClass)SendData).TimeInForce = TimeInForceTrans(OrderData.TmInForce);
-            ((NewQuoteClass)SendData).BidQuantity = (int)OrderData.OrdQty;
-            ((NewQuoteClass)SendData).AskQuantity = (int)OrderData.OrdQty2;
             if (OrderData.SalesID != null && OrderData.SalesID != "")
             {
                 ((NewQuoteClass)SendData).AE = OrderData.SalesID;
