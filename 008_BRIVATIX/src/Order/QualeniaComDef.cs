@@ -14,9 +14,9 @@ namespace BRIVATIX.Order
     {
         /// <summary>
         /// Shared by every worker; holds orders and TERMINATE messages. Queue is not synchronized
-        /// by itself.
+        /// by itself, so it is wrapped with Queue.Synchronized.
         /// </summary>
-        public Queue queQualeniaCom = new Queue();                                     // 要下單的資料佇列
+        public Queue queQualeniaCom = Queue.Synchronized(new Queue());                 // 要下單的資料佇列
         public int ThreadNum = 0;                                                  // 執行緒數量
         public int QualeniaComSeqNo = 0;
 
