@@ -389,7 +389,8 @@ namespace BRIVATIX.Order
             Msg.NID = ForderConnection.GenerateUniqueID(Msg.Market, OrderMessage.MessageTypeEnum.mtNew);
             // The entry is added before sending, so a reply cannot arrive before its pending entry
             // exists.
-            OrderList.Add(Msg.NID.ToString(), new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            lock (OrderList)
+                OrderList.Add(Msg.NID.ToString(), new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
             int rc = ForderConnection.NewOrder(Msg);
             Logger.TraceLog("NewOrder " + Msg.NID + Msg.OrderID);
             Msg = null;
@@ -453,10 +454,14 @@ namespace BRIVATIX.Order
             Msg.Data = userData;
             // A second cancel for an order whose earlier request is still pending is not sent; it
             // is only logged. It gets no screen reply until the first one resolves or times out.
-            if (false == OrderList.ContainsKey(Msg.OrderID))
+            bool isPending;
+            lock (OrderList)
+                isPending = OrderList.ContainsKey(Msg.OrderID);
+            if (false == isPending)
             {
                 Logger.TraceLog("CancelOrder " + Msg.NID + " " + Msg.OrderID);
-                OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+                lock (OrderList)
+                    OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
                 int rc = ForderConnection.CancelOrder(Msg);
             }
             else
@@ -500,9 +505,13 @@ namespace BRIVATIX.Order
 
             Msg.GatewayData = SetGDD(OrderData);
             Msg.Data = userData;
-            if (false == OrderList.ContainsKey(Msg.OrderID))
+            bool isPending;
+            lock (OrderList)
+                isPending = OrderList.ContainsKey(Msg.OrderID);
+            if (false == isPending)
             {
-                OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+                lock (OrderList)
+                    OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
                 int rc = ForderConnection.ReplaceOrder(Msg);
             }
             else
@@ -542,7 +551,8 @@ namespace BRIVATIX.Order
             // Quotes are keyed by generated NID, like new orders, so OnQuoteAccepted and
             // OnRejected can match them.
             Msg.NID = ForderConnection.GenerateUniqueID(Msg.Market, OrderMessage.MessageTypeEnum.mtQuote);
-            OrderList.Add(Msg.NID.ToString(), new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            lock (OrderList)
+                OrderList.Add(Msg.NID.ToString(), new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
             int rc = ForderConnection.Quote(Msg);
             Msg = null;
 
@@ -574,10 +584,14 @@ namespace BRIVATIX.Order
 
             Msg.GatewayData = SetGDD(OrderData);
             Msg.Data = userData;
-            if (false == OrderList.ContainsKey(Msg.QuoteID))
+            bool isPending;
+            lock (OrderList)
+                isPending = OrderList.ContainsKey(Msg.QuoteID);
+            if (false == isPending)
             {
                 Logger.TraceLog("QuoteCancelOrder " + Msg.NID + Msg.QuoteID);
-                OrderList.Add(Msg.QuoteID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+                lock (OrderList)
+                    OrderList.Add(Msg.QuoteID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
                 int rc = ForderConnection.QuoteCancel(Msg);
             }
             else
@@ -770,6 +784,7 @@ namespace BRIVATIX.Order
 
                 // Looked up by NID because NewOrder keyed the entry that way. A reply for a NID
                 // that is not pending, for example a replay after reconnect, is ignored.
+                lock (OrderList)
                 if (OrderList.ContainsKey(Msg.NID.ToString()))
                 {
                     OrderData = OrderList[Msg.NID.ToString()];
@@ -801,8 +816,9 @@ namespace BRIVATIX.Order
                 OrderData.OrderData.rtnAftQty = Convert.ToUInt16(Msg.OrderQty);
                 OrderData.OrderData.rtnCode = "0";
                 OrderData.OrderData.rtnMsg = "";
-                // Enqueued without taking the lock that ReportDataThread uses when it dequeues.
-                CallBackQueue.Enqueue(OrderData);
+                // Enqueued under the lock that ReportDataThread uses when it dequeues.
+                lock (CallBackQueue)
+                    CallBackQueue.Enqueue(OrderData);
                 CallBackResetEvent.Set();
             }
             catch (Exception ex)
@@ -815,8 +831,12 @@ namespace BRIVATIX.Order
                 // On failure, every pending key is logged so the missing match can be traced. The
                 // keys are copied into an array first so the log loop does not enumerate the live
                 // dictionary.
-                string[] sKeys = new string[OrderList.Keys.Count];
-                OrderList.Keys.CopyTo(sKeys, 0);
+                string[] sKeys;
+                lock (OrderList)
+                {
+                    sKeys = new string[OrderList.Keys.Count];
+                    OrderList.Keys.CopyTo(sKeys, 0);
+                }
                 for (int i = 0; i < sKeys.Length; ++i)
                 {
                     if (sKeys[i] != null)
@@ -833,6 +853,7 @@ namespace BRIVATIX.Order
             {
                 SendOrdeInfo OrderData = null;
 
+                lock (OrderList)
                 if (OrderList.ContainsKey(Msg.NID.ToString()))
                 {
                     OrderData = OrderList[Msg.NID.ToString()];
@@ -854,7 +875,8 @@ namespace BRIVATIX.Order
                 OrderData.OrderData.rtnAftQty = Convert.ToUInt16(Msg.OrderQty);
                 OrderData.OrderData.rtnCode = "0";
                 OrderData.OrderData.rtnMsg = "";
-                CallBackQueue.Enqueue(OrderData);
+                lock (CallBackQueue)
+                    CallBackQueue.Enqueue(OrderData);
                 CallBackResetEvent.Set();
             }
             catch (Exception ex)
@@ -863,8 +885,12 @@ namespace BRIVATIX.Order
                   + " NID:" + Msg.NID
                   + " OID:" + Msg.OrderID, ex);
 
-                string[] sKeys = new string[OrderList.Keys.Count];
-                OrderList.Keys.CopyTo(sKeys, 0);
+                string[] sKeys;
+                lock (OrderList)
+                {
+                    sKeys = new string[OrderList.Keys.Count];
+                    OrderList.Keys.CopyTo(sKeys, 0);
+                }
                 for (int i = 0; i < sKeys.Length; ++i)
                 {
                     if (sKeys[i] != null)
@@ -890,6 +916,7 @@ namespace BRIVATIX.Order
                 SendOrdeInfo OrderData = null;
 
                 // Amend replies are matched by exchange order number, the key ReplaceOrder used.
+                lock (OrderList)
                 if (OrderList.ContainsKey(Msg.OrderID))
                 {
                     OrderData = OrderList[Msg.OrderID];
@@ -936,7 +963,8 @@ namespace BRIVATIX.Order
 
                 OrderData.OrderData.rtnCode = "0";
                 OrderData.OrderData.rtnMsg = "";
-                CallBackQueue.Enqueue(OrderData);
+                lock (CallBackQueue)
+                    CallBackQueue.Enqueue(OrderData);
                 CallBackResetEvent.Set();
             }
             catch (Exception ex)
@@ -946,8 +974,12 @@ namespace BRIVATIX.Order
                 + "NID:" + Msg.NID
                 + "OID:" + Msg.OrderID, ex);
 
-                string[] sKeys = new string[OrderList.Keys.Count];
-                OrderList.Keys.CopyTo(sKeys, 0);
+                string[] sKeys;
+                lock (OrderList)
+                {
+                    sKeys = new string[OrderList.Keys.Count];
+                    OrderList.Keys.CopyTo(sKeys, 0);
+                }
                 for (int i = 0; i < sKeys.Length; ++i)
                 {
                     if (sKeys[i] != null)
@@ -966,6 +998,7 @@ namespace BRIVATIX.Order
                 SendOrdeInfo OrderData = null;
 
                 // Matched by exchange order number, the key CancelOrder and QuoteCancelOrder used.
+                lock (OrderList)
                 if (OrderList.ContainsKey(Msg.OrderID))
                 {
                     OrderData = OrderList[Msg.OrderID];
@@ -996,7 +1029,8 @@ namespace BRIVATIX.Order
                 OrderData.OrderData.rtnAftQty =Convert.ToUInt16(Msg.LeavesQty);
                 OrderData.OrderData.rtnCode = "0";
                 OrderData.OrderData.rtnMsg = "";
-                CallBackQueue.Enqueue(OrderData);
+                lock (CallBackQueue)
+                    CallBackQueue.Enqueue(OrderData);
                 CallBackResetEvent.Set();
             }
             catch (Exception ex)
@@ -1006,8 +1040,12 @@ namespace BRIVATIX.Order
                 + "NID:" + Msg.NID
                 + "OID:" + Msg.OrderID, ex);
 
-                string[] sKeys = new string[OrderList.Keys.Count];
-                OrderList.Keys.CopyTo(sKeys, 0);
+                string[] sKeys;
+                lock (OrderList)
+                {
+                    sKeys = new string[OrderList.Keys.Count];
+                    OrderList.Keys.CopyTo(sKeys, 0);
+                }
                 for (int i = 0; i < sKeys.Length; ++i)
                 {
                     if (sKeys[i] != null)
@@ -1026,10 +1064,12 @@ namespace BRIVATIX.Order
         private void OnRejected(OrderMessage.ExecutionReportMessage Msg)
         {
             var OdrID = Msg.NID.ToString();
-            if (!OrderList.ContainsKey(OdrID))
-                OdrID = Msg.OrderID;
+            lock (OrderList)
+                if (!OrderList.ContainsKey(OdrID))
+                    OdrID = Msg.OrderID;
 
             SendOrdeInfo OrderData = null;
+            lock (OrderList)
             if (OrderList.ContainsKey(OdrID))
             {
                 OrderData = OrderList[OdrID];
@@ -1056,7 +1096,8 @@ namespace BRIVATIX.Order
             OrderData.OrderData.rtnUpdtFlag = OrderData.OrderData.UpdtFlag;
             OrderData.OrderData.rtnBefQty = Convert.ToUInt16(Msg.BeforeQty);
             OrderData.OrderData.rtnAftQty = Convert.ToUInt16(Msg.LeavesQty);
-            CallBackQueue.Enqueue(OrderData);
+            lock (CallBackQueue)
+                CallBackQueue.Enqueue(OrderData);
             CallBackResetEvent.Set();
         }
 
@@ -1189,8 +1230,12 @@ namespace BRIVATIX.Order
                 }
                 try
                 {
-                    SendOrdeInfo[] sValues = new SendOrdeInfo[OrderList.Values.Count];
-                    OrderList.Values.CopyTo(sValues, 0);
+                    SendOrdeInfo[] sValues;
+                    lock (OrderList)
+                    {
+                        sValues = new SendOrdeInfo[OrderList.Values.Count];
+                        OrderList.Values.CopyTo(sValues, 0);
+                    }
                     for (int i = 0; i < sValues.Length; ++i)
                     {
                         if (sValues[i] != null && sValues[i].StopWatchCOM.ElapsedMilliseconds > 40 * 1000)
