@@ -179,7 +179,10 @@ namespace BRIVATIX.Order
                     WriteOrderLog(Msg, SoInfo.BeginTime, (SoInfo.StopWatchCOM.ElapsedMilliseconds / 1000.0).ToString("#0.000"));
                     // After the host acknowledges a new order, later cancel and replace requests
                     // are matched by OrderID, not NID.
-                    this.NIDList.Remove(Msg.NID);    //NID跟商品編號搭配使用, 新增才需收到主機回應, 之後使用商品編號就好
+                    lock (_lock)
+                    {
+                        this.NIDList.Remove(Msg.NID);    //NID跟商品編號搭配使用, 新增才需收到主機回應, 之後使用商品編號就好
+                    }
 
                     SoInfo.OrderData.rtnOrderNo = Msg.OrderID;
 
@@ -231,7 +234,7 @@ namespace BRIVATIX.Order
                             OrdCB.TrdKind = (int)YOrder.TradeKindEnum.期貨;
                         }
                         //有的回來4碼 有的回來6碼
-                        OrdCB.Time = Msg.TransactTime.Substring(0, 2) + Msg.TransactTime.Substring(2, 2) + Msg.TransactTime.Substring(4, 2);
+                        OrdCB.Time = Msg.TransactTime.PadRight(6, '0').Substring(0, 6);
                     }
                     else
                     {
@@ -778,7 +781,10 @@ namespace BRIVATIX.Order
                     //原有收到下單回報的資料  //委託成功
                     SoInfo.StopWatchCOM.Stop();
                     WriteOrderLog(Msg, SoInfo.BeginTime, (SoInfo.StopWatchCOM.ElapsedMilliseconds / 1000.0).ToString("#0.000"));
-                    this.NIDList.Remove(Msg.NID);
+                    lock (_lock)
+                    {
+                        this.NIDList.Remove(Msg.NID);
+                    }
                 }
                 else
                 {
@@ -888,7 +894,7 @@ namespace BRIVATIX.Order
                 if (Msg.TMPExecType == AlroLio.TMPExecTypeEnum.Replaced)
                 {
                     //for 20140112改價TMP 半數修改成功 需要修正內容
-                    SoInfo.OrderData.Price = System.Convert.ToString(Msg.Price);
+                    SoInfo.OrderData.Price = System.Convert.ToString(SoInfo.OrderData.IsForeign ? PriceMapS2Y(SoInfo.OrderData.Commodity, Msg.Price) : Msg.Price);
                     SoInfo.OrderData.Limit = S2YLimitTrans(Msg.OrderType);
                     SoInfo.OrderData.TmInForce = S2YTimeInForceTrans(Msg.TimeInForce);
                 }
@@ -926,7 +932,10 @@ namespace BRIVATIX.Order
             {
                 SoInfo.StopWatchCOM.Stop();
                 WriteOrderLog(Msg, SoInfo.BeginTime, (SoInfo.StopWatchCOM.ElapsedMilliseconds / 1000.0).ToString("#0.000"));
-                NIDList.Remove(Msg.NID);            //委託比對成功
+                lock (_lock)
+                {
+                    NIDList.Remove(Msg.NID);            //委託比對成功
+                }
             }
             else if (OrderIDList.TryGetValue(Msg.OrderID, out SoInfo))
             {
@@ -1635,8 +1644,6 @@ namespace BRIVATIX.Order
 
             Msg = new AlroLio.NewOrderMessage();
 
-            //產生訊息管理號碼，請於訊息結構中指定商品市場及訊息型態，訂單資料送出前必須呼叫此方法。
-            Msg.NID = FOrderConnection.GenerateUniqueID(Msg.Market, AlroLio.MessageTypeEnum.New);
             Msg.IBNO = OrderData.Broker;
             Msg.BrokerID = OrderData.IBCode;
             Msg.AE = id;
@@ -1762,8 +1769,13 @@ namespace BRIVATIX.Order
                 }
             }
             Msg.GatewayData = SetGDD(OrderData);
+            //產生訊息管理號碼，請於訊息結構中指定商品市場及訊息型態，訂單資料送出前必須呼叫此方法。
+            Msg.NID = FOrderConnection.GenerateUniqueID(Msg.Market, AlroLio.MessageTypeEnum.New);
             //需於委託後回補資訊
-            NIDList.Add(Msg.NID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            lock (_lock)
+            {
+                NIDList.Add(Msg.NID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            }
 
             FOrderConnection.NewOrder(Msg);
 
@@ -1928,9 +1940,9 @@ namespace BRIVATIX.Order
             Msg.Side = SideTrans(OrderData.Side);
             Msg.OrderType = Y2SLimitTrans(OrderData.Limit);
             Msg.PositionEffect = Y2SOrderKindTrans(OrderData.OrderKind); //0 or 1
-            // Replace sends the price unconverted and the account without a sales ID, unlike
-            // NewOrder.
-            Msg.Price = Convert.ToDouble(OrderData.Price);
+            // Replace sends the account without a sales ID, unlike NewOrder. Foreign prices are
+            // scaled as in NewOrder.
+            Msg.Price = OrderData.IsForeign ? PriceMapY2S(OrderData.Commodity, OrderData.Price) : Convert.ToDouble(OrderData.Price);
 
             if (OrderData.CP == 'F' || OrderData.CP == 'Y')
             {
@@ -2036,7 +2048,10 @@ namespace BRIVATIX.Order
 
             Msg.NID = FOrderConnection.GenerateUniqueID(Msg.Market, AlroLio.MessageTypeEnum.Quote);
             // Quotes are matched by NID, as new orders are, and by OnQuoteAccepted or OnRejected.
-            NIDList.Add(Msg.NID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            lock (_lock)
+            {
+                NIDList.Add(Msg.NID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            }
             FOrderConnection.Quote(Msg);
             Msg = null;
         }
