@@ -140,6 +140,8 @@ namespace BRIVATIX.Order
             {
                 Global.wsRouting.ws.Url = "http://203.0.113.10/TradeWebService/TradeService.asmx";
             }
+            try
+            {
             // This branch keeps the reply in rtvString for the CA log; the other branch sends the
             // same fields with an empty ActionCode and then calls SignatureVerify as well.
             if (Global.Is期貨自建7777RA)
@@ -228,9 +230,13 @@ namespace BRIVATIX.Order
                 }
             }
 
-            // This restore is skipped when any call above throws, so the service keeps the changed
-            // URL after a failure.
-            Global.wsRouting.ws.Url = strHaveVerifyUrl;
+            }
+            finally
+            {
+                // This restore also runs when any call above throws, so the service gets back its
+                // old URL after a failure.
+                Global.wsRouting.ws.Url = strHaveVerifyUrl;
+            }
 
         }
     }
