@@ -857,7 +857,7 @@ namespace BRIVATIX.Order
                     {
                         // A short ClOrdID (8 characters or fewer) is prefixed with today's
                         // yyyyMMdd date to match the network_id stored in OrderTable.
-                        DataRow[] rowSet = Global.OrderTable.Select("network_id = '" + (ClOrdID.Length > 8 ? ClOrdID : (DateTime.Now.ToString("yyyyMMdd") + ClOrdID)) + "'");
+                        DataRow[] rowSet = string.IsNullOrEmpty(ClOrdID) ? new DataRow[0] : Global.OrderTable.Select("network_id = '" + (ClOrdID.Length > 8 ? ClOrdID : (DateTime.Now.ToString("yyyyMMdd") + ClOrdID)) + "'");
                         if (rowSet.Length != 0)
                         {
                             DataRow row = rowSet[0];
