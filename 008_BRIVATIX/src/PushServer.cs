@@ -256,15 +256,15 @@ namespace BRIVATIX
             }
             Logger.TraceLog("YU ReRegMarket " + ConnId + " " + symIptSymLst.Length);
             RegSymL1(ConnId, symIptSymLst);
-            // With the multicast client running, Best rows are only reset and are not sent again.
-            // symIptSymLst then still holds the L1 list, so RegSym below receives the L1 symbols
-            // under the Best command.
+            // With the multicast client running, Best rows are only reset to WaitReg. symIptSymLst
+            // is cleared, so RegSym below adds no symbol and sends the rows waiting in the table.
             if (Global.clsMcastClnt != null)
             {
                 foreach (DataRow row in pPush.DtBestLst.Select("RegCnt > 0"))
                 {
                     row["Status"] = (byte)0;
                 }
+                symIptSymLst = null;
             }
             else
             {
@@ -736,6 +736,7 @@ namespace BRIVATIX
                             // keyed by the trimmed symbol.
                             fixEUREXSymbl(ref iptSymLstTemp);
 
+                            lock (dt)
                             for (int i = 0; i < iptSymLstTemp.Length; i++)
                             {
                                 if (iptSymLstTemp[i].Sym != null && iptSymLstTemp[i].Sym.Trim() != "")
@@ -1518,7 +1519,7 @@ namespace BRIVATIX
                         {
                             if (ByServer.IsExist("lib", "UseBradeRia", "*") || ByServer.IsExist("lib", "UseBradeRia", r.Replace(iptSymLst[i].Sym, "")) || iptSymLst[i].Sym.IndexOf("_O-") > 0 || iptSymLst[i].Sym.IndexOf("/") > 0)
                             {
-                                ((BradeRia)Global.BradeRiaQuote).RegSymbol(ConnId, iptSymLst, ClntLib.CmdType_MarketRegSymL1);
+                                ((BradeRia)Global.BradeRiaQuote).RegSymbol(ConnId, new YesClntSym[] { iptSymLst[i] }, ClntLib.CmdType_MarketRegSymL1);
                                 continue;
                             }
                         }
@@ -1570,7 +1571,7 @@ namespace BRIVATIX
                         {
                             if (ByServer.IsExist("lib", "UseBradeRia", "*") || ByServer.IsExist("lib", "UseBradeRia", r.Replace(iptSymLst[i].Sym, "")) || iptSymLst[i].Sym.IndexOf("_O-") > 0 || iptSymLst[i].Sym.IndexOf("/") > 0)
                             {
-                                ((BradeRia)Global.BradeRiaQuote).RegSymbol(ConnId, iptSymLst, ClntLib.CmdType_MarketRegSymL1);
+                                ((BradeRia)Global.BradeRiaQuote).RegSymbol(ConnId, new YesClntSym[] { iptSymLst[i] }, ClntLib.CmdType_MarketRegSymBest);
                                 continue;
                             }
                         }
