@@ -362,7 +362,7 @@ namespace BRIVATIX
                             e.Style = _gridQuote.Styles["TopPrc"];
                         else
                         {
-                            e.Style.ForeColor = ColorSetting.Instance.ColorRising;
+                            e.Style = ColoredStyle(_gridQuote, e.Style, "_Rising", ColorSetting.Instance.ColorRising);
                         }
 
                         if (_gridQuote.Cols[e.Col].Name == "Diff")
@@ -378,7 +378,7 @@ namespace BRIVATIX
                             e.Style = _gridQuote.Styles["BtmPrc"];
                         else
                         {
-                            e.Style.ForeColor = ColorSetting.Instance.ColorDecline;
+                            e.Style = ColoredStyle(_gridQuote, e.Style, "_Decline", ColorSetting.Instance.ColorDecline);
                         }
 
                         if (_gridQuote.Cols[e.Col].Name == "Diff")
@@ -394,6 +394,18 @@ namespace BRIVATIX
                     }
                     break;
             }
+        }
+
+        /// <summary>
+        /// Returns a named copy of the given style with the given text colour, so the shared style
+        /// itself keeps its own colour.
+        /// </summary>
+        private static CellStyle ColoredStyle(C1FlexGrid grid, CellStyle baseStyle, string suffix, Color foreColor)
+        {
+            string name = baseStyle.Name + suffix;
+            CellStyle s = grid.Styles.Contains(name) ? grid.Styles[name] : grid.Styles.Add(name, baseStyle);
+            s.ForeColor = foreColor;
+            return s;
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for C1.Win.C1FlexGrid.CellStyleCollection of the third-party grid control
 // C1.Win.C1FlexGrid: the grid's named styles. It always holds the built-in styles
 // ("Normal", "Fixed", "Highlight", "Focus", "Alternate", "EmptyArea", "GrandTotal",
-// "Subtotal0".."Subtotal5", ...); Add puts in the caller's own. A name that is not there
+// "Subtotal0".."Subtotal5", ...); Add puts in the caller's own, on "Normal" or on a given style. A name that is not there
 // reads as null. The constructor takes the designer's style text
 // ("Name{Key:Value;...}" entries separated by tabs) and keeps what it can read of it.
 using System;
@@ -136,6 +136,24 @@ namespace C1.Win.C1FlexGrid
             Put(s);
             if (_grid != null) _grid.OnStyleChanged();
             return s;
+        }
+
+        /// <summary>Adds a style with the elements that <paramref name="basedOn"/> sets; a name already there gives back that style.</summary>
+        public CellStyle Add(string name, CellStyle basedOn)
+        {
+            bool isNew = Find(name) == null;
+            CellStyle s = Add(name);
+            if (isNew && basedOn != null)
+            {
+                s._parentName = basedOn._parentName ?? "Normal";
+                s.MergeFrom(basedOn);
+            }
+            return s;
+        }
+
+        public bool Contains(string name)
+        {
+            return Find(name) != null;
         }
 
         public IEnumerator GetEnumerator()
