@@ -313,27 +313,32 @@ namespace BRIVATIX
                 // 下午盤GW會有超過其時間的24601，連續失敗10次就不在補
                 if (now > Convert.ToInt32(ByServer.Get("lib", "Kway註冊下午盤時間開始")) || now < Convert.ToInt32(ByServer.Get("lib", "Kway註冊下午盤時間停止")))
                 {
-                    if ((dictRegSymFailPM[symbol] > 10))
+                    lock (obj)
                     {
-                        dictRegSymFailPM.Remove(symbol);
-                    }
-                    else
-                    {
-                        RegKway(symbol);
-                        if (dictRegSymFailPM.ContainsKey(symbol))
+                        if ((dictRegSymFailPM[symbol] > 10))
                         {
-                            dictRegSymFailPM[symbol] = tcnt;
+                            dictRegSymFailPM.Remove(symbol);
                         }
                         else
                         {
-                            dictRegSymFailPM.Add(symbol, tcnt);
+                            RegKway(symbol);
+                            if (dictRegSymFailPM.ContainsKey(symbol))
+                            {
+                                dictRegSymFailPM[symbol] = tcnt;
+                            }
+                            else
+                            {
+                                dictRegSymFailPM.Add(symbol, tcnt);
+                            }
                         }
                     }
                     Detector.Log(" axGWMktAP1_OnRegError symbol=" + symbol + ",errCode=" + errCode + " 下午盤商品");
                 }
                 else
                 {
-                    timerGWMktAPHotBeat.Start();
+                    System.Timers.Timer t = timerGWMktAPHotBeat;
+                    if (t != null)
+                        t.Start();
                 }
             }
             else
@@ -351,20 +356,23 @@ namespace BRIVATIX
                         dictRegSymFail.Add(symbol, 1);
                     }
                 }
-                if ((dictRegSymFail[symbol] > 10))
+                lock (obj)
                 {
-                    dictRegSymFail.Remove(symbol);
-                }
-                else
-                {
-                    RegKway(symbol);
-                    if (dictRegSymFail.ContainsKey(symbol))
+                    if ((dictRegSymFail[symbol] > 10))
                     {
-                        dictRegSymFail[symbol] = tcnt;
+                        dictRegSymFail.Remove(symbol);
                     }
                     else
                     {
-                        dictRegSymFail.Add(symbol, tcnt);
+                        RegKway(symbol);
+                        if (dictRegSymFail.ContainsKey(symbol))
+                        {
+                            dictRegSymFail[symbol] = tcnt;
+                        }
+                        else
+                        {
+                            dictRegSymFail.Add(symbol, tcnt);
+                        }
                     }
                 }
                 Detector.Log(" axGWMktAP1_OnRegError symbol=" + symbol + ",errCode=" + errCode + " 上午盤商品");
@@ -375,29 +383,32 @@ namespace BRIVATIX
         private void timerGWMktAPHotBeat_Tick(object sender, System.Timers.ElapsedEventArgs e)
         {
             timerGWMktAPHotBeat.Stop();
-            if (dictRegSymFail.Count > 0)
+            lock (obj)
             {
-                List<string> li = new List<string>(dictRegSymFail.Keys);
-                foreach (string s in li)
+                if (dictRegSymFail.Count > 0)
                 {
-                    RegKway(s);
-                }
-                Detector.Log("上午盤商品 重新註冊");
-            }
-
-            if (dictRegSymFailPM.Count > 0)
-            {
-                int now = Convert.ToInt32((DateTime.Now).AddSeconds(Global.tt本機電腦校時差).ToString("HHmm"));
-                if (now > Convert.ToInt32(ByServer.Get("lib", "Kway註冊下午盤時間開始")) || now < Convert.ToInt32(ByServer.Get("lib", "Kway註冊下午盤時間停止")))
-                {
-                    List<string> li = new List<string>(dictRegSymFailPM.Keys);
+                    List<string> li = new List<string>(dictRegSymFail.Keys);
                     foreach (string s in li)
                     {
                         RegKway(s);
                     }
-                    Detector.Log("下午盤商品 重新註冊");
+                    Detector.Log("上午盤商品 重新註冊");
                 }
 
+                if (dictRegSymFailPM.Count > 0)
+                {
+                    int now = Convert.ToInt32((DateTime.Now).AddSeconds(Global.tt本機電腦校時差).ToString("HHmm"));
+                    if (now > Convert.ToInt32(ByServer.Get("lib", "Kway註冊下午盤時間開始")) || now < Convert.ToInt32(ByServer.Get("lib", "Kway註冊下午盤時間停止")))
+                    {
+                        List<string> li = new List<string>(dictRegSymFailPM.Keys);
+                        foreach (string s in li)
+                        {
+                            RegKway(s);
+                        }
+                        Detector.Log("下午盤商品 重新註冊");
+                    }
+
+                }
             }
             timerGWMktAPHotBeat.Start();
         }
