@@ -108,7 +108,7 @@ namespace BRIVATIX
         {
             if (IsForeign == true) return false;
 
-            if (Is下午盤_已開始交易商品.Contains(_Symbol)) return true;
+            if (Is下午盤_已開盤商品.Contains(_Symbol)) return true;
 
             //下午盤開始時間
             mm下午盤交易時間(_Symbol);
@@ -116,7 +116,7 @@ namespace BRIVATIX
             if (this.mm上午盤_是否收盤() && Global.tt本機校時後時間 >= this.xx下午盤開始時間)
             {
                 Logger.TraceLog("mm下午盤_到交易時間不含預掛 " + _Symbol);
-                Is下午盤_已開始交易商品.Add(_Symbol);
+                Is下午盤_已開盤商品.Add(_Symbol);
                 return true;
             }
             else
@@ -741,6 +741,7 @@ namespace BRIVATIX
         /// </summary>
         private static List<string> Is上午盤_已收盤商品 = new List<string>();
         private static List<string> Is下午盤_已開始交易商品 = new List<string>();
+        private static List<string> Is下午盤_已開盤商品 = new List<string>();
         public string Commodity = "";
         public string MaturityYearMonth = "";
         public string Count = "";
