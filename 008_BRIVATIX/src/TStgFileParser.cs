@@ -269,7 +269,7 @@ namespace BRIVATIX
             // The scan stops at the first character that is neither a digit nor a dot. With
             // "[COST]12.5[X]" it stops at "[" and yields "12.5". A sign or exponent ends the
             // number.
-            for (nToPos = nStarPos; (aLine[nToPos] >= '0' && aLine[nToPos] <= '9') || (aLine[nToPos] == '.'); nToPos++)
+            for (nToPos = nStarPos; nToPos < aLine.Length && ((aLine[nToPos] >= '0' && aLine[nToPos] <= '9') || (aLine[nToPos] == '.')); nToPos++)
                 /*nothing*/;
             this.COST = Convert.ToDouble(aLine.Substring(nStarPos, nToPos - nStarPos));
         }
