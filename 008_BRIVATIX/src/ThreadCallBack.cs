@@ -1394,7 +1394,8 @@ namespace BRIVATIX
                 }
 
                 // 無五檔資料設為0
-                DrBestOrder["BidPrc"] = DrBestOrder["BidSz"] = DrBestOrder["AskPrc"] = DrBestOrder["AskSz"] = 0;
+                if ((item.Mask & 1) > 0 || i >= item.BidCnt) DrBestOrder["BidPrc"] = DrBestOrder["BidSz"] = 0;
+                if ((item.Mask & 1) > 0 || i >= item.AskCnt) DrBestOrder["AskPrc"] = DrBestOrder["AskSz"] = 0;
                 if (i < item.Bid.Length)
                 {
                     if ((item.Bid[i].Mask & 0x10000) > 0) DrBestOrder["BidPrc"] = item.Bid[i].Prc / PriceUnit;
@@ -2702,6 +2703,7 @@ namespace BRIVATIX
             double bTickPrice = Convert.ToDouble(lib.GetQuoteByKey("成交價", bInfo.Symbol));
             double bRefPrice = Convert.ToDouble(lib.GetQuoteByKey("參考價", bInfo.Symbol));
             double bPriceVal = Formula.getComPointValue(bInfo.Commodity);
+            double aFillPrice = item.Prc / Math.Pow(10, item.PrcUnit >= 10 ? item.PrcUnit - 10 : 0);
             // Foreign point values are scaled by 32.
             if (aInfo.IsForeign) aPriceVal *= 32;
             if (bInfo.IsForeign) bPriceVal *= 32;
@@ -2709,17 +2711,17 @@ namespace BRIVATIX
             {
                 double Price = (aTickPrice - aRefPrice) * aPriceVal - (bTickPrice - bRefPrice) * aPriceVal;
                 Logger.TraceLog(string.Format("價差金額{0} = (A即時價{1}-A昨收{2})*A點價值{3} - (B即時價{4}-B昨收{5})*A點價值{6}", Price, aTickPrice, aRefPrice, aPriceVal, bTickPrice, bRefPrice, aPriceVal));
-                Logger.TraceLog(string.Format("B腳的丟單價位{0}=B腳昨收{1}+[(A腳成交價位{2}-A腳昨收{3})*A腳點價值{4}-金額{5}]/A腳點價值{6}", bRefPrice + ((item.Prc / 1000 - aRefPrice) * aPriceVal - Price) / aPriceVal, bRefPrice, (item.Prc / 1000), aRefPrice, aPriceVal, Price, aPriceVal));
+                Logger.TraceLog(string.Format("B腳的丟單價位{0}=B腳昨收{1}+[(A腳成交價位{2}-A腳昨收{3})*A腳點價值{4}-金額{5}]/A腳點價值{6}", bRefPrice + ((aFillPrice - aRefPrice) * aPriceVal - Price) / aPriceVal, bRefPrice, aFillPrice, aRefPrice, aPriceVal, Price, aPriceVal));
                 // The B price keeps the spread amount seen at the quotes. FIMTX is valued with A's
                 // point value on both legs.
-                return bRefPrice + ((item.Prc / 1000 - aRefPrice) * aPriceVal - Price) / aPriceVal;
+                return bRefPrice + ((aFillPrice - aRefPrice) * aPriceVal - Price) / aPriceVal;
             }
             else
             {
                 double Price = (aTickPrice - aRefPrice) * aPriceVal - (bTickPrice - bRefPrice) * bPriceVal;
                 Logger.TraceLog(string.Format("價差金額{0} = (A即時價{1}-A昨收{2})*A點價值{3} - (B即時價{4}-B昨收{5})*B點價值{6}", Price, aTickPrice, aRefPrice, aPriceVal, bTickPrice, bRefPrice, bPriceVal));
-                Logger.TraceLog(string.Format("B腳的丟單價位{0}=B腳昨收{1}+[(A腳成交價位{2}-A腳昨收{3})*A腳點價值{4}-金額{5}]/B腳點價值{6}", bRefPrice + ((item.Prc / 1000 - aRefPrice) * aPriceVal - Price) / bPriceVal, bRefPrice, (item.Prc / 1000), aRefPrice, aPriceVal, Price, bPriceVal));
-                return bRefPrice + ((item.Prc / 1000 - aRefPrice) * aPriceVal - Price) / bPriceVal;
+                Logger.TraceLog(string.Format("B腳的丟單價位{0}=B腳昨收{1}+[(A腳成交價位{2}-A腳昨收{3})*A腳點價值{4}-金額{5}]/B腳點價值{6}", bRefPrice + ((aFillPrice - aRefPrice) * aPriceVal - Price) / bPriceVal, bRefPrice, aFillPrice, aRefPrice, aPriceVal, Price, bPriceVal));
+                return bRefPrice + ((aFillPrice - aRefPrice) * aPriceVal - Price) / bPriceVal;
             }
         }
         #endregion
