@@ -81,6 +81,8 @@ namespace BRIVATIX
 
         public void timerDataLoading_Tick(object sender, System.Timers.ElapsedEventArgs e)
         {
+            lock (L1List)
+            {
             Send();
             // A positive speed runs faster than real time: 3 moves the clock 30 ms per 10 ms tick.
             // A negative one runs slower: -2 moves it 5 ms per tick.
@@ -88,6 +90,7 @@ namespace BRIVATIX
             	NextTime = NextTime.AddMilliseconds(timerDataLoading.Interval * 播放速度);
             else
             	NextTime = NextTime.AddMilliseconds(timerDataLoading.Interval / Math.Abs(播放速度));
+            }
         }
 
         public bool Play()
