@@ -18,6 +18,7 @@ namespace BRIVATIX
         {
             float labelSize = 0;
             float textSize = 0;
+            bool shrunk = false;
             while (true)
             {
                 using (Graphics grf = Graphics.FromHwnd(System.IntPtr.Zero))
@@ -35,12 +36,15 @@ namespace BRIVATIX
                     }
                 }
                 // Shrinks by one pixel while the text is wider than the label and grows while more
-                // than 10 pixels are spare. The 10-pixel gap keeps the loop from switching back
-                // and forth: a 100-pixel label settles on a font whose text measures between 90
-                // and 100 pixels.
+                // than 10 pixels are spare, but never grows again after a shrink, so the loop
+                // cannot switch back and forth: a 100-pixel label usually settles on a font whose
+                // text measures between 90 and 100 pixels.
                 if (labelSize < textSize && minSize < lblSymbol.Font.Size)
+                {
                     lblSymbol.Font = new Font("Arial", lblSymbol.Font.Size - 1.0f, lblSymbol.Font.Style, GraphicsUnit.Pixel, Convert.ToByte(136));
-                else if (labelSize > textSize + 10 && lblSymbol.Font.Size < maxSize)
+                    shrunk = true;
+                }
+                else if (!shrunk && labelSize > textSize + 10 && lblSymbol.Font.Size < maxSize)
                     lblSymbol.Font = new Font("Arial", lblSymbol.Font.Size + 1.0f, lblSymbol.Font.Style, GraphicsUnit.Pixel, Convert.ToByte(136));
                 else
                     break;
