@@ -255,6 +255,10 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
         {
             info.HotKeyText = hkxHotKey.Text;
             // Tag must be non-null. Load copies it from info.HotKey and Clear sets it to "".
+            if (info.HotKey != "" && info.HotKey != hkxHotKey.Tag.ToString())
+            {
+                Global.wsRouting.DeleteHotKey("", "MiniTrade快鍵下單", Global.Trader.Key, info.HotKey);
+            }
             info.HotKey = hkxHotKey.Tag.ToString();
             if (info.HotKey != "")
             {
