@@ -481,6 +481,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 // The clicked cell becomes the current cell before an order goes out.
                 dgBidAsk.Row = hi.Row;
                 dgBidAsk.Col = hi.Column;
+                if (hi.Row < dgBidAsk.Rows.Fixed) return;
                 // Only the bid and ask columns send orders. Clicks on the price column just move
                 // the selection.
                 if (dgBidAsk.Cols[hi.Column].Name == "BidSz")
