@@ -128,12 +128,12 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 
             if (s.IsClearanceFixPrice && s.frm.xx在倉部位 != 0)
             {
-                if (s.frm.xx在倉部位 > 0 && xx目前部位方向 == '-')
+                if (s.frm.xx在倉部位 > 0 && xx目前部位方向 != '-')
                 {
                     xx目前部位方向 = '+';
                     return;
                 }
-                else if (s.frm.xx在倉部位 < 0 && xx目前部位方向 == '+')
+                else if (s.frm.xx在倉部位 < 0 && xx目前部位方向 != '+')
                 {
                     xx目前部位方向 =  '-';
                     return;
