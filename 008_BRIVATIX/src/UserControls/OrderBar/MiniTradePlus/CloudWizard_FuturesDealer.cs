@@ -301,8 +301,8 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
             {
                 lastUpdate = DateTime.Now;
                 dt.Clear();
-                s.frm.buyCloudList.Clear();
-                s.frm.sellCloudList.Clear();
+                lock (s.frm.buyCloudList) { s.frm.buyCloudList.Clear(); }
+                lock (s.frm.sellCloudList) { s.frm.sellCloudList.Clear(); }
                 s.frm.ReDrawCloudOrder();
                 return;
             }
@@ -312,8 +312,8 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
             string[] rows = responseJson.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             // The lists are cleared first, so the ladders show only the latest reply.
             dt.Clear();
-            s.frm.buyCloudList.Clear();
-            s.frm.sellCloudList.Clear();
+            lock (s.frm.buyCloudList) { s.frm.buyCloudList.Clear(); }
+            lock (s.frm.sellCloudList) { s.frm.sellCloudList.Clear(); }
             foreach (string row in rows)
             {
                 string[] cells = row.Split(',');
@@ -370,7 +370,10 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 {
                     responseJson = msg;
                     // A successful order reply is parsed as the full list and redraws the ladders.
-                    CLRedraw(responseJson);
+                    if (host.InvokeRequired)
+                        host.Invoke((MethodInvoker)(() => { CLRedraw(msg); }));
+                    else
+                        CLRedraw(responseJson);
                     DateTime done = DateTime.Now;
                     Console.WriteLine("Total Order =" + (done - start).TotalSeconds);
                     Logger.TraceLog("[自營雲端單][下單][成功][耗時]" + (done - start).TotalSeconds);
