@@ -247,9 +247,11 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 
             SOrder.OrderKind = YOrder.OrderKindEnum.自動新平倉;
             // Background DB updates pause while the order is built and sent.
+            bool updateDBPaused = false;
             if (Global.IsUpdateDBEachTime && Global.timerUpdateDB.Enabled)
             {
                 Global.timerUpdateDB.Stop();
+                updateDBPaused = true;
             }
 
             SOrder.OrdQty = BaseQty;
@@ -273,7 +275,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 
             BRIVATIXOrderLib.WriteNetworkId();
 
-            if (Global.IsUpdateDBEachTime && s.UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
+            if (updateDBPaused)
             {
                 Global.timerUpdateDB.Start();
             }
