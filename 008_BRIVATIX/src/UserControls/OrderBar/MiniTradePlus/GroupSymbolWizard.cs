@@ -624,9 +624,11 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
             {
                 if (dgBidAsk.Rows.Count == 0)
                 {
-                    // When the last row leaves the view, the popup is hidden through
-                    // DeleteOrderWizard.DOWirzard, then repositioned.
-                    DeleteOrderWizard.DOWirzard.Hide();
+                    // When the last row leaves the view, the form hosting this popup is hidden,
+                    // then repositioned.
+                    Form hostForm = this.FindForm();
+                    if (hostForm != null)
+                        hostForm.Hide();
                 }
 
                 frm72052.DeleteOrderWizardLocationControl();
