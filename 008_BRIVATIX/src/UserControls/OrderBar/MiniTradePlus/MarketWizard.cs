@@ -208,8 +208,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 }
             }
 
-            // The DB timer is stopped before sending. It is restarted below only when sending to a
-            // group.
+            // The DB timer is stopped before sending. It is restarted below after sending.
             if (Global.IsUpdateDBEachTime && Global.timerUpdateDB.Enabled)
             {
                 Global.timerUpdateDB.Stop();
@@ -282,7 +281,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
             #endregion
 
             #endregion
-            if (Global.IsUpdateDBEachTime && s.UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
+            if (Global.IsUpdateDBEachTime)
             {
                 Global.timerUpdateDB.Start();
             }
