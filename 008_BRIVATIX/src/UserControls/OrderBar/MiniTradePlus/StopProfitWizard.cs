@@ -37,18 +37,17 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 
         private void StopProfitWizard_Load(object sender, EventArgs e)
         {
-            tbxTick.txtQty.TextChanged += this.tbxTick_TextChanged;
-            // TextChanged is hooked before Text is assigned. A restored tick value that differs
-            // from the box's text therefore runs tbxTick_TextChanged, which checks rbnTick and
-            // saves key 0 as the first-set selection.
+            // TextChanged is hooked after Text is assigned, so restoring the tick value does not
+            // run tbxTick_TextChanged or change the saved first-set selection.
             tbxTick.SetMinValue(1);
             tbxTick.scrollBarQty.Maximum = 300;
             tbxTick.txtQty.Text = s.StopProfit_Tick;
+            tbxTick.txtQty.TextChanged += this.tbxTick_TextChanged;
 
-            tbxTick2.txtQty.TextChanged += this.tbxTick2_TextChanged;
             tbxTick2.SetMinValue(2);
             tbxTick2.scrollBarQty.Maximum = 300;
             tbxTick2.txtQty.Text = s.StopProfit_Tick2;
+            tbxTick2.txtQty.TextChanged += this.tbxTick2_TextChanged;
 
             // StopProfitCondition keys: 0 is the first tick offset, 1 the first quote level, 2 the
             // second tick offset and 3 the second quote level. They are seeded only when the
@@ -62,13 +61,19 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 s.StopProfitCondition.Add(3, s.StopProfit_L22);
             }
 
-            // This is read only after the tick boxes are filled above, so it reflects any index
-            // their TextChanged handlers stored.
+            // The tick boxes above are filled before their TextChanged handlers are hooked, so
+            // this is still the saved index.
             int stopProfit_Index = s.StopProfit_Index;
             switch (stopProfit_Index)
             {
+                case -1:
+                    // Nothing saved yet: the tick box becomes the first-set condition.
+                    rbnTick.Checked = true;
+                    break;
+
                 case 0:
                     tbxTick.txtQty.Text = s.StopProfitCondition[s.StopProfit_Index];
+                    rbnTick.Checked = true;
                     break;
 
                 case 1:
@@ -105,6 +110,7 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
             {
                 case 2:
                     tbxTick2.txtQty.Text = s.StopProfitCondition[s.StopProfit_Index2];
+                    rbnTick2.Checked = true;
                     break;
 
                 case 3:
@@ -141,9 +147,10 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
 
             // btnRun_Click toggles from the button's current style, which is Standard at load, so
             // this call arms it. All its guards still apply, and if one refuses, IsRunStopProfit
-            // stays true while the button shows stopped.
+            // stays false to match the stopped button.
             if (s.IsRunStopProfit)
             {
+                s.IsRunStopProfit = false;
                 btnRun_Click(null, null);
             }
             mm再進場畫面();
@@ -244,19 +251,24 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
         }
 
         /// <summary>
-        /// Every index used here must be a key of StopProfitCondition, because the Dictionary
-        /// indexer throws on a missing key such as -1.
+        /// An index that is not a key of StopProfitCondition, such as -1, is logged with an empty
+        /// condition.
         /// </summary>
         private void TraceLog()
         {
             if (s.StopProfitPingPong)
             {
-                Logger.TraceLog($"72052 停利精靈 IsRunStopProfit {s.IsRunStopProfit}; StopProfitIndex {s.StopProfit_Index}; StopProfitCondition {s.StopProfitCondition[s.StopProfit_Index]} StopProfitIndex {s.StopProfit_Index2}; StopProfitCondition {s.StopProfitCondition[s.StopProfit_Index2]}");
+                Logger.TraceLog($"72052 停利精靈 IsRunStopProfit {s.IsRunStopProfit}; StopProfitIndex {s.StopProfit_Index}; StopProfitCondition {ConditionText(s.StopProfit_Index)} StopProfitIndex {s.StopProfit_Index2}; StopProfitCondition {ConditionText(s.StopProfit_Index2)}");
             }
             else
             {
-                Logger.TraceLog($"72052 停利精靈 IsRunStopProfit {s.IsRunStopProfit}; StopProfitIndex {s.StopProfit_Index}; StopProfitCondition {s.StopProfitCondition[s.StopProfit_Index]}");
+                Logger.TraceLog($"72052 停利精靈 IsRunStopProfit {s.IsRunStopProfit}; StopProfitIndex {s.StopProfit_Index}; StopProfitCondition {ConditionText(s.StopProfit_Index)}");
             }
+        }
+
+        private string ConditionText(int index)
+        {
+            return s.StopProfitCondition.ContainsKey(index) ? s.StopProfitCondition[index] : "";
         }
 
         private void rbnTick_CheckedChanged(object sender, EventArgs e)
@@ -322,6 +334,11 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                     rbnB1_CheckedChanged(rbnB4, null);
                     return;
                 }
+                if (rbnB5.Checked)
+                {
+                    rbnB1_CheckedChanged(rbnB5, null);
+                    return;
+                }
                 rbnB5.Checked = true;
             }
         }
@@ -352,6 +369,11 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 if (rbnB42.Checked)
                 {
                     rbnB12_CheckedChanged(rbnB42, null);
+                    return;
+                }
+                if (rbnB52.Checked)
+                {
+                    rbnB12_CheckedChanged(rbnB52, null);
                     return;
                 }
                 rbnB52.Checked = true;
