@@ -17,9 +17,8 @@ namespace BRIVATIX
         public static T Load<T>(string xmlString)
         {
 
-            // Encoding.Default is the machine's ANSI code page, so Save and Load only match on
-            // machines that share the same code page.
-            using (MemoryStream memStream = new MemoryStream(Encoding.Default.GetBytes(xmlString)))
+            // Encoded as UTF-8, which is what the reader assumes when no other encoding is declared.
+            using (MemoryStream memStream = new MemoryStream(Encoding.UTF8.GetBytes(xmlString)))
             {
                 var serializer = new XmlSerializer(typeof(T));
 
@@ -48,9 +47,9 @@ namespace BRIVATIX
 
                 serializer.Serialize(memStream, input);
 
-                // Decoded with the same Encoding.Default that Load uses to encode, so a Save then
-                // Load on one machine round-trips.
-                return Encoding.Default.GetString(memStream.ToArray());
+                // Decoded as UTF-8, the encoding the serializer writes and Load uses to encode, so a
+                // Save then Load round-trips.
+                return Encoding.UTF8.GetString(memStream.ToArray());
             }
 
         }
