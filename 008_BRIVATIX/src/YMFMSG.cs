@@ -192,8 +192,12 @@ namespace BRIVATIX
             SetSettingItem("string", "SEC", tbxSec.Text, "false");
             SaveFormSetting("FormSetting\\");
             
-            // Closing is cancelled and the form is hidden, so the same instance serves later
-            // SetMsg calls. Settings are saved on every close attempt.
+            // Settings are saved on every close attempt. Application exit, system shutdown and
+            // Task Manager let the form close.
+            if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown || e.CloseReason == CloseReason.TaskManagerClosing)
+                return;
+            // Otherwise closing is cancelled and the form is hidden, so the same instance serves
+            // later SetMsg calls.
             e.Cancel = true;
             Visible = false;
             // Every new showing starts out allowed to auto-close unless SetMsg says otherwise.
