@@ -456,7 +456,7 @@ namespace BRIVATIX
             Logger.TraceLogFlush("registryAccount.DefaultView : " + dtAccount.Rows.Count);
 
             // Batches of at most 20 accounts per message. For example, 45 accounts go out as 20,
-            // 20 and 5. Send failures in batch mode are ignored and the method still returns "".
+            // 20 and 5. A failed batch send stops the loop and returns its error text.
             if (dtAccount.Rows.Count > 20)//每次最多註冊20個帳號
             {
                 // Used only to get an empty table with the same columns. Clear() drops the copied
@@ -471,7 +471,11 @@ namespace BRIVATIX
                         fix.NoSubscription = dtAccountTmp.Rows.Count.ToString();
                         fix.dtAccount = dtAccountTmp;
                         Global.oms.log("註冊資訊 " + fix.Msg_type() + " " + fix.Msg() + " " + fix.Msg_len());
-                        SendFix(fix.Msg_type(), fix.Msg(), fix.Msg_len());//送註冊資訊
+                        string sendRet = SendFix(fix.Msg_type(), fix.Msg(), fix.Msg_len());//送註冊資訊
+                        if (sendRet != "")
+                        {
+                            return sendRet;
+                        }
                         dtAccountTmp.Clear();
                     }
                 }
@@ -556,6 +560,7 @@ namespace BRIVATIX
                     break;
                 case "5":
                     Logger.TraceLog("國外連線登出");
+                    isLogin = false;
                     Global.frmMain.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                     {
                         Global.oms.InfoMsg.MsgContext(1);//顯示斷訊,登入中
