@@ -378,8 +378,7 @@ namespace BRIVATIX
                     // ordinary depth. Each level is also tagged with the two extra bits set here.
                     msg1.Mask |= 0x100;
                     msg1.BidCnt = buf.PreOpenBidCnt;
-                    // Only five pre-open levels are copied. Slots 5 to 9 keep whatever the
-                    // previous record left in them.
+                    // Only five pre-open levels are copied. Slots 5 to 9 are cleared.
                     if (msg1.BidCnt > 0)
                     {
                         msg1.Bid[0] = buf.PreOpenBid0;
@@ -429,6 +428,10 @@ namespace BRIVATIX
                     else
                     {
                         msg1.Bid[4].Sz = msg1.Bid[4].Prc = msg1.Bid[4].Mask = 0;
+                    }
+                    for (int idx = 5; idx < 10; idx++)
+                    {
+                        msg1.Bid[idx].Sz = msg1.Bid[idx].Prc = msg1.Bid[idx].Mask = 0;
                     }
                 }
                 else
@@ -539,8 +542,9 @@ namespace BRIVATIX
                 else if ((msg1.Mask & 0x2000) > 0)
                 {
                     flag = true;
-                    // Pre-open asks are not given the normal ask bit or the extra level bits the
-                    // way pre-open bids are.
+                    // Pre-open asks are flagged with the normal ask bit and, below, with the two
+                    // extra level bits, the way pre-open bids are.
+                    msg1.Mask |= 0x200;
                     msg1.AskCnt = buf.PreOpenAskCnt;
                     if (msg1.AskCnt > 0)
                     {
@@ -582,6 +586,15 @@ namespace BRIVATIX
                     {
                         msg1.Ask[4].Sz = msg1.Ask[4].Prc = msg1.Ask[4].Mask = 0;
                     }
+                    for (int idx = 0; idx < 5 && idx < msg1.AskCnt; idx++)
+                    {
+                        msg1.Ask[idx].Mask |= 0x10000;
+                        msg1.Ask[idx].Mask |= 0x20000;
+                    }
+                    for (int idx = 5; idx < 10; idx++)
+                    {
+                        msg1.Ask[idx].Sz = msg1.Ask[idx].Prc = msg1.Ask[idx].Mask = 0;
+                    }
                 }
                 else
                 {
@@ -599,7 +612,8 @@ namespace BRIVATIX
                 // source.
                 if ((!flag && Global.UseQuoteBackup) && (Global.xx多報價整合.Quote.TryGetValue(msg1.Sym.Sym, out info) && (info.目前使用報價源 != xx報價源.Yuanta)))
                 {
-                    return;
+                    num = ClntLib2.YesClntSymBestV2GetNext(ref buf);
+                    continue;
                 }
                 if (FormUI.IsHandleCreated)
                 {
