@@ -34,6 +34,18 @@ namespace AlroLio
         /// Callback table allocated in the constructor in unmanaged memory.
         /// </summary>
         private TAlroLioSpi* FAlroLioSpi;
+        /// <summary>
+        /// Callback delegates referenced by the native table; held here so they stay alive
+        /// as long as this instance.
+        /// </summary>
+        private TAlroLioSpi.TOnConnectedHandler FSpiOnConnected;
+        private TAlroLioSpi.TOnLogonReplyHandler FSpiOnLogonReply;
+        private TAlroLioSpi.TOnDisconnectedHandler FSpiOnDisconnected;
+        private TAlroLioSpi.TOnExecutionReportHandler FSpiOnExecutionReport;
+        private TAlroLioSpi.TOnRecoverFinishedHandler FSpiOnRecoverFinished;
+        private TAlroLioSpi.TOnCancelWorkingHandler FSpiOnCancelWorking;
+        private TAlroLioSpi.TOnNewsHandler FSpiOnNews;
+        private TAlroLioSpi.TOnRspQueryHandler FSpiOnRspQuery;
 
         /// <summary>
         /// Backing multicast delegates for the events below. Each is null while it has no
@@ -62,14 +74,14 @@ namespace AlroLio
             // Each delegate is converted to a native function pointer so the engine can call back
             // into this instance's handler. Marshal.GetFunctionPointerForDelegate keeps a pointer
             // valid only while its delegate has not been garbage collected.
-            tspi.FOnConnected = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnConnectedHandler(OnConnectedHandler));
-            tspi.FOnLogonReply = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnLogonReplyHandler(OnLogonReplyHandler));
-            tspi.FOnDisconnected = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnDisconnectedHandler(OnDisconnectedHandler));
-            tspi.FOnExecutionReport = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnExecutionReportHandler(OnExecutionReportHandler));
-            tspi.FOnRecoverFinished = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnRecoverFinishedHandler(OnRecoverFinishedHandler));
-            tspi.FOnCancelWorking = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnCancelWorkingHandler(OnCancelWorkingHandler));
-            tspi.FOnNews = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnNewsHandler(OnNewsHandler));
-            tspi.FOnRspQuery = Marshal.GetFunctionPointerForDelegate(new TAlroLioSpi.TOnRspQueryHandler(OnRspQueryHandler));
+            tspi.FOnConnected = Marshal.GetFunctionPointerForDelegate(FSpiOnConnected = new TAlroLioSpi.TOnConnectedHandler(OnConnectedHandler));
+            tspi.FOnLogonReply = Marshal.GetFunctionPointerForDelegate(FSpiOnLogonReply = new TAlroLioSpi.TOnLogonReplyHandler(OnLogonReplyHandler));
+            tspi.FOnDisconnected = Marshal.GetFunctionPointerForDelegate(FSpiOnDisconnected = new TAlroLioSpi.TOnDisconnectedHandler(OnDisconnectedHandler));
+            tspi.FOnExecutionReport = Marshal.GetFunctionPointerForDelegate(FSpiOnExecutionReport = new TAlroLioSpi.TOnExecutionReportHandler(OnExecutionReportHandler));
+            tspi.FOnRecoverFinished = Marshal.GetFunctionPointerForDelegate(FSpiOnRecoverFinished = new TAlroLioSpi.TOnRecoverFinishedHandler(OnRecoverFinishedHandler));
+            tspi.FOnCancelWorking = Marshal.GetFunctionPointerForDelegate(FSpiOnCancelWorking = new TAlroLioSpi.TOnCancelWorkingHandler(OnCancelWorkingHandler));
+            tspi.FOnNews = Marshal.GetFunctionPointerForDelegate(FSpiOnNews = new TAlroLioSpi.TOnNewsHandler(OnNewsHandler));
+            tspi.FOnRspQuery = Marshal.GetFunctionPointerForDelegate(FSpiOnRspQuery = new TAlroLioSpi.TOnRspQueryHandler(OnRspQueryHandler));
             // fDeleteOld is false because the block was just allocated and holds no earlier
             // structure whose fields would need releasing.
             Marshal.StructureToPtr(tspi, (IntPtr)FAlroLioSpi, false);
