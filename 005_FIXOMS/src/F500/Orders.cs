@@ -1285,7 +1285,7 @@ namespace FIXOMS.F500
             Hashtable HashTable0 = HTGridSelected_Pre;
 
             //先把已勾選的委託取消
-            for (int row = 0; row < C1FlexGrid0.Rows.Selected.Count; row++)
+            for (int row = C1FlexGrid0.Rows.Selected.Count - 1; row >= 0; row--)
             {
                 Row xrow = C1FlexGrid0.Rows.Selected[row];
                 if (HashTable0[xrow["SeqNoAll"]] == null)
@@ -1337,7 +1337,7 @@ namespace FIXOMS.F500
             Hashtable HashTable0 = HTGridSelected_DMA;
 
             //先把已勾選的委託取消
-            for (int row = 0; row < C1FlexGrid0.Rows.Selected.Count; row++)
+            for (int row = C1FlexGrid0.Rows.Selected.Count - 1; row >= 0; row--)
             {
                 Row xrow = C1FlexGrid0.Rows.Selected[row];
                 if (HashTable0[xrow["SenderCompID"]?.ToString() + "|" + xrow["ClOrdID"]?.ToString() + "|" + xrow["AcceptDate"]?.ToString()] == null)
@@ -1413,7 +1413,7 @@ namespace FIXOMS.F500
         public static void CFGrid_RowSelFromHT_Manual(C1FlexGrid C1FlexGrid0, ref Hashtable HashTable0)
         {
             //先把已勾選的委託取消
-            for (int row = 0; row < C1FlexGrid0.Rows.Selected.Count; row++)
+            for (int row = C1FlexGrid0.Rows.Selected.Count - 1; row >= 0; row--)
             {
                 Row xrow = C1FlexGrid0.Rows.Selected[row];
                 if (HashTable0[xrow["SenderCompID"]?.ToString() + "|" + xrow["ClOrdID"]?.ToString() + "|" + xrow["AcceptDate"]?.ToString()] == null)
@@ -1460,7 +1460,7 @@ namespace FIXOMS.F500
             Hashtable HashTable0 = HTGridSelected_MER;
 
             //先把已勾選的委託取消
-            for (int row = 0; row < C1FlexGrid0.Rows.Selected.Count; row++)
+            for (int row = C1FlexGrid0.Rows.Selected.Count - 1; row >= 0; row--)
             {
                 Row xrow = C1FlexGrid0.Rows.Selected[row];
                 if (HashTable0[xrow["ExecID"]] == null)
@@ -1508,7 +1508,7 @@ namespace FIXOMS.F500
             Hashtable HashTable0 = HTGridSelected_WS;
 
             //先把已勾選的委託取消
-            for (int row = 0; row < C1FlexGrid0.Rows.Selected.Count; row++)
+            for (int row = C1FlexGrid0.Rows.Selected.Count - 1; row >= 0; row--)
             {
                 Row xrow = C1FlexGrid0.Rows.Selected[row];
                 if (HashTable0[xrow["BrokerID"]?.ToString() + "|" + xrow["Account"]?.ToString()
@@ -1558,7 +1558,7 @@ namespace FIXOMS.F500
             Hashtable HashTable0 = HTGridSelected_MCLWarn;
 
             //先把已勾選的委託取消
-            for (int row = 0; row < C1FlexGrid0.Rows.Selected.Count; row++)
+            for (int row = C1FlexGrid0.Rows.Selected.Count - 1; row >= 0; row--)
             {
                 Row xrow = C1FlexGrid0.Rows.Selected[row];
                 if (HashTable0[xrow["BrokerID"]?.ToString() + "|" + xrow["Account"]?.ToString()] == null)
@@ -1606,7 +1606,7 @@ namespace FIXOMS.F500
                 Hashtable HashTable0 = HTGridSelected_Alloc;
 
                 //先把已勾選的委託取消
-                for (int row = 0; row < C1FlexGrid0.Rows.Selected.Count; row++)
+                for (int row = C1FlexGrid0.Rows.Selected.Count - 1; row >= 0; row--)
                 {
                     Row xrow = C1FlexGrid0.Rows.Selected[row];
                     if (HashTable0[xrow["SN"]] == null)
@@ -1660,7 +1660,7 @@ namespace FIXOMS.F500
             Hashtable HashTable0 = HTGridSelected_GaltaRa;
 
             //先把已勾選的委託取消
-            for (int row_Sel = 0; row_Sel < C1FlexGrid0.Rows.Selected.Count; row_Sel++)
+            for (int row_Sel = C1FlexGrid0.Rows.Selected.Count - 1; row_Sel >= 0; row_Sel--)
             {
                 // The row is fetched back by its index so that xrow refers to the grid row object
                 // itself.
