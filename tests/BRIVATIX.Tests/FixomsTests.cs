@@ -141,6 +141,38 @@ public class FixomsTests : IClassFixture<FixomsDesk>
     }
 
     [Fact]
+    public void ARefreshOfThePendingGridKeepsTheTradersSelection()
+    {
+        Assert.True(desk.WaitFor(() => Global.ReSendDataIsDone));
+        string a = desk.Server.Command("order FIXC1 CL0005 1101 1 1000 40 ACC5");
+        string b = desk.Server.Command("order FIXC1 CL0006 1102 2 1000 41 ACC6");
+        string c = desk.Server.Command("order FIXC1 CL0007 1103 1 1000 42 ACC7");
+        Assert.True(desk.WaitFor(() => desk.Order(a) != null && desk.Order(b) != null && desk.Order(c) != null));
+        C1.Win.C1FlexGrid.C1FlexGrid grid = (C1.Win.C1FlexGrid.C1FlexGrid)FixomsDesk.Field(Global.frm533, "c1FlexGrid_Pending");
+        Action<string[]> select = ids =>
+        {
+            for (int r = grid.Rows.Fixed; r < grid.Rows.Count; r++)
+                grid.Rows[r].Selected = Array.IndexOf(ids, grid[r, "OrderID"].ToString()) >= 0;
+        };
+        desk.OnUi(() =>
+        {
+            select(new[] { a });
+            // The trader's click saves the selection; then the grid holds two other rows selected.
+            typeof(FIXOMS533JAS).GetMethod("c1FlexGrid_Pending_MouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Global.frm533, new object[] { grid, null });
+            select(new[] { b, c });
+            return true;
+        });
+        string d = desk.Server.Command("order FIXC1 CL0008 1104 2 1000 43 ACC8");
+        Assert.True(desk.WaitFor(() => desk.Order(d) != null));
+        Assert.Equal(a, desk.OnUi(() =>
+        {
+            string sel = "";
+            for (int i = 0; i < grid.Rows.Selected.Count; i++) sel += grid.Rows.Selected[i]["OrderID"];
+            return sel;
+        }));
+    }
+
+    [Fact]
     public void AcceptSendsUAcceptAndTheFillReportFillsTheOrder()
     {
         Assert.True(desk.WaitFor(() => Global.ReSendDataIsDone));
