@@ -95,5 +95,16 @@ namespace BRIVATIX.Tests
                 Assert.Contains("<RETC>0008</RETC>", conn.SendOrderF("K2", "<Order/>"));
             }
         }
+
+        [Fact]
+        public void GatewayClosingTheLinkLeavesTheClientDisconnected()
+        {
+            var (conn, events, client, s, pending) = LogOn("0004");
+            client.Close();
+            string ev;
+            Assert.True(events.TryTake(out ev, 5000));
+            Assert.Contains("<RETC>0008</RETC>", ev);
+            Assert.Contains("<RETC>0008</RETC>", conn.SendOrderF("K3", "<Order/>"));
+        }
     }
 }
