@@ -106,5 +106,21 @@ namespace BRIVATIX.Tests
             Assert.Contains("<RETC>0008</RETC>", ev);
             Assert.Contains("<RETC>0008</RETC>", conn.SendOrderF("K3", "<Order/>"));
         }
+
+        [Fact]
+        public void AReportLongerThanOneReadArrivesWhole()
+        {
+            var (conn, events, client, s, pending) = LogOn("0004");
+            using (client)
+            {
+                conn.SendOrderF("K4", "<Order/>");
+                ReadFrame(s, pending);
+                string report = "<Root><TASK>ORpt</TASK><DATA>" + new string('委', 1000) + "</DATA></Root>";
+                Write(s, Command.ORpt, report);
+                string ev;
+                Assert.True(events.TryTake(out ev, 5000));
+                Assert.Equal(report, ev);
+            }
+        }
     }
 }
