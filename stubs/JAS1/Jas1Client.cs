@@ -72,7 +72,7 @@ namespace JAS1.Net
         {
             if (data == null) return -1;
             if (!m_Logon) return -2;
-            // len is the caller's character count; the whole encoded buffer is the body.
+            // len is the caller's byte count of data; the whole encoded buffer is the body.
             return SendFrame(channel, data, data.Length) ? len : -3;
         }
 
