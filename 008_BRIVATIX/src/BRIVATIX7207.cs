@@ -588,16 +588,16 @@ namespace BRIVATIX
             int mul=1;
             lib.ConvertSafe<int>(this.tbxMultiple.Text, ref mul);
 
-            // Convert.ToUInt16 throws OverflowException for a negative quantity or one above
-            // 65535; it does not clip the value.
+            // A quantity that is negative or above 65535 becomes 0, so the zero check below
+            // rejects it.
             UInt16 ordQty2 = 0;
             // A single send takes the editable IncreaseLot; a bulk send ignores it and uses Lot
             // times the multiplier. Lot 3 with multiplier 2 sends 6 even if the row shows another
             // value.
             if (kind == "single")
-                ordQty2 = Convert.ToUInt16(ordQty);
+                ordQty2 = (ordQty < 0 || ordQty > ushort.MaxValue) ? (ushort)0 : Convert.ToUInt16(ordQty);
             else
-                ordQty2 = Convert.ToUInt16(lot * mul);
+                ordQty2 = (lot * mul < 0 || lot * mul > ushort.MaxValue) ? (ushort)0 : Convert.ToUInt16(lot * mul);
 
             // The account is matched on the same Display text the account combo list is built
             // from, with quotes doubled for the filter.
