@@ -254,7 +254,7 @@ namespace BRIVATIX.UserControls.OrderBar
                 order.SendOrder();
             }
             BRIVATIXOrderLib.WriteNetworkId();
-            if (Global.IsUpdateDBEachTime && UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
+            if (Global.IsUpdateDBEachTime)
                 Global.timerUpdateDB.Start();
         }
 
