@@ -820,6 +820,10 @@ namespace BRIVATIX
                 if (UcGroupAccount.combo_Actno.Items.Count == 1)
                 {
                     MessageBox.Show("此群組無設定帳號!!", "群組帳號", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    if (Global.IsUpdateDBEachTime)
+                    {
+                        Global.timerUpdateDB.Start();
+                    }
                     return;
                 }
 
