@@ -140,10 +140,14 @@ namespace BRIVATIX
             if (UcGroupAccount.combo_Actno.SelectedValue.ToString() == "")
             {
                 // When the only item is the blank group entry, the group has no accounts and
-                // nothing is sent. The DB timer stopped above is not restarted on this path.
+                // nothing is sent.
                 if (UcGroupAccount.combo_Actno.Items.Count == 1)
                 {
                     MessageBox.Show("此群組無設定帳號!!", "群組帳號", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    if (Global.IsUpdateDBEachTime)
+                    {
+                        Global.timerUpdateDB.Start();
+                    }
                     return;
                 }
 
