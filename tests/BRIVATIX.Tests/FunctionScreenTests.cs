@@ -349,6 +349,23 @@ namespace BRIVATIX.Tests
                 f.Close();
             }
         }
+
+        // An order handed over from another window (OnRecvMessage) for an account-sales pair that
+        // the screen doesn't list leaves the account the user chose.
+        [Fact]
+        public void QuickOrder7201_AHandedOrderForAnUnlistedAccountKeepsTheChosenAccount()
+        {
+            using (var state = new OrderState())
+            using (var f = new BRIVATIX7201())
+            {
+                f.Show();
+                Field<ComboBox>(f, "comActno").SelectedValue = "2345678";
+                f.OnRecvMessage(new TMessagePacket { Status = "Order", Account = "7654321", Sales = "0007", Symbol = "FITEA7", Type = "B", Price = "17500", Count = "1" });
+
+                Assert.Equal("2345678", Field<ComboBox>(f, "comActno").SelectedValue);
+                f.Close();
+            }
+        }
     
 
         // BRIVATIXService.asmx on 127.0.0.1: InvokeServiceReturnDataSet answers with the table that
