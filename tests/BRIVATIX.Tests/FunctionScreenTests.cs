@@ -189,6 +189,31 @@ namespace BRIVATIX.Tests
                 Global.IsRunStopProfit = false;
             }
         }
+
+        [Fact]
+        public void StopProfitWizard7222_TheDistanceStepsDownToOneTickAndNoFurther()
+        {
+            Global.StopProfitIndex = -1;
+            Global.StopProfitCondition.Clear();
+            try
+            {
+                using (var f = new BRIVATIX7222())
+                {
+                    f.Show();
+                    f.TickChanged("2");
+                    f.TickChanged("-1");
+                    Assert.Equal("1", Global.StopProfitCondition[0]);
+                    f.TickChanged("-1");
+                    Assert.Equal("1", Global.StopProfitCondition[0]);
+                    f.Close();
+                }
+            }
+            finally
+            {
+                Global.StopProfitIndex = -1;
+                Global.StopProfitCondition.Clear();
+            }
+        }
     
 
         [Fact]
