@@ -282,6 +282,33 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
+        /// With the local DB written after orders (IsUpdateDBEachTime), an order of the window on its picked account
+        /// pauses the pending DB update while it is sent and starts it again afterwards.
+        /// </summary>
+        [Fact]
+        public void AnOrderOnThePickedAccountStartsThePausedDbUpdateAgain()
+        {
+            using (var bar = new Bar())
+            using (var update = new System.Timers.Timer(60000) { AutoReset = false })
+            try
+            {
+                Global.timerUpdateDB = update;
+                Global.IsUpdateDBEachTime = true;
+                bar.Host.txtQty = bar.Host.numberScroll1.txtQty;    // as the window's Load sets it
+                update.Start();
+                bar.Host.SendOrder(new TMessagePacket { Symbol = OrderDesk.Symbol }, YOrder.SideEnum.買, "17000", 1, YOrder.LimitEnum.限價, YOrder.TmInForceEnum.ROD);
+
+                Assert.Equal(OrderDesk.Account, Assert.Single(bar.Desk.Sent()).Account);
+                Assert.True(update.Enabled);
+            }
+            finally
+            {
+                Global.IsUpdateDBEachTime = false;
+                Global.timerUpdateDB = null;
+            }
+        }
+
+        /// <summary>
         /// Issue 41: the CD wizard of a window that [7231]'s 新增CD條件 opens (a manual-order window, which the desk's
         /// [7228] alone marks as no CD order) is a CD order's: its 總口數 is open and 儲存 shows.
         /// </summary>
