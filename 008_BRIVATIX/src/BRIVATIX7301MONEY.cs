@@ -646,12 +646,15 @@ namespace BRIVATIX
                 if (c1FlexGrid.Cols[e.Col].Name == "不刪")
                 {
                     DataRow dr = ((DataView)(c1FlexGrid.DataSource))[c1FlexGrid.Rows[e.Row].DataIndex].Row;
-                    if (Convert.ToBoolean(c1FlexGrid.Rows[e.Row][e.Col]) && dr["刪"].ToString() != "")
+                    if (Convert.ToBoolean(c1FlexGrid.Rows[e.Row][e.Col]))
                     {
-                        dr["刪"] = "";
-                        // AcceptChanges leaves the mark as a committed value rather than a pending
-                        // change.
-                        dr.AcceptChanges();
+                        if (dr["刪"].ToString() != "")
+                        {
+                            dr["刪"] = "";
+                            // AcceptChanges leaves the mark as a committed value rather than a pending
+                            // change.
+                            dr.AcceptChanges();
+                        }
                     }
                     else if ((Int16)dr["orig_qty"] > (Int16)dr["change_qty"] + (Int16)dr["trade_qty"] || (Int16)dr["orig_qty2"] > (Int16)dr["change_qty2"] + (Int16)dr["trade_qty2"])
                     {
