@@ -862,17 +862,19 @@ namespace BRIVATIX
             C1FlexGrid fg = (C1FlexGrid)sender;
             try
             {
-                // A ticked 不刪 clears a non-empty 刪 mark. In any other case, a row with quantity
-                // left on either leg is marked 刪. AcceptChanges keeps the row from staying
+                // A ticked 不刪 clears a non-empty 刪 mark. An unticked one marks 刪 a row with
+                // quantity left on either leg. AcceptChanges keeps the row from staying
                 // Modified.
                 if (fg.Cols[e.Col].Name == "不刪")  //上層
                 {
                     DataRow dataRow = ((DataView)fg.DataSource)[fg.Rows[e.Row].DataIndex].Row;
-                    if (Convert.ToBoolean(fg.Rows[e.Row][e.Col]) == true
-                        && dataRow["刪"].ToString() != "")
+                    if (Convert.ToBoolean(fg.Rows[e.Row][e.Col]) == true)
                     {
-                        dataRow["刪"] = "";
-                        dataRow.AcceptChanges();
+                        if (dataRow["刪"].ToString() != "")
+                        {
+                            dataRow["刪"] = "";
+                            dataRow.AcceptChanges();
+                        }
                     }
                     else if ((Int16)dataRow["orig_qty"] > (Int16)dataRow["change_qty"] + (Int16)dataRow["trade_qty"]
                      || (Int16)dataRow["orig_qty2"] > (Int16)dataRow["change_qty2"] + (Int16)dataRow["trade_qty2"])
