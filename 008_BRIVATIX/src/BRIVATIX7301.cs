@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using BRIVATIX.Lib;
 
@@ -849,12 +850,13 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// The summary data set lives in Global and is dropped here, so the next Load rebuilds it
-        /// from the current order table.
+        /// The summary data set lives in Global and is dropped here when no other order list
+        /// window (7301, 7301CD, 7301MONEY) is open, so the next Load rebuilds it from the current
+        /// order table.
         /// </summary>
         private void BRIVATIX7301_Closed(object sender, System.EventArgs e)
         {
-            if (Global.DsOrderSum != null)
+            if (Global.DsOrderSum != null && !Application.OpenForms.OfType<Form>().Any(f => f != this && (f is BRIVATIX7301 || f is BRIVATIX7301CD || f is BRIVATIX7301MONEY)))
             {
                 Global.DsOrderSum.Dispose();
                 Global.DsOrderSum = null;
