@@ -1701,9 +1701,11 @@ namespace BRIVATIX
                         ordRq.SecondaryOrderNo = dr["secondary_orderid"].ToString();
                         BRIVATIXOrderLib.GetYOrderFromDtOrder(ref ordRq);
                         // For a reduce, the dialog's textBox_Price holds the quantity, not a
-                        // price. The text must parse as an unsigned 16-bit number, or Convert
-                        // throws.
-                        ordRq.OrdQty = Convert.ToUInt16(f.textBox_Price.Text.Trim());
+                        // price. Text that is no unsigned 16-bit number stops the reduce
+                        // without sending.
+                        ushort reduceQty;
+                        if (!UInt16.TryParse(f.textBox_Price.Text.Trim(), out reduceQty)) break;
+                        ordRq.OrdQty = reduceQty;
                         // Every request gets its own ClOrdID. Foreign orders repeat it in
                         // ClOrdID2.
                         ordRq.ClOrdID = BRIVATIXOrderLib.GetNetworkId();
