@@ -1323,8 +1323,12 @@ namespace BRIVATIX
                             objOrder.SecondaryOrderNo = tmpBankItem["secondary_orderid"].ToString();
                             BRIVATIXOrderLib.GetYOrderFromDtOrder(ref objOrder);
                             // For 減, the confirm dialog's textBox_Price carries the quantity, not
-                            // a price.
-                            objOrder.OrdQty = Convert.ToUInt16(objChangeConfirm.textBox_Price.Text.Trim());
+                            // a price. Text that is no unsigned 16-bit number stops the reduce
+                            // without sending.
+                            ushort reduceQty;
+                            if (!UInt16.TryParse(objChangeConfirm.textBox_Price.Text.Trim(), out reduceQty))
+                                break;
+                            objOrder.OrdQty = reduceQty;
                             objOrder.ClOrdID = BRIVATIXOrderLib.GetNetworkId();
                             // Foreign orders reuse the same network id as the second client id.
                             if (Convert.ToBoolean(tmpBankItem["is_foreign"]))
