@@ -202,8 +202,11 @@ namespace BRIVATIX.BRIVATIX7703
                         SetFromRow(objOrder, dr);
                         objOrder.UpdtFlag = Order.YOrder.UpdtFlagEnum.減量;
                         BRIVATIXOrderLib.GetYOrderFromDtOrder(ref objOrder);
-                        // For 減 the dialog's textBox_Price carries the quantity.
-                        objOrder.OrdQty = Convert.ToUInt16(confirm.textBox_Price.Text.Trim());
+                        // For 減 the dialog's textBox_Price carries the quantity; text that is no
+                        // unsigned 16-bit number stops the reduce without sending.
+                        ushort reduceQty;
+                        if (!UInt16.TryParse(confirm.textBox_Price.Text.Trim(), out reduceQty)) break;
+                        objOrder.OrdQty = reduceQty;
                         objOrder.ClOrdID = BRIVATIXOrderLib.GetNetworkId();
                         if (Convert.ToBoolean(dr["is_foreign"])) objOrder.ClOrdID2 = objOrder.ClOrdID;
                         objOrder.SendOrder();
