@@ -2307,6 +2307,7 @@ namespace BRIVATIX
 
             // 防止Enter連續快速觸發按鈕事件
             if (isCancelAllClick) { return; }
+            if (this.dr == null) { return; }
             isCancelAllClick = true;
 
             CancelAll cxlAll = new CancelAll();
