@@ -355,7 +355,7 @@ namespace BRIVATIX
         void brivatixWs_SybaseQuery_Cps_custCompleted_Polaris(object sender, SybaseQuery_Cps_custCompletedEventArgs e)
         {
             ((BRIVATIXWebService)sender).SybaseQuery_Cps_custCompleted -= new BRIVATIX.BRIVATIXWebReference.SybaseQuery_Cps_custCompletedEventHandler(brivatixWs_SybaseQuery_Cps_custCompleted_Polaris);
-            if (e.Error != null) return;
+            if (e.Error != null) { MessageBox.Show(e.Error.Message); return; }
             if (e.Result == null) return;
             dts = e.Result as DataSet;
 
