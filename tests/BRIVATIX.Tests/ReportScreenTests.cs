@@ -32,6 +32,14 @@ public class ReportScreenTests
         Assert.Equal(0.25, Formula.ISD("c", 100, 100, 0.5, 0.1, 6.6997), 3);
     }
 
+    // [7410] and [7409] take an option's implied volatility from its price (BRIVATIX7410.AAIMV, four Newton steps
+    // from 30%): S=17000, X=18000, T=0.1, r=0.01 at 15% volatility prices the call at 48.0744.
+    [Fact]
+    public void OptionQuote7410_AAIMV_RecoversTheVolatilityOfAnOptionPrice()
+    {
+        Assert.Equal(0.15, BRIVATIX7410.AAIMV(17000, 18000, 0.01, 0.1, 48.0744, 'C'), 3);
+    }
+
     // OptionFormula rounds prices to cents and returns implied volatility in percent.
     [Theory]
     [InlineData(OptionType.Call, 4.76, 0.7791, -4.5591)]
