@@ -16,19 +16,7 @@ public class GridTests
     [Fact]
     public void Order7301_KeepsItsCaptionedColumnsWithTheActionColumnsAfterItsFilterIsSet()
     {
-        DataTable orders = new DataTable("Orders");                 // the order table's fields (DB/BRIVATIX.sql and clsInitial's client columns)
-        foreach (string c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "condition", "comm_id", "comm_id_month", "cp", "Sym", "bs",
-            "comm_id_month2", "cp2", "Sym2", "bs2", "comm_full_name", "CNFullName", "不刪", "刪", "追", "改", "減", "exchange", "proc_status", "secondary_orderid",
-            "adjust_prc", "adjust_stopprc", "adjust_lastprc", "ListID" })
-            orders.Columns.Add(c);
-        foreach (string c in new[] { "order_date", "reply_date" }) orders.Columns.Add(c, typeof(DateTime));
-        foreach (string c in new[] { "batch_no", "orig_qty", "change_qty", "trade_qty", "orig_qty2", "change_qty2", "trade_qty2" }) orders.Columns.Add(c, typeof(short)).DefaultValue = (short)0;
-        foreach (string c in new[] { "price", "price2", "excercise_price", "excercise_price2", "改價前價格", "IncreasePrice", "trade_price", "trade_price2", "total_trade_price",
-            "total_trade_price2", "stop_price" })
-            orders.Columns.Add(c, typeof(decimal)).DefaultValue = 0m;
-        foreach (string c in new[] { "order_premium", "order_im", "同步A腳成交累積口數" }) orders.Columns.Add(c, typeof(int)).DefaultValue = 0;
-        foreach (string c in new[] { "IsFill", "is_foreign", "本機", "is委託成功", "is送單中", "Remark" }) orders.Columns.Add(c, typeof(bool)).DefaultValue = false;
-        orders.PrimaryKey = new[] { orders.Columns["acno"], orders.Columns["order_no"] };
+        DataTable orders = Orders();
         DataRow o = orders.NewRow();
         o["network_id"] = "N1"; o["order_no"] = "A0001"; o["status"] = "委託"; o["acno"] = "9800001"; o["sales_id"] = "0000";
         o["Sym"] = "TXFL6"; o["bs"] = "B"; o["刪"] = "刪"; o["改"] = "改"; o["order_date"] = DateTime.Today; o["orig_qty"] = (short)2; o["price"] = 22000m;
@@ -47,6 +35,29 @@ public class GridTests
             Assert.Equal("刪", g[1, 0]);
             Assert.Equal("A0001", g[1, "order_no"]);
             Assert.Null(g[1, "Separate"]);                 // a column named after no field shows none
+        }
+        Global.OrderTable = null; Global.DsAccount = null;
+    }
+
+    // Ticking 7301's 不刪 box on a working order clears its 刪 mark, and one without the mark stays without it.
+    [Fact]
+    public void Order7301_TickingNoCancelLeavesAWorkingOrderUnmarked()
+    {
+        DataTable orders = Orders();
+        DataRow o = orders.NewRow();
+        o["order_no"] = "A0001"; o["acno"] = "9800001"; o["sales_id"] = "0000"; o["Sym"] = "TXFL6"; o["order_date"] = DateTime.Today; o["orig_qty"] = (short)2;
+        orders.Rows.Add(o);
+        Accounts("9800001");
+        Global.OrderTable = orders;
+        using (new GridStyleFolder())
+        using (BRIVATIX7301 f = new BRIVATIX7301())
+        {
+            f.Show();
+            C1FlexGrid g = (C1FlexGrid)Field(f, "c1FlexGrid2");
+            ((DataView)Field(f, "DvDetail")).RowFilter = "acno = '9800001'";
+            g[1, "不刪"] = true;
+            typeof(BRIVATIX7301).GetMethod("c1FlexGrid1_AfterEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { g, new RowColEventArgs(1, g.Cols["不刪"].Index) });
+            Assert.Equal("", o["刪"].ToString());
         }
         Global.OrderTable = null; Global.DsAccount = null;
     }
@@ -84,6 +95,25 @@ public class GridTests
         {
             Global.DsOIReportSum = old; Global.DsAccount = null;
         }
+    }
+
+    /// <summary>The order table's fields (DB/BRIVATIX.sql and clsInitial's client columns).</summary>
+    static DataTable Orders()
+    {
+        DataTable orders = new DataTable("Orders");
+        foreach (string c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "condition", "comm_id", "comm_id_month", "cp", "Sym", "bs",
+            "comm_id_month2", "cp2", "Sym2", "bs2", "comm_full_name", "CNFullName", "不刪", "刪", "追", "改", "減", "exchange", "proc_status", "secondary_orderid",
+            "adjust_prc", "adjust_stopprc", "adjust_lastprc", "ListID" })
+            orders.Columns.Add(c);
+        foreach (string c in new[] { "order_date", "reply_date" }) orders.Columns.Add(c, typeof(DateTime));
+        foreach (string c in new[] { "batch_no", "orig_qty", "change_qty", "trade_qty", "orig_qty2", "change_qty2", "trade_qty2" }) orders.Columns.Add(c, typeof(short)).DefaultValue = (short)0;
+        foreach (string c in new[] { "price", "price2", "excercise_price", "excercise_price2", "改價前價格", "IncreasePrice", "trade_price", "trade_price2", "total_trade_price",
+            "total_trade_price2", "stop_price" })
+            orders.Columns.Add(c, typeof(decimal)).DefaultValue = 0m;
+        foreach (string c in new[] { "order_premium", "order_im", "同步A腳成交累積口數" }) orders.Columns.Add(c, typeof(int)).DefaultValue = 0;
+        foreach (string c in new[] { "IsFill", "is_foreign", "本機", "is委託成功", "is送單中", "Remark" }) orders.Columns.Add(c, typeof(bool)).DefaultValue = false;
+        orders.PrimaryKey = new[] { orders.Columns["acno"], orders.Columns["order_no"] };
+        return orders;
     }
 
     /// <summary>The login's account list (Global.DsAccount), which the screens' account box reads.</summary>
