@@ -510,7 +510,7 @@ namespace BRIVATIX
             try
             {
                 string branch = "";
-                htAaccount.Clear();
+                System.Collections.Generic.Dictionary<String, AccountDetail> htAaccount = new System.Collections.Generic.Dictionary<string, AccountDetail>();
                 string account = ucGroupAccount2.combo_Actno.SelectedValue.ToString();
                 if (account != "")
                 {
@@ -544,6 +544,7 @@ namespace BRIVATIX
                         }
                     }
                 }
+                this.htAaccount = htAaccount;
                 // The back-office query runs only when at least one account was gathered.
                 if (htAaccount.Count > 0) mm查凌群後台_客戶財務查詢();
                 ucGroupAccount2.Focus();
