@@ -132,7 +132,7 @@ namespace BRIVATIX
             try {
                 //-------------------判斷分行-----------------------------------------
                 string branch = "";
-                htAaccount.Clear();
+                Dictionary<string, AccountDetail> htAaccount = new Dictionary<string, AccountDetail>();
                 string acctno;
                 // An empty SelectedValue is the "all" entry at index 0. A null SelectedValue
                 // throws, and the catch only shows the message, so no query is sent.
@@ -180,6 +180,7 @@ namespace BRIVATIX
 
                 //-------------------判斷分行-----------------------------------------
 
+                this.htAaccount = htAaccount;
                 if ( htAaccount.Count > 0)
                 {
                     // is切換凌群後台 picks the back end. False sends an asynchronous web service call
