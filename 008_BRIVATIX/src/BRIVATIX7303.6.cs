@@ -38,8 +38,9 @@ namespace BRIVATIX
                 // grid later, through dts.Tables[0].
                 ShowGrid(IsNPlarisCanUse);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message.ToString());
             }
         }
 
