@@ -542,12 +542,12 @@ namespace BRIVATIX
 
             for (int i = 0; i < OldRegistrySymbol.Count; i++)
             {
-                // Unlike registration, the connection is asked of lib.CheckMarketConnId for every
-                // type when the column exists.
+                // As at registration, type 1 uses connection 10 and other types ask
+                // lib.CheckMarketConnId.
                 if (OldRegistrySymbol.Table.Columns.IndexOf("commodity_type") > -1)
                 {
                     sym_Type = lib.ConvertSafe<int>(OldRegistrySymbol[i]["commodity_type"]);
-                    conId = lib.CheckMarketConnId(Convert.ToString(OldRegistrySymbol[i]["commodx"]), 12);
+                    conId = (sym_Type == 1) ? 10 : lib.CheckMarketConnId(Convert.ToString(OldRegistrySymbol[i]["commodx"]), 12);
                 }
                 else
                 {
