@@ -950,6 +950,7 @@ namespace BRIVATIX
             if (dr["_limitPriceType"].ToString() == "0") { this.rbnUp.Checked = true; }
             else { this.rbnDown.Checked = true; }
             if (dr["_limitSendPrice"].ToString() == "0") { this.chkSendbyPrcLimit.Checked = true; }
+            else if (dr["_limitSendPrice"].ToString() == "1") { this.chkSendbyPrcLimit.Checked = false; }
 
             if (dr["BS"].ToString() == "B")
             {
