@@ -1,5 +1,7 @@
 using System.Data;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace BRIVATIX.Tests
@@ -48,6 +50,29 @@ namespace BRIVATIX.Tests
                 DataRow row = cq.CLQuery2Table("1234567", "0000", "F00", "F000000", false, "", "", "1").Rows.Find(list.Split(',')[6].Trim());
                 Assert.Equal(17100.0, row["condition_vlaue"]);
                 Assert.Equal("sell", row["side"]);
+            }
+        }
+
+        /// <summary>
+        /// The dealer's order on a machine whose culture writes a decimal comma: its condition price goes out with a
+        /// point, so the stand-in reads the price and the quantity that were ordered.
+        /// </summary>
+        [Fact]
+        public void TheDealersOrderOfAFractionalPriceKeepsItsFieldsUnderADecimalCommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            using (var cloud = new CloudServer.Server(ConnectionTests.FreePort(), 0))
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                string list;
+                Assert.True(new CloudQuery自營("127.0.0.1", cloud.TcpPort).CLOrder自營("1234567", "0000", "buy", "TXFL6", 2, 17100.5, 17000, 0,
+                    Order.YOrder.LimitEnum.限價, "1", null, "0", out list));
+                Assert.StartsWith("1234567,0000,TXFL6,B,17100.5,2,CL", list);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }
