@@ -188,6 +188,37 @@ public class ReportScreenTests
         }
     }
 
+    // The order summary (DataSetSum, Global.DsOrderSum) has one row for a batch: an order of the batch that the
+    // report refused (its status the report's text) gives the batch its status, the others' being ordinary.
+    [Fact]
+    public void OrderSum_ABatchWithARefusedOrderShowsTheRefusal()
+    {
+        DataTable orders = new DataTable("Orders");
+        foreach (string c in new[] { "network_id", "order_no", "status", "acno", "sales_id", "comm_type", "offset", "stop_price", "刪", "追", "改", "減" })
+            orders.Columns.Add(c);
+        foreach (string c in new[] { "batch_no", "orig_qty", "change_qty", "trade_qty", "orig_qty2", "change_qty2", "trade_qty2" }) orders.Columns.Add(c, typeof(short)).DefaultValue = (short)0;
+        foreach (string c in new[] { "total_trade_price", "total_trade_price2" }) orders.Columns.Add(c, typeof(decimal)).DefaultValue = 0m;
+        foreach (string c in new[] { "IsFill", "is_foreign" }) orders.Columns.Add(c, typeof(bool)).DefaultValue = false;
+        foreach (string[] o in new[] { new[] { "A0001", "委託" }, new[] { "A0002", "保證金不足" } })
+        {
+            DataRow r = orders.NewRow();
+            r["order_no"] = o[0]; r["status"] = o[1]; r["acno"] = "9800001"; r["sales_id"] = "0000"; r["batch_no"] = (short)7; r["orig_qty"] = (short)5;
+            orders.Rows.Add(r);
+        }
+        DataSet sum = Global.DsOrderSum;
+        Global.OrderTable = orders;
+        Global.DsOrderSum = null;
+        try
+        {
+            DataSetSum.CreateDataSetSum(ref Global.DsOrderSum, orders);
+            Assert.Equal("保證金不足", Global.DsOrderSum.Tables["Orders"].Rows.Find(new object[] { "", (short)7, "" })["status"]);
+        }
+        finally
+        {
+            Global.OrderTable = null; Global.DsOrderSum = sum;
+        }
+    }
+
     static YesClntOrd Report(string ordId, int befQty, int aftQty)
     {
         YesClntOrd o = new YesClntOrd();
