@@ -344,6 +344,42 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
+        /// The CD list's 刪除 (all its rows deleted) while a CD wizard is open: the wizard, told of its row's deletion,
+        /// makes no blank row of the same ID in the list again.
+        /// </summary>
+        [Fact]
+        public void CdListsDeleteAllLeavesNoRowOfAnOpenCdWizard()
+        {
+            using (var bar = new Bar())
+            using (var list = new CDWizardList())
+            using (var main = new MainFrm())
+            using (var wizardForm = new Form())
+            {
+                MainFrm frmMain = Global.frmMain;
+                try
+                {
+                    Global.frmMain = main;
+                    main.Frm7224CD = list;
+                    bar.Host.isManualOrder = bar.Mini.isManualOrder = true;
+                    bar.Mini.ManualOrderListID = CDWizard2.GenSNID();
+                    var wizard = new CDWizard2(bar.Mini.wizardSetting, "", "", "", wizardForm);
+                    wizardForm.Controls.Add(wizard);
+                    wizardForm.Show();                             // its Load makes the wizard's row
+                    Assert.Single(CDWizardList.cdList.Select("SNID='" + bar.Mini.ManualOrderListID + "'"));
+
+                    typeof(CDWizardList).GetMethod("btnDelete_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { null, EventArgs.Empty });
+
+                    Assert.Empty(CDWizardList.cdList.Select("SNID='" + bar.Mini.ManualOrderListID + "'"));
+                }
+                finally
+                {
+                    Global.frmMain = frmMain;
+                    OrderScreenTests.EndCdList(list);
+                }
+            }
+        }
+
+        /// <summary>
         /// 停利精靈 set to 5 ticks and running: a fill of 2 lots bought at 17000 on the bar's
         /// account hands the order layer one take-profit order, selling the 2 lots above 17000.
         /// </summary>
