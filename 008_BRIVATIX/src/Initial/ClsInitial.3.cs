@@ -62,7 +62,7 @@ namespace BRIVATIX.Initial
 				if (!Global.is人民幣造市 && rows.Length != 0)
 				{
 					// 憑證 或 交易者金鑰為DMAIp
-					if (Global.CertSN != null || ((Global.AppConfigMode != "1" || Global.Trader.Key.Length < 8) && !(Global.AppConfigMode == "3" || Global.AppConfigMode == "V" || Global.AppConfigMode == "M")) || (rows[0]["DMAIp"] != DBNull.Value && rows[0]["DMAIp"].ToString().IndexOf(Global.InternetIp) >= 0))
+					if (Global.CertSN != null || ((Global.AppConfigMode != "1" || Global.Trader.Key.Length < 8) && !(Global.AppConfigMode == "3" || Global.AppConfigMode == "V" || Global.AppConfigMode == "M")) || (rows[0]["DMAIp"] != DBNull.Value && IsListedIp(rows[0]["DMAIp"].ToString(), Global.InternetIp)))
 					{
 						strIP = lib.GetOrderServerList(QualeniaComType.Type000);
                         UISetting.ServerStatus.serverStatusList.Add("下單使用2", "OrderServer");
@@ -184,7 +184,7 @@ namespace BRIVATIX.Initial
 
 			if (rows.Length != 0)
 			{
-				if (Global.CertSN != null || ((Global.AppConfigMode != "1" || Global.Trader.Key.Length < 9) && !(Global.AppConfigMode == "3" || Global.AppConfigMode == "V" || Global.AppConfigMode == "M")) || (rows[0]["DMAIp"] != DBNull.Value && rows[0]["DMAIp"].ToString().IndexOf(Global.InternetIp) >= 0))
+				if (Global.CertSN != null || ((Global.AppConfigMode != "1" || Global.Trader.Key.Length < 9) && !(Global.AppConfigMode == "3" || Global.AppConfigMode == "V" || Global.AppConfigMode == "M")) || (rows[0]["DMAIp"] != DBNull.Value && IsListedIp(rows[0]["DMAIp"].ToString(), Global.InternetIp)))
 				{
 					Global.oms.trader_key = Global.Trader.Key;
 					Global.oms.clientIp = Global.InternetIp;
