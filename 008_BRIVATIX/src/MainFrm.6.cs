@@ -1185,15 +1185,18 @@ namespace BRIVATIX
                     return;
                 case "74042":
                     menuItem74042_Click(null, null);
-                    Frm74042.OnRecvMessage(Packet);
+                    if (Frm74042 != null && !Frm74042.IsDisposed)
+                        Frm74042.OnRecvMessage(Packet);
                     return;
                 case "7405":
                     menuItem7405_Click(null, null);
-                    Frm7405.OnRecvMessage(Packet);
+                    if (Frm7405 != null && !Frm7405.IsDisposed)
+                        Frm7405.OnRecvMessage(Packet);
                     return;
                 case "7703":
                     menuItem7703_Click(null, null);
-                    Frm7703.OnRecvMessage(Packet);
+                    if (Frm7703 != null && !Frm7703.IsDisposed)
+                        Frm7703.OnRecvMessage(Packet);
                     return;
             }
 
@@ -1233,7 +1236,8 @@ namespace BRIVATIX
                         if (Packet.Symbol.IndexOf('/') > -1)
                         {
                             menuItem7209_Click(null, null);
-                            Frm7209.OnRecvMessage(Packet);
+                            if (Frm7209 != null && !Frm7209.IsDisposed)
+                                Frm7209.OnRecvMessage(Packet);
                             return;
                         }
                         switch (TP.FForm.Name)
@@ -1271,14 +1275,16 @@ namespace BRIVATIX
             if (Packet.IsForeign)
             {
                 menuItem7208_Click(null, null);
-                Frm7208.OnRecvMessage(Packet);
+                if (Frm7208 != null && !Frm7208.IsDisposed)
+                    Frm7208.OnRecvMessage(Packet);
                 return;
             }
 
             if (Packet.Symbol.IndexOf('/') > -1)
             {
                 menuItem7209_Click(null, null);
-                Frm7209.OnRecvMessage(Packet);
+                if (Frm7209 != null && !Frm7209.IsDisposed)
+                    Frm7209.OnRecvMessage(Packet);
                 return;
             }
 
@@ -1286,13 +1292,15 @@ namespace BRIVATIX
             if (Global.DsGroupKey.Tables[0].Rows.Count > 0)
             {
                 menuItem7202_Click(null, null);
-                Frm7202.OnRecvMessage(Packet);
+                if (Frm7202 != null && !Frm7202.IsDisposed)
+                    Frm7202.OnRecvMessage(Packet);
                 return;
             }
             else
             {
                 menuItem7201_Click(null, null);
-                Frm7201.OnRecvMessage(Packet);
+                if (Frm7201 != null && !Frm7201.IsDisposed)
+                    Frm7201.OnRecvMessage(Packet);
             }
         }
         #endregion
