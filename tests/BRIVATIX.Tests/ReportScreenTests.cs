@@ -126,6 +126,56 @@ public class ReportScreenTests
         }
     }
 
+    // 7303's 市值 of a futures position is its price × lots × point value, and its 報酬率 the
+    // change of that value against the cost (average price × lots × point value), signed by side.
+    [Fact]
+    public void OIReport_UpdateRow_ReturnOfAFuturesPositionIsItsValueAgainstItsCost()
+    {
+        DataSet ds = Global.Ds, dsOption = Global.DsOptionQuote, dsBest = Global.DsBestOrder, dsTS = Global.DsTS, dsCom = Global.DsCommodity;
+        DataTable oi = Global.OIReport;
+        DataView dvSym = Global.dvOIReportSymbol, dvAcc = Global.dvOIReportAccountTrader;
+        TMessagePacket packet;
+        bool cached = TMessagePacket.xx避免重複讀取.TryGetValue("TXFL6", out packet);
+        try
+        {
+            TMessagePacket.xx避免重複讀取["TXFL6"] = new TMessagePacket();
+            Global.Ds = new DataSet();
+            clsInitial ci = new clsInitial();
+            Invoke(ci, "CreateQuoteDataSet");
+            Invoke(ci, "CreateOIReportDataSet");
+            DataTable com = new DataTable("commodity");
+            foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
+            foreach (string c in new[] { "cim", "cim_low", "cmm", "cmm_low" }) com.Columns.Add(c, typeof(int));
+            com.Rows.Add("FITX", "202612", "0", "F", "TXFL6", 184000, 0, 141000, 0);
+            com.PrimaryKey = new[] { com.Columns["commodx"] };
+            Global.DsCommodity = new DataSet();
+            Global.DsCommodity.Tables.Add(com);
+            DataRow quote = ThreadCallBack.QuoteNewRow("TXFL6", "", "");
+            quote["ReferencePrice"] = 17500d;
+            quote["Price"] = 17675d;
+
+            DataRow pos = Global.OIReport.NewRow();
+            foreach (DataColumn c in Global.OIReport.Columns)
+                if (c.DataType == typeof(double) || c.DataType == typeof(int)) pos[c] = 0;
+            pos["Account"] = "9800001"; pos["Trader"] = "T1"; pos["Symbol"] = "TXFL6"; pos["BS"] = "B"; pos["is_foreign"] = false;
+            pos["Com"] = "FITX"; pos["Month"] = "202612"; pos["CP"] = "F";
+            pos["Lots"] = 2; pos["AVGPrice"] = 17500d; pos["stock_amt"] = 200d; pos["成本"] = 17500d * 2 * 200;
+            Global.OIReport.Rows.Add(pos);
+
+            OIReport.UpdateRow(pos, false);
+
+            Assert.Equal(17675d * 2 * 200, pos["市值"]);
+            Assert.Equal(0.01, (double)pos["報酬率"], 6);                  // (7,070,000 − 7,000,000) / 7,000,000
+        }
+        finally
+        {
+            Global.Ds = ds; Global.DsOptionQuote = dsOption; Global.DsBestOrder = dsBest; Global.DsTS = dsTS; Global.DsCommodity = dsCom;
+            Global.OIReport = oi; Global.dvOIReportSymbol = dvSym; Global.dvOIReportAccountTrader = dvAcc;
+            typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            if (cached) TMessagePacket.xx避免重複讀取["TXFL6"] = packet; else TMessagePacket.xx避免重複讀取.Remove("TXFL6");
+        }
+    }
+
     // 7301 lists Global.OrderTable, filled by the order report (ThreadCallBack.PushServerOrder) and
     // the fill report (PushServerTrade: trade_qty, then UpdateDataRowDesc). Its rows carry the
     // report's status and a left_qty of orig − change − trade; with neither "traded" nor "cancelled"
