@@ -100,6 +100,24 @@ namespace BRIVATIX.Tests
             }
         }
 
+        // A saved ID shows masked (lib.身份證字號隱後4碼) and stays whole in the box's Tag, which the button signs in
+        // with: a key in the box (the Tab that enters it) keeps it, a newly typed ID replaces it.
+        [Fact]
+        public void AKeyInTheBoxKeepsTheSavedIdBehindItsMask()
+        {
+            using (var f = Login("A123456789", "demo1234"))
+            {
+                MethodInfo keyUp = typeof(LoginFrm).GetMethod("txtTraderId_KeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+                f.txtTraderId.Text = lib.身份證字號隱後4碼("A123456789");
+                keyUp.Invoke(f, new object[] { f.txtTraderId, new KeyEventArgs(Keys.Tab) });
+                Assert.Equal("A123456789", f.txtTraderId.Tag);
+
+                f.txtTraderId.Text = "B123456789";
+                keyUp.Invoke(f, new object[] { f.txtTraderId, new KeyEventArgs(Keys.D9) });
+                Assert.Equal("B123456789", f.txtTraderId.Tag);
+            }
+        }
+
         // The button's checks in its order: the sign-in service gives the accounts, the first one finds the
         // trader, the order route is asked for and the login logged; then the trader's accounts are loaded.
         [Fact]
