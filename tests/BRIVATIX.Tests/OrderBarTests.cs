@@ -247,6 +247,34 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
+        /// With the orders written to the local database each time (IsUpdateDBEachTime), a click on one account
+        /// pauses the pending write while the order is recorded and sets it going again after the send.
+        /// </summary>
+        [Fact]
+        public void PriceClickOnOneAccountRestartsThePendingDatabaseWrite()
+        {
+            bool eachTime = Global.IsUpdateDBEachTime;
+            System.Timers.Timer timer = Global.timerUpdateDB;
+            using (var bar = new Bar())
+            using (Global.timerUpdateDB = new System.Timers.Timer { AutoReset = false, Interval = 60000 })
+            try
+            {
+                Global.IsUpdateDBEachTime = true;
+                Global.timerUpdateDB.Start();
+                bar.Mini.txtQty.Text = "1";
+                Click(bar.Mini, "BidSz");
+
+                Assert.Single(bar.Desk.Sent());
+                Assert.True(Global.timerUpdateDB.Enabled);
+            }
+            finally
+            {
+                Global.IsUpdateDBEachTime = eachTime;
+                Global.timerUpdateDB = timer;
+            }
+        }
+
+        /// <summary>
         /// A bid-size click refuses an empty or zero quantity, a missing account, and in a CD
         /// (parent order) window 3 more lots when 3 of its 5 are filled, each with the box the
         /// code shows, and hands nothing to the order layer.
