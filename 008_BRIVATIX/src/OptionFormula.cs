@@ -302,7 +302,8 @@ namespace BRIVATIX
 			int escapeCount = 100;
 			while (Math.Abs(price - p)/price > 0.001 && escapeCount-- > 0)
 			{
-				a -=  (p - price) / getVega(S, X, T, b, r, a);
+				double next = a - (p - price) / getVega(S, X, T, b, r, a);
+				a = next > 0 ? next : a / 2;
 				p = getGeneralBlackScholesPutPrice(S, X, T, b, r, a);
 			}
         	return Math.Round(100 * a, 3);   
