@@ -505,7 +505,8 @@ namespace BRIVATIX.Order
                 }
                 // Dictionary-style Add throws on a duplicate key, so a repeated ClOrdID (or
                 // ListID+ClOrdID) lands in Process's general catch before any send happens.
-                BRIVATIX.Global.ASyncController.OrderList.Add(SendData.UserDefineData, new BRIVATIX.SendOrdeInfo(StartTime.ToString("HH:mm:ss.fff"), SendData, OrderData));
+                lock (BRIVATIX.Global.ASyncController.OrderList)
+                    BRIVATIX.Global.ASyncController.OrderList.Add(SendData.UserDefineData, new BRIVATIX.SendOrdeInfo(StartTime.ToString("HH:mm:ss.fff"), SendData, OrderData));
                 switch (SendData.GetType().Name)
                 {
                     case "NewOrderClass":
