@@ -530,20 +530,23 @@ namespace BRIVATIX.Order
             Msg.Account = OrderData.Account;
             Msg.AE = id;
             Msg.Symbol = OrderData.Symbol;
-            // Price always belongs to the order's own side and Price2 to the other side. A
-            // buy-side quote therefore has Price as bid, and a sell-side quote has Price as ask.
+            // Price and OrdQty always belong to the order's own side and Price2 and OrdQty2 to the
+            // other side. A buy-side quote therefore has Price as bid, and a sell-side quote has
+            // Price as ask.
             if (OrderData.Side == YOrder.SideEnum.買)
             {
                 Msg.BidPrice = Convert.ToDouble(OrderData.Price);
                 Msg.AskPrice = Convert.ToDouble(OrderData.Price2);
+                Msg.BidQty = Convert.ToInt32(OrderData.OrdQty);
+                Msg.AskQty = Convert.ToInt32(OrderData.OrdQty2);
             }
             else
             {
                 Msg.BidPrice = Convert.ToDouble(OrderData.Price2);
                 Msg.AskPrice = Convert.ToDouble(OrderData.Price);
+                Msg.BidQty = Convert.ToInt32(OrderData.OrdQty2);
+                Msg.AskQty = Convert.ToInt32(OrderData.OrdQty);
             }
-            Msg.BidQty = Convert.ToInt32(OrderData.OrdQty);
-            Msg.AskQty = Convert.ToInt32(OrderData.OrdQty2);
             Msg.TimeInForce = Y2STimeInForceTrans(OrderData.TmInForce);
 
             Msg.GatewayData = SetGDD(OrderData);
@@ -1209,7 +1212,8 @@ namespace BRIVATIX.Order
                     // Quotes are not tracked in ASyncController, so only non-quote entries are
                     // removed there, keyed by UDD.
                     if (!item.isQuote)
-                        Global.ASyncController.OrderList.Remove(item.UDD);
+                        lock (Global.ASyncController.OrderList)
+                            Global.ASyncController.OrderList.Remove(item.UDD);
                 }
             }
         }
