@@ -366,6 +366,21 @@ namespace BRIVATIX.Tests
         }
 
         [Fact]
+        public void SyncChangePriceReachesTheOrderHost()
+        {
+            var replies = SendOrders(true, _ => Order("F0000001", 2, "21900"), working =>
+            {
+                var change = Order("F0000002", 2, "21950");
+                change.UpdtFlag = YOrder.UpdtFlagEnum.改價;
+                change.OrderNo = working.rtnOrderNo;
+                return change;
+            });
+
+            Assert.Equal("0", replies[1].rtnCode);
+            Assert.Equal(2, replies[1].rtnAftQty); // still below the reference price: working
+        }
+
+        [Fact]
         public void AsyncOrdersAreEachAnsweredOnceThroughOnOrderAck()
         {
             // one accepted, then refusals: a refusal can arrive before Send has returned
