@@ -381,6 +381,24 @@ namespace BRIVATIX.Tests
         }
 
         [Fact]
+        public void SyncSellQuoteSendsEachQuantityWithItsPrice()
+        {
+            var replies = SendOrders(true, _ =>
+            {
+                var quote = Order("F0000001", 1, "22100");   // the sell side: 1 at 22100
+                quote.TradeKind = YOrder.TradeKindEnum.期貨報價;
+                quote.Side = YOrder.SideEnum.賣;
+                quote.TmInForce = YOrder.TmInForceEnum.QUO;
+                quote.Price2 = "21900";                      // the buy side: 3 at 21900
+                quote.OrdQty2 = 3;
+                return quote;
+            });
+
+            Assert.Equal("0", replies[0].rtnCode);
+            Assert.Equal(3, replies[0].rtnAftQty); // the host acknowledges the quote with its bid leg
+        }
+
+        [Fact]
         public void AsyncOrdersAreEachAnsweredOnceThroughOnOrderAck()
         {
             // one accepted, then refusals: a refusal can arrive before Send has returned
