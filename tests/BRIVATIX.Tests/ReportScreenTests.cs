@@ -57,6 +57,14 @@ public class ReportScreenTests
         Assert.InRange(implied, 19.9, 20.1);
     }
 
+    // At the money with no interest the solvers' first guess is 0; 5.64 is the premium at 20% volatility.
+    [Fact]
+    public void OptionFormula_ImpliedVolatilityAtTheMoneyWithNoInterest_IsFound()
+    {
+        Assert.InRange(OptionFormula.getCallImplied(100, 100, T, 0, 0, 5.64), 19.9, 20.1);
+        Assert.InRange(OptionFormula.getPutImplied(100, 100, T, 0, 0, 5.64), 19.9, 20.1);
+    }
+
     // 7303 shows Global.OIReport's Profit, which OIReport.UpdateRow works out from the position and
     // its quote (an option's from the option quote row, a futures' from the quote row the table
     // relates to it by Symbol): lots × (price − average price) × point value, signed by side. The
