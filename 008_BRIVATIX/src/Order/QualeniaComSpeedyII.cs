@@ -544,7 +544,7 @@ namespace BRIVATIX.Order
                     }
                     else
                     {
-                        OrdCB.Time = Msg.TransactTime.Substring(0, 2) + Msg.TransactTime.Substring(2, 2) + Msg.TransactTime.Substring(4, 2);
+                        OrdCB.Time = Msg.TransactTime.PadRight(6, '0').Substring(0, 6);
                     }
 
                     lib.GetNumberNM(lb_NewProce, ref Integer, ref Denominator);
