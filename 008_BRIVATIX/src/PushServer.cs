@@ -1181,6 +1181,7 @@ namespace BRIVATIX
                         if (iptSymLst != null)
                         {
                             fixEUREXSymbl(ref iptSymLst);
+                            lock (dt)
                             for (int i = 0; i < iptSymLst.Length; i++)
                             {
                                 if (iptSymLst[i].Sym != null && iptSymLst[i].Sym.Trim() != "")
