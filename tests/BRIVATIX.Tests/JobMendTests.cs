@@ -61,7 +61,7 @@ namespace BRIVATIX.Tests
                 Assert.True(ConnectionTests.Pump(() => lib.GetQuoteByKey("成交價", "MXFL6") != "" && lib.GetQuoteByKey("成交價", "TXFL6") != ""), "no quote of MXFL6");
 
                 // A bought 1 TXFL6 at 22010: B (50 a point) is priced from both quotes (references 22000)
-                double price = ThreadCallBack.BPrice(new ASymbolInfo { Symbol = "TXFL6", Commodity = "FITX" }, bInfo, new YesClntTrd { Prc = 22010000 });
+                double price = ThreadCallBack.BPrice(new ASymbolInfo { Symbol = "TXFL6", Commodity = "FITX" }, bInfo, new YesClntTrd { Prc = 22010000, PrcUnit = 13 });
                 Assert.InRange(price, 21900, 22100);
             }
             finally
