@@ -201,6 +201,33 @@ namespace BRIVATIX.Tests
             });
         }
 
+        // The best five as ThreadCallBack.PushServerBestOrder keeps them: an update that is no reset (Mask bit 1
+        // clear) carries a level's changed fields only, and the level keeps the others.
+        [Fact]
+        public void BestFiveUpdateKeepsTheFieldsItDoesNotCarry()
+        {
+            var ds = Global.Ds; var dsBest = Global.DsBestOrder; var dsOption = Global.DsOptionQuote; var dsTS = Global.DsTS;
+            try
+            {
+                Global.Ds = new System.Data.DataSet();
+                typeof(clsInitial).GetMethod("CreateQuoteDataSet", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new clsInitial(), null);
+                var item = new YesClntSymBestV2 { Sym = new YesClntSym(1, "TXFL5"), Mask = 2, PrcUnit = (char)10, BidCnt = 1, AskCnt = 1, Bid = new YesClntBest[10], Ask = new YesClntBest[10] };
+                item.Bid[0] = new YesClntBest { Mask = 0x30000, Prc = 22014, Sz = 3 };
+                item.Ask[0] = new YesClntBest { Mask = 0x30000, Prc = 22016, Sz = 4 };
+                ThreadCallBack.PushServerBestOrder(item);
+                item.Bid[0] = new YesClntBest { Mask = 0x20000, Sz = 5 };           // only the bid size changed
+                item.Ask[0] = new YesClntBest();
+                ThreadCallBack.PushServerBestOrder(item);
+
+                var level = Global.DsBestOrder.Tables["BestOrder"].Rows.Find(new object[] { "TXFL5", 0 });
+                Assert.Equal(new object[] { 22014.0, 5, 22016.0, 4 }, new[] { level["BidPrc"], level["BidSz"], level["AskPrc"], level["AskSz"] });
+            }
+            finally
+            {
+                Global.Ds = ds; Global.DsBestOrder = dsBest; Global.DsOptionQuote = dsOption; Global.DsTS = dsTS;
+            }
+        }
+
         [Fact]
         public void QuoteConnectionComesBackWithItsSubscriptionAfterTheServerDrops()
         {
