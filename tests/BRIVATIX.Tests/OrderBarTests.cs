@@ -434,5 +434,23 @@ namespace BRIVATIX.Tests
                 Assert.True(double.Parse(sent.Price) > 17000, "take-profit price " + sent.Price);
             }
         }
+
+        /// <summary>
+        /// The afternoon session of a symbol after its pre-order time (14:40) and before its open (15:00): the
+        /// check with pre-orders says trading, and the check without them, which MiniTrade's triggers wait
+        /// for, still says not open.
+        /// </summary>
+        [Fact]
+        public void AfternoonSessionIsNotOpenBeforeItsStartAfterThePreOrderCheck()
+        {
+            var packet = new TMessagePacket();
+            typeof(TMessagePacket).GetField("_Symbol", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(packet, "TXFH9");
+            packet.xx上午盤結束時間 = DateTime.Now.AddHours(-1);
+            packet.xx下午盤預掛時間 = DateTime.Now.AddMinutes(-5);
+            packet.xx下午盤開始時間 = DateTime.Now.AddMinutes(15);
+
+            Assert.True(packet.mm下午盤_是否在交易時間());
+            Assert.False(packet.mm下午盤_是否在交易時間不含預掛());
+        }
     }
 }
