@@ -452,5 +452,20 @@ namespace BRIVATIX.Tests
             Assert.True(packet.mm下午盤_是否在交易時間());
             Assert.False(packet.mm下午盤_是否在交易時間不含預掛());
         }
+
+        /// <summary>
+        /// 下單前檢查價格: a new foreign order buying at more than twice the last trade (17000) is
+        /// cancelled by the program before it is sent, with the check's answer.
+        /// </summary>
+        [Fact]
+        public void PriceCheckCancelsANewForeignBuyAboveTwiceTheLastTrade()
+        {
+            using (new OrderDesk())   // the last trade of OrderDesk.Symbol
+            {
+                var order = new YOrder { Symbol = OrderDesk.Symbol, IsForeign = true, UpdtFlag = YOrder.UpdtFlagEnum.新增, Side = YOrder.SideEnum.買, Price = "35000", OrdQty = 1 };
+
+                Assert.Equal("系統取消委託", order.SendOrder());
+            }
+        }
     }
 }
