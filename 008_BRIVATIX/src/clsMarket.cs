@@ -321,8 +321,7 @@ namespace BRIVATIX
                 else
                 {
                     // With no regular bid data, the pre-open bids are used if they are present.
-                    // Only five levels come from pre-open. Levels 5 to 9 are left as they were
-                    // from the last symbol that filled them in this tmp buffer.
+                    // Only five levels come from pre-open. Levels 5 to 9 are cleared.
                     if ((tmp.Mask & 0x1000) > 0)
                     {
                         IsPreOpen = true;
@@ -376,6 +375,9 @@ namespace BRIVATIX
                         }
                         else
                             tmp.Bid[4].Prc = tmp.Bid[4].Sz = tmp.Bid[4].Mask = 0;
+
+                        for (int i = 5; i < 10; i++)
+                            tmp.Bid[i].Prc = tmp.Bid[i].Sz = tmp.Bid[i].Mask = 0;
                     }
                     else
                     {
@@ -457,12 +459,12 @@ namespace BRIVATIX
                 }
                 else
                 {
-                    // Unlike the bid side, the ask-side pre-open path sets neither the 0x0200 mask
-                    // bit nor the per-level mask bits.
+                    // As on the bid side, the ask-side pre-open path sets the 0x0200 mask bit and
+                    // the per-level mask bits, and clears levels 5 to 9.
                     if ((tmp.Mask & 0x2000) > 0)
                     {
                         IsPreOpen = true;
-                        
+                        tmp.Mask |= 0x0200;
                         tmp.AskCnt = symBest.PreOpenAskCnt;
                         if (tmp.AskCnt > 0)
                             tmp.Ask[0] = symBest.PreOpenAsk0;
@@ -488,6 +490,11 @@ namespace BRIVATIX
                             tmp.Ask[4] = symBest.PreOpenAsk4;
                         else
                             tmp.Ask[4].Prc = tmp.Ask[4].Sz = tmp.Ask[4].Mask = 0;
+
+                        for (int i = 0; i < 5 && i < tmp.AskCnt; i++)
+                            tmp.Ask[i].Mask |= 0x00010000 | 0x00020000;
+                        for (int i = 5; i < 10; i++)
+                            tmp.Ask[i].Prc = tmp.Ask[i].Sz = tmp.Ask[i].Mask = 0;
                     }
                     else
                     {
@@ -504,8 +511,8 @@ namespace BRIVATIX
                 tmp.AskCnt = 10; //mw_quote 的習慣是收到 mask!=3080, mask!=8 的封包一定要帶 5 檔, 否則 mw_quote 會不知如何處理, 亂跑
 
                 // The source check is skipped for pre-open data. A symbol with no entry in the
-                // Quote table is shown as usual. A symbol whose current source is not Yuanta stops
-                // the whole remaining batch.
+                // Quote table is shown as usual. A symbol whose current source is not Yuanta is
+                // skipped, and the rest of the batch is still read.
                 if (!IsPreOpen)
                 {
                     if (Global.UseQuoteBackup)
@@ -515,7 +522,10 @@ namespace BRIVATIX
                         {
                             var isYuan = (curInfo.目前使用報價源 == xx報價源.Yuanta);
                             if (!isYuan)
-                                return;
+                            {
+                                hResult = ClntLib.YesClntSymBestV2GetNext(ref symBest);
+                                continue;
+                            }
                         }
                     }
                 }
