@@ -275,6 +275,28 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
+        /// A left click on the bid-size caption of 中心下單's ladder (its header row) only moves
+        /// the selection: nothing reaches the order layer.
+        /// </summary>
+        [Fact]
+        public void CenterOrderHeaderClickSendsNothing()
+        {
+            using (var bar = new Bar())
+            using (var wizardForm = new Form())
+            {
+                var wizard = new CenterOrderWizard(bar.Host);
+                wizardForm.Controls.Add(wizard);
+                wizardForm.Show();
+                C1.Win.C1FlexGrid.C1FlexGrid grid = wizard.dgBidAsk;
+                System.Drawing.Rectangle cell = grid.GetCellRect(0, grid.Cols["BidSz"].Index);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid,
+                    new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+
+                Assert.Empty(bar.Desk.Sent());
+            }
+        }
+
+        /// <summary>
         /// A bid-size click refuses an empty or zero quantity, a missing account, and in a CD
         /// (parent order) window 3 more lots when 3 of its 5 are filled, each with the box the
         /// code shows, and hands nothing to the order layer.
@@ -465,6 +487,58 @@ namespace BRIVATIX.Tests
                 var order = new YOrder { Symbol = OrderDesk.Symbol, IsForeign = true, UpdtFlag = YOrder.UpdtFlagEnum.新增, Side = YOrder.SideEnum.買, Price = "35000", OrdQty = 1 };
 
                 Assert.Equal("系統取消委託", order.SendOrder());
+            }
+        }
+
+        /// <summary>
+        /// 停利精靈 saved on 五檔價 level 2 with a tick box of 7: opening it keeps that choice.
+        /// </summary>
+        [Fact]
+        public void StopProfitKeepsItsSavedLevelChoiceWhenOpened()
+        {
+            using (var bar = new Bar())
+            using (var wizardForm = new Form())
+            {
+                WizardSetting s = bar.Mini.wizardSetting;
+                s.StopProfit_Tick = "7";
+                s.StopProfit_L2 = "2";
+                s.StopProfit_Index = 1;
+                wizardForm.Controls.Add(new StopProfitWizard(s));
+                wizardForm.Show();
+
+                Assert.Equal(1, s.StopProfit_Index);
+                Assert.Equal("2", s.StopProfitCondition[1]);
+            }
+        }
+
+        /// <summary>
+        /// 市價精靈's order on the bar's one account, with per-order DB updates on and one pending:
+        /// the DB update is still pending after the send.
+        /// </summary>
+        [Fact]
+        public void MarketWizardOrderKeepsThePendingDbUpdate()
+        {
+            System.Timers.Timer timer = Global.timerUpdateDB;
+            bool eachTime = Global.IsUpdateDBEachTime;
+            using (var bar = new Bar())
+            using (var pending = new System.Timers.Timer { AutoReset = false, Interval = 600000 })
+            {
+                try
+                {
+                    Global.timerUpdateDB = pending;
+                    Global.IsUpdateDBEachTime = true;
+                    pending.Start();
+                    SyncharonizeSetting s = bar.Mini.syncharonizeSetting;
+                    new MarketWizard(s).SendOrder(s.Packet, YOrder.SideEnum.買, "17000", 1, YOrder.LimitEnum.限價, YOrder.TmInForceEnum.ROD);
+
+                    Assert.Single(bar.Desk.Sent());
+                    Assert.True(pending.Enabled);
+                }
+                finally
+                {
+                    Global.timerUpdateDB = timer;
+                    Global.IsUpdateDBEachTime = eachTime;
+                }
             }
         }
     }
