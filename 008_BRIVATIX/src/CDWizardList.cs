@@ -252,13 +252,13 @@ namespace BRIVATIX
         }        
 
         /// <summary>
-        /// When the owner closes, report handlers are detached, the list is saved and the timer
-        /// stops. A user close hides the window instead, so the instance and the static data stay
-        /// alive.
+        /// When the owner closes or the program exits, report handlers are detached, the list is
+        /// saved and the timer stops. A user close hides the window instead, so the instance and
+        /// the static data stay alive.
         /// </summary>
         private void CDWizardList_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.FormOwnerClosing)
+            if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
             {
                 ThreadCallBack.GotOrder_7205 -= new Global.EventHandlerArg1(Order_ItemChanged);
                 OIReport.GotTrade_7205 -= new Global.EventHandlerArg2(Trade_ItemChanged);
