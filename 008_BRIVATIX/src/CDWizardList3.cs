@@ -152,13 +152,13 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// When the owner closes the form, the reports are unhooked, the list is saved and the
-        /// timer stops. A new delegate with the same target and method removes the earlier
-        /// subscription.
+        /// When the owner closes the form or the program exits, the reports are unhooked, the list
+        /// is saved and the timer stops. A new delegate with the same target and method removes
+        /// the earlier subscription.
         /// </summary>
         private void CDWizardList_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.FormOwnerClosing)
+            if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
             {
                 ThreadCallBack.GotOrder_7205 -= new BRIVATIX.Global.EventHandlerArg1(Order_ItemChanged);
                 OIReport.GotTrade_7205 -= new BRIVATIX.Global.EventHandlerArg2(Trade_ItemChanged);
