@@ -521,8 +521,9 @@ namespace BRIVATIX
                 Global.oms.log("回報資料有錯", inputMsg);
                 return;
             }
-            // 雖說Queue不是Thread Safe 但因為event一次只會有單一執行序作Enqueue 所以就沒有加guard物件
-            Global.oms.CallBackQueue.Enqueue(backFix.GetItems());
+            // The consumer (OMSHelper.ReportDataThread) dequeues under this lock on its own thread.
+            lock (Global.oms.CallBackQueue)
+                Global.oms.CallBackQueue.Enqueue(backFix.GetItems());
             // Wakes the consumer after each enqueue. Items are queued before the signal, so the
             // consumer never wakes to an empty queue for this item.
             Global.oms.CallBackResetEvent.Set();
