@@ -992,7 +992,7 @@ namespace BRIVATIX.Order
                     {
                         // The check is also skipped when the account's DMA IP list contains this
                         // machine's internet IP.
-                        if (dr["DMAIp"] == DBNull.Value || dr["DMAIp"].ToString().IndexOf(Global.InternetIp) < 0)
+                        if (dr["DMAIp"] == DBNull.Value || !BRIVATIX.Initial.clsInitial.IsListedIp(dr["DMAIp"].ToString(), Global.InternetIp))
                         {
                             try
                             {
@@ -1067,7 +1067,8 @@ namespace BRIVATIX.Order
                 // orders are removed, after the report is delivered.
                 if (!SoInfo.isQuote)
                 {
-                    Global.ASyncController.OrderList.Remove(SoInfo.UDD);
+                    lock (Global.ASyncController.OrderList)
+                        Global.ASyncController.OrderList.Remove(SoInfo.UDD);
                 }
             }
         }
@@ -2026,21 +2027,22 @@ namespace BRIVATIX.Order
             Msg.AE = id;
             Msg.Symbol = OrderData.Symbol;      //Globals::Utility bs報價1
 
-            // Price is the quote's own side and Price2 the opposite side, so a sell order swaps
-            // them into bid and ask.
+            // Price and OrdQty are the quote's own side and Price2 and OrdQty2 the opposite side,
+            // so a sell order swaps them into bid and ask.
             if (OrderData.Side == YOrder.SideEnum.買)
             {
                 Msg.BidPrice = Convert.ToDouble(OrderData.Price);
                 Msg.AskPrice = Convert.ToDouble(OrderData.Price2);
+                Msg.BidQty = Convert.ToInt32(OrderData.OrdQty);
+                Msg.AskQty = Convert.ToInt32(OrderData.OrdQty2);
             }
             else
             {
                 Msg.BidPrice = Convert.ToDouble(OrderData.Price2);
                 Msg.AskPrice = Convert.ToDouble(OrderData.Price);
+                Msg.BidQty = Convert.ToInt32(OrderData.OrdQty2);
+                Msg.AskQty = Convert.ToInt32(OrderData.OrdQty);
             }
-
-            Msg.BidQty = Convert.ToInt32(OrderData.OrdQty);
-            Msg.AskQty = Convert.ToInt32(OrderData.OrdQty2);
 
             Msg.TimeInForce = Y2STimeInForceTrans(OrderData.TmInForce);
             Msg.GatewayData = SetGDD(OrderData);
