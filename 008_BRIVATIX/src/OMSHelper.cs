@@ -240,7 +240,7 @@ namespace BRIVATIX
             // and the method returns true.
             DataRow dr = Global.DsAccount.Tables[0].Rows.Find(new object[] { order.Account, order.SalesID });
             if (dr != null && dr["CertSN"] != DBNull.Value && (dr["DMAIp"] == DBNull.Value 
-                || dr["DMAIp"].ToString().IndexOf(Global.InternetIp) < 0 ))
+                || !BRIVATIX.Initial.clsInitial.IsListedIp(dr["DMAIp"].ToString(), Global.InternetIp)))
             {
                 string certSN = dr["CertSN"].ToString();
                 string certID = dr["CertID"].ToString();
