@@ -704,7 +704,7 @@ namespace BRIVATIX.Order
                         // An order is queued for verification only when its account row has a
                         // certificate serial number and its DMA IP list does not contain this
                         // machine's internet IP.
-                        if (dr != null && dr["CertSN"] != DBNull.Value && (dr["DMAIp"] == DBNull.Value || dr["DMAIp"].ToString().IndexOf(BRIVATIX.Global.InternetIp) < 0))
+                        if (dr != null && dr["CertSN"] != DBNull.Value && (dr["DMAIp"] == DBNull.Value || !BRIVATIX.Initial.clsInitial.IsListedIp(dr["DMAIp"].ToString(), BRIVATIX.Global.InternetIp)))
                         {
                             try
                             {
