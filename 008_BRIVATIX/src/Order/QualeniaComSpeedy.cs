@@ -1141,7 +1141,7 @@ namespace BRIVATIX.Order
                             // The account is treated as DMA when its DMAIp contains this machine's
                             // Internet IP, and then signing is skipped. An empty DMAIp always
                             // signs.
-                            if (dr["DMAIp"] == System.DBNull.Value || dr["DMAIp"].ToString().IndexOf(Global.InternetIp) < 0) //不是DMA
+                            if (dr["DMAIp"] == System.DBNull.Value || !BRIVATIX.Initial.clsInitial.IsListedIp(dr["DMAIp"].ToString(), Global.InternetIp)) //不是DMA
                             {
                                 try
                                 {
