@@ -1335,18 +1335,20 @@ namespace BRIVATIX
         {
             int n = 0; double epsilon = 0.001;
             // The starting sigma is sqrt(2·|ln(S/x) + R·T| / T). At the money with R = 0 this is
-            // zero, so Vega is zero and the first Newton step divides by zero.
+            // zero, so the at-the-money approximation sqrt(2π/T)·cm/S is used instead.
             double sigma = Math.Pow(Math.Abs(Math.Log(S / x) + R * T) * 2 / T, 0.5);
+            if (sigma == 0) sigma = Math.Sqrt(2 * Math.PI / T) * cm / S;
             //牛頓法
             double cp = GBlackScholes(callputflag, S, x, T, R, 0, sigma);
             double v = GVega(S, x, T, R, 0, sigma);
 
             // Newton iteration stops once the model price is within 0.001 of the market price, or
-            // after 50 steps. It can return a value that has not converged, or Infinity or NaN
-            // when Vega reaches zero.
+            // after 50 steps. It can return a value that has not converged; a step that would leave
+            // sigma at zero or below halves it instead.
             while (n < 50 && Math.Abs(cm - cp) > epsilon)
             {
-                sigma = sigma - (cp - cm) / v;
+                double next = sigma - (cp - cm) / v;
+                sigma = next > 0 ? next : sigma / 2;
                 cp = GBlackScholes(callputflag, S, x, T, R, 0, sigma);
                 v = GVega(S, x, T, R, 0, sigma);
                 n += 1;
