@@ -222,6 +222,8 @@ namespace BRIVATIX.UserControls.OrderBar.MiniTradePlus
                 if (s.UcGroupAccount.combo_Actno.Items.Count == 1)
                 {
                     MessageBox.Show("此群組無設定帳號!!", "群組帳號", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    if (Global.IsUpdateDBEachTime)
+                        Global.timerUpdateDB.Start();
                     return;
                 }
 
