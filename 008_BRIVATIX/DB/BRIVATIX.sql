@@ -1,5 +1,5 @@
 -- BRIVATIX.mdb as SQLite: AccessMDB.Connect runs this when DB/BRIVATIX.mdb is missing or empty.
--- Tables and columns as the code reads and writes them (clsInitial.8.cs, ThreadCallBack.cs,
+-- Tables and columns as the code reads and writes them (clsInitial.DataSets.cs, ThreadCallBack.cs,
 -- DataSetSum.cs, BRIVATIX7203.cs); the declared types give the DataTable types the code casts to
 -- (smallint = Int16, int = Int32, decimal, double, datetime, bit = Boolean, char/varchar = String).
 

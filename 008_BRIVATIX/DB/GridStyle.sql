@@ -1,11 +1,11 @@
 -- GridStyle.mdb as SQLite: TAccessMdb.OpenMdbFile runs this when DB/GridStyle.mdb is missing or empty.
 -- Tables and columns as the code reads and writes them (LoadPersonalSettingFromMDB.cs,
--- MDBPersonalSetting.cs, BRIVATIX7103.cs, MainFrm.7.cs, TChangeStyleForm.cs).
+-- MDBPersonalSetting.cs, BRIVATIX7103.cs, MainFrm.LastFormsAndPush.cs, TChangeStyleForm.cs).
 
 -- The statement LoadPersonalSettingFromMDB runs when the table is missing.
 create table tblPersonSetting (SettingKey varchar(32) not null, SettingValue varchar(64), primary key(SettingKey));
 
--- MainFrm.7.cs AddNewLastShowFormRecord / CreateLastFormShowDateTable (FormName as widened by SaveFormShow's retry).
+-- MainFrm.LastFormsAndPush.cs AddNewLastShowFormRecord / CreateLastFormShowDateTable (FormName as widened by SaveFormShow's retry).
 CREATE TABLE tblLastFormShow (
     FormName varchar(255) NOT NULL,
     LeftPos int,

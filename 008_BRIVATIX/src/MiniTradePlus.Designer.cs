@@ -6,7 +6,7 @@ namespace BRIVATIX
     {
         private System.ComponentModel.IContainer components = null;
 
-        /// <summary>The price ladder; InitializeComponent (MiniTradePlus.9.cs) creates it.</summary>
+        /// <summary>The price ladder; InitializeComponent (MiniTradePlus.OrderModes.cs) creates it.</summary>
         public C1.Win.C1FlexGrid.C1FlexGrid dgBidAsk;
 
         // The host form (BRIVATIX72052, or the CD wizards) hands its own controls to the bar
@@ -23,7 +23,7 @@ namespace BRIVATIX
         {
             InitializeComponent();
             // Price clicks are taken before the grid moves its cursor; InitializeComponent
-            // (MiniTradePlus.9.cs) does not hook this one.
+            // (MiniTradePlus.OrderModes.cs) does not hook this one.
             this.dgBidAsk.BeforeMouseDown += new C1.Win.C1FlexGrid.BeforeMouseDownEventHandler(dgBidAsk_BeforeMouseDown);
         }
     }

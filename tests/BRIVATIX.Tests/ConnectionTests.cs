@@ -270,7 +270,7 @@ namespace BRIVATIX.Tests
             });
         }
             /// <summary>
-        /// Runs QualeniaComDef's order thread (as ClsInitial.3's domestic order host does) against an
+        /// Runs QualeniaComDef's order thread (as clsInitial's domestic order host does) against an
         /// OrderServer on a free port, queues the orders as YOrder.SendOrder does, and returns what
         /// reached the order callback (ThreadCallBack.SocketOrder's place), in arrival order.
         /// </summary>

@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace BRIVATIX
-{
-    public partial class BRIVATIX72050 : TBrivatixForm
-    {
-    }
-}
