@@ -14,7 +14,7 @@ using Xunit;
 namespace BRIVATIX.Tests
 {
     /// <summary>
-    /// Issue 21: [7227] 鉅額交易 trades through the MBus message bus. Its screen set up as its Load sets it up (P06, the
+    /// [7227] 鉅額交易 trades through the MBus message bus. Its screen set up as its Load sets it up (P06, the
     /// MBus settings read by InitForm, the bus objects of InitMBusAPI created and connected, the account page 2), on
     /// the bus stand-in (stubs/MBus) at a free port of 127.0.0.1 in place of Load's fixed 12345, and the web service
     /// stand-in (stubs/WebService) for the settings, the order number and the serial.

@@ -9,7 +9,7 @@ using Xunit;
 namespace BRIVATIX.Tests
 {
     /// <summary>
-    /// Issue 31 (2): a CD (parent) order sends its next lot once the report of the last one came
+    /// A CD (parent) order sends its next lot once the report of the last one came
     /// back: the row that the list's lot leaves in the order table (BRIVATIXOrderLib.OrderNewRecord)
     /// carries the parent's SNID as its ListID, so the list's order-report handler counts it.
     /// </summary>
@@ -54,7 +54,7 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
-        /// Issue 38: today's list is saved under the start folder when the list closes and read back by the next
+        /// Today's list is saved under the start folder when the list closes and read back by the next
         /// list's constructor (a restart the same day), its rows stopped and their status reset.
         /// </summary>
         [Fact]

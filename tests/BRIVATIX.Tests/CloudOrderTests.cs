@@ -7,7 +7,7 @@ using Xunit;
 namespace BRIVATIX.Tests
 {
     /// <summary>
-    /// Issue 27: the cloud-order stand-in (stubs/CloudServer, free ports) at the web service settings lib/雲端單IP, as
+    /// The cloud-order stand-in (stubs/CloudServer, free ports) at the web service settings lib/雲端單IP, as
     /// CloudWizard (CloudQuery) and the dealer's CloudWizard_FuturesDealer (CloudQuery自營, TCP) reach it.
     /// WebServiceDataTests' set-up starts the web service stand-in on a copy of its data and restores Global's statics.
     /// </summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    // Issue 26 (7): a foreign order cancelled from [7301] as the program joins it: BRIVATIXOrderLib.OrderNewRecord keeps the new
+    // A foreign order cancelled from [7301] as the program joins it: BRIVATIXOrderLib.OrderNewRecord keeps the new
     // order (its network id), the OMS's acceptance gives it an order number, 刪 reads it back with GetYOrderFromDtOrder and the
     // cancel is written as YuantaOMSController.SendOrder writes it (FixFactory, AbstractFix.Msg); the OMS's answer is read back by
     // FixExecutionReport as PushServerOrder takes it.

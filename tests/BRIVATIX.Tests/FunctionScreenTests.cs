@@ -15,7 +15,7 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    // Issue 11: the 71xx/72xx function screens of 008, driven as the user drives them.
+    // The 71xx/72xx function screens of 008, driven as the user drives them.
     public class FunctionScreenTests
     {
         static T Field<T>(object o, string name)

@@ -6,7 +6,7 @@ using BRIVATIX;
 using C1.Win.C1FlexGrid;
 using Xunit;
 
-// Issue 19: the screens set up their grids' columns after binding (captions, names that pick the
+// The screens set up their grids' columns after binding (captions, names that pick the
 // field each column shows, columns cut off by Cols.Count) and then filter the bound view; the
 // columns they set up stay through the filter's reset.
 public class GridTests

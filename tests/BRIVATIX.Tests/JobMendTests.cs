@@ -11,7 +11,7 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    /// <summary>Issue 26, points 3 and 4: the B leg of [7223] and the money flow of the account summary.</summary>
+    /// <summary>The B leg of [7223] and the money flow of the account summary.</summary>
     public class JobMendTests
     {
         // [7223]: the B contract picked in BSymbol gets its quote (stubs/QuoteServer through PushServer into the

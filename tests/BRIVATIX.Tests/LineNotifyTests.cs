@@ -12,7 +12,7 @@ using Xunit;
 namespace BRIVATIX.Tests
 {
     /// <summary>
-    /// Issue 35: LINE訊息通知 (LineNotifySet as the menu opens it, 成交回報 ticked, 啟動 pressed; the trader's token from the
+    /// LINE訊息通知 (LineNotifySet as the menu opens it, 成交回報 ticked, 啟動 pressed; the trader's token from the
     /// web service stand-in) sends each fill that the report connection hands to ThreadCallBack.PushServerTrade to the
     /// LINE Notify stand-in (stubs/LineNotify, in-process on a free port) with the position after that fill.
     /// WebServiceDataTests' set-up starts the web service stand-in and restores Global's statics.

@@ -12,7 +12,7 @@ using Xunit;
 namespace BRIVATIX.Tests
 {
     /// <summary>
-    /// Issue 13: the program's two local databases (DB/BRIVATIX.mdb, DB/GridStyle.mdb) as SQLite files,
+    /// The program's two local databases (DB/BRIVATIX.mdb, DB/GridStyle.mdb) as SQLite files,
     /// made from DB/*.sql on first open, under a temporary BRIVATIXPath. The fields typed by Mono.Data.Sqlite
     /// (AccessMDB.conn, Global.DaOrder/DaTrade) are reached as their System.Data base types.
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    // Issue 25: the margin offset between index futures (OIReport.checkMarginComp, which [7303] shows) over the
+    // The margin offset between index futures (OIReport.checkMarginComp, which [7303] shows) over the
     // distinct products as the web service stand-in serves them (Initial/CommodityDistinctII), with the position
     // table that the start makes. WebServiceDataTests' set-up starts the stand-in and restores Global's statics.
     public class MarginOffsetTests

@@ -110,7 +110,7 @@ namespace BRIVATIX.Tests
         }
     }
 
-    /// <summary>Issue 8: the MiniTradePlus order bar and its wizards.</summary>
+    /// <summary>The MiniTradePlus order bar and its wizards.</summary>
     public class OrderBarTests
     {
         /// <summary>
@@ -359,7 +359,7 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
-        /// Issue 41: the CD wizard of a window that [7231]'s 新增CD條件 opens (a manual-order window, which the desk's
+        /// The CD wizard of a window that [7231]'s 新增CD條件 opens (a manual-order window, which the desk's
         /// [7228] alone marks as no CD order) is a CD order's: its 總口數 is open and 儲存 shows.
         /// </summary>
         [Fact]

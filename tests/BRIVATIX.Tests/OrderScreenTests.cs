@@ -92,7 +92,7 @@ namespace BRIVATIX.Tests
         }
     }
 
-    /// <summary>Issue 9: the 7205x order screens and the CD / cloud order wizards.</summary>
+    /// <summary>The 7205x order screens and the CD / cloud order wizards.</summary>
     public class OrderScreenTests
     {
         [Fact]

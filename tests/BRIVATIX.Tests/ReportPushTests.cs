@@ -13,7 +13,7 @@ using Xunit;
 namespace BRIVATIX.Tests
 {
     /// <summary>
-    /// Issue 17: order and trade reports on the report connection (20) as the program joins it: an order that
+    /// Order and trade reports on the report connection (20) as the program joins it: an order that
     /// stubs/OrderServer (in-process, port 0) fills goes out on its report feed to stubs/QuoteServer (a process
     /// on a free port), which sends it to the registered account; PushServer's clsReport reads it with
     /// libClntDLibR.so's Ord/Trd readers and hands it on as MainFrm.PushCallBack does (301 → PushServerOrder,

@@ -5,7 +5,7 @@ using BRIVATIX;
 using BRIVATIX.Initial;
 using Xunit;
 
-// Issue 12, 008 group E: the rules of the report, account, quote and chart screens.
+// The rules of the report, account, quote and chart screens.
 public class ReportScreenTests
 {
     // Black-Scholes, S=42, X=40, T=0.5, r=b=0.1, v=0.2 (the textbook case): call 4.7594, put 0.8086;

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    // Issue 35, point 1: [7311]'s application to offset large against small TAIEX futures as ExecFitxOffset sends it
+    // [7311]'s application to offset large against small TAIEX futures as ExecFitxOffset sends it
     // (EDSQuery.mm查凌群後台_執行大小台互抵) to the web service stand-in's back office, which keeps what it accepts: the
     // requeries that [7311] runs then list the application and show that many fewer offsettable lots; more than are
     // left is refused. WebServiceDataTests' set-up starts the stand-in on a copy of its data.
