@@ -338,6 +338,8 @@ namespace BRIVATIX.Tests
         [Fact]
         public void AnOrderOnThePickedAccountStartsThePausedDbUpdateAgain()
         {
+            bool eachTime = Global.IsUpdateDBEachTime;
+            System.Timers.Timer timer = Global.timerUpdateDB;
             using (var bar = new Bar())
             using (var update = new System.Timers.Timer(60000) { AutoReset = false })
             try
@@ -353,8 +355,8 @@ namespace BRIVATIX.Tests
             }
             finally
             {
-                Global.IsUpdateDBEachTime = false;
-                Global.timerUpdateDB = null;
+                Global.IsUpdateDBEachTime = eachTime;
+                Global.timerUpdateDB = timer;
             }
         }
 
