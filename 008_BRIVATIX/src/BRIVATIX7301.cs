@@ -856,7 +856,7 @@ namespace BRIVATIX
         /// </summary>
         private void BRIVATIX7301_Closed(object sender, System.EventArgs e)
         {
-            if (Global.DsOrderSum != null && !Application.OpenForms.OfType<Form>().Any(f => f != this && (f is BRIVATIX7301 || f is BRIVATIX7301CD || f is BRIVATIX7301MONEY)))
+            if (Global.DsOrderSum != null && !IsOtherOrderListOpen(this))
             {
                 Global.DsOrderSum.Dispose();
                 Global.DsOrderSum = null;
@@ -873,6 +873,15 @@ namespace BRIVATIX
                 DvDetail.Dispose();
                 DvDetail = null;
             }
+        }
+
+        /// <summary>
+        /// True while an order list window (7301, 7301CD, 7301MONEY) other than the closing one is
+        /// open; they share Global.DsOrderSum.
+        /// </summary>
+        internal static bool IsOtherOrderListOpen(Form closing)
+        {
+            return Application.OpenForms.OfType<Form>().Any(f => f != closing && (f is BRIVATIX7301 || f is BRIVATIX7301CD || f is BRIVATIX7301MONEY));
         }
 
         private void c1FlexGrid1_AfterSelChange(object sender, C1.Win.C1FlexGrid.RangeEventArgs e)

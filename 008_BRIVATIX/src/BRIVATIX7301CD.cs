@@ -827,7 +827,7 @@ namespace BRIVATIX
         /// </summary>
         private void BRIVATIX7301_Closed(object sender, System.EventArgs e)
         {
-            if (Global.DsOrderSum != null && !Application.OpenForms.OfType<Form>().Any(f => f != this && (f is BRIVATIX7301 || f is BRIVATIX7301CD || f is BRIVATIX7301MONEY)))
+            if (Global.DsOrderSum != null && !BRIVATIX7301.IsOtherOrderListOpen(this))
             {
                 Global.DsOrderSum.Dispose();
                 Global.DsOrderSum = null;

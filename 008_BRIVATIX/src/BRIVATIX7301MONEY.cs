@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
@@ -624,7 +623,7 @@ namespace BRIVATIX
 
             // DsOrderSum is global. It is disposed and nulled here, when no other order list window
             // (7301, 7301CD, 7301MONEY) is open, so that the next Load recreates it.
-            if (Global.DsOrderSum != null && !Application.OpenForms.OfType<Form>().Any(f => f != this && (f is BRIVATIX7301 || f is BRIVATIX7301CD || f is BRIVATIX7301MONEY)))
+            if (Global.DsOrderSum != null && !BRIVATIX7301.IsOtherOrderListOpen(this))
             {
                 Global.DsOrderSum.Dispose();
                 Global.DsOrderSum = null;
