@@ -595,9 +595,9 @@ namespace BRIVATIX
             // times the multiplier. Lot 3 with multiplier 2 sends 6 even if the row shows another
             // value.
             if (kind == "single")
-                ordQty2 = (ordQty < 0 || ordQty > ushort.MaxValue) ? (ushort)0 : Convert.ToUInt16(ordQty);
+                ordQty2 = lib.ConvertSafe<ushort>(ordQty);
             else
-                ordQty2 = (lot * mul < 0 || lot * mul > ushort.MaxValue) ? (ushort)0 : Convert.ToUInt16(lot * mul);
+                ordQty2 = lib.ConvertSafe<ushort>(lot * mul);
 
             // The account is matched on the same Display text the account combo list is built
             // from, with quotes doubled for the filter.

@@ -208,7 +208,7 @@ namespace BRIVATIX
             // The order quantity is the row's Lot times the multiplier in txtQty, e.g. Lot 3 ×
             // multiplier 2 = 6 lots. A product that is negative or above 65535 becomes 0, so the
             // zero check below rejects it.
-            _qty = (qty * lot < 0 || qty * lot > ushort.MaxValue) ? (ushort)0 : Convert.ToUInt16(qty * lot);
+            _qty = lib.ConvertSafe<ushort>(qty * lot);
 
             if (chkMarket.Checked)
             {
