@@ -456,12 +456,14 @@ namespace BRIVATIX.Order
             // is only logged. It gets no screen reply until the first one resolves or times out.
             bool isPending;
             lock (OrderList)
+            {
                 isPending = OrderList.ContainsKey(Msg.OrderID);
+                if (false == isPending)
+                    OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            }
             if (false == isPending)
             {
                 Logger.TraceLog("CancelOrder " + Msg.NID + " " + Msg.OrderID);
-                lock (OrderList)
-                    OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
                 int rc = ForderConnection.CancelOrder(Msg);
             }
             else
@@ -507,11 +509,13 @@ namespace BRIVATIX.Order
             Msg.Data = userData;
             bool isPending;
             lock (OrderList)
+            {
                 isPending = OrderList.ContainsKey(Msg.OrderID);
+                if (false == isPending)
+                    OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            }
             if (false == isPending)
             {
-                lock (OrderList)
-                    OrderList.Add(Msg.OrderID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
                 int rc = ForderConnection.ReplaceOrder(Msg);
             }
             else
@@ -589,12 +593,14 @@ namespace BRIVATIX.Order
             Msg.Data = userData;
             bool isPending;
             lock (OrderList)
+            {
                 isPending = OrderList.ContainsKey(Msg.QuoteID);
+                if (false == isPending)
+                    OrderList.Add(Msg.QuoteID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
+            }
             if (false == isPending)
             {
                 Logger.TraceLog("QuoteCancelOrder " + Msg.NID + Msg.QuoteID);
-                lock (OrderList)
-                    OrderList.Add(Msg.QuoteID, new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), OrderData));
                 int rc = ForderConnection.QuoteCancel(Msg);
             }
             else
