@@ -217,10 +217,8 @@ namespace BRIVATIX
                 if (Index.Points.FindMaxByValue().YValues[0] == 0) return;
                 // Candlestick and Stock points carry high/low/open/close, so index 0 and 1 are
                 // used for the range, with the point chosen by the high or the low respectively.
-                if (Index.ChartType == SeriesChartType.Candlestick || Index.ChartType == SeriesChartType.Stock)
-                    MaxY2Change(Index.ChartArea, Index.Points.FindMaxByValue().YValues[0], true);
-                else
-                    MaxY2Change(Index.ChartArea, Index.Points.FindMaxByValue().YValues[0], true);
+                // The high is index 0, the value the other chart types use too.
+                MaxY2Change(Index.ChartArea, Index.Points.FindMaxByValue().YValues[0], true);
             }
             if (MinY2Change != null)
             {
