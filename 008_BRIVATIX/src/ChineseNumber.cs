@@ -128,9 +128,9 @@ namespace BRIVATIX
                 integer = integer + "點" + GetChineseNumber(match.Groups["Decimal"].Value.TrimEnd('0'), number);
             }
 
-            // An integer part of zero produces empty text, which is replaced above. In that
-            // case the result is the zero numeral.
-            return !string.IsNullOrEmpty(integer) ? integer : number[0];
+            // An integer part of zero produced empty text, which is replaced above by the zero
+            // numeral.
+            return integer;
         }
 
         /// <summary>
