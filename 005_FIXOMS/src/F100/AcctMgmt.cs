@@ -40,14 +40,12 @@ namespace FIXOMS.F100
             // This overload appends at the end instead of prepending. Once the text passes 3000
             // characters, the oldest text at the start is cut before the next entry is added.
             if (Message.Length > 3000) Message = Message.Substring(Message.Length - 2999);
-            if (Message.Length <= 3000) {
-                Message += "\r\n\r\n[" + DateTime.Now.ToString("HH:mm:ss") + "] " + Msg.Replace("\n\n", "\r\n          ");
+            Message += "\r\n\r\n[" + DateTime.Now.ToString("HH:mm:ss") + "] " + Msg.Replace("\n\n", "\r\n          ");
 
-                FormManager.Openfrm171(1);
-                if (FormManager.Window171 != null && !FormManager.Window171.IsDisposed) {
-                    FormManager.Window171.LoadMsg(Global.Type.System, Message);
-                };
-            }
+            FormManager.Openfrm171(1);
+            if (FormManager.Window171 != null && !FormManager.Window171.IsDisposed) {
+                FormManager.Window171.LoadMsg(Global.Type.System, Message);
+            };
         }
 
         #region  CFGrid 格式
