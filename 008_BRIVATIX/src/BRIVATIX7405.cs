@@ -382,7 +382,7 @@ namespace BRIVATIX
             this.SetGridFloatFormat(this);
 
             // 記錄最後開啟的商品
-            MDBPersonalSetting.SetMDBPersonalSetting("BRIVATIX7405" + "Symbol"
+            MDBPersonalSetting.SetMDBPersonalSetting("BRIVATIX7405Symbol"
                     , Packet.Symbol + ";" + Packet.MarketConnId + ";" + Packet.CommodityType);
 
             // The renamed form carries the symbol, and that name is what the trace log records.
