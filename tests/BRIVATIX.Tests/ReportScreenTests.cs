@@ -76,6 +76,30 @@ public class ReportScreenTests
     [InlineData("TXFL6", "F", "B", 2, 17500d, 17550d, 200d, 20000d, 368000)]         // (17550 − 17500) × 2 × 200; 2 × 184000
     public void OIReport_UpdateRow_ProfitIsLotsTimesPointsTimesPointValue(string symbol, string cp, string bs, int lots, double avg, double price, double pointValue, double profit, int im)
     {
+        WithUpdatedPosition(symbol, cp, bs, lots, avg, price, pointValue, 0, pos =>
+        {
+            Assert.Equal(price, pos["Price"]);
+            Assert.Equal(profit, pos["Profit"]);
+            Assert.Equal(im, pos["im"]);
+        });
+    }
+
+    // 7303's 市值 of a futures position is its price × lots × point value, and its 報酬率 the
+    // change of that value against the cost (average price × lots × point value), signed by side.
+    [Fact]
+    public void OIReport_UpdateRow_ReturnOfAFuturesPositionIsItsValueAgainstItsCost()
+    {
+        WithUpdatedPosition("TXFL6", "F", "B", 2, 17500d, 17675d, 200d, 17500d * 2 * 200, pos =>
+        {
+            Assert.Equal(17675d * 2 * 200, pos["市值"]);
+            Assert.Equal(0.01, (double)pos["報酬率"], 6);                  // (7,070,000 − 7,000,000) / 7,000,000
+        });
+    }
+
+    // One position of account 9800001 (its cost as given) in fresh OIReport tables, with its quote (a futures' at
+    // reference 17500, an option's at 100), after OIReport.UpdateRow; the globals are put back after check.
+    static void WithUpdatedPosition(string symbol, string cp, string bs, int lots, double avg, double price, double pointValue, double cost, Action<DataRow> check)
+    {
         DataSet ds = Global.Ds, dsOption = Global.DsOptionQuote, dsBest = Global.DsBestOrder, dsTS = Global.DsTS, dsCom = Global.DsCommodity;
         DataTable oi = Global.OIReport;
         DataView dvSym = Global.dvOIReportSymbol, dvAcc = Global.dvOIReportAccountTrader;
@@ -116,14 +140,12 @@ public class ReportScreenTests
                 if (c.DataType == typeof(double) || c.DataType == typeof(int)) pos[c] = 0;
             pos["Account"] = "9800001"; pos["Trader"] = "T1"; pos["Symbol"] = symbol; pos["BS"] = bs; pos["is_foreign"] = false;
             pos["Com"] = cp == "F" ? "FITX" : "TXO"; pos["Month"] = "202612"; pos["StrikePrice"] = cp == "F" ? 0d : 18000d; pos["CP"] = cp;
-            pos["Lots"] = lots; pos["AVGPrice"] = avg; pos["stock_amt"] = pointValue;
+            pos["Lots"] = lots; pos["AVGPrice"] = avg; pos["stock_amt"] = pointValue; pos["成本"] = cost;
             Global.OIReport.Rows.Add(pos);
 
             OIReport.UpdateRow(pos, false);
 
-            Assert.Equal(price, pos["Price"]);
-            Assert.Equal(profit, pos["Profit"]);
-            Assert.Equal(im, pos["im"]);
+            check(pos);
         }
         finally
         {
@@ -131,56 +153,6 @@ public class ReportScreenTests
             Global.OIReport = oi; Global.dvOIReportSymbol = dvSym; Global.dvOIReportAccountTrader = dvAcc;
             typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             if (cached) TMessagePacket.xx避免重複讀取[symbol] = packet; else TMessagePacket.xx避免重複讀取.Remove(symbol);
-        }
-    }
-
-    // 7303's 市值 of a futures position is its price × lots × point value, and its 報酬率 the
-    // change of that value against the cost (average price × lots × point value), signed by side.
-    [Fact]
-    public void OIReport_UpdateRow_ReturnOfAFuturesPositionIsItsValueAgainstItsCost()
-    {
-        DataSet ds = Global.Ds, dsOption = Global.DsOptionQuote, dsBest = Global.DsBestOrder, dsTS = Global.DsTS, dsCom = Global.DsCommodity;
-        DataTable oi = Global.OIReport;
-        DataView dvSym = Global.dvOIReportSymbol, dvAcc = Global.dvOIReportAccountTrader;
-        TMessagePacket packet;
-        bool cached = TMessagePacket.xx避免重複讀取.TryGetValue("TXFL6", out packet);
-        try
-        {
-            TMessagePacket.xx避免重複讀取["TXFL6"] = new TMessagePacket();
-            Global.Ds = new DataSet();
-            clsInitial ci = new clsInitial();
-            Invoke(ci, "CreateQuoteDataSet");
-            Invoke(ci, "CreateOIReportDataSet");
-            DataTable com = new DataTable("commodity");
-            foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
-            foreach (string c in new[] { "cim", "cim_low", "cmm", "cmm_low" }) com.Columns.Add(c, typeof(int));
-            com.Rows.Add("FITX", "202612", "0", "F", "TXFL6", 184000, 0, 141000, 0);
-            com.PrimaryKey = new[] { com.Columns["commodx"] };
-            Global.DsCommodity = new DataSet();
-            Global.DsCommodity.Tables.Add(com);
-            DataRow quote = ThreadCallBack.QuoteNewRow("TXFL6", "", "");
-            quote["ReferencePrice"] = 17500d;
-            quote["Price"] = 17675d;
-
-            DataRow pos = Global.OIReport.NewRow();
-            foreach (DataColumn c in Global.OIReport.Columns)
-                if (c.DataType == typeof(double) || c.DataType == typeof(int)) pos[c] = 0;
-            pos["Account"] = "9800001"; pos["Trader"] = "T1"; pos["Symbol"] = "TXFL6"; pos["BS"] = "B"; pos["is_foreign"] = false;
-            pos["Com"] = "FITX"; pos["Month"] = "202612"; pos["CP"] = "F";
-            pos["Lots"] = 2; pos["AVGPrice"] = 17500d; pos["stock_amt"] = 200d; pos["成本"] = 17500d * 2 * 200;
-            Global.OIReport.Rows.Add(pos);
-
-            OIReport.UpdateRow(pos, false);
-
-            Assert.Equal(17675d * 2 * 200, pos["市值"]);
-            Assert.Equal(0.01, (double)pos["報酬率"], 6);                  // (7,070,000 − 7,000,000) / 7,000,000
-        }
-        finally
-        {
-            Global.Ds = ds; Global.DsOptionQuote = dsOption; Global.DsBestOrder = dsBest; Global.DsTS = dsTS; Global.DsCommodity = dsCom;
-            Global.OIReport = oi; Global.dvOIReportSymbol = dvSym; Global.dvOIReportAccountTrader = dvAcc;
-            typeof(lib).GetField("dvCommodity", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            if (cached) TMessagePacket.xx避免重複讀取["TXFL6"] = packet; else TMessagePacket.xx避免重複讀取.Remove("TXFL6");
         }
     }
 
