@@ -204,6 +204,24 @@ public class FixomsTests : IClassFixture<FixomsDesk>
     }
 
     [Fact]
+    public void APlacedRowKeepsTheMessagesHandlInst()
+    {
+        Assert.True(desk.WaitFor(() => Global.ReSendDataIsDone));
+        DataTable dt = new DataTable();
+        StoreDetail.CreateOrderDT_Col_Place(ref dt);
+        DataRow dr = dt.NewRow();
+        string msg = "";
+        string dma = desk.OnUi(() =>
+        {
+            FIXParser.SetFIXSource("35=8\u000121=1\u000154=1\u000155=2330\u000138=1000\u000144=550\u000139=0\u0001150=0\u0001");
+            FIXOMS.F500.Orders.dr_Cols_Place(ref dr, ref msg);
+            return dr["HandlInst"].ToString();
+        });
+        Assert.Equal("1", dma);
+        Assert.False(FIXOMS.F500.Orders.IsManual(dma[0]));
+    }
+
+    [Fact]
     public void ExportOfRejectedOrdersWritesAnXlsThatNpoiReadsBack()
     {
         Directory.CreateDirectory(Global.P90_LogToday);

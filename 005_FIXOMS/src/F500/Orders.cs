@@ -2146,9 +2146,8 @@ namespace FIXOMS.F500
             {
                 dr["TargetCompID"] = FIXParser.GetTagValue("26334").Trim();
             }
-            // HandlInst is always set to "3" here, whatever the message carried, so these rows
-            // count as manual.
-            dr["HandlInst"] = "3";
+            // HandlInst comes from tag 21, so DMA rows ('1') stay apart from manual ones.
+            dr["HandlInst"] = FIXParser.GetTagValue("21");
             dr["StockID"] = FIXParser.GetTagValue("21061");
             dr["Symbol"] = FIXParser.GetTagValue("55");
             dr["IDSource"] = FIXParser.GetTagValue("22");
