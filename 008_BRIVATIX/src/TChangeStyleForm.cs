@@ -541,9 +541,11 @@ namespace BRIVATIX
                 SqliteCommand ColumnSettingCommand = conn.CreateCommand();
                 ColumnSettingCommand.CommandText = "delete from tblColumnSetting where Form_Grid=? ";
                 ColumnSettingCommand.Parameters.AddWithValue("@Form_Grid", FForm_Grid);
+                ColumnSettingCommand.ExecuteNonQuery();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>

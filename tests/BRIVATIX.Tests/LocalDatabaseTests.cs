@@ -193,6 +193,41 @@ namespace BRIVATIX.Tests
         }
 
         [Fact]
+        public void TheStyleDialogsRepairButtonClearsThisGridsStoredColumns()
+        {
+            FieldInfo columnSettings = typeof(TChangeStyleForm).GetField("ColumnSettingDataSet", BindingFlags.NonPublic | BindingFlags.Static);
+            new LoadPersonalSettingFromMDB(); // the start makes GridStyle.mdb
+            Assert.True(AccessMDB.Connect(Path.Combine(dir, "DB", "GridStyle.mdb")));
+            AccessMDB.doSQL("insert into tblColumnSetting values ('Form_grid1', 'acno', '帳號', 0, 1)");
+            AccessMDB.doSQL("insert into tblColumnSetting values ('Form_grid2', 'acno', '帳號', 0, 1)");
+            CloseMDB();
+            var host = new Form();
+            var grid = new C1.Win.C1FlexGrid.C1FlexGrid { Name = "grid1" };
+            host.Controls.Add(grid);
+            grid.Cols.Count = 1;
+            grid.Cols[0].Name = "acno"; grid.Cols[0].Caption = "帳號";
+            string xml = Path.Combine(Application.StartupPath, "FormSetting", "ColumnSetting", "tblColumnSetting.xml");
+            bool hadXml = File.Exists(xml);
+            try
+            {
+                columnSettings.SetValue(null, null);
+                var dialog = new TChangeStyleForm(grid, false);
+                Call(dialog, "TChangeStyleForm_Load");
+                Call(dialog, "btnDefault_Click");
+                dialog.Dispose();
+                Assert.True(AccessMDB.Connect(Path.Combine(dir, "DB", "GridStyle.mdb")));
+                Assert.Equal(new[] { "Form_grid2" }, AccessMDB.doQuerySQL("t", "select Form_Grid from tblColumnSetting").Tables[0].Rows
+                    .Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+            }
+            finally
+            {
+                columnSettings.SetValue(null, null);
+                host.Dispose();
+                if (!hadXml && File.Exists(xml)) File.Delete(xml);
+            }
+        }
+
+        [Fact]
         public void AColumnShownInTheStyleDialogIsShownWhenTheDialogIsReopened()
         {
             FieldInfo columnSettings = typeof(TChangeStyleForm).GetField("ColumnSettingDataSet", BindingFlags.NonPublic | BindingFlags.Static);
