@@ -239,7 +239,7 @@ VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", Acces
                     "where acno = ? and order_no = ?", AccessMDB.conn);
                 // The parameters are bound by position, so their order must follow the '?' marks:
                 // the seven SET values first, then the two WHERE keys.
-                Global.DaOrder.UpdateCommand.Parameters.Add("Porder_no", DbType.String, 5, "order_no");
+                Global.DaOrder.UpdateCommand.Parameters.Add("Porder_no", DbType.String, 10, "order_no");
                 Global.DaOrder.UpdateCommand.Parameters.Add("Preply_date", DbType.DateTime, 1, "reply_date");
                 Global.DaOrder.UpdateCommand.Parameters.Add("Pchange_qty", DbType.Int32, 1, "change_qty");
                 Global.DaOrder.UpdateCommand.Parameters.Add("Ptrade_qty", DbType.Int32, 1, "trade_qty");
@@ -249,7 +249,7 @@ VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)", Acces
                 // DataRowVersion.Original lets a row whose order_no was changed in memory still
                 // find its stored record.
                 Global.DaOrder.UpdateCommand.Parameters.Add("Wacno", DbType.String, 7, "acno").SourceVersion = DataRowVersion.Original;
-                Global.DaOrder.UpdateCommand.Parameters.Add("Worder_no", DbType.String, 5, "order_no").SourceVersion = DataRowVersion.Original;
+                Global.DaOrder.UpdateCommand.Parameters.Add("Worder_no", DbType.String, 10, "order_no").SourceVersion = DataRowVersion.Original;
 
                 try
                 {
