@@ -375,14 +375,14 @@ namespace BRIVATIX
 
             if (flag == OptionType.Call)
             {
-                // Put-call parity: the put equivalent of a call is C + S - X·e^(-rT); for example
-                // C 5, S 100, X 100, r 0 gives 5.
-                result = (price + S - X * Math.Exp(-r * T));
+                // Put-call parity: the put equivalent of a call is C - S + X·e^(-rT); for example
+                // C 15, S 110, X 100, r 0 gives 5.
+                result = (price - S + X * Math.Exp(-r * T));
             }
             else
             {
-                // Going the other way, the call equivalent of a put is P - S + X·e^(-rT).
-                result = (price - S + X * Math.Exp(- r * T));
+                // Going the other way, the call equivalent of a put is P + S - X·e^(-rT).
+                result = (price + S - X * Math.Exp(- r * T));
             }
 
             return Math.Round(result, 2);

@@ -65,6 +65,15 @@ public class ReportScreenTests
         Assert.InRange(OptionFormula.getPutImplied(100, 100, T, 0, 0, 5.64), 19.9, 20.1);
     }
 
+    // Put-call parity C - P = S - X·e^(-rT): with r=0, an in-the-money call at 15 (S=110, X=100) pairs with a put
+    // at 5, and a put at 5 with a call at 15.
+    [Fact]
+    public void OptionFormula_getPairPrice_FollowsPutCallParity()
+    {
+        Assert.Equal(5, OptionFormula.getPairPrice(OptionType.Call, 110, 100, T, 0, 15), 2);
+        Assert.Equal(15, OptionFormula.getPairPrice(OptionType.Put, 110, 100, T, 0, 5), 2);
+    }
+
     // 7303 shows Global.OIReport's Profit, which OIReport.UpdateRow works out from the position and
     // its quote (an option's from the option quote row, a futures' from the quote row the table
     // relates to it by Symbol): lots × (price − average price) × point value, signed by side. The
