@@ -213,6 +213,23 @@ namespace BRIVATIX.Tests
             }
         }
 
+        /// <summary>
+        /// A large answer of the service (a setting of 9 MB: 900,000 contracts of ten characters) comes back
+        /// whole through WSRouting's unzip (GZipHelper.Decompress).
+        /// </summary>
+        [Fact]
+        public void ALargeServiceAnswerComesBackWhole()
+        {
+            var text = new StringBuilder();
+            for (int i = 0; i < 900000; i++) text.Append("TXO" + (i % 100000).ToString("00000") + "L6");
+            using (var service = new WebService())
+            {
+                service.Settings["Big"] = text.ToString();
+                DataSet answer = Global.wsRouting.InvokeServiceReturnDataSet(new[] { "ServiceName", "ActionCode", "FuncationName" }, new[] { "ServerControl", "L", "Big" });
+                Assert.Equal(text.ToString(), answer.Tables[0].Rows[0]["FuncationContent"]);
+            }
+        }
+
         /// <summary>A test's CD list let go: its report handlers unhooked, the list's static rows and states cleared.</summary>
         internal static void EndCdList(CDWizardList list)
         {

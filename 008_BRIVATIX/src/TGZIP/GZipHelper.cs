@@ -86,21 +86,19 @@ namespace TGZIP
 
                     //前面讀到buffer是壓縮過得文字檔，讀成byte[]，此時就可以開始解壓縮所有資料
 
-                    //宣告一個byte[]用來放所有解壓縮後的資料，size用8 * 1024 * 1024預留多一點
-                    byte[] data = new byte[8 * 1024 * 1024];
+                    // data receives all of the decompressed bytes, whatever their size.
+                    MemoryStream data = new MemoryStream();
                     stmInput.Position = 0;
-                    //將buffer放入GZipStream，直接解壓縮，並塞到byte[] data
+                    //將buffer放入GZipStream，直接解壓縮，並塞到data
                     using (GZipStream decompressionStream = new GZipStream(stmInput, CompressionMode.Decompress))
                     {
-                        // A single Read fills at most the 8 MB buffer and may return fewer bytes
-                        // than the whole payload; anything beyond what this call returns is not
-                        // decoded.
-                        decompressionStream.Read(data, 0, data.Length);
+                        // CopyTo reads until the end of the stream, so no part of the payload is
+                        // left out.
+                        decompressionStream.CopyTo(data);
                     }
-                    // The whole 8 MB buffer is decoded, so the unused zero tail becomes '\0'
-                    // characters; Trim removes them, along with any NUL at either end of the real
+                    // Only the bytes read are decoded; Trim removes any NUL at either end of the
                     // text.
-                    return System.Text.Encoding.GetEncoding((int)this.CodeType).GetString(data).Trim('\0');
+                    return System.Text.Encoding.GetEncoding((int)this.CodeType).GetString(data.ToArray()).Trim('\0');
                 }
             }
             catch 
