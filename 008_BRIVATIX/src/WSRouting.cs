@@ -191,7 +191,7 @@ namespace BRIVATIX {
         private string DataSetXmlSerializer(DataSet ds) {
             using (MemoryStream memoryStream = new MemoryStream()) {
                 ds.WriteXml(memoryStream);
-                return (new string(Encoding.UTF8.GetChars(memoryStream.GetBuffer())));
+                return (new string(Encoding.UTF8.GetChars(memoryStream.GetBuffer(), 0, (int)memoryStream.Length)));
             }
         }
         #endregion

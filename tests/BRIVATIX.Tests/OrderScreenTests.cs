@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Data;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -28,6 +29,8 @@ namespace BRIVATIX.Tests
         public readonly string Url;
         public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
         public string CloudReply, CloudQueryUrl;
+        /// <summary>The last call's input as it came, base64 of the gzipped XML.</summary>
+        public string LastInput;
         private readonly WSRouting routing = Global.wsRouting;
         private readonly SecurityProtocolType protocol = ServicePointManager.SecurityProtocol;
 
@@ -57,7 +60,8 @@ namespace BRIVATIX.Tests
                 {
                     string soap = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                     var input = new DataSet();
-                    input.ReadXml(new StringReader(gz.Decompress(Regex.Match(soap, "<input>(.*)</input>").Groups[1].Value)));
+                    LastInput = Regex.Match(soap, "<input>(.*)</input>").Groups[1].Value;
+                    input.ReadXml(new StringReader(gz.Decompress(LastInput)));
                     DataRow[] named = input.Tables[0].Select("Name='FuncationName'");
                     string name = named.Length > 0 ? named[0]["Value"].ToString() : "", content;
                     var ds = new DataSet("NewDataSet");
@@ -210,6 +214,26 @@ namespace BRIVATIX.Tests
                 {
                     EndCdList(list);
                 }
+            }
+        }
+
+        /// <summary>
+        /// WSRouting sends a call's Name/Value rows as the XML that the DataSet wrote, gzipped: the service gets
+        /// that XML and nothing after it, and reads the rows back from it. A short call, as ForeignCommodity's.
+        /// </summary>
+        [Fact]
+        public void AServiceCallSendsItsRowsAsXmlThatReadsBack()
+        {
+            using (var service = new WebService())
+            {
+                Global.wsRouting.InvokeServiceReturnDataSet(new[] { "ServiceName", "ActionCode" }, new[] { "ForeignCommodity", "ExchangeRate" });
+                var sent = new MemoryStream();
+                using (var z = new GZipStream(new MemoryStream(Convert.FromBase64String(service.LastInput)), CompressionMode.Decompress)) z.CopyTo(sent);
+                string xml = Encoding.UTF8.GetString(sent.ToArray());
+                Assert.DoesNotContain("\0", xml);
+                var input = new DataSet();
+                input.ReadXml(new StringReader(xml));
+                Assert.Equal("ExchangeRate", input.Tables[0].Rows[1]["Value"]);
             }
         }
 
