@@ -1829,13 +1829,21 @@ namespace BRIVATIX
 
         public static string unchg_option(string Symbol)
         {
-            // Two parts are decoded as a future and four parts as an option. Anything else is
-            // returned unchanged.
+            // Undoes chg_option: two parts are decoded as a future, three as an option whose last
+            // part is the strike then C or P (four parts as an option too). The stock code before
+            // the commodity is dropped and the yyMM gets its "20" back. Anything else is returned
+            // unchanged.
             string[] L = Symbol.Split('-');
+            L[0] = L[0].Substring(L[0].LastIndexOf(' ') + 1);
+            if (L.Length > 1 && !L[0].EndsWith("FX") && !L[0].EndsWith("OX") && L[1].Length == 4) L[1] = "20" + L[1];
             if (L.Length == 2)
             {
                 // MonthEncode can return null here when no row matches.
                 return MonthEncode(L[0], L[1], "0", 'F');
+            }
+            else if (L.Length == 3)
+            {
+                return MonthEncode(L[0], L[1], L[2].Substring(0, L[2].Length - 1), L[2][L[2].Length - 1]);
             }
             else if (L.Length == 4)
             {

@@ -254,6 +254,47 @@ namespace BRIVATIX.Tests
             }
         }
 
+        /// <summary>
+        /// [7203]'s preset orders and [7301]'s best-price window turn the contract's shown name (lib.chg_option)
+        /// back into its symbol with lib.unchg_option: an option's three parts and a future's two (a stock future's
+        /// after its stock code) give the symbol again.
+        /// </summary>
+        [Theory]
+        [InlineData("TXO21800L6", "TXO-2612-21800C")]
+        [InlineData("TXO21800X6", "TXO-2612-21800P")]
+        [InlineData("TXFL6", "FITX-2612")]
+        [InlineData("CDFL6", "2330 CDF-2612")]
+        public void AContractsShownNameTurnsBackIntoItsSymbol(string symbol, string shown)
+        {
+            DataSet savedCommodity = Global.DsCommodity;
+            DataTable savedDistinct = Global.DtCommodityDistinct;
+            try
+            {
+                var com = new DataTable("commodity");                     // the login's commodity list
+                foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
+                com.Rows.Add("FITX", "202612", "0", "F", "TXFL6");
+                com.Rows.Add("TXO", "202612", "21800", "C", "TXO21800L6");
+                com.Rows.Add("TXO", "202612", "21800", "P", "TXO21800X6");
+                com.Rows.Add("CDF", "202612", "0", "F", "CDFL6");
+                com.PrimaryKey = new[] { com.Columns["commodx"] };
+                Global.DsCommodity = new DataSet();
+                Global.DsCommodity.Tables.Add(com);
+                Global.DtCommodityDistinct = new DataTable("CommodityDistinct");
+                Global.DtCommodityDistinct.Columns.Add("Com");
+                Global.DtCommodityDistinct.Columns.Add("stock_id");
+                Global.DtCommodityDistinct.Rows.Add("CDF", "2330");
+                Global.DtCommodityDistinct.PrimaryKey = new[] { Global.DtCommodityDistinct.Columns["Com"] };
+
+                Assert.Equal(shown, lib.chg_option(symbol));
+                Assert.Equal(symbol, lib.unchg_option(shown));
+            }
+            finally
+            {
+                Global.DsCommodity = savedCommodity;
+                Global.DtCommodityDistinct = savedDistinct;
+            }
+        }
+
         /// <summary>A test's CD list let go: its report handlers unhooked, the list's static rows and states cleared.</summary>
         internal static void EndCdList(CDWizardList list)
         {
