@@ -364,12 +364,11 @@ namespace WebService
             return p.TryGetValue(name, out v) ? v : "";
         }
 
-        // The InvokeService* input: a DataSet of Name/Value rows as XML, gzipped and base64 (WSRouting sends
-        // the whole MemoryStream buffer, so the XML may end in NULs).
+        // The InvokeService* input: a DataSet of Name/Value rows as XML, gzipped and base64.
         static Dictionary<string, string> ReadInput(string input)
         {
             var ds = new DataSet();
-            ds.ReadXml(new StringReader(Gunzip64(input).TrimEnd('\0')));
+            ds.ReadXml(new StringReader(Gunzip64(input)));
             var p = new Dictionary<string, string>();
             if (ds.Tables.Count > 0)
                 foreach (DataRow r in ds.Tables[0].Rows) p[r["Name"].ToString()] = r["Value"].ToString();
