@@ -556,7 +556,7 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// This calls AddMktReg on the control with the same arguments as AddMktReg above.
+        /// Unregisters the list on the control, with the same session type as AddMktReg above.
         /// </summary>
         public override int DelMktReg(String regSymLst)
         {
@@ -564,11 +564,11 @@ namespace BRIVATIX
             if (regSymLst.Substring(regSymLst.Length - 2, 2) == "PM")
             {
                 regSymLst = regSymLst.Replace("PM", "");
-                isSucceed = axMelvoTra1.AddMktReg(regSymLst, "4", 2);
+                isSucceed = axMelvoTra1.DelMktReg(regSymLst, 2);
             }
             else
             {
-                isSucceed = axMelvoTra1.AddMktReg(regSymLst, "4", 1);
+                isSucceed = axMelvoTra1.DelMktReg(regSymLst, 1);
             }
             if (isSucceed != 0) { isSucceed = -isSucceed; }
 

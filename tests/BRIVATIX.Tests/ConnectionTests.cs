@@ -492,6 +492,43 @@ namespace BRIVATIX.Tests
             }
         }
 
+        // GWMktAPV2, the MelvoTra control's quote source behind RegGWQuoteControl, against stubs/QuoteServer: once
+        // DelMktReg has taken the symbol off, no quote of it comes.
+        [Fact]
+        public void KwayQuoteSourceDelMktRegStopsTheSymbolsQuotes()
+        {
+            int port = FreePort();
+            var server = StartQuoteServer(port);
+            var form = new Form();
+            var unused = form.Handle;
+            var ax = new AxCynoLin.AxMelvoTra();
+            try
+            {
+                form.Controls.Add(ax);                             // as GWMktAPV2's constructor adds it
+                // the constructor's own set-up would install the control first (RegisterGWMktAP downloads it)
+                var kw = (GWMktAPV2)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(GWMktAPV2));
+                typeof(GWMktAPV2).GetField("axMelvoTra1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(kw, ax);
+                int status = 0, quotes = 0;
+                ax.OnMktStatusChange += (s, e) => status = e.status;
+                ax.OnGetMktAll += (s, e) => { if (e.symbol == "TXFL6") quotes++; };
+                ax.SetMktLogon("BRIVATIX10test", "", "127.0.0.1", port.ToString(), 1);
+                Assert.True(Pump(() => status == 2), "no logon");
+                Assert.Equal(0, kw.AddMktReg("TXFL6", "4"));
+                Assert.True(Pump(() => quotes > 1), "no quote of TXFL6");
+
+                Assert.Equal(0, kw.DelMktReg("TXFL6"));
+                Pump(() => false, 500);                            // what was already on its way
+                int seen = quotes;
+                Pump(() => false, 1500);
+                Assert.Equal(seen, quotes);
+            }
+            finally
+            {
+                form.Dispose();
+                StopQuoteServer(server);
+            }
+        }
+
         static string Next(System.Collections.Concurrent.BlockingCollection<string> events, string part)
         {
             var sw = Stopwatch.StartNew();
