@@ -71,12 +71,13 @@ public class McastClnt
     public static extern IntPtr McastClnt_GetAppHint(string symId);
 
     /// <summary>
-    /// pSym is passed by ref; the native side writes each tick into it before invoking cbfn.
+    /// pSym points at unmanaged memory of McastClntSym's size, which must stay allocated until
+    /// McastClnt_Stop returns; the native side writes each tick into it before invoking cbfn.
     /// </summary>
     [DllImport("McastClntR.dll")]
     public static extern int McastClnt_Start(
         int appId, string mcastAddr, string ifaceAddr, 
-        McastClnt_Cbfn cbfn, ref McastClntSym pSym,
+        McastClnt_Cbfn cbfn, IntPtr pSym,
         int isCbWithHint);
     
     [DllImport("McastClntR.dll")]

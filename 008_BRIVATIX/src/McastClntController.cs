@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 
@@ -39,6 +40,9 @@ namespace BRIVATIX
         private Dictionary<string, HL> symbolHL = new Dictionary<string, HL>();
 
         Thread ThreadMcastIn;
+        /// <summary>The callback and the tick buffer handed to McastClnt_Start, kept for the receiver's life.</summary>
+        McastClnt.McastClnt_Cbfn cbfnIn;
+        IntPtr symIn;
         Thread ThreadMcastEx;
 
         public McastClntController()
@@ -68,12 +72,14 @@ namespace BRIVATIX
                 {
                     try
                     {
-                        McastClnt.McastClnt_Cbfn cbfn = new McastClnt.McastClnt_Cbfn(SymCbfnIn);
+                        cbfnIn = new McastClnt.McastClnt_Cbfn(SymCbfnIn);
                         McastClntSym sym = default(McastClntSym);
-                        // Only SymCbfnIn, the five-level handler, is registered here. The cbfn
-                        // delegate is a local variable, so nothing else in this code keeps it
-                        // alive while the library may still call it.
-                        McastClnt.McastClnt_Start(0, ByServer.Get("Mcast", "ServerIP"), McastIP, cbfn, ref sym, 1);   //register mcast class     
+                        // Only SymCbfnIn, the five-level handler, is registered here. The library
+                        // keeps calling it and writing ticks into symIn after Start returns, so
+                        // both are held in fields, and symIn is unmanaged memory that never moves.
+                        symIn = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(McastClntSym)));
+                        Marshal.StructureToPtr(sym, symIn, false);
+                        McastClnt.McastClnt_Start(0, ByServer.Get("Mcast", "ServerIP"), McastIP, cbfnIn, symIn, 1);   //register mcast class     
                     }
                     catch (Exception ex)
                     {
