@@ -1986,6 +1986,7 @@ namespace BRIVATIX
 
             this.timer1.Start();
             SmartOrderGrid.Refresh();
+            isTimerRunning = false;
         }
 
         #region <其他>

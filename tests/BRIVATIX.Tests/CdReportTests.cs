@@ -54,6 +54,57 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
+        /// [7224] 母單清單 (CDWizardList3): once the list has ticked and 全部取消 stopped it, a tick of a row's
+        /// 執行 box starts the timer again, so the row runs.
+        /// </summary>
+        [Fact]
+        public void ARowTickedAfterAllWereStoppedRestartsTheList3Timer()
+        {
+            Global.swLog = Global.swTraceLog = StreamWriter.Null;
+            // an install folder whose DB/GridStyle.mdb the start makes from its schema (the grid's style form reads it)
+            string oldPath = Global.BRIVATIXPath, dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), src = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Path.Combine(dir, "DB"));
+            while (!Directory.Exists(Path.Combine(src, "008_BRIVATIX", "DB"))) src = Path.GetDirectoryName(src);
+            File.Copy(Path.Combine(src, "008_BRIVATIX", "DB", "GridStyle.sql"), Path.Combine(dir, "DB", "GridStyle.sql"));
+            Global.BRIVATIXPath = dir + Path.DirectorySeparatorChar;
+            new LoadPersonalSettingFromMDB();
+            var list = new CDWizardList3();
+            var timer = list.timer1;
+            try
+            {
+                list.InitCDList();
+                typeof(CDWizardList3).GetMethod("ShowGrid", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, null);   // as its Load binds the grid
+                DataRow cd = CDWizardList3.cdList.NewRow();
+                cd["Doing"] = false; cd["Status"] = "0"; cd["SNID"] = "CD0000041"; cd["Symbol"] = OrderDesk.Symbol;
+                CDWizardList3.cdList.Rows.Add(cd);
+                typeof(CDWizardList3).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { null, EventArgs.Empty });
+                typeof(CDWizardList3).GetMethod("btnOver_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { null, EventArgs.Empty });
+                Assert.False(timer.Enabled);
+
+                // the box's click as the grid takes it from the mouse: down ticks the box, then the click
+                var grid = (C1.Win.C1FlexGrid.C1FlexGrid)typeof(CDWizardList3).GetField("SmartOrderGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+                System.Drawing.Rectangle box = grid.GetCellRect(grid.Rows.Fixed, grid.Cols["Doing"].Index);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+
+                Assert.True((bool)cd["Doing"]);
+                Assert.True(timer.Enabled);
+            }
+            finally
+            {
+                timer.Stop();
+                ThreadCallBack.GotOrder_7205 -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), list, "Order_ItemChanged");
+                OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), list, "Trade_ItemChanged");
+                CDWizardList3.cdList = new DataTable("CDList");
+                list.Dispose();
+                Global.BRIVATIXPath = oldPath;
+                Directory.Delete(dir, true);
+                Global.swLog = Global.swTraceLog = null;
+            }
+        }
+
+        /// <summary>
         /// Today's list is saved under the start folder when the list closes and read back by the next
         /// list's constructor (a restart the same day), its rows stopped and their status reset.
         /// </summary>
