@@ -123,8 +123,8 @@ namespace BRIVATIX
                 Global.xx本日交易日期StringF1 = date.ToString("yyyy/MM/dd");
             }
             Global.xx本日交易日期StringF2 = Global.xx本日交易日期StringF1.Replace('/', '-');
-            Global.xx次日交易日期StringF2 = Global.xx本日交易日期Date.AddDays(1).ToString("yyyy-MM-dd");
             Global.xx本日交易日期Date = Convert.ToDateTime(Global.xx本日交易日期StringF1 + " 00:00:00");
+            Global.xx次日交易日期StringF2 = Global.xx本日交易日期Date.AddDays(1).ToString("yyyy-MM-dd");
             Global.tt後台清盤開始時間 = Convert.ToDateTime(Global.xx本日交易日期StringF1 + " " + ByServer.Get("lib", "後台清盤開始時間"));
             Global.tt後台清盤結束時間 = Convert.ToDateTime(Global.xx本日交易日期StringF1 + " " + ByServer.Get("lib", "後台清盤結束時間"));
             if (date > Global.tt後台清盤結束時間)
