@@ -60,14 +60,8 @@ namespace BRIVATIX.Tests
         [Fact]
         public void ARowTickedAfterAllWereStoppedRestartsTheList3Timer()
         {
-            Global.swLog = Global.swTraceLog = StreamWriter.Null;
-            // an install folder whose DB/GridStyle.mdb the start makes from its schema (the grid's style form reads it)
-            string oldPath = Global.BRIVATIXPath, dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), src = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Path.Combine(dir, "DB"));
-            while (!Directory.Exists(Path.Combine(src, "008_BRIVATIX", "DB"))) src = Path.GetDirectoryName(src);
-            File.Copy(Path.Combine(src, "008_BRIVATIX", "DB", "GridStyle.sql"), Path.Combine(dir, "DB", "GridStyle.sql"));
-            Global.BRIVATIXPath = dir + Path.DirectorySeparatorChar;
-            new LoadPersonalSettingFromMDB();
+            Global.swTraceLog = StreamWriter.Null;
+            var folder = new GridTests.GridStyleFolder();   // the grid's style form reads its GridStyle.mdb
             var list = new CDWizardList3();
             var timer = list.timer1;
             try
@@ -98,9 +92,8 @@ namespace BRIVATIX.Tests
                 OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), list, "Trade_ItemChanged");
                 CDWizardList3.cdList = new DataTable("CDList");
                 list.Dispose();
-                Global.BRIVATIXPath = oldPath;
-                Directory.Delete(dir, true);
-                Global.swLog = Global.swTraceLog = null;
+                folder.Dispose();
+                Global.swTraceLog = null;
             }
         }
 

@@ -132,7 +132,7 @@ public class GridTests
     }
 
     /// <summary>An install folder whose DB/GridStyle.mdb the start makes from its schema (TChangeStyleForm reads it).</summary>
-    sealed class GridStyleFolder : IDisposable
+    internal sealed class GridStyleFolder : IDisposable
     {
         readonly string path = Global.BRIVATIXPath, dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         readonly StreamWriter oldLog = Global.swLog;
