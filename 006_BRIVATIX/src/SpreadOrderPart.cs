@@ -386,6 +386,10 @@ namespace BRIVATIX
 			B追_Siz = B_Ask1_Size;
 			List<decimal> list = new List<decimal>();
 			List<decimal> listRemove = new List<decimal>();
+			// The set counters start from zero on each scan, before the loop that counts our
+			// own sets at the best price.
+			A委1套數 = 0;
+			A委2套數 = 0;
 
 			foreach (KeyValuePair<decimal, SpreadOrderInfo> item in sellList)
 			{
@@ -426,10 +430,6 @@ namespace BRIVATIX
 				}
 			}
 
-			// The set counters are reset after the loop that increments them, so later checks
-			// always see zero.
-			A委1套數 = 0;
-			A委2套數 = 0;
 			A買賣方向 = '-';
 			B買賣方向 = '+';
 
