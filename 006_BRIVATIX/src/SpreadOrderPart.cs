@@ -658,6 +658,8 @@ namespace BRIVATIX
 			B追_Siz = B_Bid1_Size;
 			List<decimal> list = new List<decimal>();
 			List<decimal> listRemove = new List<decimal>();
+			A委1套數 = 0;
+			A委2套數 = 0;
 			foreach (KeyValuePair<decimal, SpreadOrderInfo> item in buyList)
 			{
 				if (item.Value.curAOrder != null
@@ -691,8 +693,6 @@ namespace BRIVATIX
 				}
 			}
 
-			A委1套數 = 0;
-			A委2套數 = 0;
 			A買賣方向 = '+';
 			B買賣方向 = '-';
 

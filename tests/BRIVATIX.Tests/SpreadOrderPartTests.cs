@@ -41,6 +41,7 @@ namespace BRIVATIX.Tests
 
         [Theory]
         [InlineData(true)]  // ask scan: own sell resting at the best ask
+        [InlineData(false)] // bid scan: own buy resting at the best bid
         public void OwnOrderAtBestStepsBackToLevel2WhenBBestCannotTakeItsSets(bool askScan)
         {
             var orders = new DataTable();
