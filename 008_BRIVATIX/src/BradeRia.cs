@@ -1199,8 +1199,8 @@ namespace BRIVATIX
         }
 
         /// <summary>
-        /// The indicative price uses the plain unit with no 32nds conversion, even for bond
-        /// futures. Both masks are reset first, so only time, price and size are sent.
+        /// The indicative price is in 32nds for bond futures, as the trade price is. Both masks
+        /// are reset first, so only time, price and size are sent.
         /// </summary>
         void F_OnIExInfo試撮(IEPxInfo item)
         {
@@ -1211,7 +1211,9 @@ namespace BRIVATIX
             q.L1.Mask |= (Int32)EnumPriceMask.TIME;
             q.L1.Time = item.IEPxTime.Split(new char[] { '.' })[0].Replace(":", "");
             q.L1.Mask |= (Int32)EnumPriceMask.PRC;
-            q.L1.Prc = System.Convert.ToInt32((item.IEPx*q.PrcUnit));
+            q.L1.Prc = q.is外期債券商品 ?
+                System.Convert.ToInt32(C外期債券10進轉32進(item.IEPx) * q.PrcUnit) :
+                System.Convert.ToInt32((item.IEPx*q.PrcUnit));
             q.L1.Mask |= (Int32)EnumPriceMask.SZ;
             q.L1.Sz = item.IEQty;
             q.L1.Mask2 |= (Int32)EnumPriceMask2.INTERNAL;

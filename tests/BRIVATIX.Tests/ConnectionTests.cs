@@ -529,6 +529,46 @@ namespace BRIVATIX.Tests
             }
         }
 
+        // BradeRia, the foreign quote source, with a bond future as its RegSymbol keeps it (US: prices in 32nds): the
+        // feed's indicative price is pushed in the same 32nds form as its trade price, 120 8/32 as 120.08.
+        [Fact]
+        public void BradeRiaPushesABondFuturesIndicativePriceIn32nds()
+        {
+            var pushed = new List<YesClntSymL1>();
+            MainFrm frmMain = Global.frmMain;
+            var known = KnownSymbol("USZ5");
+            using (var main = new MainFrm())
+            {
+                try
+                {
+                    var unused = main.Handle;
+                    Global.frmMain = main;
+                    // the constructor would connect to the feed first; its fields are set as it leaves them
+                    var sw = (BradeRia)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(BradeRia));
+                    Action<string, object> set = (f, v) => typeof(BradeRia).GetField(f, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(sw, v);
+                    set("L1Array", new Dictionary<string, QuoteInfo>());
+                    set("FConnection", new MelvoTra.QuoteConnection());
+                    set("L1Even", new L1Change(l1 => pushed.Add(l1)));
+                    sw.IsContractDownloadCompleted = true;
+                    BradeRia.YU2SW_SymList["USZ5"] = new MelvoTra.SecurityDefinition { Exchange = "CBOT", Symbol = "USZ5", ProductID = "US", Tick = 0.03125 };
+                    sw.RegSymbol(12, new[] { new YesClntSym(1, "USZ5") }, ClntLib.CmdType_MarketRegSymL1);
+
+                    typeof(BradeRia).GetMethod("F_OnMatchInfo成交", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sw,
+                        new object[] { new MelvoTra.Match { Symbol = "USZ5", MatchPx = 120.25, MatchQty = 1, TotalMatchQty = 1, MatchTime = "08:30:00.000" } });
+                    typeof(BradeRia).GetMethod("F_OnIExInfo試撮", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sw,
+                        new object[] { new MelvoTra.IEPxInfo { Symbol = "USZ5", IEPx = 120.25, IEQty = 2, IEPxTime = "08:31:00.000" } });
+                    Assert.True(Pump(() => pushed.Count == 2), "no quote pushed");
+                    Assert.Equal(new[] { 120080, 120080 }, pushed.Select(q => q.Prc).ToArray());
+                }
+                finally
+                {
+                    Global.frmMain = frmMain;
+                    BradeRia.YU2SW_SymList.Remove("USZ5");
+                    known.Dispose();
+                }
+            }
+        }
+
         static string Next(System.Collections.Concurrent.BlockingCollection<string> events, string part)
         {
             var sw = Stopwatch.StartNew();
