@@ -41,19 +41,18 @@ namespace BRIVATIX
                 hh.Url = url;
                 string backstring = hh.Get("");
                 System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"<UK>(.*)</UK>");
-                // When the reply has no <UK> element, UK keeps its previous value. The date below
-                // is still stamped as today, so the same day reuses that old key instead of trying
-                // again.
+                // When the reply has no <UK> element, UK keeps its previous value and nothing is
+                // stamped, so the next call tries again.
                 if (r.IsMatch(backstring))
                 {
                     // Only the first <UK>…</UK> match in the reply is used, and group 1 is the
                     // text between the tags.
                     UK = r.Matches(backstring)[0].Groups[1].Value;
+                    // The date is saved before the key. Both are written back so that other processes
+                    // reading ByServer pick up the same key for the day.
+                    ByServer.Set("lib", "UKDate", DateTime.Now.ToString("yyyy/MM/dd"));
+                    ByServer.Set("lib", "UK", UK);
                 }
-                // The date is saved before the key. Both are written back so that other processes
-                // reading ByServer pick up the same key for the day.
-                ByServer.Set("lib", "UKDate", DateTime.Now.ToString("yyyy/MM/dd"));
-                ByServer.Set("lib", "UK", UK);
             }
         }
 
@@ -61,7 +60,7 @@ namespace BRIVATIX
         void mm出金功能(string fun, string acno, string company, out string result, string currency = "", string orignamt = "", string bankid = "", string bankaccno = "", string applydate = "", string serialno = "", string swaptype = "", string ex_currency = "", string sign = "")
         {
             // Every public method already calls mm取UK before this, so the call here only repeats
-            // the freshness check and never changes the key within the same day.
+            // the freshness check.
             mm取UK();
             HttpHelper hh = new HttpHelper();
             result = string.Empty;

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    /// <summary>The B leg of [7223] and the money flow of the account summary.</summary>
+    /// <summary>The B leg of [7223], the money flow of the account summary and the back office's key.</summary>
     public class JobMendTests
     {
         // [7223]: the B contract picked in BSymbol gets its quote (stubs/QuoteServer through PushServer into the
@@ -93,6 +93,37 @@ namespace BRIVATIX.Tests
             }
             finally
             {
+                ((IDictionary)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            }
+        }
+
+        // The back office's key as MarginQuery.mm取UK keeps it (before each margin-out call) in ByServer with its day: a
+        // reply without <UK> leaves yesterday's key unstamped, so the next start asks again and gets today's.
+        [Fact]
+        public void AKeyReplyWithoutAKeyLeavesTheOldKeyToBeFetchedAgain()
+        {
+            string uk = MarginQuery.UK, ukDate = MarginQuery.UKDate;
+            using (new WebServiceDataTests())
+            try
+            {
+                string backOffice = new Uri(WSRouting.UrlOuter_WebService[0]).GetLeftPart(UriPartial.Authority);
+                ByServer.Set("lib", "UK", "OLD");
+                ByServer.Set("lib", "UKDate", DateTime.Now.AddDays(-1).ToString("yyyy/MM/dd"));
+                ByServer.Set("lib", "UKIP", backOffice + "/FutureGLWeb/busy.aspx?");   // a page that answers no <UK>
+                MarginQuery.UK = MarginQuery.UKDate = "";
+                MarginQuery.mm取UK();
+                Assert.Equal("OLD", MarginQuery.UK);
+
+                ByServer.Set("lib", "UKIP", backOffice);                              // the login page answers
+                MarginQuery.UK = MarginQuery.UKDate = "";                             // the next start
+                MarginQuery.mm取UK();
+                Assert.NotEqual("OLD", MarginQuery.UK);
+                Assert.NotEqual("", MarginQuery.UK);
+            }
+            finally
+            {
+                MarginQuery.UK = uk;
+                MarginQuery.UKDate = ukDate;
                 ((IDictionary)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             }
         }
