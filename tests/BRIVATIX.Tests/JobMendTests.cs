@@ -11,7 +11,8 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    /// <summary>The B leg of [7223], the money flow of the account summary and the back office's key.</summary>
+    /// <summary>The B leg of [7223], the money flow of the account summary, the back office's key and the log
+    /// upload's compression.</summary>
     public class JobMendTests
     {
         // [7223]: the B contract picked in BSymbol gets its quote (stubs/QuoteServer through PushServer into the
@@ -125,6 +126,27 @@ namespace BRIVATIX.Tests
                 MarginQuery.UK = uk;
                 MarginQuery.UKDate = ukDate;
                 ((IDictionary)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            }
+        }
+
+        // [7804]'s log upload reads each log through a copy beside it (GZipHelper.CompressFileContent); a copy left
+        // there by an upload that stopped after copying doesn't keep later uploads empty.
+        [Fact]
+        public void ALogIsCompressedForUploadThoughAnEarlierUploadLeftItsCopy()
+        {
+            string log = Path.Combine(Path.GetTempPath(), "log-" + Guid.NewGuid().ToString("N") + ".log");
+            try
+            {
+                File.WriteAllText(log, "order TXFL6 B 1 22010\n");
+                File.WriteAllText(log + "tmp", "");
+                var gz = new TGZIP.GZipHelper();
+                Assert.Equal("order TXFL6 B 1 22010\n", gz.Decompress(gz.CompressFileContent(log)));
+                Assert.False(File.Exists(log + "tmp"));
+            }
+            finally
+            {
+                File.Delete(log);
+                File.Delete(log + "tmp");
             }
         }
     }

@@ -29,7 +29,7 @@ namespace TGZIP
             try
             {
                 string tmp = filePath + "tmp";
-                File.Copy(filePath, tmp);
+                File.Copy(filePath, tmp, true);
                 // The file is read through a copy with the system ANSI encoding, independent of
                 // CodeType, which only applies when the text is turned back into bytes.
                 using (System.IO.StreamReader sr = new StreamReader(tmp,System.Text.Encoding.Default))
