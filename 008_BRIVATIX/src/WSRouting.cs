@@ -79,6 +79,7 @@ namespace BRIVATIX {
             if (updateUrl != "")
                 UrlOuter_Update = updateUrl.Split(',');
 
+            connected.Clear();
             while (true) {
                 GetNewUrl();
                 if (IsLift())

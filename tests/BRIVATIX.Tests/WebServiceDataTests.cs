@@ -1,9 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using BRIVATIX.Initial;
 using Xunit;
@@ -78,6 +81,31 @@ namespace BRIVATIX.Tests
             Global.wsRouting.InvokeServiceReturnDataSet(Names, new[] { "BRIVATIX7101", "DG", "A123456789", "G9", "", "", "", "" });
             Assert.Empty(GroupAccounts("G9"));
             Assert.Empty(Global.DsGroupKey.Tables[0].Select("group_name = 'G9'"));
+        }
+
+        // A start while the web service (setting WebServiceUrl) can't be reached fails; once it answers again, the
+        // next WSRouting finds it instead of failing at once on the addresses that the failed one tried.
+        [Fact]
+        public void AWebServiceThatAnswersAgainIsFoundByTheNextStart()
+        {
+            int port = ConnectionTests.FreePort();
+            string url = "http://127.0.0.1:" + port + "/BRIVATIXWebService/BRIVATIXService.asmx";
+            PropertyInfo readOnly = typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            readOnly.SetValue(settings, false);
+            settings["WebServiceUrl"] = url;
+            AliveUrl.SetValue(null, "");
+            try
+            {
+                Assert.Throws<WebException>(() => new WSRouting());      // nothing answers there yet
+                using (new global::WebService.Service(port, dir))
+                    Assert.Equal(url, new WSRouting().ws.Url);
+            }
+            finally
+            {
+                settings.Remove("WebServiceUrl");
+                readOnly.SetValue(settings, true);
+            }
         }
     }
 }
