@@ -1535,7 +1535,7 @@ namespace BRIVATIX
                             {
                                 Logger.TraceLog("CompositeOneCommodity MonthDecode組商品 exception", ex.Message, ex.StackTrace);
                             }
-                            Com = dr["commodity"].ToString() + dr2["commodity"].ToString().Replace("FIMTX", "→MTX").Replace(dr2["commodity"].ToString(), "→" + rows[0]["Symbol3"]);
+                            Com = dr["commodity"].ToString() + dr2["commodity"].ToString().Replace("FIMTX", "→MTX").Replace(dr2["commodity"].ToString(), rows.Length != 0 ? "→" + rows[0]["Symbol3"] : dr2["commodity"].ToString());
                             // Keeping the last 4 characters of the second month turns "202403" and
                             // "202406" into "202403/2406".
                             YearMonth = CompositeCommodity(dr["month"].ToString(), dr2["month"].ToString(), 4);

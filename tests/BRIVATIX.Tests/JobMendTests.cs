@@ -11,8 +11,8 @@ using Xunit;
 
 namespace BRIVATIX.Tests
 {
-    /// <summary>The B leg of [7223], the money flow of the account summary, the back office's key and the log
-    /// upload's compression.</summary>
+    /// <summary>The B leg of [7223], the money flow of the account summary, the back office's key, the log upload's
+    /// compression and the decoding of a typed spread.</summary>
     public class JobMendTests
     {
         // [7223]: the B contract picked in BSymbol gets its quote (stubs/QuoteServer through PushServer into the
@@ -147,6 +147,41 @@ namespace BRIVATIX.Tests
             {
                 File.Delete(log);
                 File.Delete(log + "tmp");
+            }
+        }
+
+        // A spread typed as two full symbols (lib.MonthDecode, as CommoditySelectList decodes what the user types)
+        // whose product the start's month list (DtMonthDistinct) lacks decodes as a spread of the two months.
+        [Fact]
+        public void ASpreadOfAProductMissingFromTheMonthListDecodes()
+        {
+            DataSet savedCommodity = Global.DsCommodity, savedLast = Global.DsLastMonthCommodity;
+            DataTable savedMonths = Global.DtMonthDistinct;
+            try
+            {
+                var com = new DataTable("commodity");
+                foreach (string c in new[] { "commodity", "month", "strike_price", "cp", "commodx" }) com.Columns.Add(c);
+                com.Rows.Add("FITX", "202612", "0", "F", "TXFL6");
+                com.Rows.Add("FITX", "202701", "0", "F", "TXFA7");
+                com.PrimaryKey = new[] { com.Columns["commodx"] };
+                Global.DsCommodity = new DataSet();
+                Global.DsCommodity.Tables.Add(com);
+                Global.DsLastMonthCommodity = null;
+                Global.DtMonthDistinct = new DataTable("MonthDistinct");
+                foreach (string c in new[] { "Com", "Month", "Symbol3" }) Global.DtMonthDistinct.Columns.Add(c);
+                string name = "", month = "";
+                double strike = -1;
+                char cp = ' ';
+
+                lib.MonthDecode("TXFL6/TXFA7", ref name, ref month, ref strike, ref cp);
+
+                Assert.Equal(new object[] { "202612/2701", 0d, 'Y' }, new object[] { month, strike, cp });
+            }
+            finally
+            {
+                Global.DsCommodity = savedCommodity;
+                Global.DsLastMonthCommodity = savedLast;
+                Global.DtMonthDistinct = savedMonths;
             }
         }
     }
