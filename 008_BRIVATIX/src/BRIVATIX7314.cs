@@ -82,11 +82,11 @@ namespace BRIVATIX
                 {
                     Match m = r.Matches(responseContent)[0];
                     UK = m.Groups[1].Value;
+                    // The date and key go back to ByServer so later form instances skip the login
+                    // request on the same day; a reply without <UK> stores nothing.
+                    ByServer.Set("lib", "UKDate", DateTime.Now.ToString("yyyy/MM/dd"));
+                    ByServer.Set("lib", "UK", UK);
                 }
-                // The date and key go back to ByServer so later form instances skip the login
-                // request on the same day.
-                ByServer.Set("lib", "UKDate", DateTime.Now.ToString("yyyy/MM/dd"));
-                ByServer.Set("lib", "UK", UK);
             }
 
             try

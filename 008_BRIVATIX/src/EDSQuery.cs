@@ -50,15 +50,13 @@ namespace BRIVATIX
                 hpUK.Url = sBUKIP;
                 string s = hpUK.Get("");
                 System.Text.RegularExpressions.Regex regUK = new System.Text.RegularExpressions.Regex("<UK>(.*)</UK>");
+                // A reply without <UK> keeps the old key and stores nothing, so a later call asks again.
                 if (regUK.IsMatch(s))
                 {                    
                     EDSQuery.UK = regUK.Matches(s)[0].Groups[1].Value;
+                    ByServer.Set("lib", "UKDate", DateTime.Now.ToString("yyyy/MM/dd"));
+                    ByServer.Set("lib", "UK", EDSQuery.UK);
                 }
-                // Today's date is stored even when the reply has no <UK>. A failed fetch therefore
-                // keeps the old key, and a later call that reloads the stored values treats that
-                // key as current for today.
-                ByServer.Set("lib", "UKDate", DateTime.Now.ToString("yyyy/MM/dd"));
-                ByServer.Set("lib", "UK", EDSQuery.UK);
             }
         }
 

@@ -98,8 +98,9 @@ namespace BRIVATIX.Tests
             }
         }
 
-        // The back office's key as MarginQuery.mm取UK keeps it (before each margin-out call) in ByServer with its day: a
-        // reply without <UK> leaves yesterday's key unstamped, so the next start asks again and gets today's.
+        // The back office's key as MarginQuery.mm取UK (before each margin-out call) and EDSQuery.mm取B2BUK keep it in
+        // ByServer with its day: a reply without <UK> leaves yesterday's key unstamped, so the next start asks again and
+        // gets today's.
         [Fact]
         public void AKeyReplyWithoutAKeyLeavesTheOldKeyToBeFetchedAgain()
         {
@@ -114,17 +115,23 @@ namespace BRIVATIX.Tests
                 MarginQuery.UK = MarginQuery.UKDate = "";
                 MarginQuery.mm取UK();
                 Assert.Equal("OLD", MarginQuery.UK);
+                EDSQuery.UK = EDSQuery.UKDate = "";                                   // the B2B queries' copy
+                EDSQuery.mm取B2BUK();
+                Assert.Equal("OLD", EDSQuery.UK);
 
                 ByServer.Set("lib", "UKIP", backOffice);                              // the login page answers
-                MarginQuery.UK = MarginQuery.UKDate = "";                             // the next start
+                EDSQuery.UK = EDSQuery.UKDate = "";                                   // the next start
+                EDSQuery.mm取B2BUK();
+                Assert.NotEqual("OLD", EDSQuery.UK);
+                MarginQuery.UK = MarginQuery.UKDate = "";
                 MarginQuery.mm取UK();
                 Assert.NotEqual("OLD", MarginQuery.UK);
                 Assert.NotEqual("", MarginQuery.UK);
             }
             finally
             {
-                MarginQuery.UK = uk;
-                MarginQuery.UKDate = ukDate;
+                MarginQuery.UK = EDSQuery.UK = uk;
+                MarginQuery.UKDate = EDSQuery.UKDate = ukDate;
                 ((IDictionary)typeof(ByServer).GetField("Setting", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             }
         }
