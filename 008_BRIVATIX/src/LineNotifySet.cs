@@ -724,6 +724,7 @@ namespace BRIVATIX
                                 foreach (var LDic2 in LForm.miniTradePlus1.sellList)
                                     message += "賣, 停損所在價格：" + LDic2.Key + ", 總停損口數：" + LDic2.Value.總停損口數 + "\n";
                                 Send(message);
+                                message = string.Empty;
                             }
                             break;
                     }

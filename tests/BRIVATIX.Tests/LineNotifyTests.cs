@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Configuration.Internal;
@@ -98,6 +99,74 @@ namespace BRIVATIX.Tests
                     if (!quoted) otherMF.Remove("TXFL6");
                     if (Directory.Exists(dir)) Directory.Delete(dir, true);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The messages that the LINE Notify stand-in takes while act runs on LineNotifySet as the menu opens it (the
+        /// trader's token from the web service stand-in, the notify address where the program reads it), with the
+        /// position and order tables of an order desk.
+        /// </summary>
+        static List<string> Notices(Action<LineNotifySet, global::LineNotify.Server> act)
+        {
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            using (new OrderDesk())
+            using (new WebServiceDataTests())
+            using (var line = new global::LineNotify.Server(ConnectionTests.FreePort(), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tokens.txt")))
+            using (var form = new LineNotifySet())
+            {
+                var config = (IInternalConfigSystem)configSystem.GetValue(null);
+                try
+                {
+                    configSystem.SetValue(null, new WithNotifyUrl(config, line.Url));
+                    form.Show();
+                    act(form, line);
+                    return line.Messages;
+                }
+                finally
+                {
+                    OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), form, "Trade_ItemChanged");
+                    ThreadCallBack.GotOrder_LINE -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), form, "Order_ItemChanged");
+                    configSystem.SetValue(null, config);
+                }
+            }
+        }
+
+        static T Field<T>(LineNotifySet form, string name)
+        {
+            return (T)typeof(LineNotifySet).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>
+        /// 啟動 with two [72052] windows that each hold a stop order: each window's 虛單清單 goes out alone.
+        /// </summary>
+        [Fact]
+        public void EachStopOrderWindowSendsItsOwnList()
+        {
+            MainFrm frmMain = Global.frmMain;
+            try
+            {
+                List<string> sent = Notices((form, line) =>
+                {
+                    using (var main = new MainFrm())
+                    using (var a = new BRIVATIX72052())
+                    using (var b = new BRIVATIX72052())
+                    {
+                        Global.frmMain = main;
+                        a.Owner = b.Owner = main;
+                        a.miniTradePlus1.buyList.Add(17000, new StopOrderInfo(17000, 0, 1));
+                        b.miniTradePlus1.sellList.Add(17100, new StopOrderInfo(17100, 0, 2));
+                        Field<Button>(form, "btnStart").PerformClick();
+                    }
+                });
+                string[] lists = sent.Where(m => m.StartsWith("【虛單清單】")).ToArray();
+                Assert.Equal(new[] { 1, 1 }, lists.Select(l => l.Split('\n').Count(x => x.Contains("停損所在價格"))));
+                Assert.Single(lists, l => l.Contains("買, 停損所在價格：17000, 總停損口數：1"));
+                Assert.Single(lists, l => l.Contains("賣, 停損所在價格：17100, 總停損口數：2"));
+            }
+            finally
+            {
+                Global.frmMain = frmMain;
             }
         }
     }
