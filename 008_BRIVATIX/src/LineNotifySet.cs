@@ -442,12 +442,12 @@ namespace BRIVATIX
                         double lossbase = double.Parse(this.ns_loss_base.txtQty.Text);
 
                         #region
-                        // A flat product removes the whole account-trader entry, not just this
-                        // product. The account's other products are then rebuilt from the base
-                        // thresholds on the next pass.
+                        // A flat product removes only its own entry, so it starts again from the
+                        // base thresholds if it reopens. The account-trader entry goes with its
+                        // last product; its other products keep their thresholds.
                         if (substp == "0")
                         {
-                            if (this.profit_dic.ContainsKey(key0))
+                            if (this.profit_dic.ContainsKey(key0) && this.profit_dic[key0].Remove(key) && this.profit_dic[key0].Count == 0)
                                 this.profit_dic.Remove(key0);
                             continue;
                         }

@@ -169,5 +169,30 @@ namespace BRIVATIX.Tests
                 Global.frmMain = frmMain;
             }
         }
+
+        /// <summary>
+        /// 單商品獲利超過 on, one product of an account over the base and another of the same account flat (no lots,
+        /// some profit left): two passes of the alert timer announce the open product's level once.
+        /// </summary>
+        [Fact]
+        public void AFlatProductLeavesTheAccountsOtherLevels()
+        {
+            List<string> sent = Notices((form, line) =>
+            {
+                foreach (object[] r in new[] { new object[] { "FITXA7", "台指A", 1, 17000.0 }, new object[] { "FITXB7", "台指B", 0, 500.0 } })
+                {
+                    DataRow row = Global.OIReport.NewRow();
+                    row["Account"] = OrderDesk.Account; row["Trader"] = OrderDesk.Sales; row["BS"] = "B"; row["AVGPrice"] = 17000.0;
+                    row["Symbol"] = r[0]; row["CNFullName"] = r[1]; row["Lots"] = r[2]; row["Profit"] = r[3];
+                    Global.OIReport.Rows.Add(row);
+                }
+                Field<CheckBox>(form, "cb_profit_notify").Checked = true;
+                Field<Button>(form, "btnStart").PerformClick();
+                MethodInfo tick = typeof(LineNotifySet).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
+                tick.Invoke(form, new object[] { null, EventArgs.Empty });
+                tick.Invoke(form, new object[] { null, EventArgs.Empty });
+            });
+            Assert.Single(sent, m => m.StartsWith("【獲利回報】"));
+        }
     }
 }
