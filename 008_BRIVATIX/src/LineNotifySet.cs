@@ -756,7 +756,8 @@ namespace BRIVATIX
             if (!aT)
             {
                 // An unauthorized reply deletes the stored token and clears canLine. Every later
-                // Send returns false until the form is loaded with a new token.
+                // Send returns false until the form is loaded with a new token. Without a token
+                // the form is loaded again to offer 登陸連接; other failures leave it as it is.
                 if (includeStr.Contains("未經授權"))
                 {
                     MessageBox.Show("未經授權，無法傳送訊息，請重新登錄連接!", "提醒視窗", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -764,7 +765,7 @@ namespace BRIVATIX
                     this.canLine = false;
                     Logger.TraceLog("[LINE][未經授權，無法傳送訊息]");
                 }
-                else
+                else if (string.IsNullOrEmpty(Global.Trader.LineToken))
                     this.LineNotifySet_Load(this, null);
             }
             else

@@ -194,5 +194,25 @@ namespace BRIVATIX.Tests
             });
             Assert.Single(sent, m => m.StartsWith("【獲利回報】"));
         }
+
+        /// <summary>
+        /// A fill notice that can't reach LINE (the service down): the choices on the screen stay as the user left them.
+        /// </summary>
+        [Fact]
+        public void AFailedSendKeepsTheScreensChoices()
+        {
+            Notices((form, line) =>
+            {
+                CheckBox order = Field<CheckBox>(form, "cb_order");
+                bool chosen = order.Checked = !order.Checked;           // changed on the screen, not saved
+                Field<CheckBox>(form, "cb_trade").Checked = true;
+                line.Dispose();
+                DataRow fill = Global.OrderTable.NewRow();          // a fill of the order table, as OIReport hands it on
+                fill["order_no"] = "A0001"; fill["status"] = "成交"; fill["acno"] = OrderDesk.Account; fill["sales_id"] = OrderDesk.Sales;
+                fill["Sym"] = OrderDesk.Symbol; fill["order_date"] = DateTime.Now; fill["bs"] = "B"; fill["price"] = 17000.0; fill["trade_qty"] = 1;
+                typeof(LineNotifySet).GetMethod("Trade_ItemChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { fill });
+                Assert.Equal(chosen, order.Checked);
+            });
+        }
     }
 }
