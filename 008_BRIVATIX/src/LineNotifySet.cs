@@ -486,7 +486,7 @@ namespace BRIVATIX
                         }
                         else if ((double)profit_dic[key0][key][1] > pft && this.cb_loss_notify.Checked)
                         {
-                            double mtmp = lossbase;
+                            double mtmp = -lossbase;
                             do
                             {
                                 mtmp -= lossb;

@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BRIVATIX.UserControls.CustomControls;
 using Xunit;
 
 namespace BRIVATIX.Tests
@@ -193,6 +194,26 @@ namespace BRIVATIX.Tests
                 tick.Invoke(form, new object[] { null, EventArgs.Empty });
             });
             Assert.Single(sent, m => m.StartsWith("【獲利回報】"));
+        }
+
+        /// <summary>
+        /// 單商品損失超過 10000, every 3000 more: a product at a loss of 12000 is announced with -13000 as its next level.
+        /// </summary>
+        [Fact]
+        public void ALossIsAnnouncedWithTheNextLevelBelowIt()
+        {
+            List<string> sent = Notices((form, line) =>
+            {
+                DataRow row = Global.OIReport.NewRow();
+                row["Account"] = OrderDesk.Account; row["Trader"] = OrderDesk.Sales; row["BS"] = "B"; row["AVGPrice"] = 17000.0;
+                row["Symbol"] = "FITXA7"; row["CNFullName"] = "台指A"; row["Lots"] = 1; row["Profit"] = -12000.0;
+                Global.OIReport.Rows.Add(row);
+                Field<NumberScroll>(form, "ns_loss_gap").txtQty.Text = "3000";
+                Field<CheckBox>(form, "cb_loss_notify").Checked = true;
+                Field<Button>(form, "btnStart").PerformClick();
+                typeof(LineNotifySet).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            });
+            Assert.Equal("【損失回報】\n帳號：1234567-0001\n台指A, 損失-12000\n下次回報：-13000", Assert.Single(sent, m => m.StartsWith("【損失回報】")));
         }
 
         /// <summary>
