@@ -128,9 +128,8 @@ namespace BRIVATIX
             catch (Exception ex)
             {
                 Global.swLog.WriteLine(ex.ToString());
-                // An exception returns 0, the same code as a successful signature, while Signature
-                // is left unchanged.
-                return 0;
+                // An exception returns -9999, a failure code, while Signature is left unchanged.
+                return -9999;
             }
         }
     }
