@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -8,6 +10,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BRIVATIX.Initial;
+using BRIVATIX.Order;
 using Xunit;
 
 namespace BRIVATIX.Tests
@@ -137,6 +140,97 @@ namespace BRIVATIX.Tests
                 if (!known) Global.htOIReportSymbol.Remove("TXFL6");
                 if (!quoted) otherMF.Remove("TXFL6");
                 Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// An amend on the Speedy connection (QualeniaComSpeedy), pending under its order number as ReplaceOrder leaves it, that the
+        /// exchange first takes as pending and then rejects: the screen hears of the reject once, not of a done amend.
+        /// </summary>
+        [Fact]
+        public void ASpeedyAmendThatIsPendingAndThenRejectedReachesTheScreenAsRejected()
+        {
+            var replies = new List<YOrder>();
+            MainFrm savedMain = Global.frmMain;
+            ASyncOrderController savedController = Global.ASyncController;
+            StreamWriter savedLog = Global.swLog, savedTrace = Global.swTraceLog;
+            QualeniaComSpeedy speedy = null;
+            using (var main = new MainFrm())
+            try
+            {
+                var unused = main.Handle;
+                Global.frmMain = main;
+                Global.ASyncController = new ASyncOrderController();
+                Global.swLog = Global.swTraceLog = StreamWriter.Null;
+                speedy = new QualeniaComSpeedy("0", o => replies.Add(o), main, StreamWriter.Null, "127.0.0.1:1", new Queue());
+                var amend = new YOrder { UpdtFlag = YOrder.UpdtFlagEnum.改價, TradeKind = YOrder.TradeKindEnum.期貨, OrderNo = "A0001",
+                    Symbol = "TXFL6", Side = YOrder.SideEnum.買, Limit = YOrder.LimitEnum.限價, Price = "21000", OrdQty = 1 };
+                lock (speedy.OrderList) speedy.OrderList.Add("A0001", new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), amend));
+
+                object connection = typeof(QualeniaComSpeedy).GetField("ForderConnection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(speedy);
+                var api = (AlroLio.OrderConnection)connection.GetType().GetField("conn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connection);
+                api.raise_OnExecutionReport(new AlroLio.ExecutionReportMessage { OrderID = "A0001", Account = "1234567", Symbol = "TXFL6", Data = "", Text = "",
+                    ExecType = AlroLio.ExecTypeEnum.PendingReplace, OrderStatus = AlroLio.OrderStatusEnum.PendingReplace, TMPExecType = AlroLio.TMPExecTypeEnum.Replaced }, AlroLio.ExecDupEnum.None);
+                api.raise_OnExecutionReport(new AlroLio.ExecutionReportMessage { OrderID = "A0001", Account = "1234567", Symbol = "TXFL6", Data = "", Text = "price beyond the band",
+                    ExecType = AlroLio.ExecTypeEnum.Rejected, OrderStatus = AlroLio.OrderStatusEnum.Rejected, BeforeQty = 1, LeavesQty = 1 }, AlroLio.ExecDupEnum.None);
+
+                Assert.True(ConnectionTests.Pump(() => replies.Count > 0, 5000), "no answer to the amend");
+                ConnectionTests.Pump(() => false, 300);   // a second answer would come now
+                YOrder answer = Assert.Single(replies);
+                Assert.Equal("999", answer.rtnCode);
+                Assert.Equal("price beyond the band", answer.rtnMsg);
+            }
+            finally
+            {
+                if (speedy != null) speedy.StopASyncThread();
+                Global.ASyncController.StopASyncThread();
+                Global.ASyncController = savedController;
+                Global.frmMain = savedMain;
+                Global.swLog = savedLog;
+                Global.swTraceLog = savedTrace;
+            }
+        }
+
+        /// <summary>
+        /// The same amend on the foreign order connection (QualeniaComSpeedyII, set up from the web service stand-in's settings as
+        /// clsInitial makes it): pending under its order number as ReplaceOrder leaves it, taken as pending and then rejected.
+        /// </summary>
+        [Fact]
+        public void ASpeedyIIAmendThatIsPendingAndThenRejectedReachesTheScreenAsRejected()
+        {
+            var replies = new List<YOrder>();
+            QualeniaComSpeedyII speedy = null;
+            using (var ws = new WebServiceDataTests())
+            using (var main = new MainFrm())
+            try
+            {
+                var unused = main.Handle;
+                Global.frmMain = main;
+                Global.ASyncController = new ASyncOrderController();
+                Global.Trader.Pwd = "pw";
+                speedy = new QualeniaComSpeedyII("0", o => replies.Add(o), main, StreamWriter.Null, "127.0.0.1:1", new Queue());
+                var amend = new YOrder { UpdtFlag = YOrder.UpdtFlagEnum.改價, TradeKind = YOrder.TradeKindEnum.期貨, IsForeign = true, OrderNo = "B0001",
+                    Symbol = "ESZ5", Side = YOrder.SideEnum.買, Limit = YOrder.LimitEnum.限價, Price = "4990", OrdQty = 1 };
+                lock (speedy.OrderIDList) speedy.OrderIDList.Add("B0001", new SendOrdeInfo(DateTime.Now.ToString("HH:mm:ss"), amend));
+
+                var api = (AlroLio.OrderConnection)typeof(QualeniaComSpeedyII).GetField("FOrderConnection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(speedy);
+                api.raise_OnExecutionReport(new AlroLio.ExecutionReportMessage { OrderID = "B0001", Account = "8801234", Symbol = "ESZ5", Data = "", GatewayData = "", Text = "",
+                    TransactTime = "101500000", ExecType = AlroLio.ExecTypeEnum.PendingReplace, OrderStatus = AlroLio.OrderStatusEnum.PendingReplace,
+                    TMPExecType = AlroLio.TMPExecTypeEnum.Replaced }, AlroLio.ExecDupEnum.None);
+                api.raise_OnExecutionReport(new AlroLio.ExecutionReportMessage { OrderID = "B0001", Account = "8801234", Symbol = "ESZ5", Data = "", GatewayData = "", Text = "price beyond the band",
+                    TransactTime = "101500100", ExecType = AlroLio.ExecTypeEnum.Rejected, OrderStatus = AlroLio.OrderStatusEnum.Rejected, BeforeQty = 1, LeavesQty = 1 },
+                    AlroLio.ExecDupEnum.None);
+
+                Assert.True(ConnectionTests.Pump(() => replies.Count > 0, 5000), "no answer to the amend");
+                ConnectionTests.Pump(() => false, 300);   // a second answer would come now
+                YOrder answer = Assert.Single(replies);
+                Assert.Equal("999", answer.rtnCode);
+                Assert.Equal("price beyond the band", answer.rtnMsg);
+            }
+            finally
+            {
+                if (speedy != null) speedy.StopASyncThread();
+                if (Global.ASyncController != null) Global.ASyncController.StopASyncThread();
             }
         }
 

@@ -776,12 +776,11 @@ namespace BRIVATIX.Order
         }
 
         /// <summary>
-        /// A pending-replace is treated like a completed replace. The pending entry is released as
-        /// soon as this acknowledgement arrives.
+        /// A pending-replace is only an acknowledgement. The pending entry stays until the replace
+        /// or reject that follows it.
         /// </summary>
         private void OnPendingReplace(OrderMessage.ExecutionReportMessage Msg)
         {
-            OnReplaced(Msg);
         }
 
 

@@ -816,10 +816,8 @@ namespace BRIVATIX.Order
         private void OnPendingReplace(ExecutionReportMessage Msg)
         {
 
-            // A pending replace is treated the same as a completed replace. The entry is removed
-            // at the first of the two reports, so the second one finds no entry and is only
-            // logged.
-            OnReplaced(Msg);
+            // A pending replace is only an acknowledgement. The entry stays until the second of
+            // the two reports, the replace or the reject.
         }
 
         /// <summary>
