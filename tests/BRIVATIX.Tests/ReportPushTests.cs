@@ -234,6 +234,58 @@ namespace BRIVATIX.Tests
             }
         }
 
+        /// <summary>
+        /// A foreign order of 5 lots on QualeniaComSpeedyII that the exchange fills 2 of: the trade that reaches the trade table
+        /// (ThreadCallBack.PushServerTrade, as the connection hands it on) carries the 2 lots filled.
+        /// </summary>
+        [Fact]
+        public void ASpeedyIIPartialFillOfAForeignOrderRecordsTheLotsFilled()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "reportpush-" + Guid.NewGuid().ToString("N"));
+            QualeniaComSpeedyII speedy = null;
+            var otherMF = (System.Collections.IList)typeof(OIReport).GetField("otherMFSymbol", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            using (var ws = new WebServiceDataTests())
+            using (var main = new MainFrm())
+            try
+            {
+                var unused = main.Handle;
+                Global.frmMain = main;
+                Global.Trader.Pwd = "pw";
+                Directory.CreateDirectory(dir);
+                MakeReportTables(dir);
+                TMessagePacket.xx避免重複讀取["ESZ5"] = new TMessagePacket();   // the symbol as an earlier look-up left it
+                Global.htOIReportSymbol.Add("ESZ5");                             // and an earlier order of it
+                otherMF.Add("ESZ5");                                             // and its position's quote request
+                DataRow row = Global.OrderTable.NewRow();
+                row["network_id"] = "00000002"; row["order_no"] = "B0002"; row["order_date"] = row["reply_date"] = DateTime.Now;
+                row["status"] = "委託"; row["batch_no"] = 0; row["acno"] = "8801234"; row["sales_id"] = "0000";
+                row["comm_type"] = "F"; row["condition"] = "R"; row["comm_id"] = "ES"; row["comm_id_month"] = "202512";
+                row["excercise_price"] = 0; row["cp"] = "F"; row["Sym"] = "ESZ5"; row["bs"] = "B"; row["price"] = 4990;
+                row["orig_qty"] = 5; row["change_qty"] = row["trade_qty"] = row["orig_qty2"] = row["change_qty2"] = row["trade_qty2"] = 0;
+                row["total_trade_price"] = row["total_trade_price2"] = row["stop_price"] = 0; row["is_foreign"] = true; row["本機"] = true;
+                Global.OrderTable.Rows.Add(row);
+                speedy = new QualeniaComSpeedyII("0", o => { }, main, StreamWriter.Null, "127.0.0.1:1", new Queue());
+
+                var api = (AlroLio.OrderConnection)typeof(QualeniaComSpeedyII).GetField("FOrderConnection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(speedy);
+                api.raise_OnExecutionReport(new AlroLio.ExecutionReportMessage { OrderID = "B0002", ExecID = "1", Account = "8801234", Symbol = "ESZ5", Data = "",
+                    GatewayData = "", Text = "", TransactTime = "101500000", ExecType = AlroLio.ExecTypeEnum.PartialFill, OrderStatus = AlroLio.OrderStatusEnum.PartiallyFilled,
+                    Side = AlroLio.SideEnum.Buy, OrderType = AlroLio.OrderTypeEnum.Limit, Price = 4990, OrderQty = 5, CumQty = 2, LeavesQty = 3, LastPx = 4990, LastQty = 2 },
+                    AlroLio.ExecDupEnum.None);
+
+                DataRow trade = Assert.Single(Global.TradeTable.Select());
+                Assert.Equal(2, Convert.ToInt32(trade["trade_qty"]));
+            }
+            finally
+            {
+                if (speedy != null) speedy.StopASyncThread();
+                EndReportTables();
+                TMessagePacket.xx避免重複讀取.Remove("ESZ5");
+                Global.htOIReportSymbol.Remove("ESZ5");
+                otherMF.Remove("ESZ5");
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+
         /// <summary>The local database in dir and the report tables, as the start makes them; the login's commodity (TXFL6) and fee lists.</summary>
         internal static void MakeReportTables(string dir)
         {

@@ -669,8 +669,8 @@ namespace BRIVATIX.Order
                     tradeData.OrdKind = (int)YOrder.OrderKindEnum.非軋平倉;
                     break;
             }
-            // The trade size is the report's OrderQty.
-            tradeData.Sz = lib.ConvertSafe<int>(Msg.OrderQty);
+            // The trade size is the report's LastQty, the lots of this fill.
+            tradeData.Sz = lib.ConvertSafe<int>(Msg.LastQty);
 
             switch (Msg.OrderType)
             {
