@@ -236,7 +236,7 @@ namespace BRIVATIX.Tests
 
         /// <summary>
         /// A foreign order of 5 lots on QualeniaComSpeedyII that the exchange fills 2 of: the trade that reaches the trade table
-        /// (ThreadCallBack.PushServerTrade, as the connection hands it on) carries the 2 lots filled.
+        /// (ThreadCallBack.PushServerTrade, as the connection hands it on) and the order row carry the 2 lots filled.
         /// </summary>
         [Fact]
         public void ASpeedyIIPartialFillOfAForeignOrderRecordsTheLotsFilled()
@@ -274,6 +274,7 @@ namespace BRIVATIX.Tests
 
                 DataRow trade = Assert.Single(Global.TradeTable.Select());
                 Assert.Equal(2, Convert.ToInt32(trade["trade_qty"]));
+                Assert.Equal(2, Convert.ToInt32(row["trade_qty"]));
             }
             finally
             {

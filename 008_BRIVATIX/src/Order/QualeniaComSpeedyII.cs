@@ -743,10 +743,11 @@ namespace BRIVATIX.Order
                     break;
             }
 
+            // A trade's side is 49 for a buy and 50 for a sell, as ThreadCallBack matches it.
             if (Msg.Side == AlroLio.SideEnum.Buy)
-                tradeData.Side = (int)YOrder.SideEnum.買;
+                tradeData.Side = 49;
             else
-                tradeData.Side = (int)YOrder.SideEnum.賣;
+                tradeData.Side = 50;
 
             tradeData.ExecId = Msg.ExecID;
             // Every trade built here carries the same ExecIdIdx marker.
