@@ -235,8 +235,8 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
-        /// A foreign order of 5 lots on QualeniaComSpeedyII that the exchange fills 2 of: the trade that reaches the trade table
-        /// (ThreadCallBack.PushServerTrade, as the connection hands it on) and the order row carry the 2 lots filled.
+        /// A foreign order of 5 lots at 4995 on QualeniaComSpeedyII that the exchange fills 2 of at 4990: the trade that reaches the
+        /// trade table (ThreadCallBack.PushServerTrade, as the connection hands it on) and the order row carry the 2 lots filled, at 4990.
         /// </summary>
         [Fact]
         public void ASpeedyIIPartialFillOfAForeignOrderRecordsTheLotsFilled()
@@ -260,7 +260,7 @@ namespace BRIVATIX.Tests
                 row["network_id"] = "00000002"; row["order_no"] = "B0002"; row["order_date"] = row["reply_date"] = DateTime.Now;
                 row["status"] = "委託"; row["batch_no"] = 0; row["acno"] = "8801234"; row["sales_id"] = "0000";
                 row["comm_type"] = "F"; row["condition"] = "R"; row["comm_id"] = "ES"; row["comm_id_month"] = "202512";
-                row["excercise_price"] = 0; row["cp"] = "F"; row["Sym"] = "ESZ5"; row["bs"] = "B"; row["price"] = 4990;
+                row["excercise_price"] = 0; row["cp"] = "F"; row["Sym"] = "ESZ5"; row["bs"] = "B"; row["price"] = 4995;
                 row["orig_qty"] = 5; row["change_qty"] = row["trade_qty"] = row["orig_qty2"] = row["change_qty2"] = row["trade_qty2"] = 0;
                 row["total_trade_price"] = row["total_trade_price2"] = row["stop_price"] = 0; row["is_foreign"] = true; row["本機"] = true;
                 Global.OrderTable.Rows.Add(row);
@@ -269,12 +269,13 @@ namespace BRIVATIX.Tests
                 var api = (AlroLio.OrderConnection)typeof(QualeniaComSpeedyII).GetField("FOrderConnection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(speedy);
                 api.raise_OnExecutionReport(new AlroLio.ExecutionReportMessage { OrderID = "B0002", ExecID = "1", Account = "8801234", Symbol = "ESZ5", Data = "",
                     GatewayData = "", Text = "", TransactTime = "101500000", ExecType = AlroLio.ExecTypeEnum.PartialFill, OrderStatus = AlroLio.OrderStatusEnum.PartiallyFilled,
-                    Side = AlroLio.SideEnum.Buy, OrderType = AlroLio.OrderTypeEnum.Limit, Price = 4990, OrderQty = 5, CumQty = 2, LeavesQty = 3, LastPx = 4990, LastQty = 2 },
+                    Side = AlroLio.SideEnum.Buy, OrderType = AlroLio.OrderTypeEnum.Limit, Price = 4995, OrderQty = 5, CumQty = 2, LeavesQty = 3, LastPx = 4990, LastQty = 2 },
                     AlroLio.ExecDupEnum.None);
 
                 DataRow trade = Assert.Single(Global.TradeTable.Select());
                 Assert.Equal(2, Convert.ToInt32(trade["trade_qty"]));
                 Assert.Equal(2, Convert.ToInt32(row["trade_qty"]));
+                Assert.Equal(4990m, Convert.ToDecimal(trade["price"]));   // the fill's price, not the order's limit
             }
             finally
             {

@@ -690,7 +690,7 @@ namespace BRIVATIX.Order
 
             int Integer = 0;
             int Denominator = 0;
-            double lb_NewProce = Msg.Price;
+            double lb_NewProce = Msg.LastPx;
             if (tradeData.IsForeign)
             {
                 //需要 轉換外期債券價格
