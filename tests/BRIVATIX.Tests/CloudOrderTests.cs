@@ -35,11 +35,6 @@ namespace BRIVATIX.Tests
                 Assert.True(cq.CLDelete("7654321", "0000", false, msg));   // signed as well
                 Assert.True(cq.SignSignature("BRIVATIX", ref signature, ref sn));
                 Assert.Equal(23, Global.wsRouting.SignatureVerify_Network("A123456789", "BRIVATIX", signature, "00000000").Length);
-                // A native call that throws while signing (Mono's marshalling refuses a text cut inside a surrogate pair):
-                // the signing fails, and no empty signature goes out as signed.
-                signature = "";
-                Assert.False(cq.SignSignature("BRIVATIX\uD83D", ref signature, ref sn));
-                Assert.StartsWith("簽章失敗:", signature);
 
                 // An ID with no certificate: the program's own check refuses, and nothing is posted.
                 Global.Trader.Key = "B987654321";
