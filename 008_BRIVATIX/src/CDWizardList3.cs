@@ -2402,13 +2402,14 @@ namespace BRIVATIX
             order.OrdQty = Convert.ToUInt16(info.NextLot);
             // For a group parent with no account, GSNLis lists the child SNIDs separated by
             // commas. The same order object is reused for each child, with a new ClOrdID, that
-            // child's ListID and account, and the full OrdQty each time.
+            // child's account, and the full OrdQty each time. The ListID stays the parent's SNID,
+            // so Order_ItemChanged applies each ack to the parent and to the child of its account.
             if (info.SN.EndsWith("0") && info.Account == string.Empty)
             {
                 string[] GSNIDList = info.GSNLis.Split(',');
                 for (int i = 0; i < GSNIDList.Length; i++)
                 {
-                    order.ListID = GSNIDList[i];
+                    order.ListID = info.SN;
                     order.ClOrdID = BRIVATIXOrderLib.GetNetworkId();
                     if (cdList.Select("SNID='" + GSNIDList[i] + "'").Length > 0)
                     {

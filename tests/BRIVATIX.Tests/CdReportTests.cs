@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -95,6 +96,76 @@ namespace BRIVATIX.Tests
                 folder.Dispose();
                 Global.swTraceLog = null;
             }
+        }
+
+        /// <summary>
+        /// [7224] a group's row without account (SNID CD12345670) sends its lot to each account row of the group
+        /// (CD12345671, CD12345672); the acknowledgements reach the group's row, which may then send its next lot,
+        /// and each account's row.
+        /// </summary>
+        [Fact]
+        public void TheAcksOfAGroupsLotReachTheGroupsRow()
+        {
+            using (var desk = new OrderDesk())
+            {
+                Global.DsAccount.Tables[0].Rows.Add("7654321", OrderDesk.Sales, "7654321-" + OrderDesk.Sales, "F00", "F000000", "N", "100");
+                var list = new CDWizardList3();
+                try
+                {
+                    list.InitCDList();
+                    DataRow group = List3Row("CD12345670", "-", "4");
+                    group["_canSend"] = false;                  // as the tick leaves it once the lot is out
+                    CDWizardList3.cdList.Rows.Add(group);
+                    foreach (string account in new[] { "1", "2" })
+                    {
+                        DataRow row = List3Row("CD1234567" + account, (account == "1" ? OrderDesk.Account : "7654321") + "-" + OrderDesk.Sales, "0");
+                        row["GSNID"] = "CD1234567";
+                        CDWizardList3.cdList.Rows.Add(row);
+                    }
+                    list.SendOrder(new CDInfo2 { SN = "CD12345670", Account = "", Saleid = "", GSNLis = "CD12345671,CD12345672", SendKind = Order.YOrder.LimitEnum.市價,
+                        NextLot = 1, LastLot = 4, Packet = new TMessagePacket { Symbol = OrderDesk.Symbol } });
+                    Assert.Equal(2, desk.Sent().Count);
+
+                    int no = 7;
+                    foreach (DataRow lot in Global.OrderTable.Select()) Ack(list, lot, "0000" + no++);
+                    Assert.Equal(new[] { "2", "2", "True" }, new[] { group["SendedLot"].ToString(), group["LastLot"].ToString(), group["_canSend"].ToString() });
+                    Assert.Equal(new[] { "1", "1" }, CDWizardList3.cdList.Select("GSNID='CD1234567'").Select(r => r["SendedLot"].ToString()).ToArray());
+                }
+                finally
+                {
+                    EndList3(list);
+                }
+            }
+        }
+
+        /// <summary>A running [7224] row of lots to send in the next hour, one a second at market.</summary>
+        static DataRow List3Row(string sn, string account, string lots)
+        {
+            DataRow cd = CDWizardList3.cdList.NewRow();
+            cd["Doing"] = true; cd["Status"] = "0"; cd["SNID"] = sn; cd["Account"] = account;
+            cd["BS"] = "B"; cd["Symbol"] = OrderDesk.Symbol; cd["TotalLot"] = lots; cd["LastLot"] = lots; cd["SendedLot"] = "0"; cd["TrdCount"] = "0";
+            cd["_SendType"] = "0"; cd["_StartType"] = "0"; cd["_ST"] = DateTime.Now.AddMinutes(-1); cd["_ET"] = DateTime.Now.AddHours(1);
+            cd["_OrderType"] = "2"; cd["_txtInterval"] = "1"; cd["_canSend"] = true;
+            return cd;
+        }
+
+        /// <summary>A lot's acknowledgement, as ThreadCallBack.SocketOrder leaves its row and hands it on (GotOrder_7205).</summary>
+        static void Ack(CDWizardList3 list, DataRow lot, string orderNo)
+        {
+            lot["status"] = "委託"; lot["order_no"] = orderNo;
+            typeof(CDWizardList3).GetMethod("Order_ItemChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { lot });
+        }
+
+        static void EndList3(CDWizardList3 list)
+        {
+            list.timer1.Stop();
+            ThreadCallBack.GotOrder_7205 -= (Global.EventHandlerArg1)Delegate.CreateDelegate(typeof(Global.EventHandlerArg1), list, "Order_ItemChanged");
+            OIReport.GotTrade_7205 -= (Global.EventHandlerArg2)Delegate.CreateDelegate(typeof(Global.EventHandlerArg2), list, "Trade_ItemChanged");
+            CDWizardList3.cdList = new DataTable("CDList");
+            CDWizardList3.CDInfoItem.Clear();
+            CDWizardList3.dic_is觸發.Clear();
+            CDWizardList3.sn2orders.Clear();
+            list.Dispose();
         }
 
         /// <summary>
