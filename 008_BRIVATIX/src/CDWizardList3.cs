@@ -354,7 +354,7 @@ namespace BRIVATIX
 
                     if (cdList.Select("SNID='" + targetGSNID + "0'").Length > 0)
                     {
-                        DataRow drGSNID = CDWizardList.cdList.Select("SNID='" + targetGSNID + "0'")[0];
+                        DataRow drGSNID = cdList.Select("SNID='" + targetGSNID + "0'")[0];
                     }
                 }
                 // For a plain ListID the loop stops at the first row with that SNID. For a group

@@ -138,6 +138,37 @@ namespace BRIVATIX.Tests
             }
         }
 
+        /// <summary>
+        /// [7224] the acknowledgement of a lot of a group's account row (CD12345671, beside the group's CD12345670)
+        /// is counted on that row.
+        /// </summary>
+        [Fact]
+        public void TheAckOfAGroupAccountRowsLotIsCounted()
+        {
+            using (var desk = new OrderDesk())
+            {
+                var list = new CDWizardList3();
+                try
+                {
+                    list.InitCDList();
+                    foreach (string sn in new[] { "CD12345670", "CD12345671" })
+                    {
+                        DataRow row = List3Row(sn, OrderDesk.Account + "-" + OrderDesk.Sales, "3");
+                        row["GSNID"] = "CD1234567";
+                        CDWizardList3.cdList.Rows.Add(row);
+                    }
+                    DataRow lot = Global.OrderTable.NewRow();                 // the report of the row's own lot
+                    lot["acno"] = OrderDesk.Account; lot["sales_id"] = OrderDesk.Sales; lot["orig_qty"] = 1; lot["ListID"] = "CD12345671";
+                    Ack(list, lot, "00007");
+                    Assert.Equal("1", CDWizardList3.cdList.Select("SNID='CD12345671'")[0]["SendedLot"].ToString());
+                }
+                finally
+                {
+                    EndList3(list);
+                }
+            }
+        }
+
         /// <summary>A running [7224] row of lots to send in the next hour, one a second at market.</summary>
         static DataRow List3Row(string sn, string account, string lots)
         {
