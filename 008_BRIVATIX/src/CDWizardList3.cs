@@ -1676,6 +1676,7 @@ namespace BRIVATIX
                         else
                         {
                             info = new CDInfo2();
+                            info.SN = targetSNID;
                             info.Group = dr["Group"].ToString();
                             info.Account = dr["Account"].ToString().Split('-')[0];
                             info.Saleid = dr["Account"].ToString().Split('-')[1];

@@ -99,6 +99,38 @@ namespace BRIVATIX.Tests
         }
 
         /// <summary>
+        /// [7224] 母單清單 (CDWizardList3): a running row sends its lot under its own SNID, and the lot's
+        /// acknowledgement counts it and lets the next lot go.
+        /// </summary>
+        [Fact]
+        public void AList3RowSendsItsLotAndItsReportLetsTheNextGo()
+        {
+            using (var desk = new OrderDesk())
+            {
+                var list = new CDWizardList3();
+                string sn = CDWizard3.GenSNID();
+                try
+                {
+                    list.InitCDList();
+                    DataRow cd = List3Row(sn, OrderDesk.Account + "-" + OrderDesk.Sales, "3");
+                    cd["_canSend"] = true;
+                    CDWizardList3.cdList.Rows.Add(cd);
+                    MethodInfo tick = typeof(CDWizardList3).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
+                    tick.Invoke(list, new object[] { null, EventArgs.Empty });   // its first pass notes the price
+                    tick.Invoke(list, new object[] { null, EventArgs.Empty });
+                    Assert.Equal(sn, Assert.Single(desk.Sent()).ListID);
+
+                    Ack(list, Assert.Single(Global.OrderTable.Select()), "00007");
+                    Assert.Equal(new[] { "1", "2", "True" }, new[] { cd["SendedLot"].ToString(), cd["LastLot"].ToString(), cd["_canSend"].ToString() });
+                }
+                finally
+                {
+                    EndList3(list);
+                }
+            }
+        }
+
+        /// <summary>
         /// [7224] a group's row without account (SNID CD12345670) sends its lot to each account row of the group
         /// (CD12345671, CD12345672); the acknowledgements reach the group's row, which may then send its next lot,
         /// and each account's row.
