@@ -488,7 +488,9 @@ namespace BRIVATIX
             }
             catch (Exception ex)
             {
-                // Exceptions are only logged; the user sees no message.
+                // The user is told, and isOK is cleared so btnExec does not run an unsaved row.
+                Info.isOK = false;
+                lib.ShowErrorBox("儲存失敗 " + ex.Message);
                 Logger.TraceLog("[CD單][儲存錯誤]Exception:" + ex.Message);
             }
         }
@@ -518,6 +520,10 @@ namespace BRIVATIX
                     // Saving comes first, so the row reflects current input even when the time or
                     // lot checks below refuse to run.
                     btnSave_Click(sender, e);
+                    if (Info.isOK == false)
+                    {
+                        return;
+                    }
                     // Allows one second of grace past the end time.
                     if (Info.isStartByTime && DateTime.Now > Info.EndTime.AddSeconds(1))
                     {

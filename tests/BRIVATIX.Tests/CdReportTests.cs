@@ -201,6 +201,67 @@ namespace BRIVATIX.Tests
             }
         }
 
+        /// <summary>
+        /// [7224] 新增 opens a CD wizard (CDWizard3) in a manual-order window. Its data saved once from 00:00:00 to
+        /// 23:59:59, then 儲存並執行 with the end hour changed to 25: the save fails, the user is told, and the row
+        /// does not run.
+        /// </summary>
+        [Fact]
+        public void CdWizard3ThatCannotSaveTellsAndDoesNotRun()
+        {
+            using (var desk = new OrderDesk())
+            using (var service = new WebService())             // the settings
+            using (var host = new BRIVATIX72052())
+            using (var list = new CDWizardList())
+            using (var main = new MainFrm())
+            using (var wizardForm = new Form())
+            {
+                MainFrm frmMain = Global.frmMain;
+                YMFMSG msg = Global.BrivatixMsg;
+                try
+                {
+                    IntPtr handle = main.Handle;                   // lib.ShowErrorBox invokes on the main window
+                    Global.frmMain = main;
+                    Global.BrivatixMsg = new YMFMSG();
+                    main.Frm7224CD = list;
+                    var mini = host.miniTradePlus1;                // the window as its Load wires it up
+                    mini.UcGroupAccount = host.UcGroupAccount; mini.comOpenClose = host.comOpenClose; mini.cbxInside = host.cbxInside;
+                    mini.txtQty = host.numberScroll1.txtQty; mini.lblPosition = host.lblPosition; mini.panel1 = host.panel1;
+                    host.infoOIProfit1.UcGroupAccount = host.infoAvgPrice1.UcGroupAccount = host.infoTotalProfit1.UcGroupAccount = host.UcGroupAccount;
+                    host.infoCloseProfit1.UcGroupAccount = host.infoTotalProfitOneSymbol1.UcGroupAccount = host.UcGroupAccount;
+                    host.isManualOrder = mini.isManualOrder = true;
+                    mini.SetSymbol(new TMessagePacket { Symbol = OrderDesk.Symbol });
+                    host.Packet = new TMessagePacket { Symbol = OrderDesk.Symbol };   // the window holds the product and its quote
+                    object quotes = typeof(BRIVATIX72052).GetField("symbolHelperA", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
+                    quotes.GetType().GetField("currentPacket", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(quotes, host.Packet);
+                    mini.ManualOrderListID = CDWizard3.GenSNID();
+                    var wizard = new CDWizard3(mini.wizardSetting, "", "", "", wizardForm);
+                    wizardForm.Controls.Add(wizard);
+                    wizardForm.Show();                             // its Load makes the wizard's row
+                    Func<string, Control> field = name => (Control)typeof(CDWizard3).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+                    wizard.accoutCommoditySelect1.UcGroupAccount.SetAccount(null, OrderDesk.Account, OrderDesk.Sales);
+                    field("tbxTotalLot").Text = "2";
+                    foreach (var t in new[] { "txtTimeMinHH", "txtTimeMinmm", "txtTimeMinss" }) field(t).Text = "00";
+                    field("txtTimeMaxHH").Text = "23"; field("txtTimeMaxmm").Text = "59"; field("txtTimeMaxss").Text = "59";
+                    Assert.True(wizard.GetData());                 // what 儲存 reads, saved
+
+                    field("txtTimeMaxHH").Text = "25";
+                    typeof(CDWizard3).GetMethod("btnExec_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, new object[] { null, EventArgs.Empty });
+                    DataRow cd = (DataRow)typeof(CDWizard3).GetField("dr", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+                    Assert.False((bool)cd["Doing"]);
+                    Assert.Contains("儲存失敗", string.Join("\n", ((ListView)typeof(YMFMSG).GetField("lvMSG", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Global.BrivatixMsg)).Items.Cast<ListViewItem>().Select(i => i.Text)));
+                }
+                finally
+                {
+                    list.timer1.Stop();
+                    Global.BrivatixMsg.Dispose();
+                    Global.BrivatixMsg = msg;
+                    Global.frmMain = frmMain;
+                    OrderScreenTests.EndCdList(list);
+                }
+            }
+        }
+
         /// <summary>A running [7224] row of lots to send in the next hour, one a second at market.</summary>
         static DataRow List3Row(string sn, string account, string lots)
         {
