@@ -1061,6 +1061,13 @@ namespace BRIVATIX
         /// </summary>
         private void TChangeStyleForm_Load(object sender, System.EventArgs e)
         {
+            // Without its database no settings were built (OpenDB has shown why), so the dialog
+            // closes.
+            if (conn == null)
+            {
+                DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                return;
+            }
             label3.Visible = FPair;
             label4.Visible = FPair;
             label5.Visible = FPair;

@@ -267,5 +267,38 @@ namespace BRIVATIX.Tests
                 else File.Delete(Path.Combine(folder, "tblColumnSetting.xml"));
             }
         }
+
+        // The style dialog opened while its DB/GridStyle.mdb cannot be opened (no DB folder under the install
+        // folder): the open's error is shown and the dialog closes, nothing thrown.
+        [Fact]
+        public void TheStyleDialogClosesWhenItsDatabaseCannotBeOpened()
+        {
+            FieldInfo columnSettings = typeof(TChangeStyleForm).GetField("ColumnSettingDataSet", BindingFlags.NonPublic | BindingFlags.Static);
+            Global.BRIVATIXPath = Path.Combine(dir, "nowhere") + Path.DirectorySeparatorChar;
+            var host = new Form();
+            var grid = new C1.Win.C1FlexGrid.C1FlexGrid { Name = "grid1" };
+            host.Controls.Add(grid);
+            var shown = new List<string>();
+            var closer = new Timer { Interval = 50 };
+            DateTime late = DateTime.Now.AddSeconds(5);       // a dialog still open by then is closed as a user would
+            closer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f.Modal && (!(f is TChangeStyleForm) || DateTime.Now > late)) { shown.Add(f.GetType().Name); f.Close(); break; }
+            };
+            try
+            {
+                columnSettings.SetValue(null, null);      // no dialog has opened yet
+                closer.Start();
+                using (var dialog = new TChangeStyleForm(grid, false))
+                    Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+                Assert.Equal(new[] { "MessageBoxForm" }, shown);   // the open's error, and no dialog left open
+            }
+            finally
+            {
+                closer.Dispose();
+                host.Dispose();
+            }
+        }
     }
 }
