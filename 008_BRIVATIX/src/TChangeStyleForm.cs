@@ -1191,6 +1191,10 @@ namespace BRIVATIX
         /// </summary>
         public void ModifyField()
         {
+            // No settings were read (the database could not be opened), so the grid keeps its
+            // columns as they are.
+            if (ColumnSettingDataSet == null)
+                return;
             DataRowView Row;
             DataView Source = new DataView(ColumnSettingDataSet.Tables[0], "Form_Grid='" + FForm_Grid + "'",
                                            "ColIndex", DataViewRowState.CurrentRows);

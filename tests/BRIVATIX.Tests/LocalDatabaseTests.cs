@@ -269,7 +269,8 @@ namespace BRIVATIX.Tests
         }
 
         // The style dialog opened while its DB/GridStyle.mdb cannot be opened (no DB folder under the install
-        // folder): the open's error is shown and the dialog closes, nothing thrown.
+        // folder): the open's error is shown and the dialog closes, nothing thrown; a grid laid out from the
+        // stored columns keeps its own.
         [Fact]
         public void TheStyleDialogClosesWhenItsDatabaseCannotBeOpened()
         {
@@ -293,6 +294,11 @@ namespace BRIVATIX.Tests
                 using (var dialog = new TChangeStyleForm(grid, false))
                     Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
                 Assert.Equal(new[] { "MessageBoxForm" }, shown);   // the open's error, and no dialog left open
+
+                // a screen that lays out its grid from the stored columns as it opens ([7303_1], [7408], [7303_9])
+                grid.Cols.Count = 1;
+                new TChangeStyleForm(grid, false).ModifyField();
+                Assert.Equal(1, grid.Cols.Count);
             }
             finally
             {
