@@ -470,10 +470,13 @@ namespace BRIVATIX
                         // The service replies with an empty string on success. AppendLine adds a
                         // newline even then, so the test below trims before comparing.
                         msg.AppendLine(Global.wsRouting.SaveGroup(TraderKey, groupSn, groupId, groupName));
+                        // A refused group is reported and skipped, as a failed delete is: the groups
+                        // saved before it still get the reload and their lines below.
                         if (msg.ToString().Trim() != "")
                         {
                             ShowMessage("儲存失敗", msg);
-                            return;
+                            groupSn = -1;
+                            break;
                         }
                         // Only groups numbered below -1 were created on this screen and may have
                         // lines waiting in the cache.
