@@ -97,6 +97,10 @@ namespace BRIVATIX
             {
                 DeltaNeutral.OrderA.TradeKind = YOrder.TradeKindEnum.單式選擇權;
             }
+            else
+            {
+                DeltaNeutral.OrderA.TradeKind = YOrder.TradeKindEnum.期貨;
+            }
 
             txtSymbol1.Text = Packet1.Symbol;
             // The last price is read once here, so the label has a value before the first pushed
@@ -124,6 +128,10 @@ namespace BRIVATIX
             if (DeltaNeutral.OrderB.CP != 'F')
             {
                 DeltaNeutral.OrderB.TradeKind = YOrder.TradeKindEnum.單式選擇權;
+            }
+            else
+            {
+                DeltaNeutral.OrderB.TradeKind = YOrder.TradeKindEnum.期貨;
             }
 
             txtSymbol2.Text = Packet2.Symbol;

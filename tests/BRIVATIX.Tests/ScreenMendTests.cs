@@ -102,5 +102,62 @@ namespace BRIVATIX.Tests
                 foreach (var kv in saved) kv.Key.SetValue(null, kv.Value);
             }
         }
+
+        // [7226] 投組作業: leg A picked as an option and then re-picked as a future (the symbol picker's 確定 each time)
+        // is a futures leg again, so its orders go out with the futures trade kind.
+        [Fact]
+        public void A7226LegRepickedFromAnOptionToAFutureIsAFuturesLegAgain()
+        {
+            using (var desk = new OrderDesk())
+            {
+                Global.DsCommodity.Tables["commodity"].Rows.Add("TXO", "202701", "17000", "C", "TXO17000A7");
+                var groups = Global.DsGroupKey;
+                Global.DsGroupKey = new DataSet();
+                Global.DsGroupKey.Tables.Add("Group").Columns.Add("group_name");
+                var quotes = new Form();
+                IntPtr handle = quotes.Handle;
+                ConnectionTests.BesideTheProgram("libClntDLibR.so");
+                Global.clsPushServer = new PushServer(quotes, (id, type, item) => { }, "0A0B1234", "");   // no quote connection open
+                string pick = null;
+                var picker = new Timer { Interval = 50 };
+                picker.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f is BRIVATIX_Symbol && f.Visible)
+                        {
+                            // the contract chosen, as the picker's 確定 hands it on
+                            ((TMessagePacket)Field(f, "targetPacket")).Symbol = pick;
+                            f.GetType().GetField("picked", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, true);
+                            f.DialogResult = DialogResult.OK;
+                            break;
+                        }
+                };
+                var screen = new BRIVATIX7226();
+                try
+                {
+                    picker.Start();
+                    var legs = (DeltaNeutralOrder)Field(screen, "DeltaNeutral");
+                    pick = "TXO17000A7";
+                    Invoke(screen, "pictureSymbo1_Click", screen, EventArgs.Empty);
+                    Assert.Equal(Order.YOrder.TradeKindEnum.單式選擇權, legs.OrderA.TradeKind);
+                    pick = OrderDesk.Symbol;
+                    Invoke(screen, "pictureSymbo1_Click", screen, EventArgs.Empty);
+                    Assert.Equal(Order.YOrder.TradeKindEnum.期貨, legs.OrderA.TradeKind);
+                }
+                finally
+                {
+                    picker.Dispose();
+                    screen.Dispose();
+                    foreach (var callbacks in new[] { ThreadCallBack.dictGotQuote_7205, ThreadCallBack.dictGotBestBidAsk_7205 })
+                        foreach (string symbol in new[] { "TXO17000A7", OrderDesk.Symbol })
+                            if (callbacks.ContainsKey(symbol) && callbacks[symbol] != null)
+                                foreach (Delegate d in callbacks[symbol].GetInvocationList())
+                                    if (d.Target == screen) callbacks[symbol] -= (Global.EventHandlerArg1)d;
+                    ConnectionTests.StopPushServer();
+                    quotes.Dispose();
+                    Global.DsGroupKey = groups;
+                }
+            }
+        }
     }
 }
