@@ -25,6 +25,9 @@ namespace BRIVATIX.Tests
         private readonly bool confirmOrder = Global.PersonalSetting.ConfirmOrder;
         private readonly DataTable oiReport = Global.OIReport;
         private readonly DataView oiBySymbol = Global.dvOIReportSymbol, oiByAccount = Global.dvOIReportAccountTrader;
+        // CommodxHelper keeps the commodity list that it was first used with (in the program, the login's)
+        private static readonly FieldInfo CommodxList = typeof(CommodxHelper).GetField("dt", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly object commodxList;
 
         public OrderDesk()
         {
@@ -52,6 +55,8 @@ namespace BRIVATIX.Tests
             com.PrimaryKey = new[] { com.Columns["commodx"] };
             Global.DsCommodity = new DataSet();
             Global.DsCommodity.Tables.Add(com);
+            commodxList = CommodxList.GetValue(null);
+            CommodxList.SetValue(null, com);     // this desk's list, whichever test used CommodxHelper first
             Global.DtCommodityDistinct = new DataTable("CommodityDistinct");
             Global.DtCommodityDistinct.Columns.Add("Com");
             Global.DtCommodityDistinct.Columns.Add("Display");
@@ -103,6 +108,7 @@ namespace BRIVATIX.Tests
             Global.Ds.Tables.Remove("Quote");
             Global.OrderTable = null;
             Global.DsAccount = Global.DsCommodity = null;
+            CommodxList.SetValue(null, commodxList);
             Global.DtCommodityDistinct = Global.DtComboBox = null;
             Global.PersonalSetting.ConfirmOrder = confirmOrder;
             Logger.WriteTraceLogAllOut();
